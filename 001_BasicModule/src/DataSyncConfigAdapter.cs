@@ -1,0 +1,141 @@
+using DataSync.Config;
+using DataSync.RealDataSource.WebDataServer;
+using DataSync.Repository;
+using DataSync.Synchronizer;
+using System.Windows.Forms;
+using System.IO;
+
+namespace BasicModule
+{
+    /// <summary>
+    /// Supplies the sync engine with its server, schedule, repositories, listener and database
+    /// path, and forwards sync events to the delegates below.
+    /// </summary>
+    public class DataSyncConfigAdapter : IDataSyncConfigAdapter, ISynchronizerListener
+    {
+        private HttpDataServer _dataServer;
+
+        public DataSyncConfigAdapter(string user, string password)
+        {
+            _dataServer = new HttpDataServer();
+            _dataServer.SetUser(user, password);
+        }
+
+        public void UpdatePwd(string user, string password)
+        {
+            _dataServer.SetUser(user, password);
+        }
+
+        public void SetVersion(string version)
+        {
+            _dataServer.setClientVersion(version);
+        }
+
+        public void SetBaseUrl(string baseUrl)
+        {
+            _dataServer.SetBaseUrl(baseUrl);
+        }
+
+        public IDataServer ConfigDataServer()
+        {
+            return _dataServer;
+        }
+
+        /// <summary>
+        /// First sync after 1000 ms, then every 1,800,000 ms, i.e. every 30 minutes.
+        /// </summary>
+        public void ConfigSyncSchedule(out long delayInMillis, out long periodInMillis)
+        {
+            delayInMillis = 1000;
+            periodInMillis = 1800000;
+        }
+
+        /// <summary>
+        /// Each GetRepository call is made for its effect on the container; the returned values are
+        /// not used.
+        /// </summary>
+        public void ConfigRepositories()
+        {
+            var repositoryContainer1 = RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>();
+            var repositoryContainer2 = RepositoryContainer.GetRepository<Model.IRepository.IPatientDetailRepository>();
+            var repositoryContainer3 = RepositoryContainer.GetRepository<Model.IRepository.IPatientRecordRepository>();
+            var repositoryContainer4 = RepositoryContainer.GetRepository<Model.IRepository.ISheetItemReferenceRepository>();
+            var repositoryContainer5 = RepositoryContainer.GetRepository<Model.IRepository.IPredictedPfmRepository>();
+            var repositoryContainer6 = RepositoryContainer.GetRepository<Model.IRepository.IQuestionairePatientRepository>();
+            var repositoryContainer7 = RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordRepository>();
+            var repositoryContainer8 = RepositoryContainer.GetRepository<Model.IRepository.IDeviceInfoRepository>();
+            var repositoryContainer9 = RepositoryContainer.GetRepository<Model.IRepository.IFvcInspectionResultRepository>();
+            var repositoryContainer10 = RepositoryContainer.GetRepository<Model.IRepository.IInspectionItemRespository>();
+            var repositoryContainer11 = RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>();
+            var repositoryContainer12 = RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordExtRepository>();
+            var repositoryContainer13 = RepositoryContainer.GetRepository<Model.IRepository.ITemplateRepository>();
+            var repositoryContainer14 = RepositoryContainer.GetRepository<Model.IRepository.IPatientCloudReferenceRepository>();
+            var repositoryContainer15 = RepositoryContainer.GetRepository<Model.IRepository.ISheetBasicInfoRepository>();
+            var repositoryContainer16 = RepositoryContainer.GetRepository<Model.IRepository.ISysDictionaryRepository>();
+            var repositoryContainer17 = RepositoryContainer.GetRepository<Model.IRepository.IDeviceCalibration>();
+            var repositoryContainer18 = RepositoryContainer.GetRepository<Model.IRepository.IRemarkUpdatesRepository>();
+            var repositoryContainer19 = RepositoryContainer.GetRepository<Model.IRepository.IMvvInspectionResultRepository>();
+            var repositoryContainer20 = RepositoryContainer.GetRepository<Model.IRepository.IMvvRawPfmRecordRepository>();
+            var repositoryContainer21 = RepositoryContainer.GetRepository<Model.IRepository.IVcInspectionResultRepository>();
+            var repositoryContainer22 = RepositoryContainer.GetRepository<Model.IRepository.IVcRawPfmRecordRepository>();
+        }
+
+        // 同步监听
+        public ISynchronizerListener ConfigSyncListener()
+        {
+            // This object is its own listener, so OnSync* calls reach the delegate fields below.
+            return this;
+        }
+
+
+
+        public SyncStartListerHandler SyncStartLister;
+        public SyncFinishedCleanListerHandler SyncFinishedCleanLister;
+        public SyncFinishedNoCleanListerHandler SyncFinishedNoCleanLister;
+        public delegate void SyncStartListerHandler();
+        public delegate void SyncFinishedCleanListerHandler();
+        public delegate void SyncFinishedNoCleanListerHandler();
+
+        /// <summary>
+        /// Each handler is null until a caller assigns it; the null test keeps an unassigned event
+        /// from throwing.
+        /// </summary>
+        public void OnSyncStart()
+        {
+            if (SyncStartLister != null)
+            {
+                SyncStartLister();
+            }
+        }
+
+        public void OnSyncFinishedClean()
+        {
+            if (SyncFinishedCleanLister != null)
+            {
+                SyncFinishedCleanLister();
+            }
+        }
+
+        public void OnSyncFinishedNoClean()
+        {
+            if (SyncFinishedNoCleanLister != null)
+            {
+                SyncFinishedNoCleanLister();
+            }
+        }
+
+        public string ConfigDataFilePath()
+        {
+            // The Data folder is created under the startup path before the relative path is
+            // returned, so the file can be opened there.
+            string sourceDir = Application.StartupPath + "\\Data\\";
+            if (!Directory.Exists(sourceDir))
+            {
+                Directory.CreateDirectory(sourceDir);
+            }
+            // Relative path, e.g. DataCode "abc" gives "Data/abc.sqlite"; it resolves against the
+            // current directory, not necessarily the startup path.
+            return "Data/" + GlobalAttributes.DataCode + ".sqlite";
+        }
+    }
+}

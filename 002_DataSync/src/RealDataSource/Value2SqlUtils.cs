@@ -1,0 +1,66 @@
+using System;
+using System.Text;
+
+namespace DataSync.RealDataSource
+{
+    /// <summary>
+    /// Turns a value into SQL literal text. For example, null becomes NULL, true becomes 1, and
+    /// O'Neil becomes 'O''Neil'.
+    /// </summary>
+    public class Value2SqlUtils
+    {
+        public static String Value2Sql(Object value)
+        {
+            if (value == null)
+            {
+                return "NULL";
+            }
+
+            if (value is String)
+            {
+                return "'" + EnhanceOperand(value) + "'";
+            }
+
+            // Arrays of integers or bytes are not written as literals. They become the placeholder
+            // @.
+            if (value is int[] || value is uint[])
+            {
+                return "@";
+            }
+
+            if (value is short[] || value is ushort[])
+            {
+                return "@";
+            }
+
+            if (value is long[] || value is ulong[])
+            {
+                return "@";
+            }
+
+            if (value is sbyte[] || value is byte[])
+            {
+                return "@";
+            }
+
+            if (value is bool)
+            {
+                return ((value as Boolean?) == true) ? "1" : "0";
+            }
+
+            // Any other value uses ToString, so its text depends on the current culture.
+            return value.ToString();
+        }
+
+        private static Object EnhanceOperand(Object operand)
+        {
+            if (operand is String)
+            {
+                StringBuilder sb = new StringBuilder(operand as String);
+                sb.Replace("'", "''");
+                operand = sb.ToString();
+            }
+            return operand;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+namespace Utils
+{
+    public class Logger
+    {
+        private static readonly object _fileLock = new object();
+        private static string path = "C:\\";
+        public static void Log(string tag, string msg)
+        {
+            if (!_enable)
+            {
+                return;
+            }
+            // One static lock serialises every write in this process, so entries from concurrent
+            // callers never interleave.
+            lock (_fileLock)
+            {
+                // The folder name is appended directly, so the base path must end with a backslash
+                // or the name merges into its last segment.
+                string text = path + "DataSyncError\\";
+                if (!Directory.Exists(text))
+                {
+                    Directory.CreateDirectory(text);
+                }
+                // The file name comes from the local date, so entries written after midnight start
+                // a new file.
+                string text2 = DateTime.Now.ToString("yyyy-MM-dd") + "ErrLog.txt";
+                // Append mode adds to an existing day's file instead of overwriting it.
+                using (StreamWriter streamWriter = new StreamWriter(text + text2, true))
+                {
+                    streamWriter.WriteLine("***********************************************************************");
+                    streamWriter.WriteLine(DateTime.Now.ToString("HH:mm:ss"));
+                    streamWriter.WriteLine(tag + ":" + msg);
+                    streamWriter.WriteLine("---------------------------------------------------------");
+                    streamWriter.Close();
+                }
+            }
+        }
+        public static void setLogPath(string path)
+        {
+            Logger.path = path;
+        }
+        private static bool _enable = true;
+        public static void SetEnable(bool enable)
+        {
+            _enable = enable;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace PfmController.Data {
+    public class BTExtrapolatedVolume {
+        public int Volume { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace PfmController.Data {
+    public class BTSynchronizeState {
+        public long Time { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PfmController.Data {
+    public class BtErrorInfo {
+        public long Time { get; set; }
+        public int Errorcode { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using Pfm680Driver.Data;
+
+namespace Pfm680Driver.DevCommand
+{
+    /// <summary>
+    /// 上传故障列表命令
+    /// </summary>
+    class UploadErrorsCommand : DataFrame
+    {
+        /// <summary>
+        /// Carries no parameters; only the command code is sent.
+        /// </summary>
+        public UploadErrorsCommand()
+            : base(0x31)
+        {
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using Pfm680Driver.DevData;
+using System;
+using Pfm680Driver.Data;
+using Pfm680Driver.DevDataHandler;
+
+namespace Pfm680Driver.DevDataHandlerVer2
+{
+    /// <summary>
+    /// FVC数据处理(固件版本:1022)
+    /// </summary>
+    class FvcDataHandlerVer1022 : BaseDevDataHandler
+    {
+        public FvcDataHandlerVer1022()
+            : base(0x04)
+        {
+        }
+
+        public override DataFrame Handle(DataFrame frame, Pfm680Context context)
+        {
+            byte[] bytes = frame.Params;
+            int offset = 0;
+            int newOffset;
+            DevFvcData data = new DevFvcData();
+
+            data.Uid = StringUtils.FromBytes(bytes, offset, out newOffset);
+            // Skips the string's zero terminator before the fixed fields.
+            offset = newOffset + 1;
+            data.Time = TimeUtils.ToTimestamp(bytes, offset);
+            // Timestamps take 6 bytes in the frame.
+            offset += 6;
+            data.EnvTemperature = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.PEF = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEV1 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FVC = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEV1pFVC = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEF25 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEF50 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEF75 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEVd5 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.MMEF = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.EV = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.PIF = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FIF50 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FIC = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.EnvBarometricPressure = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            // Humidity and the zero point time are single unsigned bytes, so the offset advances
+            // by one each.
+            data.EnvHumidity = bytes[offset] & 0xff;
+            offset++;
+            data.ExtrapolatedZeroPointTime = bytes[offset] & 0xff;
+            offset++;
+            // This field is read with BitConverter, so it follows host byte order rather than
+            // ConvertFromBytes.
+            data.PeekExpiratoryFlowTime = BitConverter.ToInt16(bytes, offset);
+            offset += 2;
+            data.ForceExpiratoryStart = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.ForceExpiratoryEnd = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+            data.FEV6 = ConvertFromBytes(bytes[offset], bytes[offset + 1]);
+            offset += 2;
+
+            context.DevFvcDataReceived(data);
+            // Every decoded frame is acknowledged with 0x01 under the same command code.
+            return new DataFrame(_cmd, new byte[] { 0x01 });
+        }
+    }
+}
