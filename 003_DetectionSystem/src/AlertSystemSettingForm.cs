@@ -101,7 +101,7 @@ namespace DetectionSystem
         {
             for (var i = 0; i < _titleList.Count; i++)
             {
-                BorderButton btn = new BorderButton();
+                OtherSystem.BorderButton btn = new OtherSystem.BorderButton();
                 btn.Tag = i + 1000;
                 btn.Click += btn_Click;
                 btn.Text = _titleList[i];
@@ -123,7 +123,7 @@ namespace DetectionSystem
         //导航
         private void btn_Click(object sender, EventArgs e)
         {
-            var btn = sender as BorderButton;
+            var btn = sender as OtherSystem.BorderButton;
             // Clicking the page that is already shown does nothing, so its page is not cleared and
             // re-added.
             if (!btn.Checked)
@@ -212,9 +212,9 @@ namespace DetectionSystem
                     break;
             }
 
-            // Every control in pl_nav is cast to BorderButton, so pl_nav must hold nothing else.
+            // Every control in pl_nav is cast to OtherSystem.BorderButton, so pl_nav must hold nothing else.
             // Only the button whose text equals the title ends up checked.
-            foreach (BorderButton item in this.pl_nav.Controls)
+            foreach (OtherSystem.BorderButton item in this.pl_nav.Controls)
             {
                 item.Checked = item.Text == title;
             }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using BasicModule.BaseTool;
-using BasicModule.Attributes;
 using System.Data;
 using BasicModule.Patient;
 using BasicModule.Patient.Model;

@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using BasicModule;
 using BasicModule.Investigation.Model;
-using BasicModule.Investigation.Model.InspectionSheetAPIModel;
+using static BasicModule.Investigation.Model.InspectionSheetAPIModel;
 using DetectionSystem.Vendor.PredictedPfm;
 using Model;
 using Tool;

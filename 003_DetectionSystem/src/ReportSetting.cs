@@ -1,6 +1,5 @@
 using System;
 using BasicModule;
-using BasicModule.Attributes;
 using Tool;
 
 namespace DetectionSystem

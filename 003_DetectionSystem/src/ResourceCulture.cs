@@ -110,12 +110,12 @@ namespace DetectionSystem
             return ResourceCulture.GetFont(14, FontStyle.Bold);
         }
 
-        public static void SetFont(Control c, float emSize = 11f)
+        public static void SetFont(System.Windows.Forms.Control c, float emSize = 11f)
 		{
 			SetFont(c, emSize, FontStyle.Regular);
 		}
 
-		public static void SetFont(Control c, float emSize, FontStyle style)
+		public static void SetFont(System.Windows.Forms.Control c, float emSize, FontStyle style)
 		{
 			// Any other language value leaves the control's font unchanged.
 			if (language == Language.English)
@@ -132,7 +132,7 @@ namespace DetectionSystem
             }
 		}
 
-        public static void SetLanguage(Control c, string append = "")
+        public static void SetLanguage(System.Windows.Forms.Control c, string append = "")
 		{
 			// The control's Name is the resource key, so renaming a control loses its text. A
 			// missing key leaves only append, because null concatenates as empty.

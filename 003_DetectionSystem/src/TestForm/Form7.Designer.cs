@@ -18,7 +18,7 @@ namespace DetectionSystem.TestForm
             this.components = new System.ComponentModel.Container();
             this.tb_data = new System.Windows.Forms.RichTextBox();
             this.panelEx1 = new DetectionSystem.Views.Vendor.Control.PanelEx(this.components);
-            this.daButton1 = new DetectionSystem.Control.DAButton();
+            this.daButton1 = new OtherSystem.DAButton();
             this.dt_brith = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
             this.daLabel6 = new DetectionSystem.Control.DALabel();
             this.tb_width = new DetectionSystem.Control.DATextBox();
@@ -237,7 +237,7 @@ namespace DetectionSystem.TestForm
 
         private System.Windows.Forms.RichTextBox tb_data;
         private DetectionSystem.Views.Vendor.Control.PanelEx panelEx1;
-        private DetectionSystem.Control.DAButton daButton1;
+        private OtherSystem.DAButton daButton1;
         private DevComponents.Editors.DateTimeAdv.DateTimeInput dt_brith;
         private DetectionSystem.Control.DALabel daLabel6;
         private DetectionSystem.Control.DATextBox tb_width;

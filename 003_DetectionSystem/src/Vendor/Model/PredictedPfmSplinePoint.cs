@@ -1,5 +1,3 @@
-using BasicModule.DataAccess;
-using BasicModule.Attributes;
 
 namespace DetectionSystem.Vendor.Model
 {

@@ -21,7 +21,7 @@ namespace DetectionSystem.Views.Account
 
         private void InitializeComponent()
         {
-            this.sureButton = new DetectionSystem.Control.DAButton();
+            this.sureButton = new OtherSystem.DAButton();
             this.alertLabel = new DetectionSystem.Control.DALabel();
             this.newRepeatPwdTextBox = new DetectionSystem.Control.DATextBox();
             this.newRepeatPwdTitleLbl = new DetectionSystem.Control.DALabel();
@@ -160,6 +160,6 @@ namespace DetectionSystem.Views.Account
         private DetectionSystem.Control.DATextBox newRepeatPwdTextBox;
         private DetectionSystem.Control.DALabel newRepeatPwdTitleLbl;
         private DetectionSystem.Control.DALabel alertLabel;
-        private DetectionSystem.Control.DAButton sureButton;
+        private OtherSystem.DAButton sureButton;
     }
 }

@@ -1,6 +1,5 @@
 using BasicModule;
 using BasicModule.Patient.Model;
-using BasicModule.Setting;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,10 +11,6 @@ using System.Runtime.Remoting.Activation;
 using System.Threading.Tasks;
 using DetectionSystem.Control;
 using DetectionSystem.Views.Vendor.Forms;
-using Model.ShareDoctor;
-using Model.Patient;
-using DetectionSystem.DeviceData;
-using DetectionSystem.Models;
 using System.Windows.Forms;
 
 namespace DetectionSystem.Views.Account
@@ -48,7 +43,7 @@ namespace DetectionSystem.Views.Account
         private RichTextBox contentRtb;
         private TableLayoutPanel tableLayoutPanel2;
         private DALabel alertLabel;
-        private DAButton sureButton;
+        private OtherSystem.DAButton sureButton;
 
         public AlertImportPatientBaseInfoForm()
         {
@@ -311,7 +306,7 @@ namespace DetectionSystem.Views.Account
             this.panel2 = new Panel();
             this.tableLayoutPanel2 = new TableLayoutPanel();
             this.alertLabel = new DALabel();
-            this.sureButton = new DAButton();
+            this.sureButton = new OtherSystem.DAButton();
             this.panel3 = new Panel();
             this.contentRtb = new RichTextBox();
             this.panel1.SuspendLayout();

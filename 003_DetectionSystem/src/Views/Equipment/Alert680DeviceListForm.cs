@@ -1,5 +1,4 @@
 using BasicModule;
-using DetectionSystem.Common;
 using DetectionSystem.Control;
 using DetectionSystem.Views.Equipment;
 using DetectionSystem.Views.Vendor.Forms;
@@ -261,7 +260,7 @@ namespace DetectionSystem.Views.Equipment
         private void Pfm680SearchFinished(Object state)
         {
             contentPanel.Select();
-            this.flashButton.BackColor = CommonColor.MainColorWithUBreathBlue;
+            this.flashButton.BackColor = CommonColor.MainColorWithJaldeVexBlue;
             this.flashButton.Enabled = true;
             this.flashButton.Text = ResourceCulture.GetString("envParameCaliFormReshTitle");
             List<Pfm680Device> temp = new List<Pfm680Device>();
@@ -571,7 +570,7 @@ namespace DetectionSystem.Views.Equipment
         /// <summary>
         /// 刷新按钮
         /// </summary>
-        private DetectionSystem.Control.DAButton flashButton;
+        private OtherSystem.DAButton flashButton;
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>
@@ -586,7 +585,7 @@ namespace DetectionSystem.Views.Equipment
         /// </summary>
         private void InitializeComponent()
         {
-            this.flashButton = new DetectionSystem.Control.DAButton();
+            this.flashButton = new OtherSystem.DAButton();
             this.contentPanel = new System.Windows.Forms.Panel();
             this.pl_bottom = new System.Windows.Forms.Panel();
             this.daLabel1 = new DetectionSystem.Control.DALabel();

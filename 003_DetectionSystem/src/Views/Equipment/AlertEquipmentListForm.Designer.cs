@@ -15,7 +15,7 @@ namespace DetectionSystem.Views.Equipment
 
 
         private Panel panel1;
-        private DAButton flashButton;
+        private OtherSystem.DAButton flashButton;
         private Panel contentPanel;
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -39,7 +39,7 @@ namespace DetectionSystem.Views.Equipment
         private void InitializeComponent()
         {
             this.panel1 = new System.Windows.Forms.Panel();
-            this.flashButton = new DetectionSystem.Control.DAButton();
+            this.flashButton = new OtherSystem.DAButton();
             this.contentPanel = new System.Windows.Forms.Panel();
             this.panel1.SuspendLayout();
             this.SuspendLayout();

@@ -12,7 +12,6 @@ using System.Threading;
 using DetectionSystem.Views.Vendor.Forms;
 using DetectionSystem.Properties;
 using DetectionSystem.Control;
-using ToolManager;
 using Pfm680Driver;
 
 namespace DetectionSystem.Views.Equipment
@@ -483,7 +482,7 @@ namespace DetectionSystem.Views.Equipment
 
         private void InitComFinish(object state)
         {
-            flashButton.BackColor = CommonColor.MainColorWithUBreathBlue;
+            flashButton.BackColor = CommonColor.MainColorWithJaldeVexBlue;
             flashButton.Enabled = true;
             flashButton.Text = ResourceCulture.GetString("envParameCaliFormReshTitle");
         }
@@ -578,7 +577,7 @@ namespace DetectionSystem.Views.Equipment
             {
                 ReloadDataGridView();
             }
-            flashButton.BackColor = CommonColor.MainColorWithUBreathBlue;
+            flashButton.BackColor = CommonColor.MainColorWithJaldeVexBlue;
             flashButton.Enabled = true;
             flashButton.Text = ResourceCulture.GetString("envParameCaliFormReshTitle");
         }

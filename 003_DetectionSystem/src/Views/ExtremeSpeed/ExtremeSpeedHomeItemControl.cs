@@ -1227,7 +1227,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
         private Panel panel7;
         private Panel panel6;
         private Panel panel11;
-        private DAButton btn_start;
+        private OtherSystem.DAButton btn_start;
         private Panel panel12;
         private DALabel daLabel3;
         private DALabel daLabel8;
@@ -1270,7 +1270,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
             this.daLabel14 = new DALabel();
             this.linePanel2 = new LinePanel();
             this.panel11 = new Panel();
-            this.btn_start = new DAButton();
+            this.btn_start = new OtherSystem.DAButton();
             this.tableLayoutPanel2 = new TableLayoutPanel();
             this.panel2 = new Panel();
             this.lbl_alertPatient = new DALabel();

@@ -21,7 +21,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
             this.tpl_content = new System.Windows.Forms.TableLayoutPanel();
             this.panel5 = new System.Windows.Forms.Panel();
             this.btn_detail = new DetectionSystem.Views.Control.AlertButton();
-            this.btn_end = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_end = new OtherSystem.BorderButton();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lbl_name = new DetectionSystem.Control.DALabel();
             this.lbl_number = new DetectionSystem.Control.DALabel();
@@ -458,7 +458,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
         private System.Windows.Forms.TableLayoutPanel tpl_content;
         private System.Windows.Forms.Panel panel5;
         private DetectionSystem.Views.Control.AlertButton btn_detail;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_end;
+        private OtherSystem.BorderButton btn_end;
         private System.Windows.Forms.Panel panel2;
         private DetectionSystem.Control.DALabel lbl_name;
         private DetectionSystem.Control.DALabel lbl_number;

@@ -495,7 +495,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
         {
             DetectionSystem.Views.Vendor.Forms.AlertBaseOKForm alertForm = new Vendor.Forms.AlertBaseOKForm();
             alertForm.NormalError = "是否确认结束测量？";
-            alertForm.OKButton.Text = BasicModule.ResourceCulture.GetString("qcDataListFormSureTitle");
+            alertForm.OKButton.Text = ResourceCulture.GetString("qcDataListFormSureTitle");
             alertForm.OKButton.Click += new EventHandler(OKButton_Click);
             alertForm.ShowDialog();
         }
@@ -519,7 +519,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 _pulmonaryScreeningForm.MinimizeBox = false;
                 _pulmonaryScreeningForm.MaximizeBox = false;
                 _pulmonaryScreeningForm.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-                _pulmonaryScreeningForm.Text = BasicModule.ResourceCulture.GetString("workLedgerFormDetailTitle");
+                _pulmonaryScreeningForm.Text = ResourceCulture.GetString("workLedgerFormDetailTitle");
                 _pulmonaryScreeningForm.FormClosedLister = FormClosedLister;
                 _pulmonaryScreeningForm.ShowDialog();
             }

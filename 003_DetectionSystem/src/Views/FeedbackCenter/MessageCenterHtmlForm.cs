@@ -6,7 +6,6 @@ using Tool;
 using System.Web;
 using BasicModule;
 using DetectionSystem.Control;
-using DetectionSystem.Main.Windows;
 
 namespace DetectionSystem.Views.FeedbackCenter
 {

@@ -4,7 +4,6 @@ using Tool;
 using System.Web;
 using BasicModule;
 using DetectionSystem.Control;
-using DetectionSystem.Main.Windows;
 
 namespace DetectionSystem.Views.FeedbackCenter
 {

@@ -43,7 +43,7 @@ namespace DetectionSystem.Views.Home
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.cb_LastValid = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.btn_reset = new DetectionSystem.Views.Control.AlertButton();
-            this.btn_sure = new DetectionSystem.Control.DAButton();
+            this.btn_sure = new OtherSystem.DAButton();
             this.lbl_alert = new DetectionSystem.Control.DALabel();
             this.pb_add = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.dt_endTime)).BeginInit();
@@ -390,7 +390,7 @@ namespace DetectionSystem.Views.Home
         private System.Windows.Forms.Panel pl_more;
         private DevComponents.DotNetBar.Controls.CheckBoxX cb_LastValid;
         private Control.AlertButton btn_reset;
-        private DetectionSystem.Control.DAButton btn_sure;
+        private OtherSystem.DAButton btn_sure;
         private System.Windows.Forms.PictureBox pb_add;
         private DetectionSystem.Control.DALabel lbl_alert;
         private System.Windows.Forms.Panel panel1;

@@ -9,15 +9,12 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using DetectionSystem;
-using DetectionSystem.Views.Forms;
-using DetectionSystem.Views.Data;
 using DetectionSystem.Views.Vendor.Forms;
 using DetectionSystem.Views.Home;
 using BasicModule;
 using System.Threading;
 using Pfm680Driver;
 using Pfm680Driver.ActiveTasks;
-using Pfm680Driver.Tasks;
 using System.Threading.Tasks;
 using DetectionSystem.Views.Vendor.Control;
 using Pfm680Driver.Data;
@@ -48,8 +45,8 @@ namespace DetectionSystem.Views.Home
         /// true.
         /// </summary>
         private bool _complate = false;
-        private DAButton btn_save;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_frash;
+        private OtherSystem.DAButton btn_save;
+        private OtherSystem.BorderButton btn_frash;
         private LoadingForm loadingForm;
 
         /// <summary>
@@ -209,14 +206,14 @@ namespace DetectionSystem.Views.Home
             tb_humidity.LostFocus += new EventHandler(tb_humidity_LostFocus);
             tb_temperature.LostFocus += new EventHandler(tb_temperature_LostFocus);
 
-            btn_save = new DAButton();
+            btn_save = new OtherSystem.DAButton();
             btn_save.Text = ResourceCulture.GetString("mainFormSureTitle");
             btn_save.Click += new EventHandler(btn_save_Click);
             btn_save.Size = new Size(100, 30);
             btn_save.Margin = new Padding(0, 0, 0, 0);
             this.pl_bottom.Controls.Add(btn_save);
 
-            btn_frash = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            btn_frash = new OtherSystem.BorderButton();
             btn_frash.Text = ResourceCulture.GetString("envParameCaliFormReshTitle");
             btn_frash.Click += new System.EventHandler(btn_frash_Click);
             btn_frash.Size = new Size(100, 30);

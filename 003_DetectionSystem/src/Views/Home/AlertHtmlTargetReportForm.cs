@@ -1,12 +1,6 @@
 using BasicModule;
 using BasicModule.Client.DeviceCalibration;
 using CefSharp;
-using DetectionSystem.Controller;
-using DetectionSystem.Controller.Vendor;
-using DetectionSystem.Controllers;
-using DetectionSystem.Models;
-using DetectionSystem.Tables;
-using DetectionSystem.Tool;
 using DetectionSystem.Views;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.Home;
@@ -360,7 +354,7 @@ namespace DetectionSystem.Views.Home
             config.ColorTitle = Color.Black;
             config.ColorAxis = Color.Black;
             config.ColorAxisLabel = Color.Black;
-            config.ColorCurve = CommonColor.MainColorWithUBreathBlue;
+            config.ColorCurve = CommonColor.MainColorWithJaldeVexBlue;
 
 
             config.LineWidthAxis = 0.5f;

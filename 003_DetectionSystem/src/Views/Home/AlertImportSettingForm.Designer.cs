@@ -39,7 +39,7 @@ namespace DetectionSystem.Views.Home
             this.optionalTitleLabel = new DetectionSystem.Control.DALabel();
             this.cb_Rating = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.cbe_Rating = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.btn_sure = new DetectionSystem.Control.DAButton();
+            this.btn_sure = new OtherSystem.DAButton();
             this.btn_reset = new DetectionSystem.Views.Control.AlertButton();
             this.pl_listbox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pb_down)).BeginInit();
@@ -264,7 +264,7 @@ namespace DetectionSystem.Views.Home
         private System.Windows.Forms.PictureBox pb_up;
         private DevComponents.DotNetBar.Controls.CheckBoxX cb_Rating;
         private DevComponents.DotNetBar.Controls.ComboBoxEx cbe_Rating;
-        private DetectionSystem.Control.DAButton btn_sure;
+        private OtherSystem.DAButton btn_sure;
         private Views.Control.AlertButton btn_reset;
     }
 }

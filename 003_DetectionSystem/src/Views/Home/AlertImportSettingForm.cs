@@ -1,6 +1,4 @@
 using DetectionSystem.Control;
-using Model.Configs;
-using Model.DAO;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -283,8 +283,8 @@ namespace DetectionSystem.Views.Home
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ProgressBar pb_loding;
-        private Control.DALabel lbl_rate;
-        private Control.DALabel lbl_content;
+        private DetectionSystem.Control.DALabel lbl_rate;
+        private DetectionSystem.Control.DALabel lbl_content;
         private System.Windows.Forms.RichTextBox rt_content;
     }
 }

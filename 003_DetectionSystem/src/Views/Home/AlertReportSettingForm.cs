@@ -63,7 +63,7 @@ namespace DetectionSystem.Views.Home
         private DevComponents.DotNetBar.Controls.CheckBoxX cb_showLVTRBest;
         private Panel panel1;
         private DetectionSystem.Views.Control.LinePanel linePanel1;
-        private DAButton btn_saveSetting; 
+        private OtherSystem.DAButton btn_saveSetting; 
         private LoadingForm loadingForm; 
         #endregion
 
@@ -820,7 +820,7 @@ namespace DetectionSystem.Views.Home
             this.rb_BDTRTemplate2 = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.rb_BDTRTemplate1 = new DevComponents.DotNetBar.Controls.CheckBoxX();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btn_saveSetting = new DetectionSystem.Control.DAButton();
+            this.btn_saveSetting = new OtherSystem.DAButton();
             this.btn_reset = new DetectionSystem.Views.Control.AlertButton();
             this.linePanel1 = new DetectionSystem.Views.Control.LinePanel();
             this.tableLayoutPanel1.SuspendLayout();

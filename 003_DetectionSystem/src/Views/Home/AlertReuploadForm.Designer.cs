@@ -25,8 +25,8 @@ namespace DetectionSystem.Views.Home
             this.lbl_current_per = new DetectionSystem.Control.DALabel();
             this.lbl_note1 = new DetectionSystem.Control.DALabel();
             this.lbl_note2 = new DetectionSystem.Control.DALabel();
-            this.btn_reupload = new DetectionSystem.Control.DAButton();
-            this.btn_close = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_reupload = new OtherSystem.DAButton();
+            this.btn_close = new OtherSystem.BorderButton();
             this.rtb_content = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
             // 
@@ -228,8 +228,8 @@ namespace DetectionSystem.Views.Home
         private DetectionSystem.Control.DALabel lbl_current_per;
         private DetectionSystem.Control.DALabel lbl_note1;
         private DetectionSystem.Control.DALabel lbl_note2;
-        private DetectionSystem.Control.DAButton btn_reupload;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_close;
+        private OtherSystem.DAButton btn_reupload;
+        private OtherSystem.BorderButton btn_close;
         private System.Windows.Forms.RichTextBox rtb_content;
     }
 }

@@ -1,4 +1,3 @@
-using DetectionSystem.R;
 
 namespace DetectionSystem.Views.Home
 {
@@ -36,8 +35,8 @@ namespace DetectionSystem.Views.Home
             this.orgNameTextbox = new DetectionSystem.Control.DATextBox();
             this.secondNameTextBox = new DetectionSystem.Control.DATextBox();
             this.firstNameTextBox = new DetectionSystem.Control.DATextBox();
-            this.cancelButton = new DetectionSystem.Views.Vendor.Control.BorderButton();
-            this.saveButton = new DetectionSystem.Control.DAButton();
+            this.cancelButton = new OtherSystem.BorderButton();
+            this.saveButton = new OtherSystem.DAButton();
             this.logoTitleLabel = new DetectionSystem.Control.DALabel();
             this.phoneTitleLabel = new DetectionSystem.Control.DALabel();
             this.adressTitleLabel = new DetectionSystem.Control.DALabel();
@@ -355,8 +354,8 @@ namespace DetectionSystem.Views.Home
         private DetectionSystem.Control.DALabel adressTitleLabel;
         private DetectionSystem.Control.DALabel phoneTitleLabel;
         private DetectionSystem.Control.DALabel logoTitleLabel;
-        private DetectionSystem.Control.DAButton saveButton;
-        private DetectionSystem.Views.Vendor.Control.BorderButton cancelButton;
+        private OtherSystem.DAButton saveButton;
+        private OtherSystem.BorderButton cancelButton;
         private DetectionSystem.Control.DATextBox firstNameTextBox;
         private DetectionSystem.Control.DATextBox secondNameTextBox;
         private DetectionSystem.Control.DATextBox orgNameTextbox;

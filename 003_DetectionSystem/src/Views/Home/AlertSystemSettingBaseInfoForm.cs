@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
 using BasicModule.Account.Model;
-using DeviceControl;
 using DetectionSystem.Control;
-using DetectionSystem.R;
-using DetectionSystem.Tools;
 using DetectionSystem.Views.Vendor.Control;
 using DetectionSystem.Views.Vendor.Forms;
-using SQLite.Cache.Tool;
 
 namespace DetectionSystem.Views.Home
 {
@@ -31,7 +27,7 @@ namespace DetectionSystem.Views.Home
             InitForm();
 
             // With no saved account the text boxes stay empty.
-            AccountInfoModel model = BasicModule.Account.Tool.LocalFileManagerTool.GetAccountInfo();
+            AccountInfoModel model = LocalFileManagerTool.GetAccountInfo();
 
             if (model != null)
             {
@@ -156,7 +152,7 @@ namespace DetectionSystem.Views.Home
             BasicModule.GlobalAttributes.OperatorName = accountInfoModel.Name;
             BasicModule.GlobalAttributes.Institution = accountInfoModel.Organization;
 
-            BasicModule.Account.Tool.LocalFileManagerTool.WriteAccountInfo(accountInfoModel);
+            LocalFileManagerTool.WriteAccountInfo(accountInfoModel);
             if (SaveAccountInfoLister != null)
             {
                 SaveAccountInfoLister(accountInfoModel);

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
 using BasicModule.Client.Investigation.Model;
-using BasicModule.Client.Resources;
 
 namespace DetectionSystem.Views.Home
 {

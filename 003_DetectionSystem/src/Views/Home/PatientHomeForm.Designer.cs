@@ -5,7 +5,6 @@ using DetectionSystem.Control;
 using BasicModule;
 using DetectionSystem.Views.Vendor.Control;
 using DetectionSystem.Views.Control;
-using DetectionSystem.Pfm;
 using Tool;
 
 namespace DetectionSystem.Views.Home
@@ -31,7 +30,7 @@ namespace DetectionSystem.Views.Home
             this.lbl_SexAndBirth = new DetectionSystem.Control.DALabel();
             this.lbl_name = new DetectionSystem.Control.DALabel();
             this.linePanel3 = new DetectionSystem.Views.Control.LinePanel();
-            this.btn_edit = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_edit = new OtherSystem.BorderButton();
             this.navPanel.SuspendLayout();
             this.pl_baseInfo.SuspendLayout();
             this.SuspendLayout();
@@ -135,6 +134,6 @@ namespace DetectionSystem.Views.Home
         private DetectionSystem.Control.DALabel lbl_SexAndBirth;
         private DetectionSystem.Control.DALabel lbl_name;
         private DetectionSystem.Views.Control.LinePanel linePanel3;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_edit;
+        private OtherSystem.BorderButton btn_edit;
     }
 }

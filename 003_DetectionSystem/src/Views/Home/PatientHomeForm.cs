@@ -7,23 +7,17 @@ using System.Timers;
 using DetectionSystem.Control;
 using BasicModule;
 using BasicModule.SqlData.Model;
-using BasicModule.QuestionnaireAPI.Model;
 using BasicModule.Patient.Model;
 using BasicModule.Investigation.Model;
 using DetectionSystem.Views.Vendor.Control;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.LungFuncation;
-using DetectionSystem.Views.Trial;
 using DetectionSystem.Views.InspectionRecords;
 using DetectionSystem.Views.Questionnaire;
 using DetectionSystem.Properties;
 using DetectionSystem.Views.PatientInfo;
-using DetectionSystem.Pfm;
-using Pfm;
 using Tool;
-using DetectionSystem.Views.Annotation;
 using DetectionSystem.Views.FeedbackCenter;
-using Model.MinuteTier;
 using DetectionSystem.Views.DailyMonitor;
 
 namespace DetectionSystem.Views.Home

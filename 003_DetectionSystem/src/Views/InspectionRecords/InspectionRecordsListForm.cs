@@ -9,7 +9,6 @@ using BasicModule.Investigation.Model;
 using DetectionSystem.Control;
 using BasicModule.Patient.Model;
 using DetectionSystem.Views.Vendor.Forms;
-using DetectionSystem.Views.Investigation;
 using DetectionSystem.Views.PatientInfo;
 using Tool;
 using System.Threading;

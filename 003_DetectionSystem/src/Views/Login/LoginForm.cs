@@ -1,9 +1,7 @@
 using BasicModule;
-using BasicModule.Account.API;
 using BasicModule.Account.Model;
 using DataSync;
 using DataSync.Repository;
-using DetectionSystem.Modules.Attribute;
 using DetectionSystem.Views.LungFuncation;
 using DetectionSystem.Views.Vendor.Forms;
 using DevComponents.DotNetBar;
@@ -287,7 +285,7 @@ namespace DetectionSystem.Views.Login
                 GlobalAttributes.RoleStr = "";
                 GlobalAttributes.IsShowDataSyncSwitch = 0;
                 Action action = null;
-                AccountInfoModel infoModel = BasicModule.LocalFileManagerTool.GetAccountInfo();
+                AccountInfoModel infoModel = LocalFileManagerTool.GetAccountInfo();
                 string name = "";
                 string institution = "";
                 if (infoModel != null)
@@ -450,15 +448,15 @@ namespace DetectionSystem.Views.Login
             var userInfoModel = BasicModule.DetectionClient.GetInstance().GetLoginUserInfo();
             if (userInfoModel != null)
             {
-                BasicModule.LocalFileManagerTool.WriteIsDataSync(userInfoModel.IsDataSync);
+                LocalFileManagerTool.WriteIsDataSync(userInfoModel.IsDataSync);
                 var list = Newtonsoft.Json.JsonConvert.DeserializeObject<List<TestItemSetting>>(userInfoModel.TestItemSetting ?? "");
-                BasicModule.LocalFileManagerTool.WriteTestItemSetting(list);
+                LocalFileManagerTool.WriteTestItemSetting(list);
                 if (!string.IsNullOrEmpty(userInfoModel.PatientInfoSetting))
                 {
                     var patientInfoModel = Newtonsoft.Json.JsonConvert.DeserializeObject<DetectionSystem.Vendor.Model.PatientInfoSetting>(userInfoModel.PatientInfoSetting);
-                    BasicModule.LocalFileManagerTool.WritePatientInfoSetting(patientInfoModel);
+                    LocalFileManagerTool.WritePatientInfoSetting(patientInfoModel);
                 }
-                BasicModule.LocalFileManagerTool.WriteUniqueMark(ToolManager.GetHDid());
+                LocalFileManagerTool.WriteUniqueMark(ToolManager.GetHDid());
             }
             if (userInfoModel == null)
             {
@@ -494,7 +492,7 @@ namespace DetectionSystem.Views.Login
                     UserInfoAPIModel model = BasicModule.DetectionClient.GetInstance().GetLoginUserInfo();
                     if (model != null)
                     {
-                        BasicModule.LocalFileManagerTool.WriteAccountToFile(model);
+                        LocalFileManagerTool.WriteAccountToFile(model);
                         SaveLogo(model);
                     }
                     else
@@ -566,7 +564,7 @@ namespace DetectionSystem.Views.Login
             SaveLogo(userInfo);
             if (newAccount)
             {
-                BasicModule.LocalFileManagerTool.WriteAccountToFile(userInfo);
+                LocalFileManagerTool.WriteAccountToFile(userInfo);
             }
         }
 
@@ -611,7 +609,7 @@ namespace DetectionSystem.Views.Login
         private void SaveLogo(UserInfoAPIModel model)
         {
             string logoUuid = model.LogoUUID == null ? "" : model.LogoUUID;
-            string curLogoUuid = BasicModule.LocalFileManagerTool.GetLogoUuid();
+            string curLogoUuid = LocalFileManagerTool.GetLogoUuid();
             if (curLogoUuid != logoUuid && !String.IsNullOrEmpty(logoUuid))
             {
                 //logo发生改变

@@ -38,7 +38,7 @@ namespace DetectionSystem.Views.LungFuncation
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.linePanel3 = new DetectionSystem.Views.Control.LinePanel();
             this.panel7 = new System.Windows.Forms.Panel();
-            this.btn_intime = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_intime = new OtherSystem.BorderButton();
             this.panel9 = new System.Windows.Forms.Panel();
             this.tpl_right = new System.Windows.Forms.TableLayoutPanel();
             this.pl_unaccept = new System.Windows.Forms.Panel();
@@ -54,8 +54,8 @@ namespace DetectionSystem.Views.LungFuncation
             this.lbl_name = new DetectionSystem.Control.DALabel();
             this.pl_device = new System.Windows.Forms.Panel();
             this.lbl_alert = new DetectionSystem.Control.DALabel();
-            this.btn_right = new DetectionSystem.Control.DAButton();
-            this.btn_left = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_right = new OtherSystem.DAButton();
+            this.btn_left = new OtherSystem.BorderButton();
             this.lbl_devicestate = new DetectionSystem.Control.DALabel();
             this.stateTitleLabel = new DetectionSystem.Control.DALabel();
             this.linePanel4 = new DetectionSystem.Views.Control.LinePanel();
@@ -471,7 +471,7 @@ namespace DetectionSystem.Views.LungFuncation
         private Control.LinePanel linePanel3;
         private DevComponents.DotNetBar.Controls.DataGridViewX dgv_dataList;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
-        private Vendor.Control.BorderButton btn_intime;
+        private OtherSystem.BorderButton btn_intime;
         private System.Windows.Forms.Panel panel9;
         private System.Windows.Forms.TableLayoutPanel tpl_right;
         private System.Windows.Forms.Panel panel10;
@@ -490,8 +490,8 @@ namespace DetectionSystem.Views.LungFuncation
         private DetectionSystem.Control.DALabel lbl_devicename;
         private DetectionSystem.Control.DALabel lbl_baseInfo;
         private System.Windows.Forms.Panel pl_unaccept;
-        private Vendor.Control.BorderButton btn_left;
-        private DetectionSystem.Control.DAButton btn_right;
+        private OtherSystem.BorderButton btn_left;
+        private OtherSystem.DAButton btn_right;
         private DetectionSystem.Control.DALabel lbl_alert;
     }
 }

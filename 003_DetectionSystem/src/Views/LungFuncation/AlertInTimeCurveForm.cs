@@ -9,13 +9,11 @@ using System.Windows.Forms;
 using DetectionSystem.Control;
 using BasicModule;
 using BasicModule.Investigation.Model;
-using BasicModule.User.Model;
 using Pfm680Driver.Data;
 using Pfm680Driver;
 using Tool;
 using DetectionSystem.Views.Vendor.Forms;
 using System.Timers;
-using ICSharpCode.SharpZipLib.Zip;
 using DetectionSystem.Views.LungFuncation.Controls;
 using System.Linq;
 namespace DetectionSystem.Views.LungFuncation
@@ -1808,7 +1806,7 @@ namespace DetectionSystem.Views.LungFuncation
 
         private void btn_left_Click(object sender, EventArgs e)
         {
-            var sendBtn = sender as DetectionSystem.Views.Vendor.Control.BorderButton;
+            var sendBtn = sender as OtherSystem.BorderButton;
             // The button text carries the state. StateChangedControlStateChange sets it to Quit or
             // Retest, and this handler picks its action by comparing against the same resource
             // strings, so both places must use identical keys.
@@ -1842,7 +1840,7 @@ namespace DetectionSystem.Views.LungFuncation
 
         private void btn_right_Click(object sender, EventArgs e)
         {
-            var sendBtn = sender as DetectionSystem.Control.DAButton;
+            var sendBtn = sender as OtherSystem.DAButton;
             Pfm680Device device = Pfm680DeviceListenter.GetInstance().Device;
             // successFunc(0) means a test started and switches the buttons to Retest/Stop at once.
             // successFunc(1), after Stop, only closes the dialog and leaves the buttons to the

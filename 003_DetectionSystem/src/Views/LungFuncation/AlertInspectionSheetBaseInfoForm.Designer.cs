@@ -8,7 +8,7 @@ namespace DetectionSystem.Views.LungFuncation
         private System.ComponentModel.IContainer components = null;
 
         private System.Windows.Forms.Panel panel1;
-        private DetectionSystem.Control.DAButton saveButton;
+        private OtherSystem.DAButton saveButton;
         private System.Windows.Forms.TableLayoutPanel tplBaseInfo;
         private DetectionSystem.Control.DALabel nameTitleLbl;
         private DetectionSystem.Control.DALabel weidthTitleLbl;
@@ -69,7 +69,7 @@ namespace DetectionSystem.Views.LungFuncation
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AlertInspectionSheetBaseInfoForm));
             this.panel1 = new System.Windows.Forms.Panel();
-            this.saveButton = new DetectionSystem.Control.DAButton();
+            this.saveButton = new OtherSystem.DAButton();
             this.tplBaseInfo = new System.Windows.Forms.TableLayoutPanel();
             this.nameTitleLbl = new DetectionSystem.Control.DALabel();
             this.rb_idtype = new DevComponents.DotNetBar.Controls.ComboBoxEx();

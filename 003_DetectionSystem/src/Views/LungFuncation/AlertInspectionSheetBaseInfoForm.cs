@@ -1,5 +1,5 @@
 using BasicModule;
-using BasicModule.Investigation.Model.InspectionSheetAPIModel;
+using static BasicModule.Investigation.Model.InspectionSheetAPIModel;
 using DetectionSystem.Views.Home;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;

@@ -46,7 +46,7 @@ namespace DetectionSystem.Views.LungFuncation
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Panel panel1;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_addTemolate;
+        private OtherSystem.BorderButton btn_addTemolate;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private DevComponents.DotNetBar.Controls.DataGridViewX dgv_content;
         private System.Windows.Forms.DataGridViewTextBoxColumn content;
@@ -284,7 +284,7 @@ namespace DetectionSystem.Views.LungFuncation
             this.add = new System.Windows.Forms.DataGridViewLinkColumn();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btn_addTemolate = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_addTemolate = new OtherSystem.BorderButton();
             this.tableLayoutPanel2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgv_content)).BeginInit();
             this.tableLayoutPanel1.SuspendLayout();

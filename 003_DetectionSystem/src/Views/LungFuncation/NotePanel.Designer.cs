@@ -18,16 +18,16 @@ namespace DetectionSystem.Views.LungFuncation
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panel3 = new System.Windows.Forms.Panel();
             this.btn_apply = new DetectionSystem.Views.Control.AlertButton();
-            this.btn_viewreport = new DetectionSystem.Control.DAButton();
+            this.btn_viewreport = new OtherSystem.DAButton();
             this.lbl_fev1per = new DetectionSystem.Control.DALabel();
             this.lbl_fev1title = new DetectionSystem.Control.DALabel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btn_Template1 = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_Template1 = new OtherSystem.BorderButton();
             this.rtb_note = new System.Windows.Forms.RichTextBox();
             this.linePanel1 = new DetectionSystem.Views.Control.LinePanel();
             this.daLabel1 = new DetectionSystem.Control.DALabel();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.btn_template = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_template = new OtherSystem.BorderButton();
             this.rtb_advice = new System.Windows.Forms.RichTextBox();
             this.linePanel2 = new DetectionSystem.Views.Control.LinePanel();
             this.daLabel2 = new DetectionSystem.Control.DALabel();
@@ -287,9 +287,9 @@ namespace DetectionSystem.Views.LungFuncation
         private System.Windows.Forms.RichTextBox rtb_advice;
         private DetectionSystem.Control.DALabel lbl_fev1title;
         private DetectionSystem.Control.DALabel lbl_fev1per;
-        private DetectionSystem.Control.DAButton btn_viewreport;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_template;
+        private OtherSystem.DAButton btn_viewreport;
+        private OtherSystem.BorderButton btn_template;
         private DetectionSystem.Views.Control.AlertButton btn_apply;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_Template1;
+        private OtherSystem.BorderButton btn_Template1;
     }
 }

@@ -12,9 +12,7 @@ using BasicModule.Investigation.Model;
 using BasicModule.Patient.Model;
 using BasicModule.SqlData.Model;
 using DetectionSystem.Control;
-using DetectionSystem.Model;
 using DetectionSystem.Properties;
-using DetectionSystem.Tool;
 using DetectionSystem.Vendor.Model;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.Home;
@@ -37,6 +35,13 @@ namespace DetectionSystem.Views.LungFuncation
     /// </summary>
     public class PatientInfoPanel : UserControl
     {
+        /// <summary>Inspection item type (item.Type): FvcAndPef is the bronchodilation sheet.</summary>
+        public enum ProjectType { Fvc = 1, FvcAndPef = 2, Mvv = 3, Vc = 4 }
+        /// <summary>Device of an inspection item; DefaultDevice is a sheet not yet bound to one.</summary>
+        public enum DeviceType { DefaultDevice = 0, Pfm280 = 1, Pfm680 = 2 }
+        /// <summary>The state NotePanel passes to the report action.</summary>
+        public enum ViewReportEnum { ViewReportWatch, ViewReportGenerate, ViewReportApplyForInterpretation, ViewReportContinueTest }
+
         /// <summary>
         /// Raised on the UI thread after a report has been cancelled (discarded) on the server.
         /// </summary>
@@ -2881,10 +2886,10 @@ namespace DetectionSystem.Views.LungFuncation
             this.lbl_reference = new DetectionSystem.Control.DALabel();
             this.lbl_currentTitle = new DetectionSystem.Control.DALabel();
             this.lbl_alertnotins = new DetectionSystem.Control.DALabel();
-            this.btn_template = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_template = new OtherSystem.BorderButton();
             this.lbl_inspectionNumber = new DetectionSystem.Control.DALabel();
             this.lbl_inspectionTime = new DetectionSystem.Control.DALabel();
-            this.btn_inspection = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_inspection = new OtherSystem.BorderButton();
             this.lbl_name = new DetectionSystem.Control.DALabel();
             this.lbl_medicineTimeTitle = new DetectionSystem.Control.DALabel();
             this.lbl_Diastolic = new DetectionSystem.Control.DALabel();
@@ -2900,7 +2905,7 @@ namespace DetectionSystem.Views.LungFuncation
             this.lbl_alertdevice = new DetectionSystem.Control.DALabel();
             this.lbl_deviceName = new DetectionSystem.Control.DALabel();
             this.lbl_alertnumber = new DetectionSystem.Control.DALabel();
-            this.btn_curve = new DetectionSystem.Control.DAButton();
+            this.btn_curve = new OtherSystem.DAButton();
             ((System.ComponentModel.ISupportInitialize)(this.dti_medicineTime)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pb_question)).BeginInit();
             this.pl_baseInfo.SuspendLayout();
@@ -3415,7 +3420,7 @@ namespace DetectionSystem.Views.LungFuncation
 
         private DetectionSystem.Control.DALabel lbl_inspectionNumber;
         private DetectionSystem.Control.DALabel lbl_inspectionTime;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_inspection;
+        private OtherSystem.BorderButton btn_inspection;
         private DetectionSystem.Control.DALabel lbl_name;
         private DetectionSystem.Control.DALabel lbl_project;
         private DetectionSystem.Control.DALabel lbl_alertnumber;
@@ -3428,7 +3433,7 @@ namespace DetectionSystem.Views.LungFuncation
         private System.Windows.Forms.Panel pl_baseInfo;
         private System.Windows.Forms.Panel pl_notPatient;
         private DetectionSystem.Control.DALabel alertNopatientTitleLabel;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_template;
+        private OtherSystem.BorderButton btn_template;
         private DetectionSystem.Control.DALabel lbl_alertdevice;
         private DetectionSystem.Control.DALabel lbl_alertnotins;
         private DetectionSystem.Control.DALabel lbl_currentTitle;
@@ -3445,7 +3450,7 @@ namespace DetectionSystem.Views.LungFuncation
         private System.Windows.Forms.PictureBox pb_testing;
         private DetectionSystem.Control.DALabel lbl_medicine;
         private DetectionSystem.Control.DALabel lbl_medicineTime;
-        private DetectionSystem.Control.DAButton btn_curve;
+        private OtherSystem.DAButton btn_curve;
         #endregion
     }
 }

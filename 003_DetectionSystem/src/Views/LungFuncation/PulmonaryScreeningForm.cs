@@ -19,7 +19,6 @@ using DetectionSystem.Views.PatientInfo;
 using System.Drawing;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using PfmDevicesPool.SqlData;
 using BasicModule.SqlData.Model;
 using BasicModule.Account.Model;
 using DataSync.Repository;
@@ -1599,13 +1598,13 @@ namespace DetectionSystem.Views.LungFuncation
                     algorithmType = model.PredictedPfmRecord.AlgorithmType;
                     if (algorithmType == 0)
                     {
-                        algorithmType = BasicModule.LocalFileManagerTool.ReadFvcPredicatePfmType();
+                        algorithmType = LocalFileManagerTool.ReadFvcPredicatePfmType();
                     }
                 }
 
                 // Sex, height and weight are stored as strings and parsed here. A non-numeric
                 // value throws.
-                PredictedPfmAPIModel predictedPfm = BasicModule.PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(model.Sex),
+                PredictedPfmAPIModel predictedPfm = PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(model.Sex),
                     ToolManager.GetMoreAccurateAge(model.Birth,model.InspectionTime), double.Parse(model.Height), double.Parse(model.Weight), this.patient.Id,algorithmType, model.Ethnicity);
                 predictedPfm.InspectionSheetId = int.Parse(model.Id);
                 predictedPfm.Id = model.PredictedPfmRecord.Id;
@@ -1814,11 +1813,11 @@ namespace DetectionSystem.Views.LungFuncation
                             algorithmType = this.inspectionSheet.PredictedPfmRecord.AlgorithmType;
                             if (algorithmType == 0)
                             {
-                                algorithmType = BasicModule.LocalFileManagerTool.ReadFvcPredicatePfmType();
+                                algorithmType = LocalFileManagerTool.ReadFvcPredicatePfmType();
                             }
                         }
                     }
-                    PredictedPfmAPIModel predictedPfm = BasicModule.PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(this.inspectionSheet.Sex),
+                    PredictedPfmAPIModel predictedPfm = PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(this.inspectionSheet.Sex),
                         ToolManager.GetMoreAccurateAge(this.inspectionSheet.Birth,this.inspectionSheet.InspectionTime), double.Parse(this.inspectionSheet.Height), double.Parse(this.inspectionSheet.Weight), this.inspectionSheet.PatientId, algorithmType, this.inspectionSheet.Ethnicity);
                     predictedPfm.InspectionSheetId = int.Parse(this.inspectionSheet.Id);
                     predictedPfm.Id = this.inspectionSheet.PredictedPfmRecord.Id;

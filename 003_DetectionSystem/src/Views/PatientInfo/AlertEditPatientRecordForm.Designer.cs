@@ -73,7 +73,7 @@ namespace DetectionSystem.Views.PatientInfo
             this.linePanel1 = new DetectionSystem.Views.Control.LinePanel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btn_delete = new DetectionSystem.Views.Control.AlertButton();
-            this.saveButton = new DetectionSystem.Control.DAButton();
+            this.saveButton = new OtherSystem.DAButton();
             this.panel2.SuspendLayout();
             this.tableLayoutPanel3.SuspendLayout();
             this.panel3.SuspendLayout();
@@ -845,7 +845,7 @@ namespace DetectionSystem.Views.PatientInfo
         private Views.Control.LinePanel linePanel1;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.Panel panel1;
-        private DetectionSystem.Control.DAButton saveButton;
+        private OtherSystem.DAButton saveButton;
         private DetectionSystem.Control.DALabel daLabel2;
         private DetectionSystem.Control.DALabel daLabel3;
         private DetectionSystem.Control.DALabel daLabel4;

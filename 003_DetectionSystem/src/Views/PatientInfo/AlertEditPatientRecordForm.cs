@@ -6,10 +6,8 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DetectionSystem.Control;
-using BasicModule.Language;
 using DetectionSystem.Views.Vendor.Forms;
 using DetectionSystem.Views.Control;
-using DetectionSystem.Views.Communication;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using Tool;
@@ -17,7 +15,6 @@ using BasicModule;
 using BasicModule.Patient.Model;
 using DetectionSystem.Views.Account;
 using DetectionSystem.Vendor.Model;
-using DetectionSystem.Models;
 
 namespace DetectionSystem.Views.PatientInfo
 {

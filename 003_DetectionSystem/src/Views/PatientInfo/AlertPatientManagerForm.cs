@@ -7,13 +7,8 @@ using DevComponents.Editors;
 using BasicModule;
 using BasicModule.Patient.Model;
 using Tool;
-using DetectionSystem.Service.UploadSysDataService.Controller;
-using DetectionSystem.Service.DataSynService.Controller;
 using DetectionSystem.Views.Account;
 using DetectionSystem.Views.Vendor.Forms;
-using DetectionSystem.Views.PatientInfo.Add;
-using DetectionSystem.Service.DataSynService;
-using DetectionSystem.Views.MainViews;
 
 
 namespace DetectionSystem.Views.PatientInfo
@@ -631,7 +626,7 @@ namespace DetectionSystem.Views.PatientInfo
             this.cb_sortCondition = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.soreTitleLabel = new DetectionSystem.Control.DALabel();
             this.btn_reset = new DetectionSystem.Views.Control.AlertButton();
-            this.btn_search = new DetectionSystem.Control.DAButton();
+            this.btn_search = new OtherSystem.DAButton();
             this.dt_endTime = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
             this.daLabel2 = new DetectionSystem.Control.DALabel();
             this.dt_startTime = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
@@ -654,8 +649,8 @@ namespace DetectionSystem.Views.PatientInfo
             this.Column9 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.linePanel1 = new DetectionSystem.Views.Control.LinePanel();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.btn_batchImport = new DetectionSystem.Views.Vendor.Control.BorderButton();
-            this.btn_importTemplate = new DetectionSystem.Views.Vendor.Control.BorderButton();
+            this.btn_batchImport = new OtherSystem.BorderButton();
+            this.btn_importTemplate = new OtherSystem.BorderButton();
             this.tableLayoutPanel1.SuspendLayout();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dt_endTime)).BeginInit();
@@ -1142,7 +1137,7 @@ namespace DetectionSystem.Views.PatientInfo
         private DevComponents.Editors.DateTimeAdv.DateTimeInput dt_endTime;
         private DetectionSystem.Control.DALabel daLabel2;
         private DevComponents.Editors.DateTimeAdv.DateTimeInput dt_startTime;
-        private DetectionSystem.Control.DAButton btn_search;
+        private OtherSystem.DAButton btn_search;
         private DetectionSystem.Views.Control.AlertButton btn_reset;
         private DetectionSystem.Control.DALabel soreTitleLabel;
         private DevComponents.DotNetBar.Controls.ComboBoxEx cb_sortCondition;
@@ -1154,8 +1149,8 @@ namespace DetectionSystem.Views.PatientInfo
         private DevComponents.DotNetBar.Controls.DataGridViewX dgv_patients;
         private DetectionSystem.Views.Control.LinePanel linePanel1;
         private System.Windows.Forms.Panel panel3;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_importTemplate;
-        private DetectionSystem.Views.Vendor.Control.BorderButton btn_batchImport;
+        private OtherSystem.BorderButton btn_importTemplate;
+        private OtherSystem.BorderButton btn_batchImport;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column2;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column3;

@@ -1,5 +1,4 @@
 using BasicModule;
-using DetectionSystem.Tool;
 using DetectionSystem.Views;
 using DetectionSystem.Views.Vendor.Forms;
 using Model;
@@ -36,8 +35,8 @@ namespace DetectionSystem.Views.QC
             this.rcp_last = new CCCalibratedPanel();
             this.rcp_current = new CCCalibratedPanel();
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
-            this.btn_test = new DetectionSystem.Control.DAButton();
-            this.btn_calibration = new DetectionSystem.Control.DAButton();
+            this.btn_test = new OtherSystem.DAButton();
+            this.btn_calibration = new OtherSystem.DAButton();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
             this.pl_curve_title = new System.Windows.Forms.Panel();
             this.lbl_curve_title = new DetectionSystem.Control.DALabel();
@@ -349,8 +348,8 @@ namespace DetectionSystem.Views.QC
         private DetectionSystem.Views.Control.AlertButton btn_quit;
         private DetectionSystem.Control.DALabel lbl_curve_title;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
-        private DetectionSystem.Control.DAButton btn_test;
-        private DetectionSystem.Control.DAButton btn_calibration;
+        private OtherSystem.DAButton btn_test;
+        private OtherSystem.DAButton btn_calibration;
         private DetectionSystem.Control.DALabel lbl_deviceName;
         private DetectionSystem.Control.DALabel currentDeviceTitleLabel;
         private DetectionSystem.Control.DALabel lbl_volumn;

@@ -1,7 +1,6 @@
 using BasicModule;
 using DataSync;
 using DetectionSystem.Control;
-using DetectionSystem.Tool;
 using DetectionSystem.Views;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.LungFuncation.Controls;

@@ -25,8 +25,8 @@ namespace DetectionSystem.Views.QC
             this.lbl_deviceName = new DetectionSystem.Control.DALabel();
             this.currentDeviceTitleLabel = new DetectionSystem.Control.DALabel();
             this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
-            this.btn_test = new DetectionSystem.Control.DAButton();
-            this.btn_report = new DetectionSystem.Control.DAButton();
+            this.btn_test = new OtherSystem.DAButton();
+            this.btn_report = new OtherSystem.DAButton();
             this.ldp_data = new LVDataPanel();
             this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
             this.tip_title = new TitleItemPanel();
@@ -408,8 +408,8 @@ namespace DetectionSystem.Views.QC
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel3;
         private System.Windows.Forms.Panel pl_curve;
         private System.Windows.Forms.Panel panel1;
-        private DetectionSystem.Control.DAButton btn_test;
-        private DetectionSystem.Control.DAButton btn_report;
+        private OtherSystem.DAButton btn_test;
+        private OtherSystem.DAButton btn_report;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
         private DetectionSystem.Views.Control.LinePanel linePanel1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;

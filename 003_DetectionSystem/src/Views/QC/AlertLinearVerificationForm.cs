@@ -17,7 +17,6 @@ using DetectionSystem.Views.Home;
 using DetectionSystem.Views.LungFuncation.Controls;
 using DetectionSystem.Views.Vendor.Forms;
 using Tool;
-using Shared.Client;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 

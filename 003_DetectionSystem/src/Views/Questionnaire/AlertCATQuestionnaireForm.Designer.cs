@@ -140,7 +140,7 @@ namespace DetectionSystem.Views.Questionnaire
             this.tplBottom = new System.Windows.Forms.TableLayoutPanel();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.alertDetailLabel = new DetectionSystem.Control.DALabel();
-            this.saveButton = new DetectionSystem.Control.DAButton();
+            this.saveButton = new OtherSystem.DAButton();
             this.daLabel5 = new DetectionSystem.Control.DALabel();
             this.linePanel1 = new DetectionSystem.Views.Control.LinePanel();
             this.panel2.SuspendLayout();
@@ -1832,7 +1832,7 @@ namespace DetectionSystem.Views.Questionnaire
         private System.Windows.Forms.TableLayoutPanel tplBottom;
         private System.Windows.Forms.PictureBox pictureBox1;
         private DetectionSystem.Control.DALabel alertDetailLabel;
-        private DetectionSystem.Control.DAButton saveButton;
+        private OtherSystem.DAButton saveButton;
         private DetectionSystem.Control.DALabel daLabel5;
         private System.Windows.Forms.Panel panel1;
         private DetectionSystem.Control.DALabel daLabel2;

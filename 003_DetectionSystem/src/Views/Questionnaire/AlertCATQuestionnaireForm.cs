@@ -1,9 +1,6 @@
 using BasicModule;
-using BasicModule.Method;
-using BasicModule.Model;
 using BasicModule.Questionnaire.Model;
 using DetectionSystem.Control;
-using DetectionSystem.ViewModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -99,7 +99,7 @@ namespace DetectionSystem.Views.Questionnaire
             this.heightTextBox = new DetectionSystem.Control.DATextBox();
             this.daLabel13 = new DetectionSystem.Control.DALabel();
             this.alertQuest2_1Label = new DetectionSystem.Control.DALabel();
-            this.saveButton = new DetectionSystem.Control.DAButton();
+            this.saveButton = new OtherSystem.DAButton();
             this.alertQuest2_2Label = new DetectionSystem.Control.DALabel();
             this.alertQuest2_3Label = new DetectionSystem.Control.DALabel();
             this.tableLayoutPanel3.SuspendLayout();
@@ -1325,7 +1325,7 @@ namespace DetectionSystem.Views.Questionnaire
         private System.Windows.Forms.RadioButton radioButton23;
         private DetectionSystem.Control.DALabel BMILabel;
         private DetectionSystem.Control.DALabel alertQuest2_1Label;
-        private DetectionSystem.Control.DAButton saveButton;
+        private OtherSystem.DAButton saveButton;
         private DetectionSystem.Control.DALabel alertQuest2_2Label;
         private DetectionSystem.Control.DALabel alertQuest2_3Label;
     }

@@ -1,12 +1,7 @@
 using BasicModule;
-using BasicModule.CommonDefine;
-using BasicModule.DetectionData;
 using BasicModule.Questionnaire.Model;
 using DetectionSystem.Control;
 using DetectionSystem.Views.Control;
-using DetectionSystem.Views.DetectionRecord.Data;
-using DetectionSystem.Views.HealthManager;
-using DetectionSystem.Views.PersoninfoManager;
 using Model;
 using Newtonsoft.Json;
 using System;

@@ -32,7 +32,7 @@ namespace DetectionSystem.Views.SystemSetting
             this.rb_close = new System.Windows.Forms.RadioButton();
             this.pl_alert = new System.Windows.Forms.PictureBox();
             this.lbl_alert = new DetectionSystem.Control.DALabel();
-            this.btn_save = new DetectionSystem.Control.DAButton();
+            this.btn_save = new OtherSystem.DAButton();
             this.tb_password = new DetectionSystem.Control.DATextBox();
             this.lbl_password = new DetectionSystem.Control.DALabel();
             this.lbl_alert4 = new DetectionSystem.Control.DALabel();
@@ -231,18 +231,18 @@ namespace DetectionSystem.Views.SystemSetting
 
         #endregion
 
-        private Control.DALabel daLabel1;
+        private DetectionSystem.Control.DALabel daLabel1;
         private System.Windows.Forms.RadioButton rb_open;
         private System.Windows.Forms.RadioButton rb_close;
         private System.Windows.Forms.PictureBox pl_alert;
-        private Control.DALabel lbl_alert0;
-        private Control.DALabel lbl_alert1;
-        private Control.DALabel lbl_alert2;
-        private Control.DALabel lbl_alert3;
-        private Control.DALabel lbl_alert4;
-        private Control.DALabel lbl_password;
-        private Control.DATextBox tb_password;
-        private Control.DAButton btn_save;
-        private Control.DALabel lbl_alert;
+        private DetectionSystem.Control.DALabel lbl_alert0;
+        private DetectionSystem.Control.DALabel lbl_alert1;
+        private DetectionSystem.Control.DALabel lbl_alert2;
+        private DetectionSystem.Control.DALabel lbl_alert3;
+        private DetectionSystem.Control.DALabel lbl_alert4;
+        private DetectionSystem.Control.DALabel lbl_password;
+        private DetectionSystem.Control.DATextBox tb_password;
+        private OtherSystem.DAButton btn_save;
+        private DetectionSystem.Control.DALabel lbl_alert;
     }
 }

@@ -1,4 +1,3 @@
-using Communication.Obstruction;
 using DetectionSystem.Control;
 using DetectionSystem.Properties;
 using DetectionSystem.Views.Vendor.Control;
@@ -56,7 +55,7 @@ namespace DetectionSystem.Views.SystemSetting
         /// <summary>
         /// 曲线
         /// </summary>
-        private BorderButton btn_curve;
+        private OtherSystem.BorderButton btn_curve;
         /// <summary>
         /// Y轴最大值
         /// </summary>
@@ -102,7 +101,7 @@ namespace DetectionSystem.Views.SystemSetting
         /// every tab switch.
         /// </summary>
         private DetectionSystem.Views.Vendor.Control.PanelEx pl_content;
-        private BorderButton btn_Indicators;
+        private OtherSystem.BorderButton btn_Indicators;
         /// <summary>
         /// 可选指标Label
         /// </summary>
@@ -213,7 +212,7 @@ namespace DetectionSystem.Views.SystemSetting
         /// <param name="e"></param>
         private void btn_curve_Click(object sender, System.EventArgs e)
         {
-            BorderButton btn = sender as BorderButton;
+            OtherSystem.BorderButton btn = sender as OtherSystem.BorderButton;
             // Clicking the tab that is already checked does nothing, so the visible page is not
             // rebuilt and its unsaved edits stay.
             bool isTrue = btn.Checked;
@@ -350,14 +349,14 @@ namespace DetectionSystem.Views.SystemSetting
             // Centres two 100 px buttons with a 20 px gap. For an 823 px panel, x = (823 - 220) /
             // 2 = 301, so Cancel is at 301 and Save at 421.
             int x = (int)((this.pl_content.Width - btnSize.Width * 2 - 20) * 0.5);
-            DAButton saveButton = GetButton(ResourceCulture.GetString("editPatientFormSaveTitle"), new Point(x+btnSize.Width+20, 437), btnSize,0, 10.5F) as DAButton;
+            OtherSystem.DAButton saveButton = GetButton(ResourceCulture.GetString("editPatientFormSaveTitle"), new Point(x+btnSize.Width+20, 437), btnSize,0, 10.5F) as OtherSystem.DAButton;
             // The Tag tells the shared saveButton_Click which page is saving. 1000 means the curve
             // page, and any other value is handled as the indicator page.
             saveButton.Tag = 1000;
             saveButton.Click += new System.EventHandler(this.saveButton_Click);
             this.pl_content.Controls.Add(saveButton);//保存
 
-            BorderButton cancelButton = GetButton(ResourceCulture.GetString("systemSettingFormCancelTitle"),new Point(x, saveButton.Location.Y),btnSize,1,emSize:10.5F) as BorderButton;
+            OtherSystem.BorderButton cancelButton = GetButton(ResourceCulture.GetString("systemSettingFormCancelTitle"),new Point(x, saveButton.Location.Y),btnSize,1,emSize:10.5F) as OtherSystem.BorderButton;
             cancelButton.Tag = 1001;
             cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             this.pl_content.Controls.Add(cancelButton);//取消
@@ -495,21 +494,21 @@ namespace DetectionSystem.Views.SystemSetting
             this.pl_content.Controls.Add(test);
             DALabel defalutLabel = GetLabel($"{ResourceCulture.GetString("systemSettingFormUseDefultTitle")}", new Point(20, 444),emSize:10.5F);
             defalutLabel.Font = new Font(defalutLabel.Font, FontStyle.Underline);
-            defalutLabel.ForeColor = CommonColor.MainColorWithUBreathBlue;
+            defalutLabel.ForeColor = CommonColor.MainColorWithJaldeVexBlue;
             defalutLabel.MouseMove += new MouseEventHandler(defalutLabel_MouseMove);
             defalutLabel.MouseLeave += new EventHandler(defalutLabel_MouseLeave);
             defalutLabel.Click += new EventHandler(defalutLabel_Click);
             this.pl_content.Controls.Add(defalutLabel);//使用默认值
             Size btnSize = new Size(100, 30);
             int x = (int)((pl_content.Width -btnSize.Width*2-20)*0.5);
-            DAButton saveButton = GetButton(ResourceCulture.GetString("editPatientFormSaveTitle"), new Point(x + btnSize.Width + 20, 437), btnSize, 0, 10.5F) as DAButton;
+            OtherSystem.DAButton saveButton = GetButton(ResourceCulture.GetString("editPatientFormSaveTitle"), new Point(x + btnSize.Width + 20, 437), btnSize, 0, 10.5F) as OtherSystem.DAButton;
             // Must not be 1000, or saving would write the axis ranges instead of the indicator
             // lists.
             saveButton.Tag = 2000;
             saveButton.Click += new EventHandler(this.saveButton_Click);
             this.pl_content.Controls.Add(saveButton);//保存
 
-            BorderButton cancelButton = GetButton(ResourceCulture.GetString("systemSettingFormCancelTitle"), new Point(x, saveButton.Location.Y), btnSize, 1, emSize: 10.5F) as BorderButton;
+            OtherSystem.BorderButton cancelButton = GetButton(ResourceCulture.GetString("systemSettingFormCancelTitle"), new Point(x, saveButton.Location.Y), btnSize, 1, emSize: 10.5F) as OtherSystem.BorderButton;
             cancelButton.Tag = 2001;
             cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             this.pl_content.Controls.Add(cancelButton);//取消
@@ -765,11 +764,11 @@ namespace DetectionSystem.Views.SystemSetting
         private Button GetButton(string text, Point location, Size size,int type, float emSize = 10.5f)
         {
             Button button = null;
-            // Type 0 gives a DAButton and any other value a BorderButton. Callers cast with as to
+            // Type 0 gives a OtherSystem.DAButton and any other value a OtherSystem.BorderButton. Callers cast with as to
             // the matching type.
             if (type == 0)
-                button = new DAButton();
-            else button= new BorderButton();
+                button = new OtherSystem.DAButton();
+            else button= new OtherSystem.BorderButton();
             button.Text = text;
             button.Location = location;
             button.Size = size;
@@ -814,8 +813,8 @@ namespace DetectionSystem.Views.SystemSetting
             this.components = new System.ComponentModel.Container();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btn_curve = new BorderButton();
-            this.btn_Indicators = new BorderButton();
+            this.btn_curve = new OtherSystem.BorderButton();
+            this.btn_Indicators = new OtherSystem.BorderButton();
             this.pl_content = new DetectionSystem.Views.Vendor.Control.PanelEx(components);
             this.tableLayoutPanel1.SuspendLayout();
             this.panel1.SuspendLayout();

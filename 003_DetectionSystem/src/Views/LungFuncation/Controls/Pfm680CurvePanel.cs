@@ -1,7 +1,6 @@
 using BasicModule.Client.Investigation.Model;
-using BasicModule.Core;
 using BasicModule.Investigation.Model;
-using DefCurveChartView;
+using static DetectionSystem.Views.LungFuncation.Controls.DefCurveChartView;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -26,7 +26,7 @@ namespace DetectionSystem.Views.Vendor.Forms
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.iconPicture = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.OKButton = new DetectionSystem.Control.DAButton();
+            this.OKButton = new OtherSystem.DAButton();
             this.panel2.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.iconPicture)).BeginInit();
@@ -131,7 +131,7 @@ namespace DetectionSystem.Views.Vendor.Forms
 
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
-        public DetectionSystem.Control.DAButton OKButton;
+        public OtherSystem.DAButton OKButton;
         public DetectionSystem.Control.DALabel contentLabel;
         public System.Windows.Forms.PictureBox iconPicture;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
