@@ -1,4 +1,3 @@
-using DataSync.Extensions;
 using System;
 
 namespace DataSync.Attribute

@@ -1,7 +1,5 @@
 using System;
 using DataSync.DBConnector;
-using DataSync.Extensions;
-using DataSync.Entity.Common;
 
 namespace DataSync.RealDataSource
 {

@@ -22,6 +22,7 @@ namespace DataSync.Schedule {
         /// </summary>
         public ScheduleThread(long delayInMillis, long periodInMillis, IScheduleRunnable runnable){
             _thread = new Thread(new ThreadStart(Run));
+            _thread.IsBackground = true;
             _delayInMillis = delayInMillis;
             _periodInMillis = periodInMillis;
             _runnable = runnable;

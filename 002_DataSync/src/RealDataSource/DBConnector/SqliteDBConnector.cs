@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data.SQLite;
 using DataSync.DBConnector;
 using System.Data;
+using IsolationLevel = DataSync.DBConnector.IsolationLevel;
 using System.Threading;
 using System.Collections.Concurrent;
 namespace DataSync.RealDataSource.DBConnector

@@ -1,3 +1,4 @@
+using DataSync.DataSource;
 using System;
 using System.Text;
 using System.Text.RegularExpressions;

@@ -22,13 +22,14 @@ namespace DataSync.RealDataSource.QueryCondition
         public bool Match(object o)
         {
             Object value = o.GetType().GetProperty(_property).GetGetMethod().Invoke(o, null);
+            object operand = (_operand is ParamTemplate) ? (_operand as ParamTemplate).Value : _operand;
             // A null operand means "value is not null". Reference comparison handles this without
             // calling Equals on null.
-            if (_operand == null)
+            if (operand == null)
             {
-                return _operand != value;
+                return operand != value;
             }
-            return !_operand.Equals(value);
+            return !operand.Equals(value);
         }
 
         public string ToSql()
@@ -39,13 +40,14 @@ namespace DataSync.RealDataSource.QueryCondition
                 _column = CamelCaseUnderScopeTransUtils.CamelCase2UnderScope(_property, false);
             }
 
+            object operand = (_operand is ParamTemplate) ? (_operand as ParamTemplate).Value : _operand;
             // SQL needs IS NOT NULL here, because "<> NULL" never matches.
-            if (_operand == null)
+            if (operand == null)
             {
                 return "`" + _column + "` IS NOT NULL";
             }
 
-            return "`" + _column + "` <> " + ToSqlLiteral(_operand);
+            return "`" + _column + "` <> " + ToSqlLiteral(operand);
         }
 
         /// <summary>
