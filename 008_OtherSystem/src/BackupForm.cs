@@ -107,15 +107,15 @@ namespace OtherSystem
           
         private void show_file_btn_Click(object sender, EventArgs e)
         {                     
-          // This drops the last path segment and keeps the trailing backslash, so
+          // This drops the last path segment and keeps the trailing separator, so
           // "C:\bak\orders.db" becomes "C:\bak\". Starting a folder path opens it in Explorer.
           var fileStr = "";
           var file = Tool.DBBackupManager.GetInstance().LastDBFileInfo(_dbName).FullName;
-          var files = file.Split('\\');
+          var files = file.Split(System.IO.Path.DirectorySeparatorChar);
           for (int i = 0; i < files.Length; i++)
           {
                if(i!= files.Length -1 ){
-                     fileStr += files[i] +"\\";
+                     fileStr += files[i] + System.IO.Path.DirectorySeparatorChar;
                }
           }
                           

@@ -18,10 +18,10 @@ namespace Tool
         private static object _obj = new object();
 
         /// <summary>
-        /// The path ends with a backslash because file names are appended to it by plain string
-        /// concatenation.
+        /// The path ends with a directory separator because file names are appended to it by plain
+        /// string concatenation.
         /// </summary>
-        private static string _basePath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\" + @"Backup\DataBase\";
+        private static string _basePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Backup", "DataBase") + Path.DirectorySeparatorChar;
 
         private const string _dateTimeFormatStr = "yyyyMMddHHmmss";
 
@@ -50,7 +50,7 @@ namespace Tool
         }
 
         /// <summary>
-        /// The new path is used as given; it needs a trailing backslash, and the folder is not
+        /// The new path is used as given; it needs a trailing directory separator, and the folder is not
         /// created here.
         /// </summary>
         public void SetBasePath(string basePath)
@@ -288,7 +288,7 @@ namespace Tool
         {
             string dbName = Path.GetFileNameWithoutExtension(sourcePath);
 
-            // The backup folder path usually ends with a backslash, so its file name part is empty
+            // The backup folder path usually ends with a directory separator, so its file name part is empty
             // and dbName becomes ""; GetDBInfoList then matches backups of every database, not
             // only one.
             string[] array = dbName.Split('_');
