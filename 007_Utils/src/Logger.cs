@@ -5,7 +5,7 @@ namespace Utils
     public class Logger
     {
         private static readonly object _fileLock = new object();
-        private static string path = "C:\\";
+        private static string path = AppDomain.CurrentDomain.BaseDirectory;
         public static void Log(string tag, string msg)
         {
             if (!_enable)
@@ -16,9 +16,7 @@ namespace Utils
             // callers never interleave.
             lock (_fileLock)
             {
-                // The folder name is appended directly, so the base path must end with a backslash
-                // or the name merges into its last segment.
-                string text = path + "DataSyncError\\";
+                string text = Path.Combine(path, "DataSyncError");
                 if (!Directory.Exists(text))
                 {
                     Directory.CreateDirectory(text);
@@ -27,7 +25,7 @@ namespace Utils
                 // a new file.
                 string text2 = DateTime.Now.ToString("yyyy-MM-dd") + "ErrLog.txt";
                 // Append mode adds to an existing day's file instead of overwriting it.
-                using (StreamWriter streamWriter = new StreamWriter(text + text2, true))
+                using (StreamWriter streamWriter = new StreamWriter(Path.Combine(text, text2), true))
                 {
                     streamWriter.WriteLine("***********************************************************************");
                     streamWriter.WriteLine(DateTime.Now.ToString("HH:mm:ss"));

@@ -21,12 +21,10 @@ namespace Data.Tests
             Assert.True(RepositoryContainer.IsClean());
 
             // RepositoryContainer is static, so the second database lives in its own AppDomain.
-            AppDomain domain = AppDomain.CreateDomain("second", null, AppDomain.CurrentDomain.SetupInformation);
+            AppDomain domain;
+            TestDatabase second = TestDatabase.OpenInNewDomain("second", TestDatabase.ServerUrl, out domain);
             try
             {
-                TestDatabase second = (TestDatabase)domain.CreateInstanceAndUnwrap(
-                    typeof(TestDatabase).Assembly.FullName, typeof(TestDatabase).FullName);
-                second.Open(TestDatabase.NewFilePath(), TestDatabase.ServerUrl);
                 // A local row first, so that the pulled patient gets another local id than its server id.
                 second.AddPatient("local-only");
                 Assert.True(second.SyncNow());
@@ -35,6 +33,23 @@ namespace Data.Tests
                 Assert.Equal("Wang Wu", pulled[1]);
                 Assert.NotEqual(patient.Id, pulled[0]);
                 Assert.Equal(pulled[0], pulled[2]);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        [Fact]
+        public void ASyncThatCannotReachTheServerFinishesNotClean()
+        {
+            AppDomain domain;
+            TestDatabase unreachable = TestDatabase.OpenInNewDomain(
+                "unreachable", "http://127.0.0.1:" + TestDatabase.FreePort(), out domain);
+            try
+            {
+                unreachable.AddPatient("unpushed");
+                Assert.False(unreachable.SyncNow());
             }
             finally
             {

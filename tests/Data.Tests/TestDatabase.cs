@@ -42,10 +42,7 @@ namespace Data.Tests
             {
                 if (_shared == null)
                 {
-                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                    probe.Start();
-                    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                    probe.Stop();
+                    int port = FreePort();
                     _server = DataServer.Program.Start(port);
                     ServerUrl = "http://127.0.0.1:" + port;
                     _shared = new TestDatabase();
@@ -53,6 +50,27 @@ namespace Data.Tests
                 }
                 return _shared;
             }
+        }
+
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Creates a TestDatabase in a new AppDomain and opens a new file there.
+        /// </summary>
+        public static TestDatabase OpenInNewDomain(string name, string serverUrl, out AppDomain domain)
+        {
+            domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
+            TestDatabase database = (TestDatabase)domain.CreateInstanceAndUnwrap(
+                typeof(TestDatabase).Assembly.FullName, typeof(TestDatabase).FullName);
+            database.Open(NewFilePath(), serverUrl);
+            return database;
         }
 
         public static string NewFilePath()
@@ -71,13 +89,17 @@ namespace Data.Tests
         }
 
         /// <summary>
-        /// Runs one sync now and tells whether it finished clean.
+        /// Runs one sync now and tells whether it finished clean; null when it never reported an end.
         /// </summary>
-        public bool SyncNow()
+        public bool? SyncNow()
         {
             _syncFinished.Reset();
             RepositoryContainer.SyncNow();
-            return _syncFinished.WaitOne(60000) && _syncClean;
+            if (!_syncFinished.WaitOne(60000))
+            {
+                return null;
+            }
+            return _syncClean;
         }
 
         /// <summary>
