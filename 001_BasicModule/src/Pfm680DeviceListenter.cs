@@ -123,8 +123,36 @@ namespace BasicModule
             get { return _device; }
         }
 
-        [DllImport("getBestCur.dll", CallingConvention = CallingConvention.Cdecl)]//cdecl - C++
-        public static extern void getBestExInCur(short[] curData, int len, out int reStart, out int reEnd);
+        /// <summary>
+        /// Finds the best expiratory segment of a flow-volume curve (flow samples at equal volume
+        /// steps, positive while breathing out): the longest run of positive samples, zeros inside
+        /// it included, up to the sample before the next inspiratory (negative) one. reStart and
+        /// reEnd are its first and last positive samples; with none, (0, len) keeps the curve.
+        /// </summary>
+        public static void getBestExInCur(short[] curData, int len, out int reStart, out int reEnd)
+        {
+            reStart = 0;
+            reEnd = len;
+            int start = -1, last = -1, best = 0;
+            for (int i = 0; i <= len; i++)
+            {
+                if (i < len && curData[i] > 0)
+                {
+                    if (start < 0) start = i;
+                    last = i;
+                }
+                else if (start >= 0 && (i == len || curData[i] < 0))
+                {
+                    if (last - start + 1 > best)
+                    {
+                        best = last - start + 1;
+                        reStart = start;
+                        reEnd = last;
+                    }
+                    start = -1;
+                }
+            }
+        }
         public Version GetCurrentDeviceVersion()
         {
             return GetDeviceVersion(_device);
@@ -1386,11 +1414,10 @@ namespace BasicModule
             // 流速截取有效曲线
             Int32 reStart;
             Int32 reEnd;
-            // Native cdecl call into getBestCur.dll. It receives the flow curve as 16-bit samples
-            // and returns the start and end indexes of the chosen segment.
+            // Gets the start and end indexes of the best expiratory segment of the flow curve.
             getBestExInCur(fiList.ToArray(), fiList.Count, out reStart, out reEnd);
             int[] resultFiArray = null;
-            // When the native range covers the whole curve, the previous FvCurve of the record is
+            // When the range covers the whole curve, the previous FvCurve of the record is
             // reused. On a fresh record that field may be unset.
             if (reStart == 0 && reEnd == fiList.Count)
             {

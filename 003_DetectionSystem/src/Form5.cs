@@ -15,9 +15,6 @@ namespace DetectionSystem
 {
     public partial class Form5 : Form
     {
-        [DllImport("getBestCur.dll", CallingConvention = CallingConvention.Cdecl)]
-        public static extern void getBestExInCur(short[] curData, int len, out int reStart, out int reEnd);
-
         public Form5()
         {
             InitializeComponent();

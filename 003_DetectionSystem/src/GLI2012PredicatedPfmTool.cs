@@ -213,7 +213,7 @@ namespace DetectionSystem
             {
                 a = new double[] { 0.5506, -0.1078, -0.0544, 0.0055, 0.0088, 0.0285, 0.0106 };
 
-                b = new double[] { -3.2395, 0, 0.185, -0.0307, -0.164, -0.1521, -0.086 };
+                b = new double[] { -3.2395, 0, 0.185, 0.0307, -0.164, -0.1521, -0.086 };
                 c = new double[] { 7.032, -1.197 };
 
                 type = SplineXMLType.SplineTypeFEV1PerFemale;
@@ -293,14 +293,15 @@ namespace DetectionSystem
             {
                 age = 30;
             }
-            else if (age > 950)
+            else if (age > MaxAge(type))
             {
-                age = 950;
+                age = MaxAge(type);
             }
             // The spline lookups take the rounded age, so only multiples of 5 from 30 to 950 reach
             // them.
             age = HandleAge(age);
-            // The logarithms use AA, so the age range 30..950 maps to 3.0..95.0.
+            // The logarithms use AA, so the age range 30..950 (900 for FEF75 and MMEF) maps to
+            // 3.0..95.0 (90.0).
             double AA = age * 0.1;
             double M = SplineBased.GetMspline(age, SplineBased.GetPredictedPfmSplinePointList(type, SplineBased.EstimatedStandard.GLI2012));
             double S = SplineBased.GetSspline(age, SplineBased.GetPredictedPfmSplinePointList(type, SplineBased.EstimatedStandard.GLI2012));
@@ -348,15 +349,15 @@ namespace DetectionSystem
         /// </summary>
         private static double GeneralMFormula(int age, double height, double[] a, Race race, SplineXMLType type)
         {
-            // Ages outside 30..950 are clamped, so any age beyond the range returns the value at
+            // Ages outside 30..MaxAge are clamped, so any age beyond the range returns the value at
             // the boundary.
             if (age < 30)
             {
                 age = 30;
             }
-            else if (age > 950)
+            else if (age > MaxAge(type))
             {
-                age = 950;
+                age = MaxAge(type);
             }
             age = HandleAge(age);
             double AA = age * 0.1;
@@ -389,6 +390,14 @@ namespace DetectionSystem
             return Math.Pow(Math.E, a[0] + a[1] * Math.Log(height) + a[2] * Math.Log(AA) + M + R);
         }
 
+
+        /// <summary>
+        /// Upper age in tenths: the FEF75 and MMEF tables end at 90 years, the others at 95.
+        /// </summary>
+        private static int MaxAge(SplineXMLType type)
+        {
+            return type >= SplineXMLType.SplineTypeFEF75Male ? 900 : 950;
+        }
 
         /// <summary>
         /// Rounds down to the nearest multiple of 5. For example, 237 becomes 235 and 234 becomes

@@ -98,7 +98,7 @@ namespace DetectionSystem.Vendor
                     filepath = "GLI2012";
                 }
 
-                var path = Application.StartupPath;
+                var path = AppDomain.CurrentDomain.BaseDirectory;
                 path += $"\\Data\\XML\\{filepath}";
                
                 switch (type)
@@ -123,6 +123,7 @@ namespace DetectionSystem.Vendor
                         path = ""; break;
                 }
 
+                path = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 // A missing file also yields null, so callers must handle null both for a missing
                 // table and for an unsupported standard.
                 if (!System.IO.File.Exists(path))
@@ -131,7 +132,7 @@ namespace DetectionSystem.Vendor
                 }
                 // The element tag is the file name without its extension, e.g. FVCMale.xml holds
                 // FVCMale elements. Renaming a file requires renaming its elements too.
-                var items = path.Split('\\');
+                var items = path.Split(System.IO.Path.DirectorySeparatorChar);
                 var node = items[items.Length - 1];
                 node = node.Split('.')[0];
                 List<PredictedPfmSplinePoint> predictedPfmSplinePointList = new List<PredictedPfmSplinePoint>();
