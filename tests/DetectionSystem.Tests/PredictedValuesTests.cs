@@ -1,4 +1,3 @@
-using DetectionSystem;
 using Xunit;
 using Race = DetectionSystem.GLI2012PredicatedPfmTool.Race;
 
