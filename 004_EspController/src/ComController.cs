@@ -118,8 +118,8 @@ namespace EspController
 
         /// <summary>
         /// Reader thread body. Opens the port at 115200 8N1 and then loops until the port closes.
-        /// Each pass waits for at most 500 ms unless bytes are already pending. SerialDataReceived
-        /// pulses the lock, so arriving data ends the wait early.
+        /// Each pass waits for at most 20 ms unless bytes are already pending. SerialDataReceived
+        /// pulses the lock where the runtime raises it (Mono never does), so arriving data ends the wait early.
         /// </summary>
         private void DoOpen(object portNameObj)
         {
@@ -137,7 +137,6 @@ namespace EspController
                 serialPort.WriteBufferSize = 2048;
                 serialPort.ReadBufferSize = 2048;
                 serialPort.DataReceived += SerialDataReceived;
-                serialPort.ReceivedBytesThreshold = 1;
                 serialPort.Encoding = Encoding.UTF8;
                 serialPort.Open();
                 if (ConnectionChanged != null)
@@ -147,7 +146,7 @@ namespace EspController
                 {
                     TimeSpan loopSpan = DateTime.Now - lastLoopTime;
                     var waitLoopTime = loopSpan.TotalMilliseconds;
-                    // A gap over 800 ms between passes is longer than the 500 ms wait, so it
+                    // A gap over 800 ms between passes is far longer than the 20 ms wait, so it
                     // points to a slow read or a slow handler.
                     if (waitLoopTime > 800)
                     {
@@ -160,7 +159,7 @@ namespace EspController
                         // arrives between the check and the wait is not lost.
                         if (serialPort.BytesToRead <= 0)
                         {
-                            Monitor.Wait(readingLock, 500);
+                            Monitor.Wait(readingLock, 20);
                         }
                     }
                     DoReadFromSerialPort(true);

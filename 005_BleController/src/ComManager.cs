@@ -178,9 +178,9 @@ namespace BleController
                 {
                     if (mSerialPort.BytesToRead <= 0)
                     {
-                        // Waits up to 500 ms for a pulse from serialDataReceiver, so data is still
-                        // polled if an event is missed.
-                        Monitor.Wait(readingLock, 500);
+                        // Waits up to 20 ms for a pulse from serialDataReceiver, so data is still
+                        // polled if an event is missed (Mono never raises it).
+                        Monitor.Wait(readingLock, 20);
                     }
                 }
                 DoReadSerialPort();
