@@ -83,28 +83,28 @@ namespace Pfm680Driver
         {
             switch (instInfo.Type)
             {
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_FACTORY:
+                case (int)DevInstInfo.TYPE_FACTORY_NAME:
                     FactoryName = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_INSTRUMENT_NAME:
+                case (int)DevInstInfo.TYPE_INST_NAME:
                     InstrumentName = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_INSTRUMENT_TYPE:
+                case (int)DevInstInfo.TYPE_INST_TYPE:
                     InstrumentType = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_INSTRUMENT_SN:
+                case (int)DevInstInfo.TYPE_INST_SN:
                     DeviceSN = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_PRODUCT_DATE:
+                case (int)DevInstInfo.TYPE_PRODUCT_DATE:
                     ProductDate = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_FIRMWARE_VERSION:
+                case (int)DevInstInfo.TYPE_FIRMWARE_VERSION:
                     FirmwareVersion = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_PCB_VERSION:
+                case (int)DevInstInfo.TYPE_PCB_VERSION:
                     PCBVersion = instInfo.Information;
                     break;
-                case (int)DevInstInfo.InfoTypeEnum.INFO_TYPE_PCBA_VERSION:
+                case (int)DevInstInfo.TYPE_PCBA_VERSION:
                     PCBAVersion = instInfo.Information;
                     break;
             }
@@ -116,37 +116,37 @@ namespace Pfm680Driver
             int state = DeviceState;
             switch (instState.State)
             {
-                case (int)DevInstState.StateEnum.INST_STATE_IDLE:
+                case (int)DevInstState.ST_IDLE:
                     state = Pfm680Context.STATE_IDLE;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_FVC_RUNNING:
+                case (int)DevInstState.ST_FVC_TESTING:
                     state = Pfm680Context.STATE_FVC_TESTING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_MVV_RUNNING:
+                case (int)DevInstState.ST_MVV_TESTING:
                     state = Pfm680Context.STATE_MVV_TESTING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_VC_RUNNING:
+                case (int)DevInstState.ST_VC_TESTING:
                     state = Pfm680Context.STATE_VC_TESTING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_CALIBRATION:
+                case (int)DevInstState.ST_CAL_TESTING:
                     state = Pfm680Context.STATE_CAL_TESTING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_CHECK:
+                case (int)DevInstState.ST_CHECK_TESTING:
                     state = Pfm680Context.STATE_CHECK_TESTING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_MOTOR_MOVE:
+                case (int)DevInstState.ST_MOVING:
                     state = Pfm680Context.STATE_MOVING;
                     break;
-                case (int)DevInstState.StateEnum.INST_STATE_ZERO:
+                case (int)DevInstState.ST_ZEROING:
                     state = Pfm680Context.STATE_ZEROING;
                     break;
                 // A device error is reported as a finished test, not as a separate state.
-                case (int)DevInstState.StateEnum.INST_STATE_ERROR:
+                case (int)DevInstState.ST_TEST_DONE:
                     state = Pfm680Context.STATE_TEST_DONE;
                     break;
                 // Power-down is treated as disconnected, and DataReceived then drops all further
                 // incoming data.
-                case (int)DevInstState.StateEnum.INST_STATE_POWER_DOWN:
+                case (int)DevInstState.ST_SHUT_WIFI:
                     state = Pfm680Context.STATE_DISCONNECTED;
                     break;
             }
@@ -257,14 +257,14 @@ namespace Pfm680Driver
             }
             switch(fvcCurve.Type)
             {
-                case (int)DevFvcCurve.TypeEnum.CURVE_TYPE_FT:
+                case (int)DevFvcCurve.TYPE_F_T:
                     if(FvcDataRecord.FTCurve != null)
                     {
                         return;
                     }
                     FvcDataRecord.FTCurve = fvcCurve.Values;
                     break;
-                case (int)DevFvcCurve.TypeEnum.CURVE_TYPE_FV:
+                case (int)DevFvcCurve.TYPE_F_V:
                     if(FvcDataRecord.FVCurve != null)
                     {
                         return;
@@ -273,7 +273,7 @@ namespace Pfm680Driver
                     break;
                 // The VT curve is taken as the last of the three. When it arrives, all three
                 // curves must be present, otherwise the whole result is dropped.
-                case (int)DevFvcCurve.TypeEnum.CURVE_TYPE_VT:
+                case (int)DevFvcCurve.TYPE_V_T:
                     if(FvcDataRecord.VTCurve != null)
                     {
                         return;

@@ -382,7 +382,7 @@ namespace Pfm680Driver
 
             switch (instInfo.Type)
             {
-                case (int)DevInstInfo.InstInfoType.INFOTYPE_DEVICE:
+                case DevInstInfo.TYPE_INST_SN:
                 {
                     // A device-info message updates the serial on the searched device. The
                     // DeviceSN copied in the constructor is left unchanged.
@@ -391,7 +391,7 @@ namespace Pfm680Driver
                 }
                 // The hardware-version info is treated as the end of initialization, which fires
                 // both the device and the pool Initialized notifications.
-                case (int)DevInstInfo.InstInfoType.INFOTYPE_VERSION_HW:
+                case DevInstInfo.TYPE_PCBA_VERSION:
                 {
                     if (Initialized != null)
                     {
@@ -413,7 +413,7 @@ namespace Pfm680Driver
 
             // A tablet-disconnect state from the device closes the connection from this side.
             // ReleaseDevice then does the bookkeeping when the pool reports the closed connection.
-            if (instState.State == DevInstState.INSTSTATE_TBLET_DISCONNECT)
+            if (instState.State == DevInstState.ST_SHUT_WIFI)
             {
                 Disconnect();
             }
@@ -493,14 +493,14 @@ namespace Pfm680Driver
             base.DevFvcCurveReceived(fvcCurve);
 
             // A curve is ignored until a FVC data record exists. Listeners are notified only for
-            // the CurveTypeFvcFly type, and they receive the stored record, not the curve.
+            // the VT curve, the last of the three, and they receive the stored record, not the curve.
             if (FvcDataRecord == null)
             {
                 return;
             }
 
             if (
-                fvcCurve.Type == (byte)DevFvcCurve.CurveType.CurveTypeFvcFly
+                fvcCurve.Type == DevFvcCurve.TYPE_V_T
             )
             {
                 if (FVCDataRecordReceived != null)
@@ -520,9 +520,9 @@ namespace Pfm680Driver
             base.DevVcDataReceived(vcData);
 
             // On internal version 100205 and newer, a VC result that arrives in the
-            // measure-terminate state is not forwarded. VC results are then reported through
+            // data-sync state is not forwarded. VC results are then reported through
             // DevMvvAndVcCurveReceived when the VC curve arrives.
-            if((DeviceState == InstructStates.MeasureTerminateState.Id) && (InternalVersionCode >= 100205))
+            if((DeviceState == STATE_DATA_SYNC) && (InternalVersionCode >= 100205))
             {
                 return;
             }         
@@ -544,7 +544,7 @@ namespace Pfm680Driver
 
             // This mirrors the VC rule. On 100205+ firmware, MVV results in the terminate state
             // are delivered through the MVV curve path instead.
-            if ((DeviceState == InstructStates.MeasureTerminateState.Id) && (InternalVersionCode >= 100205))
+            if ((DeviceState == STATE_DATA_SYNC) && (InternalVersionCode >= 100205))
             {
                 return;
             }
@@ -621,11 +621,11 @@ namespace Pfm680Driver
                 }
             }
 
-            // After any data-sync frame the device is forced into the measure-terminate state.
+            // After any data-sync frame the device is forced into the data-sync state.
             // This is what suppresses the VC and MVV result forwarding above on newer firmware.
-            if (DeviceState != InstructStates.MeasureTerminateState.Id)
+            if (DeviceState != STATE_DATA_SYNC)
             {
-                DeviceState = InstructStates.MeasureTerminateState.Id;
+                DeviceState = STATE_DATA_SYNC;
             }
 
             return result;
@@ -687,7 +687,7 @@ namespace Pfm680Driver
 
             // Registration resets the state to the default. This clears the 7 left by an earlier
             // ReleaseDevice.
-            DeviceState = InstructStates.DeviceStateDefault.Id;
+            DeviceState = STATE_INITIALIZING;
 
             //主动查询设备列表
             Pfm680DevicePool.GetInstance().GetConnectedPfmDevices();

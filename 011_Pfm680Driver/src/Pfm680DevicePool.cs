@@ -164,7 +164,7 @@ namespace Pfm680Driver
         /// </summary>
         public bool Connect(Pfm680Device device)
         {
-            if (device.DeviceState != (int)Pfm680Device.EnumDeviceState.DEVICE_STATE_SEARCHED)
+            if (device.DeviceState != Pfm680Context.STATE_SEARCHED)
             {
                 return false;
             }
@@ -745,7 +745,7 @@ namespace Pfm680Driver
                 device.DeviceSN = dataV1Sn;
                 device.FirmwareVersion = firmwareV;
                 Pfm680Device pfm680Device = new Pfm680Device(device, _communicationLayer, this);
-                pfm680Device.DeviceState = (int)Pfm680Device.EnumDeviceState.DEVICE_STATE_SEARCHED;
+                pfm680Device.DeviceState = Pfm680Context.STATE_SEARCHED;
                 if (AddSearchedDevice(pfm680Device))
                 {
                     if (DeviceSearched != null)

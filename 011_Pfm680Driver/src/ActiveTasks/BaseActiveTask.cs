@@ -249,7 +249,7 @@ namespace Pfm680Driver.ActiveTasks
         }
         protected bool handleResponseLockDevice(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != LockDeviceCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_LOCK_DEVICE)
                 return false;
 
             // A reply counts as locked only if its first parameter is 1. An empty parameter list
@@ -278,7 +278,7 @@ namespace Pfm680Driver.ActiveTasks
         /// <returns></returns>
         protected bool handleResponseReleaseDevice(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != LockDeviceCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_LOCK_DEVICE)
                 return false;
 
             if (frame.Params.Length >= 1 && frame.Params[0] == 1)

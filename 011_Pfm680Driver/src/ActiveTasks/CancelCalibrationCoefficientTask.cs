@@ -26,7 +26,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != UploadCalibrationCoefficientCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_UPLOAD_CALIBRATION_COEFFICIENT)
                 return false;
             // The reply content is not checked, so any reply of this command counts as success.
             ReleaseTask(context);
@@ -35,7 +35,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if (SuccessCallback != null)
                     SuccessCallback(null);

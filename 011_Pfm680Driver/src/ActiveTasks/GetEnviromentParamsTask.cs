@@ -21,7 +21,7 @@ namespace Pfm680Driver.ActiveTasks
         {
             bool handled = false;
             
-            if (frame.Cmd == EnvParamsControlCommand.COMMAND)
+            if (frame.Cmd == DataFrame.CMD_ENV_PARAMS_CONTROL)
             {
                 handled = true;
                 
@@ -47,7 +47,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 //成功
                 Data.EnvParams newParams = new EnvParams();

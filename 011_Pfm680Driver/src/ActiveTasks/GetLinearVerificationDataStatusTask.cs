@@ -17,7 +17,7 @@ namespace Pfm680Driver.ActiveTasks
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
             bool handled = false;
-            if (frame.Cmd == DownloadLinearVerificationDataStatusCommand.COMMAND)
+            if (frame.Cmd == DataFrame.CMD_UPLOAD_LINEAR_VERIFICATION_DATA_STATUS)
             {
                 handled = true;
                 byte[] data = frame.Params;
@@ -36,7 +36,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 //成功
                 if (this.SuccessCallback != null)

@@ -19,7 +19,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != UploadCalibrationCoefficientCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_UPLOAD_CALIBRATION_COEFFICIENT)
                 return false;
             // The result type is passed to the success callback even though no error code is set
             // for any particular value.
@@ -30,7 +30,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if (SuccessCallback != null)
                     SuccessCallback(_resultType);

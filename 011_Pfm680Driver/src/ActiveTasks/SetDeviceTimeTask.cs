@@ -21,7 +21,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != SetDeviceTimeCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_SET_DEVICE_TIME)
                 return false;
             // A missing or non-1 status is recorded as an error, but the task still goes through
             // release, so the device lock is freed.
@@ -35,7 +35,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if (this.SuccessCallback != null)
                     this.SuccessCallback(null);

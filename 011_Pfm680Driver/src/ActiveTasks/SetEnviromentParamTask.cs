@@ -39,7 +39,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != EnvParamsControlCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_ENV_PARAMS_CONTROL)
                 return false;
             // The reply content is not checked, so any reply of this command counts as success.
             ReleaseTask(context);
@@ -48,7 +48,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if (this.SuccessCallback != null)
                     this.SuccessCallback(null);

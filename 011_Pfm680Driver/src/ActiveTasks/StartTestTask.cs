@@ -40,7 +40,7 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override bool DoHandleFrame(Data.DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != TestControlCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_TEST_CONTROL)
                 return false;
             if (frame.ParamsLength < 1 || frame.Params[0] != 1) //fail
             {
@@ -72,7 +72,7 @@ namespace Pfm680Driver.ActiveTasks
         
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if(this.SuccessCallback != null)
                     this.SuccessCallback(null);

@@ -31,7 +31,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// Reply param 1 means stopped; anything else, or an empty reply, reports failure, and the
         /// task is released either way.
         /// </summary>
-        protected override bool DoHandleFrame(Data.DataFrame frame, ActiveTasks.Pfm680Context context) {
+        protected override bool DoHandleFrame(Data.DataFrame frame, Pfm680Context context) {
 			if (frame.Cmd != DataFrame.CMD_TEST_CONTROL) {
 				return false;
 			}
@@ -46,8 +46,8 @@ namespace Pfm680Driver.ActiveTasks {
 
         }
 
-        protected override void PostTask(ActiveTaskErrorCode errcode, string message, ActiveTasks.Pfm680Context context) {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NONE) {
+        protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context) {
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK) {
                 if (SuccessCallback != null) {
                     SuccessCallback (null);
                 }

@@ -92,7 +92,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// Params[1] is the upload model: 2 means a data record, 1 means a curve chunk with more to
         /// come, 0 means the curve is finished.
         /// </summary>
-        protected override bool DoHandleFrame(Data.DataFrame frame, ActiveTasks.Pfm680Context context) {
+        protected override bool DoHandleFrame(Data.DataFrame frame, Pfm680Context context) {
 			if (frame.Cmd != DataFrame.CMD_UPLOAD_CALIBRATION_DATA) {
 				return false;
 			}
@@ -178,7 +178,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// array.
         /// </summary>
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context) {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NONE) {
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK) {
                 CalibrationData currentCaliData = null;
                 if (_currentData != null) {
                     currentCaliData = new CalibrationData();
@@ -242,7 +242,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// Needs model 2 and at least 30 param bytes: 2 header bytes, 28 bytes of fields and 3+3
         /// volumes.
         /// </summary>
-        private DevCalibrationData extractCalibrationData(Data.DataFrame frame, ActiveTasks.Pfm680Context context) {
+        private DevCalibrationData extractCalibrationData(Data.DataFrame frame, Pfm680Context context) {
             int uploadModel = frame.Params[1] & 0xFF;
             if (uploadModel != 2 || frame.ParamsLength < 30) {
                 return null;
@@ -354,7 +354,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// Appends one chunk of signed 16-bit samples to the curve built so far; model 0 returns
         /// the curve unchanged and any other model returns null, discarding it.
         /// </summary>
-        private DevCalibrationCurve extractCurve(Data.DataFrame frame, ActiveTasks.Pfm680Context context, DevCalibrationCurve curve) {
+        private DevCalibrationCurve extractCurve(Data.DataFrame frame, Pfm680Context context, DevCalibrationCurve curve) {
             int uploadModel = frame.Params [1] & 0xFF;
 			
             switch (uploadModel) {

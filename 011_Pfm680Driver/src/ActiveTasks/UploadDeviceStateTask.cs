@@ -16,7 +16,7 @@ namespace Pfm680Driver.ActiveTasks {
             context.Send(new UploadDeviceStateCommand());
 		}
 
-        protected override bool DoHandleFrame(Data.DataFrame frame, ActiveTasks.Pfm680Context context) {
+        protected override bool DoHandleFrame(Data.DataFrame frame, Pfm680Context context) {
 			if (frame.Cmd != Data.DataFrame.CMD_UPLOAD_DEVICE_STATE) {
 				return false;
 			}
@@ -33,7 +33,7 @@ namespace Pfm680Driver.ActiveTasks {
         }
 
         protected override void PostTask(ActiveTaskErrorCode errcode, string message, Pfm680Context context) {
-            if (errcode == ActiveTaskErrorCode.ERRCODE_NONE) {
+            if (errcode == ActiveTaskErrorCode.ERRCODE_OK) {
                 if (SuccessCallback != null) {
                     SuccessCallback (context.DeviceState);
                 }

@@ -110,7 +110,7 @@ namespace Pfm680Driver.ActiveTasksVer4
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)
         {
-            if (frame.Cmd != UploadCalibrationDataCommand.COMMAND)
+            if (frame.Cmd != DataFrame.CMD_UPLOAD_CALIBRATION_DATA)
                 return false;
             // Params[1] is the upload state flag. A value of 1 means more curve data follows, and
             // any other value ends that curve.
@@ -215,7 +215,7 @@ namespace Pfm680Driver.ActiveTasksVer4
         }
         protected override void PostTask(ActiveTasks.ActiveTaskErrorCode errcode, string message, Pfm680Context context)
         {
-            if (errcode != ActiveTasks.ActiveTaskErrorCode.ERRCODE_NO_ERROR)
+            if (errcode != ActiveTasks.ActiveTaskErrorCode.ERRCODE_OK)
             {
                 if (this.ErrorCallback != null)
                 {

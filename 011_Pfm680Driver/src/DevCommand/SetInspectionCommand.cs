@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevCommand
     class SetInspectionCommand : DataFrame
     {
         public SetInspectionCommand(DevInspection inspection)
-            : base((byte)0x23)
+            : base((byte)0x23, null)
         {
             InitParams(inspection);
         }

@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevCommand
         /// Carries no parameters; only the command code is sent.
         /// </summary>
         public UploadDeviceStateCommand()
-            : base(0x91)
+            : base(0x91, null)
         {
         }
     }

@@ -1,5 +1,3 @@
-using Pfm680Driver.TransportLayer;
-using Pfm680Driver.ConsistentOverheadByteStuffing;
 using Pfm680Driver.Data;
 
 namespace Pfm680Driver.DevDataHandler
