@@ -1089,7 +1089,8 @@ namespace BleController
             param[3] = (byte)HI_UINT16(connHandle);
 
             frame.Cmd = BtDeviceManager.CMD_SET_NOTIFICATION;
-            frame.Params = null;
+            frame.Params = param;
+            WriteDataFrame(frame);
         }
 
         /// <summary>

@@ -260,7 +260,8 @@ namespace PfmController {
                     respFrame = handleOtherCmd(frame);
                     break;
             }
-            mController.WriteDataFrame(respFrame);
+            if (respFrame != null)
+                mController.WriteDataFrame(respFrame);
         }
         internal Data.DataFrame handleCmdInstInfo(Data.DataFrame frame) {
             Servlet.InstrumentInfoServlet servlet = new Servlet.InstrumentInfoServlet();
@@ -368,7 +369,7 @@ namespace PfmController {
             Servlet.ErrorCmdServlet servlet = new Servlet.ErrorCmdServlet();
             Data.DataFrame respFrame = servlet.HandlePost(frame);
             List<Data.BtErrorInfo> errInfos = servlet.GetValue();
-            for (int i = 0; i < errInfos.Count; i++) {
+            for (int i = 0; errInfos != null && i < errInfos.Count; i++) {
                 Data.BtErrorInfo errInfo = errInfos[i];
                 DateTime errTime = (new DateTime(1970, 1, 1)).ToLocalTime().AddSeconds(errInfo.Time);
                 Logger.Info("error command", string.Format("device report error: {0:yyyy-MM-dd HH:mm:ss}, code: {1:x2}", errTime, errInfo.Errorcode));
@@ -402,7 +403,8 @@ namespace PfmController {
         internal Data.DataFrame handleCmdGetExternalValues(Data.DataFrame frame) {
             Servlet.GetExternalValuesServlet servlet = new Servlet.GetExternalValuesServlet();
             Data.DataFrame respFrame = servlet.HandlePost(frame);
-            NotifyExternalValuesReceived(servlet.GetValue());
+            if (servlet.GetValue() != null)
+                NotifyExternalValuesReceived(servlet.GetValue());
             return respFrame;
         }
         internal Data.DataFrame handleOtherCmd(Data.DataFrame frame) {

@@ -218,15 +218,16 @@ namespace PfmDevicesPool
 
 		void PfmDeviceController.IPfmControllerListener.OnFTCurveReceived(BTCurveRecord curve)
 		{
+			// A curve, EV or FEF25 that comes before any data record is dropped.
+			if(mCurrentPfmDataRecord == null) return;
 			CurveRecord record = new CurveRecord();
 			record.CopyFromBtCurveRecord(curve);
-			// Assumes a data record has already been received; otherwise the current record is
-			// null.
 			mCurrentPfmDataRecord.FTCurve = record;
 		}
 
 		void PfmDeviceController.IPfmControllerListener.OnFVCurveReceived(BTCurveRecord curve)
 		{
+			if(mCurrentPfmDataRecord == null) return;
 			CurveRecord record = new CurveRecord();
 			record.CopyFromBtCurveRecord(curve);
 			mCurrentPfmDataRecord.FVCurve = record;
@@ -238,6 +239,7 @@ namespace PfmDevicesPool
 		/// </summary>
 		void PfmDeviceController.IPfmControllerListener.OnVTCurveReceived(BTCurveRecord curve)
 		{
+			if(mCurrentPfmDataRecord == null) return;
 			CurveRecord record = new CurveRecord();
 			record.CopyFromBtCurveRecord(curve);
 			mCurrentPfmDataRecord.VTCurve = record;
@@ -249,11 +251,13 @@ namespace PfmDevicesPool
 
 		void PfmDeviceController.IPfmControllerListener.OnExtrapolatedVolumeReceived(BTExtrapolatedVolume ev)
 		{
+			if(mCurrentPfmDataRecord == null) return;
 			mCurrentPfmDataRecord.EV = ev.Volume;
 		}
 
 		void PfmDeviceController.IPfmControllerListener.OnExternalValuesReceived(BTExternalValues values)
 		{
+			if(mCurrentPfmDataRecord == null) return;
 			mCurrentPfmDataRecord.FEF25 = values.FEF25;
 		}
 
