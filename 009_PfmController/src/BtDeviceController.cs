@@ -163,7 +163,7 @@ namespace PfmController {
                     }
                     frame.Params = paramBuf;
 
-                    if (mListener != null) {
+                    if (isValid && mListener != null) {
                         mListener.OnDataReceived(frame);
                     }
                     nextOffset = len + 3;

@@ -43,7 +43,7 @@ namespace Pfm680Driver
                         frames.Add(frame);
                         // This is length+4, the whole frame, so the next search starts right after
                         // it.
-                        offset += 5 + frame.ParamsLength + 2 + 1;
+                        offset = headerIndex + 5 + frame.ParamsLength + 2 + 1;
                     }
                     else
                     {
