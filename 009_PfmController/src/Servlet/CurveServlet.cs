@@ -13,8 +13,8 @@ namespace PfmController.Servlet
 
 
         /// <summary>
-        /// Set from the first frame's timestamp and given to the curves that follow it; a curve
-        /// started without a valid first frame gets the default time of 0.
+        /// Never assigned in this class, so a curve started without a valid first frame gets the
+        /// default time of 0.
         /// </summary>
         private long mRecordTime;
         private BTCurveRecord mRecord;
@@ -78,7 +78,6 @@ namespace PfmController.Servlet
             long mTime = (long)(time - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
             BTCurveRecord mRecord = new BTCurveRecord();
             mRecord.Time = mTime;
-            this.mRecordTime = mTime;
             this.mBufferedRecord = mRecord;
         }
 
