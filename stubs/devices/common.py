@@ -73,7 +73,7 @@ class PtyPort:
         self.link = link
         self.master, self.slave = os.openpty()
         tty.setraw(self.slave)
-        if os.path.lexists(link):
+        if os.path.islink(link):
             os.remove(link)
         os.symlink(os.ttyname(self.slave), link)
         self.lock = threading.Lock()
