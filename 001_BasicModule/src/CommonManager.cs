@@ -1,7 +1,6 @@
 using BasicModule.Investigation.Model;
 using BasicModule.MySql;
 using BasicModule.SqlData;
-using BasicModule.Third;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,7 +69,7 @@ namespace BasicModule
                 inspectionSheet.Source == (int)InspectionSource.DeviceAPI ||
                 inspectionSheet.Source == (int)InspectionSource.Files ||
                 inspectionSheet.Source == (int)InspectionSource.DataImport ||
-                (inspectionSheet.SheetType == (int)SheetType.Completed && (Tool.ToolManager.CanOperate(GlobalAttributes.RoleStr, Tool.ToolManager.RoleOperate.文件上传))))
+                (inspectionSheet.SheetType == (int)global::Model.SheetType.Completed && (Tool.ToolManager.CanOperate(GlobalAttributes.RoleStr, Tool.ToolManager.RoleOperate.文件上传))))
             {
                 string stringFormat;
                 Config config = ConfigManager.Getstance().GetLocalConfigs(out stringFormat);

@@ -10,11 +10,10 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
 using Tool;
-using BasicModule.Client.Third.Model.RequestData;
+using static BasicModule.Client.Third.Model.RequestData;
 using System.IO;
 using System.Xml.Serialization;
 using BasicModule.MySql;
-using Http;
 using BasicModule.SqlData;
 using BasicModule.SqlData.Model;
 using System.Reflection;
@@ -338,7 +337,7 @@ namespace BasicModule
         internal void UploadThirdData(Dictionary<string, object> parames, IServerCallback serverCallBack)
         {
 
-            var configMg = Model.ConfigManager.Getstance();
+            var configMg = ConfigManager.Getstance();
             var config = configMg.GetLocalConfigs(out _errroMg);
             if (config.OutputInterface == null || config.OutputInterface.InterfaceList == null || config.OutputInterface.InterfaceList.Count == 0
                 || config.OutputInterface.ReportTypeEnum == ReportType.Null || string.IsNullOrEmpty(config.OutputInterface.ReportSavePath))
@@ -1274,7 +1273,7 @@ namespace BasicModule
                         break; //对药检查单号
                     case pf_report_time: value = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); break; //报告时间
                     case pf_report_file_name:
-                        var configMg = Model.ConfigManager.Getstance();
+                        var configMg = ConfigManager.Getstance();
                         string cnfError;
                         var cnf = configMg.GetLocalConfigs(out cnfError);
                         if (cnf != null && cnf.OutputInterface != null)
@@ -1306,7 +1305,7 @@ namespace BasicModule
                     case technician_opinion: value = model.Remark; break; //技师结论
                     case pf_report_url://跳转到第三方成功才有值
                         value = "";
-                        var cgnf = Model.ConfigManager.Getstance();
+                        var cgnf = ConfigManager.Getstance();
                         string cnfsError;
                         var cnfs = cgnf.GetLocalConfigs(out cnfsError);
                         if (cnfs != null && cnfs.OutputInterface != null && cnfs.OutputInterface.Table != null && cnfs.OutputInterface.Table.PftestOptimumTableStructure != null)
@@ -1718,7 +1717,7 @@ namespace BasicModule
                     return;
                 }
 
-                var configMg = Model.ConfigManager.Getstance();
+                var configMg = ConfigManager.Getstance();
                 var config = configMg.GetLocalConfigs(out _errroMg);
                 if (!string.IsNullOrEmpty(_errroMg) || config == null)
                 {
@@ -1917,7 +1916,7 @@ namespace BasicModule
                     return;
                 }
 
-                var configMg = Model.ConfigManager.Getstance();
+                var configMg = ConfigManager.Getstance();
                 var config = configMg.GetLocalConfigs(out _errroMg);
                 if (!string.IsNullOrEmpty(_errroMg) || config == null)
                 {
@@ -2319,7 +2318,7 @@ namespace BasicModule
                     }
 
                     sqlStr = "update " + viewName + " set execute_status = " + executeStatus + " , update_time = '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' where reg_code = '" + EscapeSqlValue(hospitalNumber, dbType) + "' and reg_type = '" + EscapeSqlValue(numberType, dbType) + "' and apply_sheet_id = '" + EscapeSqlValue(applySheetNumber, dbType) + "'";
-                    int returnValue = ExecuteNonQuery(sqlStr, dbType, (int)ExecuteStatus.TeamorarilyUnsigned);
+                    int returnValue = ExecuteNonQuery(sqlStr, dbType, 1);
                     if (string.IsNullOrEmpty(_errroMg))
                     {
                         if (returnValue < 0)

@@ -11,7 +11,7 @@ namespace BasicModule
         /// CallBackCorrect is success. CallBackInCorrect carries a code from the server or
         /// StateUtils. CallBackFail is for requests that got no response.
         /// </summary>
-        void CallBackCorrect(object response, Dictionary<string, object> parames);
+        void CallBackCorrect(object response, Dictionary<string, object> parames = null);
         void CallBackInCorrect(string errorCode, string errorMg = "", Dictionary<string, object> parames=null);
         void CallBackFail(Dictionary<string, object> parames=null);
     }

@@ -4,7 +4,8 @@ namespace BasicModule
     public enum InterfaceName
     {
         /// <summary>
-        /// The values are explicit and None is last at 6, so 0 is a real interface, not "none".
+        /// The values up to None (6) are explicit, so 0 is a real interface, not "none". The names from
+        /// Gfy on have no parser case in Config.Name yet except "gfy"; Api is InterfaceNameApi.
         /// </summary>
         InterfaceNameTijian =0,
         InterfaceNameObneza =1,
@@ -12,6 +13,22 @@ namespace BasicModule
         InterfaceNameApi=3,
         InterfaceNameRenmefen =4,
         InterfaceNameWebservice =5,
-        InterfaceNameNone=6       
+        InterfaceNameNone=6,
+        InterfaceNameGfy = 7,
+        InterfaceNameIn,
+        InterfaceNameOut,
+        Cloud,
+        Denza,
+        BereavementDetect,
+        Collection,
+        TalmerelYidao,
+        Jalberio,
+        RallabexYiyuan,
+        ConnectNetInterface,
+        CloudSyncInterface,
+        FolderInterface,
+        FolderOutputInterface,
+        Excel,
+        Api = InterfaceNameApi
     }
 }

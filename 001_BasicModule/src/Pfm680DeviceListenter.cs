@@ -214,43 +214,43 @@ namespace BasicModule
                 // Reads _device without a null check. States not listed give an empty string.
                 switch (_device.DeviceState)
                 {
-                    case DeviceState.Initializing:
+                    case Pfm680Context.STATE_INITIALIZING:
                         stateStr = GlobalAttributes.GetString("deviceListFormInitTitle");
                         break;
-                    case DeviceState.Idle:
+                    case Pfm680Context.STATE_IDLE:
                         stateStr = GlobalAttributes.GetString("deviceListFormIdleTitle");
                         break;
-                    case DeviceState.Fvc:
+                    case Pfm680Context.STATE_FVC_TESTING:
                         stateStr = GlobalAttributes.GetString("deviceListFormFvcTestingTitle") + "...";
                         break;
-                    case DeviceState.Zero:
+                    case Pfm680Context.STATE_ZEROING:
                         stateStr = GlobalAttributes.GetString("deviceListFormZeroTitle");
                         break;
-                    case DeviceState.NoMoving:
+                    case Pfm680Context.STATE_MOVING:
                         stateStr = GlobalAttributes.GetString("deviceListFormNoMoveTitle");
                         break;
-                    case DeviceState.Vc:
+                    case Pfm680Context.STATE_VC_TESTING:
                         stateStr = GlobalAttributes.GetString("deviceListFormVcTestingTitle") + "...";
                         break;
-                    case DeviceState.Mvv:
+                    case Pfm680Context.STATE_MVV_TESTING:
                         stateStr = GlobalAttributes.GetString("deviceListFormMvvTestingTitle") + "...";
                         break;
-                    case DeviceState.CalibrationTest:
+                    case Pfm680Context.STATE_CAL_TESTING:
                         stateStr = GlobalAttributes.GetString("deviceListFormCalTestingTitle") + "...";
                         break;
-                    case DeviceState.LowVolumeTest:
+                    case Pfm680Context.STATE_CHECK_TESTING:
                         stateStr = GlobalAttributes.GetString("deviceListFormLvTestingTitle") + "...";
                         break;
-                    case DeviceState.DataReceived:
+                    case Pfm680Context.STATE_TEST_DONE:
                         stateStr = GlobalAttributes.GetString("deviceListFormTestFinshTitle");
                         break;
-                    case DeviceState.Idle2:
+                    case Pfm680Context.STATE_DISCONNECTED:
                         stateStr = GlobalAttributes.GetString("mainFormDisconnedTitle");
                         break;
-                    case DeviceState.Searching:
+                    case Pfm680Context.STATE_SEARCHED:
                         stateStr = GlobalAttributes.GetString("deviceListFormSearchingTitle") + "...";
                         break;
-                    case DeviceState.Connected:
+                    case Pfm680Context.STATE_DATA_SYNC:
                         stateStr = GlobalAttributes.GetString("deviceListFormIdleTitle");
                         break;
                 }
@@ -368,43 +368,43 @@ namespace BasicModule
             _device = device;
             switch (device.DeviceState)
             {
-                case DeviceState.Initializing:
+                case Pfm680Context.STATE_INITIALIZING:
                     TestType = 0;
                     FvcPfmRecrod = null;
                     MvvPfmRecord = null;
                     VcPfmRecord = null;
                     Console.WriteLine("初始化");
                     break;
-                case DeviceState.Idle:
+                case Pfm680Context.STATE_IDLE:
                     TestType = 0;
                     FvcPfmRecrod = null;
                     MvvPfmRecord = null;
                     VcPfmRecord = null;
                     Console.WriteLine("空闲");
                     break;
-                case DeviceState.Fvc:
+                case Pfm680Context.STATE_FVC_TESTING:
                     TestType = 1;
                     FvcPfmRecrod = new FvcPfmRecordAPIModel();
                     break;
-                case DeviceState.Vc:
+                case Pfm680Context.STATE_VC_TESTING:
                     TestType = 4;
                     VcPfmRecord = new VcRawPfmRecordAPIModel();
                     break;
-                case DeviceState.Mvv:
+                case Pfm680Context.STATE_MVV_TESTING:
                     TestType = 3;
                     MvvPfmRecord = new MvvRawPfmRecordAPIModel();
                     break;
-                case DeviceState.DataReceived:
+                case Pfm680Context.STATE_TEST_DONE:
                     TestType = 0;
                     Console.WriteLine("测量结束");
                     break;
-                case DeviceState.Idle2:
+                case Pfm680Context.STATE_DISCONNECTED:
                     TestType = 0;
                     FvcPfmRecrod = null;
                     MvvPfmRecord = null;
                     VcPfmRecord = null;
                     break;
-                case DeviceState.Connected:
+                case Pfm680Context.STATE_DATA_SYNC:
                     // The import counters reset on each new connection.
                     ImportDataTotalCount = 0;
                     TotalCount = 0;
@@ -1073,28 +1073,28 @@ namespace BasicModule
             string error = GlobalAttributes.GetString("loginFormLoginErrorTypeSystemError");
             switch (code)
             {
-                case ActiveTaskErrorCode.None:
+                case ActiveTaskErrorCode.ERRCODE_OK:
                     error = "";
                     break;
-                case ActiveTaskErrorCode.DeviceLockFailure:
+                case ActiveTaskErrorCode.ERRCODE_LOCK_DEVICE_FAILED:
                     error = GlobalAttributes.GetString("deviceListFormLockDeviceFailTitle");
                     break;
-                case ActiveTaskErrorCode.DeviceSaveFailure:
+                case ActiveTaskErrorCode.ERRCODE_RELEASE_DEVICE_FAILED:
                     error = GlobalAttributes.GetString("deviceListFormSaveDeviceFailTitle");
                     break;
-                case ActiveTaskErrorCode.TimeOut:
+                case ActiveTaskErrorCode.ERRCODE_TASK_TIMEOUT:
                     error = GlobalAttributes.GetString("deviceListFormTimeOutTitle");
                     break;
-                case ActiveTaskErrorCode.CommandFailure:
+                case ActiveTaskErrorCode.ERRCODE_COMMAND_FAILED:
                     error = GlobalAttributes.GetString("deviceListFormCommandFailTitle");
                     break;
-                case ActiveTaskErrorCode.DeviceLock:
+                case ActiveTaskErrorCode.ERRCODE_DEVICE_IS_LOCKED:
                     error = GlobalAttributes.GetString("deviceListFormDeviceIsLockTitle");
                     break;
-                case ActiveTaskErrorCode.DeviceRelease:
+                case ActiveTaskErrorCode.ERRCODE_DEVICE_IS_RELEASED:
                     error = GlobalAttributes.GetString("deviceListFormDeviceReleaseTitle");
                     break;
-                case ActiveTaskErrorCode.Unplugged:
+                case ActiveTaskErrorCode.ERRCODE_DEVICE_IS_DISCONNECTED:
                     error = GlobalAttributes.GetString("deviceListFormDeviceDisconnectTitle");
                     break;
             }

@@ -90,6 +90,32 @@ namespace BasicModule
         public static int ERRCODE_UNVERIFIED = 30000;
         public static int ERRCODE_EXISTING_NUMBER = 30001;
 
+        /// <summary>
+        /// 检查项目类型，the values of InspectionType.
+        /// </summary>
+        public enum InspectionTypeEnum
+        {
+            FVC = (int)InspectionType.FVC,
+            EVC = (int)InspectionType.Bronchodilation,
+            MVV = (int)InspectionType.MVV,
+            VC = (int)InspectionType.VC
+        }
+
+        /// <summary>
+        /// 解读申请状态（InspectionSheet.ApplyStatus）
+        /// </summary>
+        public enum ApplyState
+        {
+            ApplyWaiting = (int)global::Model.ApplySheetStatus.APPLY,
+            AfterApply = (int)global::Model.ApplySheetStatus.APPROVED
+        }
+
+        public enum APPLY_STATUS
+        {
+            APPLY = (int)global::Model.ApplySheetStatus.APPLY,
+            APPROVED = (int)global::Model.ApplySheetStatus.APPROVED
+        }
+
 
 
 

@@ -15,7 +15,6 @@ namespace BasicModule.Investigation
     using BasicModule.Patient;
     using BasicModule.Patient.Model;
     using Newtonsoft.Json;
-    using DataSync.CommunicationWithExternalSystem.PushDataToDataPlatform.PushMedicalTestReports;
 
     public partial class InvestigationRecordBLL
     {

@@ -1,6 +1,4 @@
 using BasicModule.Investigation.Model;
-using DataSync.DTOController;
-using DataSync.DTOController.Transformation;
 using DataSync.Repository;
 using Model;
 using Model.IRepository;

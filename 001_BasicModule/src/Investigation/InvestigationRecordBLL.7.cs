@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Data;
 using BasicModule.Investigation.Model;
 using DataSync.Repository;
-using SynchronizeInvoke;
 
 namespace BasicModule.Investigation
 {

@@ -5,7 +5,6 @@ using Model;
 using BasicModule.Investigation.Model;
 using Tool;
 using System.Web;
-using Model.BigPfm;
 using Newtonsoft.Json.Linq;
 using BasicModule.SqlData.Model;
 using Newtonsoft.Json;

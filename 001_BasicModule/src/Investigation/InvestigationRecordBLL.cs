@@ -1,24 +1,10 @@
-using BasicModule.Investigation.Inspection.Fvc.FvcHistoryCompare;
-using BasicModule.Investigation.Inspection.Fvc.FvcHistoryCompare.PreCompare;
-using BasicModule.Investigation.Inspection.FvcStore;
-using BasicModule.Investigation.Inspection.Selective;
 using BasicModule.Investigation.Model;
 using BleController;
-using BleController.Event;
-using BleController.Impl;
-using BleController.Impl.C901LungFunction;
 using DataSync.Repository;
 using Model;
 using Model.IRepository;
-using Model.RawDataModel.C901;
-using Model.RawDataModel.C901.FvcPfmRecord;
-using Model.RawDataModel.C901.MvvPfmRecord;            using Tool;
-using Utils.CustomDialogView;
-using Model.RawDataModel.C901.VcPfmRecord;
-using TDWorkflowManager;
+using Tool;
 using Utils;
-using TDWorkflowManager.Entity;
-using BasicModule.Investigation.Inspection.Fvc.FvcHistoryCompare.PreFetchFvcResult;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -171,7 +157,7 @@ namespace BasicModule.Investigation
                                     // best trial and grading quality.
                                     if (recordTemp.IsSelect == 1)
                                     {
-                                        FvcPfmRecordAPIModel recordTempModel = RawPfmRecordToPfmRecordAPIModel(recordTemp);
+                                        FvcPfmRecordAPIModel recordTempModel = RawPfmRecordToPfmRecordAPIModel(recordTemp, null);
                                         FvcPfmRecordList.Add(recordTempModel);
                                     }
                                 }

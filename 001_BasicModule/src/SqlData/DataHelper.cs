@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.Common;
 using Tool;
-using System.Data.OracleClient;
-using MySql.Data.MySqlClient;
 using DataSync;
 
 namespace BasicModule.SqlData

@@ -1,13 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Model.Domain;
 using Model.IRepository;
 using DataSync.Repository;
-using Utils.ext;
 using System.Collections.Generic;
-using Model.Communication.ApiRoot;
-using Model.Communication.ApiMessageResult;
-using Model.Communication.ApiService;
 using System.Threading.Tasks;
 
 namespace BasicModule.Client.Message

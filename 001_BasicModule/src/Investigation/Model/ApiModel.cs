@@ -10,6 +10,14 @@ namespace BasicModule.Investigation.Model
     /// </summary>
     public class VcRawPfmRecordAPIModel : RawPfmRecordBase, ICloneable
     {
+        /// <summary>
+        /// Which trials give the VC maximum: VcEMax takes the selected ones (IsSelect 1).
+        /// </summary>
+        public enum VcMaxType
+        {
+            VcEMax = 1
+        }
+
         public int Vc { get; set; }
         public int Vt { get; set; }
         /// <summary>

@@ -7,6 +7,15 @@ namespace BasicModule.Investigation.Model
     /// </summary>
     public class RawPfmRecordBase
     {
+        /// <summary>
+        /// 数据类型：实测值、预计值
+        /// </summary>
+        public enum PfmResultModelEnum
+        {
+            ActualMeasured = 0,
+            Predicted = 1
+        }
+
         public string Id { get; set; }
         public string PatientId { get; set; }
         public string InspectionSheetId { get; set; }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using BasicModule.SqlData.Model;
-using Model.BigPfm;
 
 namespace BasicModule.Investigation.Model
 {
@@ -11,6 +10,15 @@ namespace BasicModule.Investigation.Model
     /// </summary>
     public class InspectionSheetAPIModel :  ICloneable, IComparable
     {
+        /// <summary>
+        /// 用药前、用药后
+        /// </summary>
+        public enum MedicationType
+        {
+            Before = 0,
+            After = 1
+        }
+
         public string Id { get; set; }
         public string PatientId { get; set; }
         public string IdCard { get; set; }
@@ -488,6 +496,15 @@ namespace BasicModule.Investigation.Model
         /// </summary>
         public class FvcInspectionResultAPIModel
         {
+            /// <summary>
+            /// The value whose quality grade is asked (GetQualityLevel).
+            /// </summary>
+            public enum InspectionResultType
+            {
+                Fvc = 0,
+                Fev1 = 1
+            }
+
             public int? Id { get; set; }
             public int PatientId { get; set; }
             public int InspectionItemId { get; set; }
