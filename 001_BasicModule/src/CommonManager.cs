@@ -168,7 +168,7 @@ namespace BasicModule
                     }
                     res = inspectionSheet.IdCard;
                     break;
-                case "moblie":
+                case "mobile":
                     res = inspectionSheet.Phone;
                     break;
                 case "contact_address":

@@ -13,9 +13,21 @@ namespace BasicModule
         private List<string> _ignores;
         private List<string> _discards;
         private int _type;
+        /// <summary>
+        /// Where the JSON comes from: FromServer names are snake_case (type 0).
+        /// </summary>
+        public enum DataType
+        {
+            FromServer = 0
+        }
+
         public CustormContractResolver(int type = 0)
         {
             _type = type;
+        }
+
+        public CustormContractResolver(DataType type) : this((int)type)
+        {
         }
 
         public CustormContractResolver(List<string> ignores, List<string> discards, int type = 0)

@@ -45,6 +45,14 @@ namespace BasicModule
     }
 
     /// <summary>
+    /// 患者搜索方式（按姓名或身份证号）
+    /// </summary>
+    public enum SearchType
+    {
+        NameOrIdCard = 0
+    }
+
+    /// <summary>
     /// 申请单执行状态（execute_status / state of the third-party tables）
     /// </summary>
     public enum ExecuteStatus

@@ -71,7 +71,7 @@ namespace BasicModule.Client
                         // time, height and weight, with the algorithm type each row already has.
                         // Height and weight are parsed as doubles, so text that does not parse
                         // throws.
-                        var mPre = (GetModelPredictedPfm.Invoke(tempObject, new object[] { sheet.Sex, Tool.ToolManager.GetMoreAccurateAge(sheet.Birth + "", sheet.InspectionTime + ""), double.Parse(sheet.Height), double.Parse(sheet.Weight), sheet.PatientId.ToString(), pre.AlgorithmType }) as PredictedPfm);
+                        var mPre = (GetModelPredictedPfm.Invoke(tempObject, new object[] { sheet.Sex, Tool.ToolManager.GetMoreAccurateAge(sheet.Birth + "", sheet.InspectionTime + ""), double.Parse(sheet.Height), double.Parse(sheet.Weight), sheet.PatientId.ToString(), pre.AlgorithmType, sheet.Ethnicity }) as PredictedPfm);
                         // Id and sheet id are kept so the update overwrites the existing row
                         // instead of a new one.
                         mPre.Id = pre.Id;
@@ -258,8 +258,8 @@ namespace BasicModule.Client
                             if (method != null)
                             {
                                 // Called as a static method with FEV1 before, FEV1 after, FVC
-                                // before and FVC after, in that order.
-                                item.PositiveTest = (int?)method.Invoke(null, new object[] { strWithNull(beforFvc.BestFev1), strWithNull(laterFvc.BestFev1), strWithNull(beforFvc.BestFvc), strWithNull(laterFvc.BestFvc) });
+                                // before, FVC after and the age on the sheet, in that order.
+                                item.PositiveTest = (int?)method.Invoke(null, new object[] { strWithNull(beforFvc.BestFev1), strWithNull(laterFvc.BestFev1), strWithNull(beforFvc.BestFvc), strWithNull(laterFvc.BestFvc), item.Age });
                                 if (insSheRep.UpdateInspectionSheet(item) < 0)
                                 {
                                     serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
@@ -391,7 +391,7 @@ namespace BasicModule.Client
                             old = new BasicModule.Investigation.Model.InspectionSheetAPIModel.SheetReportInfoVer101();
                         }
 
-                        var method = tType.GetMethod("GetDefultSheetAccountInfo");
+                        var method = tType.GetMethod("GetSheetAccountInfo", new Type[] { typeof(int), typeof(string), typeof(string), typeof(string), typeof(string), typeof(bool) });
                         if (method != null)
                         {
                             // Defaults are built for 1.0.2 from the sheet type and the old
