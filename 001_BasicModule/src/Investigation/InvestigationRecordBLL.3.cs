@@ -364,7 +364,8 @@ namespace BasicModule.Investigation
                 // _templateList is replaced before the load fills it, so Add, Edit and Delete that
                 // run meanwhile work on a list the load is still filling.
                 _templateList = new List<TemplateAPIModel>();
-                _templateList.AddRange(SyncLoadTemplates(parames, serverCallBack));
+                _templateList.AddRange(SyncLoadTemplates(parames, null));
+                serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
             });
             task.Start();
         }

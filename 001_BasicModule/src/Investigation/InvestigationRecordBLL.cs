@@ -33,7 +33,7 @@ namespace BasicModule.Investigation
         internal InspectionSheetAPIModel _referenceInspectSheet;
         private List<InspectionSheetAPIModel> investionRecordList;
         private List<InspectionSheetAPIModel> _lungReportInvestionRecordList;
-        private List<TemplateAPIModel> _templateList;
+        private List<TemplateAPIModel> _templateList = new List<TemplateAPIModel>();
         private List<FvcPfmRecordAPIModel> rawPfmRecordList;
         private List<FvcPfmRecordAPIModel> rawHistoryPfmRecordList;
         private List<FvcPfmRecordAPIModel> hisPfmRecordList;
