@@ -1,6 +1,4 @@
 using BasicModule.Investigation.Model;
-using DataSync.DTOController;
-using DataSync.DTOController.Transformation;
 using DataSync.Repository;
 using Model;
 using Model.IRepository;
@@ -366,7 +364,8 @@ namespace BasicModule.Investigation
                 // _templateList is replaced before the load fills it, so Add, Edit and Delete that
                 // run meanwhile work on a list the load is still filling.
                 _templateList = new List<TemplateAPIModel>();
-                _templateList.AddRange(SyncLoadTemplates(parames, serverCallBack));
+                _templateList.AddRange(SyncLoadTemplates(parames, null));
+                serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
             });
             task.Start();
         }
