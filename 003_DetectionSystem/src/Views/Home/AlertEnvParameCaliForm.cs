@@ -149,7 +149,7 @@ namespace DetectionSystem.Views.Home
                                     DeviceEnvParams = envParame;
                                 }));
 
-                            }, delegate(ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
+                            }, delegate(Pfm680Driver.ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
                             {
                                 this.BeginInvoke(new Action(delegate ()
                                 {
@@ -618,7 +618,7 @@ namespace DetectionSystem.Views.Home
                     DeviceEnvParams = envParame;
                 }));
 
-            }, delegate(ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
+            }, delegate(Pfm680Driver.ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
             {
                 this.BeginInvoke(new Action(delegate ()
                 {
@@ -677,7 +677,7 @@ namespace DetectionSystem.Views.Home
                             AlertErrorForm(ResourceCulture.GetString("envParameCaliFormCaliSuccessTitle"));
                         }));
 
-                    }, delegate(ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
+                    }, delegate(Pfm680Driver.ActiveTasks.ActiveTaskErrorCode errcode, string msg, object o)
                     {
                         this.BeginInvoke(new Action(delegate ()
                         {
