@@ -1335,7 +1335,7 @@ namespace DetectionSystem
                 string data = Encoding.GetEncoding("UTF-8").GetString(dataArray);
                 if (!string.IsNullOrEmpty(data))
                 {
-                    data = AesDecrypt(data, "");
+                    data = AesDecrypt(data, "PLACEHOLDER16KEY");
                 }
                 return data;
 
