@@ -85,6 +85,11 @@ namespace DetectionSystem.Views.ExtremeSpeed
             lbl_alertDevice.ForeColor = lbl_alertPatient.ForeColor = CommonColor.AdjuvantColorWithBreathRed;
             btn_player.BackColor = System.Drawing.SystemColors.Control;
             InitForm();
+            ExtremeSpeedClient client = ExtremeSpeedClient.GetInstance();
+            client.BindingDeviceLister += BindingDeviceLister;
+            client.UnBindingDeviceLister += (index, device) => UnBindingDeviceLister(index);
+            client.BindingInspectionSheetLister += BindingInspectionSheetLister;
+            client.UnBindingInspectionSheetLister += UnBindingInspectionSheetLister;
         }
 
         #region 患者信息表单处理

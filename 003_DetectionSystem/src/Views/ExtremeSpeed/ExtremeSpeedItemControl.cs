@@ -78,6 +78,35 @@ namespace DetectionSystem.Views.ExtremeSpeed
             _subAddDeviceItem.AddDeviceAction = AddDeviceAction;
             InitDeviceTitle();
             AddAddDeviceItem();
+            // The slot registry tells this tile of its slot's sheet and device, and the PF280's
+            // state changes reach the tile its device is bound to.
+            int index = tag - 1000;
+            ExtremeSpeedClient client = ExtremeSpeedClient.GetInstance();
+            client.BindingInspectionSheetLister += (i, sheet) => { if (i == index) InspectionSheet = sheet; };
+            client.UnBindingInspectionSheetLister += i => { if (i == index) InspectionSheet = null; };
+            client.UnBindingDeviceLister += (i, device) => { if (i == index) UnBindingDeviceLister(i, device); };
+            BtDeviceClient.GetInstance().lister.DeviceStateChange += device =>
+            {
+                if (IsHandleCreated && device != null && client.GetDeviceByIndex(index) == device)
+                {
+                    BeginInvoke(new Action(() => DeviceStateChange(device)));
+                }
+            };
+        }
+        /// <summary>
+        /// A device whose serial number arrives while this tile's device list is open, and that
+        /// no other slot holds, is bound to this slot.
+        /// </summary>
+        private void DeviceSNReceivedWhileAdding(string deviceSN, PfmDevice device)
+        {
+            BeginInvoke(new Action(() =>
+            {
+                int index = ExtremeSpeedClient.GetInstance().GetIndexByDeviceSn(deviceSN);
+                if (index == -1 || index == int.Parse(this.Tag.ToString()) - 1000)
+                {
+                    DeviceDeviceSNReceived(device);
+                }
+            }));
         }
         /// <summary>
         /// 初始化标题
@@ -100,7 +129,9 @@ namespace DetectionSystem.Views.ExtremeSpeed
             _addDevice.Flag = 0;//极速
             _addDevice.DeviceConnectedLister = DeviceConnectedLister;
             _addDevice.DeviceDisConnectedLister = DeviceDisConnectedLister;
+            BtDeviceClient.GetInstance().lister.DeviceDeviceSNReceived += DeviceSNReceivedWhileAdding;
             _addDevice.ShowDialog();
+            BtDeviceClient.GetInstance().lister.DeviceDeviceSNReceived -= DeviceSNReceivedWhileAdding;
         }
         /// <summary>
         /// 设备断开连接
@@ -289,7 +320,9 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 _addDevice.Flag = 0;//极速
                 _addDevice.DeviceDisConnectedLister = DeviceDisConnectedLister;
                 _addDevice.DeviceConnectedLister = DeviceConnectedLister;
+                BtDeviceClient.GetInstance().lister.DeviceDeviceSNReceived += DeviceSNReceivedWhileAdding;
                 _addDevice.ShowDialog();
+                BtDeviceClient.GetInstance().lister.DeviceDeviceSNReceived -= DeviceSNReceivedWhileAdding;
             }
 
         }
