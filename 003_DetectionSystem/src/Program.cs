@@ -174,8 +174,15 @@ namespace DetectionSystem
         /// </summary>
         public static void HandleRunningInstance(Process instance)
         {
-            ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
-            SetForegroundWindow(instance.MainWindowHandle);
+            // user32 exists only on Windows; elsewhere this copy just exits.
+            try
+            {
+                ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);
+                SetForegroundWindow(instance.MainWindowHandle);
+            }
+            catch (DllNotFoundException)
+            {
+            }
         }
 
 

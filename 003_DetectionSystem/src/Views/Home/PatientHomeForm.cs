@@ -440,7 +440,18 @@ namespace DetectionSystem.Views.Home
             topSapcePanel.Controls.Add(ll1);
             topSapcePanel.Controls.Add(ll2);
             // Controls docked to the top stack with the last one added at the top. The order here
-            // gives, from the top: pl_baseInfo, the top space, lung, bronchial, then records.
+            // gives, from the top: pl_baseInfo, the top space, lung, bronchial, records,
+            // questionnaire, then the daily-monitor group and the feedback group, each under a
+            // space and its picture.
+            navPanel.Controls.Add(messageCenterNav);
+            navPanel.Controls.Add(annotationReportNav);
+            navPanel.Controls.Add(pictrue2);
+            navPanel.Controls.Add(spaceP2);
+            navPanel.Controls.Add(deviceManagerNav);
+            navPanel.Controls.Add(inspectionReportNav);
+            navPanel.Controls.Add(pictrue);
+            navPanel.Controls.Add(spaceP1);
+            navPanel.Controls.Add(questionnaireNav);
             navPanel.Controls.Add(inspectionNav);
             navPanel.Controls.Add(bronchialNav);
             navPanel.Controls.Add(lungFuncNav);

@@ -5,6 +5,7 @@ using DataSync;
 using DataSync.Repository;
 using DetectionSystem.Modules.Attribute;
 using DetectionSystem.Views.LungFuncation;
+using DetectionSystem.Views.MainViews;
 using DetectionSystem.Views.Vendor.Forms;
 using DevComponents.DotNetBar;
 using PfmDevicesPool;
@@ -139,14 +140,20 @@ namespace DetectionSystem.Views.Login
             }
         }
 
+        /// <summary>
+        /// The local database login started in Load; the login button waits for it before the
+        /// main window opens.
+        /// </summary>
+        private Task loadTask;
+
         private void LoginForm_Load(object sender, EventArgs e)
         {
-            Task task = new Task(() =>
+            loadTask = new Task(() =>
             {
                 BasicModule.DetectionClient.GetInstance().LoginSuccess("admin", "", "JaldevexDatabase");
                 BasicModule.DetectionClient.GetInstance().AddSysDictionary(new ResponseLister());
             });
-            task.Start();
+            loadTask.Start();
         }
 
         private void accountTextBox_KeyPress(object sender, KeyPressEventArgs e)
@@ -165,8 +172,8 @@ namespace DetectionSystem.Views.Login
         protected override void WndProc(ref Message msg)
         {
             int maximize = IntPtr.Size == 8 ? (int)(((long)msg.WParam << 32) >> 32) : (int)msg.WParam;
-            if (maximize == 0xF060)
-            { // Form closed
+            if (msg.Msg == 0x0112 && maximize == 0xF060)
+            { // WM_SYSCOMMAND SC_CLOSE: the login window's close button ends the process
                 Process.GetCurrentProcess().Kill();
             }
             else
@@ -301,7 +308,7 @@ namespace DetectionSystem.Views.Login
                 {
                     action = new Action(() =>
                     {
-
+                        loadTask.Wait();
                         BeginInvoke(new Action(() =>
                         {
                             MainForm c = new MainForm();
