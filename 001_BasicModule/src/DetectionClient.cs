@@ -169,6 +169,9 @@ namespace BasicModule
         public void LoadTodayUnFinish280FvcInspectionSheet(string patientId, IServerCallback serverCallBack) { _investigationRecordBLL.LoadTodayUnFinish280FvcInspectionSheet(patientId, serverCallBack); }
         public InspectionSheetAPIModel GetTodatUnFinishInspectionSheet() { return _investigationRecordBLL.GetTodatUnFinishInspectionSheet(); }
         public void LoadFailUploadInspectionSheet(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadFailUploadInspectionSheet(parames, serverCallBack); }
+        public void LoadInspectionSheetsByAdvancedSearch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadInspectionSheetsByAdvancedSearch(parames, serverCallBack); }
+        public List<InspectionSheetAPIModel> GetAllPatientInspectionSheets() { return _investigationRecordBLL.GetAllPatientInspectionSheets(); }
+        public int GetAllPatientInspectionSheetsTotalCount(int sheetStauts) { return _investigationRecordBLL.GetAllPatientInspectionSheetsTotalCount(sheetStauts); }
 
         public void AddInvestigationRecord(InspectionSheetAPIModel record, IServerCallback serverCallBack) { _investigationRecordBLL.AddInvestigationRecord(record, serverCallBack); }
         public void LoadInvestigationRecord(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadInvestigationRecord(parames, serverCallBack); }
