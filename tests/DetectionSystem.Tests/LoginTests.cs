@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using DetectionSystem.Views.Login;
+using DetectionSystem.Views.MainViews;
+using Xunit;
+
+namespace DetectionSystem.Tests
+{
+    public class LoginTests
+    {
+        /// <summary>
+        /// The local account's login, as the button runs it, replaces the login window by the
+        /// main window as the application's main form.
+        /// </summary>
+        [Fact]
+        public void AdminLoginOpensMainForm()
+        {
+            Exception error = null;
+            Form mainForm = null;
+            bool loginClosed = false;
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    LoginForm login = new LoginForm();
+                    login.Show();
+                    login.loginButton.PerformClick();
+                    Stopwatch watch = Stopwatch.StartNew();
+                    while (!(Program.context.MainForm is MainForm) && watch.Elapsed < TimeSpan.FromSeconds(60))
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    mainForm = Program.context.MainForm;
+                    loginClosed = login.IsDisposed;
+                    mainForm.Close();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+
+            Assert.Null(error);
+            Assert.IsType<MainForm>(mainForm);
+            Assert.True(loginClosed);
+        }
+    }
+}
