@@ -67,7 +67,7 @@ namespace BasicModule
 
         public PredictedPfm PredictedPfm;
         public Dictionary<string, object> Parames;
-        public bool IsSyncInfoReceived = false;
+        public bool IsSyncInfoReceived { get { return GlobalAttributes.FvcReceiveType == GlobalAttributes.FvcReceiveTypeEnum.FvcReceiveType680OffLineing; } }
         private long _currentTime;
         public int ImportDataTotalCount;
         /// <summary>

@@ -23,7 +23,14 @@ namespace Pfm680Driver.ActiveTasks
         /// <summary>
         /// 上传TrisFlow的数据
         /// </summary>
-        TYPE_TRIS_FLOW = 0x04
+        TYPE_TRIS_FLOW = 0x04,
+        /// <summary>
+        /// Names the QC screens use: the capacity calibration reads the current data, the QC
+        /// hub and the linear verification read current, last and tris-flow data.
+        /// </summary>
+        Capcacity = TYPE_CURRENT,
+        AirVolumeAndTrisFlow = TYPE_CURRENT | TYPE_LAST | TYPE_TRIS_FLOW,
+        CalibrationTypeVerify = AirVolumeAndTrisFlow
     }
 
     public delegate void UploadCalibrationSuccessHandler(CalibrationData last, CalibrationData current, TrisFlowCalibrationData tris);

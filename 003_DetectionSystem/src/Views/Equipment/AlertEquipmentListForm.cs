@@ -226,7 +226,7 @@ namespace DetectionSystem.Views.Equipment
             // click opens the port and a later click scans.
             if (isSuccess == false)
             {
-                System.Console.WriteLine("======" + BtDeviceClient.SerialPortInitLister.GetInvocationList().Length);
+                System.Console.WriteLine("======" + BtDeviceClient.SerialPortInitLister?.GetInvocationList().Length);
                 // Removing before adding keeps exactly one subscription across repeated clicks.
                 // Removing a handler that is not attached does nothing.
                 BtDeviceClient.SerialPortInitLister -= this.SerialPortInitLister;

@@ -40,6 +40,7 @@ namespace DetectionSystem.Views.Home
             Pfm680DeviceListenter.GetInstance().VcDataRecordReceived += new Pfm680DeviceListenter.VcDataRecordReceivedHandler(VcDataRecordReceived);
             Pfm680DeviceListenter.GetInstance().DeviceStateChanged +=new Pfm680DeviceListenter.DeviceStatechangedHandler(Pfm680DeviceStateChanged);
             Pfm680DeviceListenter.GetInstance().LinkerConnectionChanged += new Pfm680DeviceListenter.LinkerConnectionChangedHandler(LinkerConnectionChanged);
+            Pfm680DevicePool.GetInstance().SyncInfoReceived = SyncInfoReceived;
             IsShow = true;
             FormClosed += new FormClosedEventHandler(Alert680ImportDataForm_FormClosed);
             
@@ -60,6 +61,7 @@ namespace DetectionSystem.Views.Home
             Pfm680DeviceListenter.GetInstance().VcDataRecordReceived -= new Pfm680DeviceListenter.VcDataRecordReceivedHandler(VcDataRecordReceived);
             Pfm680DeviceListenter.GetInstance().DeviceStateChanged -= new Pfm680DeviceListenter.DeviceStatechangedHandler(Pfm680DeviceStateChanged);
             Pfm680DeviceListenter.GetInstance().LinkerConnectionChanged -= new Pfm680DeviceListenter.LinkerConnectionChangedHandler(LinkerConnectionChanged);
+            Pfm680DevicePool.GetInstance().SyncInfoReceived = null;
         }
 
         private void InitForm()

@@ -371,20 +371,20 @@ namespace DetectionSystem.Views.QC
                 AlertErrorForm(ResourceCulture.GetString("lvFormUse680Title"));
                 return;
             }
-            GetReport(true);
-            LoadingForm.ShowDialog();
+            // The loading dialog is shown only when the request went out; the early exits have
+            // already shown their error.
+            if (GetReport(true))
+                LoadingForm.ShowDialog();
         }
 
-        private void GetReport(bool showReport)
+        private bool GetReport(bool showReport)
         {
             Pfm680Device device = Pfm680DeviceListenter.GetInstance().Device;
-            // Each early exit closes the loading dialog itself, because the caller shows it after
-            // this method returns.
             if (!Pfm680DeviceListenter.GetInstance().CanGetQC(device))
             {
                 LoadingForm.Close();
                 AlertErrorForm(ResourceCulture.GetString("qcDataListFormVersionErrorTitle"));
-                return;
+                return false;
             }
             // A report is read only in state 1, which the code treats as idle, and only with an
             // empty task queue. Every other state shows the busy message.
@@ -395,7 +395,7 @@ namespace DetectionSystem.Views.QC
                 {
                     LoadingForm.Close();
                     AlertErrorForm(ResourceCulture.GetString("qcDataListFormDeviceBusyTitle"));
-                    return;
+                    return false;
                 }
                 device.UploadCalibration(CalibrationType.CalibrationTypeVerify, delegate (CalibrationData last, CalibrationData cur, TrisFlowCalibrationData tris)
                 {
@@ -524,11 +524,13 @@ namespace DetectionSystem.Views.QC
                         AlertErrorForm(ResourceCulture.GetString("qcDataListFormDeviceBusyTitle"));
                     }));
                 });
+                return true;
             }
             else
             {
                 LoadingForm.Close();
                 AlertErrorForm(ResourceCulture.GetString("qcDataListFormDeviceBusyTitle"));
+                return false;
             }
         }
 
