@@ -41,30 +41,19 @@ namespace DetectionSystem.Views.Equipment
         {
             set
             {
-                lbl_name.ForeColor = value == EquipmentState.EquipmentStateHasLink ? CommonColor.TextColorWithBreathBlue : Color.Black;
-                if (value == EquipmentState.EquipmentStateHasLink)
-                {
-                    operateButton.Text = ResourceCulture.GetString("deviceListFormDeviceDisconnectTitle");
-                    FormManager.GetInstance().SetDAButtonEnabled(operateButton, CommonColor.AdjuvantColorWithBreathRed);
-                }
-                else
-                {
-                    operateButton.Text = ResourceCulture.GetString("deviceListFormConnectTitle");
-                    // While another device is linked, this one cannot be connected.
-                    if (value == EquipmentState.EquipmentStateCannotLink)
-                    {
-                        FormManager.GetInstance().SetDAButtonDisenabled(operateButton);
-                    }
-                    else
-                    {
-                        FormManager.GetInstance().SetDAButtonEnabled(operateButton, CommonColor.MainColorWithJaldeVexBlue);
-                    }
-                }
+                bool linked = value == EquipmentState.EquipmentStateHasLink;
+                lbl_name.ForeColor = linked ? CommonColor.TextColorWithBreathBlue : Color.Black;
+                operateButton.Text = ResourceCulture.GetString(linked ? "deviceListFormDeviceDisconnectTitle" : "deviceListFormConnectTitle");
+                // While another device is linked, this one cannot be connected.
+                operateButton.Enabled = value != EquipmentState.EquipmentStateCannotLink;
+                operateButton.BackColor = linked ? CommonColor.AdjuvantColorWithBreathRed : (operateButton.Enabled ? CommonColor.MainColorWithJaldeVexBlue : CommonColor.TextColorWithBreathLightGray);
             }
         }
 
         public EquipmentItemControl()
         {
+            // Sized before the anchored children are added, so they keep their places.
+            Size = new Size(480, 50);
             lbl_name = new DALabel { Location = new Point(20, 0), Size = new Size(330, 49), TextAlign = ContentAlignment.MiddleLeft, Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top };
             operateButton = new OtherSystem.DAButton { Size = new Size(100, 30), Location = new Point(360, 10), Anchor = AnchorStyles.Right | AnchorStyles.Top };
             operateButton.Font = ResourceCulture.GetFont(10.5F);
@@ -74,7 +63,6 @@ namespace DetectionSystem.Views.Equipment
             Controls.Add(operateButton);
             Controls.Add(pl_line);
             BackColor = Color.White;
-            Size = new Size(480, 50);
             EquipmentLinkState = EquipmentState.EquipmentStateUnLink;
         }
 

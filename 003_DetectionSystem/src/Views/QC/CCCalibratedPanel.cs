@@ -62,11 +62,10 @@ namespace DetectionSystem.Views.QC
             dgv_data.AllowUserToDeleteRows = false;
             dgv_data.ReadOnly = true;
             dgv_data.Dock = DockStyle.Fill;
-            dgv_data.Margin = new Padding(0, 0, 20, 0);
+            dgv_data.Margin = new Padding(20, 0, 0, 0);
             dgv_data.GridColor = Color.FromArgb(208, 215, 229);
             dgv_data.DefaultCellStyle.Font = ResourceCulture.GetFont(9F);
             dgv_data.BackgroundColor = Color.White;
-            dgv_data.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             dgv_data.ColumnHeadersVisible = true;
             dgv_data.RowHeadersVisible = false;
             dgv_data.BorderStyle = BorderStyle.None;
@@ -86,6 +85,7 @@ namespace DetectionSystem.Views.QC
                 dgv_data.Columns.Add(col);
             }
             TableLayoutPanel tableLayoutPanel1 = new TableLayoutPanel { Dock = DockStyle.Fill, Margin = new Padding(0), BackColor = Color.White, ColumnCount = 1, RowCount = 4 };
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
             tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 10F));
             tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 30F));
@@ -96,6 +96,7 @@ namespace DetectionSystem.Views.QC
             tableLayoutPanel1.Padding = new Padding(0);
             Controls.Add(tableLayoutPanel1);
             Size = new Size(484, 174);
+            dgv_data.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             // Every row starts as "--" until the fields are set and this is called again.
             ReloadDgvData();
         }

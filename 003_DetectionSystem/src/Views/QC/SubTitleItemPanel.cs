@@ -28,9 +28,14 @@ namespace DetectionSystem.Views.QC
         {
             TableLayoutPanel tableLayoutPanel1 = new TableLayoutPanel { Dock = DockStyle.Fill, Margin = new Padding(0), ColumnCount = 3, RowCount = 1 };
             tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20F));
-            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45F));
-            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 55F));
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            // The first text takes its own width; the second starts 20 px after it.
             lbl_content1 = NewLabel();
+            lbl_content1.AutoSize = true;
+            lbl_content1.Dock = DockStyle.None;
+            lbl_content1.Anchor = AnchorStyles.Left;
+            lbl_content1.Margin = new Padding(0, 0, 20, 0);
             lbl_content2 = NewLabel();
             tableLayoutPanel1.Controls.Add(lbl_content1, 1, 0);
             tableLayoutPanel1.Controls.Add(lbl_content2, 2, 0);
