@@ -2041,7 +2041,9 @@ namespace DetectionSystem
                 }
             }
 
-            if (ResourceCulture.language == ResourceCulture.Language.English)
+            // The type-4 page has no English variant: GenerateRenmefenReportWebBrowser writes it
+            // without "_en".
+            if (ResourceCulture.language == ResourceCulture.Language.English && name != "renmefenBronchialDilationReport")
             {
                 name = name + "_en";
             }

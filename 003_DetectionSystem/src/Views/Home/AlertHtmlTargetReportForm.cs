@@ -487,7 +487,7 @@ namespace DetectionSystem.Views.Home
                 dottedConfig.YStartPoints = new float[] { -5, -1.5f, 1.5f, 5 };
                 curveView.DottedConfig = dottedConfig;
             }
-            string path = DetectionClient.GetInstance().PageBasePath + "image\\" + imgName + ".png";
+            string path = DetectionClient.GetInstance().PageBasePath + "image/" + imgName + ".png";
 
             Bitmap btm = new Bitmap(size.Width, size.Height);
             Rectangle rect = new Rectangle(0, 0, size.Width, size.Height);
@@ -661,7 +661,7 @@ namespace DetectionSystem.Views.Home
                 }
             }
             gp.DrawImage(btm, 0, 0);
-            string path = DetectionClient.GetInstance().PageBasePath + "image\\" + imageName + ".png";
+            string path = DetectionClient.GetInstance().PageBasePath + "image/" + imageName + ".png";
             btm.Save(path);
             gp.Dispose();
             btm.Dispose();
@@ -670,7 +670,15 @@ namespace DetectionSystem.Views.Home
         #region 事件
         private void btn_paint_Click(object sender, EventArgs e)
         {
-            webBrowser.ShowPrintPreviewDialog();
+            try
+            {
+                webBrowser.ShowPrintPreviewDialog();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's WebBrowser has no engine: the host's browser shows and prints the page.
+                System.Diagnostics.Process.Start(DetectionClient.GetInstance().PageBasePath + this._fileName + "1.html");
+            }
         }
 
         private void btn_save_Click(object sender, EventArgs e)

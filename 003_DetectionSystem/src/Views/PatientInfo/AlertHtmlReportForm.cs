@@ -414,7 +414,7 @@ namespace DetectionSystem.Views.PatientInfo
                 {
                     _ci = LocalFileManagerTool.GetDefaultCoordinateInterval();
                 }
-                string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+                string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
                 Graphics graphics = CreateGraphics();
                 if (deviceType == 1 || deviceType == 0)
                 {
@@ -473,7 +473,7 @@ namespace DetectionSystem.Views.PatientInfo
                 order.Add(index);
             }
             order.Sort();
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             Image curveImg = new Bitmap(logoWidth, logoHeight, this.CreateGraphics());
             Graphics graphics = Graphics.FromImage(curveImg);
             graphics.Clear(Color.White);
@@ -751,7 +751,7 @@ namespace DetectionSystem.Views.PatientInfo
                 {
                     _ci = LocalFileManagerTool.GetDefaultCoordinateInterval();
                 }
-                string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+                string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
                 Graphics graphics = CreateGraphics();
                 if (deviceType == 1 || deviceType == 0)
                 {
@@ -842,7 +842,7 @@ namespace DetectionSystem.Views.PatientInfo
 
         private void GraphicsZcoreChart(double fvcZ, double fev1Z, double fev1perZ, string imageName)
         {
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             string chartName = "";
             if (ResourceCulture.language == ResourceCulture.Language.English)
             {
@@ -873,7 +873,7 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 return;
             }
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             Image meterIcon = new Bitmap(basePath + "MeterIcon.png");
             double limitSpan = 101;
             double markX = 133 + limitSpan * 5 - meterIcon.Size.Width * 0.5 + zscore * limitSpan;
@@ -1008,6 +1008,12 @@ namespace DetectionSystem.Views.PatientInfo
             btn_save.Font = ResourceCulture.GetFont(10.5f);
             btn_paint.Font = ResourceCulture.GetFont(10.5f);
             this.BackColor = Color.White;
+            // Mono's WebBrowser has no engine and never raises DocumentCompleted, so the files are
+            // generated once the form is up.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                BeginInvoke(new Action(() => webBrowser_DocumentCompleted(webBrowser, null)));
+            }
         }
 
         private void btn_save_Click(object sender, EventArgs e)
@@ -1024,12 +1030,21 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 alerForm.NormalNoBtnError = ResourceCulture.GetString("reportHtmlFormSavePdfFailTitle");
             }
+            alerForm.ShowDialog();
         }
 
         //打印
         private void btn_paint_Click(object sender, EventArgs e)
         {
-            webBrowser.ShowPrintPreviewDialog();
+            try
+            {
+                webBrowser.ShowPrintPreviewDialog();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's WebBrowser has no engine: the host's browser shows and prints the page.
+                System.Diagnostics.Process.Start(WebHtmlManager.GetInstance().GetHtmlFileName(_inspectionSheet));
+            }
         }
 
         public static bool SavePdfToLocal(InspectionSheetAPIModel model, string htmlFile)
@@ -1038,9 +1053,7 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 return false;
             }
-            //文件保存
-            SaveFileDialog saveDialog = new SaveFileDialog();  //声明保存文件对话框 
-            saveDialog.DefaultExt = ".pdf";
+            // FileTypeConversionManager asks where to save, offering this name.
             string fileName = model.IdCard + "-" + ToolManager.ConvertToDateTime(model.ReportTime).ToString("yyMMddHHmmss");
             bool flag = FileTypeConversionManager.GetInstance().SavePdfToLocal(fileName, htmlFile);
             return flag;
