@@ -1,6 +1,5 @@
 using BasicModule;
 using BasicModule.Client.DeviceCalibration;
-using CefSharp;
 using DetectionSystem.Views;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.Home;
