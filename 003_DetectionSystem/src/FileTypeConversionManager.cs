@@ -53,22 +53,22 @@ namespace DetectionSystem
         }
 
         /// <summary>
-        /// Writes the first page of the PDF as a JPG at 72 dpi times zoom. err is empty on success.
+        /// Writes the first page of the PDF as a .jpg file at 72 dpi times zoom. err is empty on success.
         /// </summary>
         public void PdfToJpg(string pdf, string jpg, out string err, int zoom)
         {
             // pdftoppm adds ".jpg" to the name it is given.
-            string root = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(jpg)), Path.GetFileNameWithoutExtension(jpg));
-            if (Run("pdftoppm", "-jpeg -singlefile -r " + (72 * zoom) + " " + Quote(pdf) + " " + Quote(root), out err) && root + ".jpg" != Path.GetFullPath(jpg))
-            {
-                File.Copy(root + ".jpg", jpg, true);
-                File.Delete(root + ".jpg");
-            }
+            string root = jpg.Substring(0, jpg.Length - Path.GetExtension(jpg).Length);
+            Run("pdftoppm", "-jpeg -singlefile -r " + (72 * zoom) + " " + Quote(pdf) + " " + Quote(root), out err);
         }
 
+        /// <summary>
+        /// The path as the tool takes it: the program's paths may hold '\', which only the
+        /// program's own file calls map under Mono.
+        /// </summary>
         private static string Quote(string path)
         {
-            return "\"" + path.Replace("\"", "\\\"") + "\"";
+            return "\"" + path.Replace('\\', Path.DirectorySeparatorChar) + "\"";
         }
 
         /// <summary>Runs the tool and waits for it; err holds its message when it fails.</summary>
