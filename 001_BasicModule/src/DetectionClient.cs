@@ -199,6 +199,12 @@ namespace BasicModule
         public List<InspectionSheetAPIModel.InspectionItemAPIModel> SyncLoadReferenceInspectionItemAPIModels(string sheetId, bool needRaws) { return _investigationRecordBLL.SyncLoadReferenceInspectionItemAPIModels(sheetId, needRaws); }
         public global::Model.InspectionSheet SyncLoadReferenceInspectionSheet(string sheetId) { return _investigationRecordBLL.SyncLoadReferenceInspectionSheet(sheetId); }
         public List<FvcPfmRecordAPIModel> SyncLoadReferencePfmRecordList(string sheetId) { return _investigationRecordBLL.SyncLoadReferencePfmRecordList(sheetId); }
+        public void SyncEditMvvPfmRecord(MvvRawPfmRecordAPIModel model, IServerCallback serverCallBack) { _investigationRecordBLL.SyncEditMvvPfmRecord(model, serverCallBack); }
+        public void SyncEditVcPfmRecord(VcRawPfmRecordAPIModel model, IServerCallback serverCallBack) { _investigationRecordBLL.SyncEditVcPfmRecord(model, serverCallBack); }
+        public void LoadLungReportInvestigationRecords(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadLungReportInvestigationRecords(parames, serverCallBack); }
+        public List<InspectionSheetAPIModel> GetLungReoportInvestionRecordList(string patientId) { return _investigationRecordBLL.GetLungReoportInvestionRecordList(patientId); }
+        public string GetReferInspectionItemId() { return _investigationRecordBLL.GetReferInspectionItemId(); }
+        public void EditSheetItemReference(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.EditSheetItemReference(parames, serverCallBack); }
 
         #endregion
 

@@ -1677,11 +1677,11 @@ namespace DetectionSystem
             {
                 // Sex 0 maps to male and any other number to female. A non-numeric sex defaults to
                 // male.
-                u_r.Sex = int.Parse(patient.Sex)==0?UserHealthRecord.SexEnum.Male:UserHealthRecord.SexEnum.FeMale;
+                u_r.Sex = int.Parse(patient.Sex)==0?UserHealthRecord.SexEnum.male:UserHealthRecord.SexEnum.female;
             }
             else
             {
-                u_r.Sex = UserHealthRecord.SexEnum.Male;
+                u_r.Sex = UserHealthRecord.SexEnum.male;
             }
 
             double height = double.Parse(patient.Height);

@@ -233,7 +233,7 @@ namespace DetectionSystem
             object lEntity = null;
             lPredictedPfm.AlgorithmName = "GLI 2012*";
             lPredictedPfm.AlgorithmType = type;
-            lPredictedPfm.Ethnicity = type;
+            lPredictedPfm.Ethnicity = ethnicity;
 
             // Every public property is visited. Names ending in "Lln" call Get{STEM}LLN and the
             // rest call Get{NAME}PredicatedValue, with the name upper-cased. GetMethod matches

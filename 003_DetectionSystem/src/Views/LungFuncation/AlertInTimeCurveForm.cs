@@ -664,7 +664,8 @@ namespace DetectionSystem.Views.LungFuncation
 
             List<short> vList1 = new List<short>();
             var vts = Pfm680DeviceListenter.GetInstance().GetMVVVTs(temp1, endIndex, fValues, vValues);
-            var mvvVAlues = Pfm680DeviceListenter.GetInstance().GetMVVMVVs(vts);
+            // Scaled to one minute the same way the listener scales the stored MVV curve.
+            var mvvVAlues = Pfm680DeviceListenter.GetInstance().GetMVVMVVs(vts, 6000f / (tValues[endIndex - 1] - tValues[temp1]));
             mvvVAlues.ForEach(item =>
             {
                 // The values are negated because RefrashVTCurve multiplies by -0.01. Together the
@@ -1756,7 +1757,7 @@ namespace DetectionSystem.Views.LungFuncation
                     _fvcPfmRecordList.Clear();
                     List<FvcPfmRecordAPIModel> medicatBeforetionList = new List<FvcPfmRecordAPIModel>();
                     List<FvcPfmRecordAPIModel> medicatAfterList = new List<FvcPfmRecordAPIModel>();
-                    PfmRecordTool.RefInspectionSheetFvcPfmRecordList(_inspectionSheet, medicatBeforetionList, medicatAfterList);
+                    PfmRecordTool.RefInspectionSheetFvcPfmRecordList(_inspectionSheet, medicatBeforetionList, medicatAfterList, -1);
                     if (_isBefore)
                     {
                         // FVC trials are Clone()d from the before- or after-medication list,

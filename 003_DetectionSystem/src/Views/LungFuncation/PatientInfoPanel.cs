@@ -98,7 +98,7 @@ namespace DetectionSystem.Views.LungFuncation
             {
                 if (value)
                 {
-                    if (ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                    if (ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                     {
                         if (inspectionSheet != null && inspectionSheet.InspectionItemList.Count > 0)
                         {
@@ -296,7 +296,7 @@ namespace DetectionSystem.Views.LungFuncation
 
                 pb_testing.Location = new Point(GetMaxWidth(lbl_project) + 5, 11);
                 // The testing badge appears only for a loaded sheet on the normal page state.
-                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     pb_testing.Visible = true;
                 }
@@ -458,7 +458,7 @@ namespace DetectionSystem.Views.LungFuncation
             set
             {
                 inspectionSheet = value;
-                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     pb_testing.Visible = true;
                 }
@@ -1207,7 +1207,7 @@ namespace DetectionSystem.Views.LungFuncation
                 // The normal page offers a new test. Elsewhere, a finished sheet (SheetStatus not
                 // 0) offers cancel. In any other case item2 keeps no text and is left out of the
                 // menu.
-                if (_screeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (_screeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     item2.Text = ResourceCulture.GetString("pulmonaryScreeningFormNewTestTitle");
                     item2.Image = Resources.NewTest;
@@ -2662,7 +2662,7 @@ namespace DetectionSystem.Views.LungFuncation
         /// </summary>
         private void InitForm()
         {
-            if (ResourceCulture.language == ResourceCulture.Language.Chinese)
+            if (ResourceCulture.language == ResourceCulture.Language.SimplifiedChinese)
             {
                 pb_testing.Image = Resources.Testing;
             }

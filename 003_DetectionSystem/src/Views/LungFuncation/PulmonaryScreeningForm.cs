@@ -1380,7 +1380,9 @@ namespace DetectionSystem.Views.LungFuncation
                     {
                         tempData = after;
                     }
-                 
+                    // The ranking compares by reference, so the new trial is ranked among the
+                    // phase's selected trials and itself.
+                    tempData.Add(model);
                     result = PfmRecordTool.VerificationTopThreeFvcBest(model, tempData);
                     model.IsSelect = result > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                 }
@@ -1467,7 +1469,7 @@ namespace DetectionSystem.Views.LungFuncation
                     }
                     else
                     {
-                        model.IsSelect = PfmRecordTool.VerificationTopThreeMvvBest(model, item.MvvPfmRecordList) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
+                        model.IsSelect = PfmRecordTool.VerificationTopThreeMvvBest(model, (item.MvvPfmRecordList ?? new List<MvvRawPfmRecordAPIModel>()).Concat(new[] { model }).ToList()) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                     }
                     model.ItemId = item.Id.ToString();
                     model.PatientId = this.inspectionSheet.PatientId;
@@ -1491,7 +1493,7 @@ namespace DetectionSystem.Views.LungFuncation
                     }
                     else
                     {
-                        model.IsSelect = PfmRecordTool.VerificationTopThreeVcBest(model, item.VcPfmRecordList) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
+                        model.IsSelect = PfmRecordTool.VerificationTopThreeVcBest(model, (item.VcPfmRecordList ?? new List<VcRawPfmRecordAPIModel>()).Concat(new[] { model }).ToList()) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                     }
                     model.ItemId = item.Id.ToString();
                     model.PatientId = this.inspectionSheet.PatientId;
@@ -1854,7 +1856,7 @@ namespace DetectionSystem.Views.LungFuncation
                     AccountInfoModel account = LocalFileManagerTool.GetAccountInfo();
                     // Serialized with the custom contract resolver, which decides which fields are
                     // written.
-                    this.inspectionSheet.ReportInfo = JsonConvert.SerializeObject(PfmRecordTool.GetSheetAccountInfo(this._sheetType, "1.0.2", account.Address, account.Phone, account.SubHead), new JsonSerializerSettings() { ContractResolver = new BasicModule.CustormContractResolver() });
+                    this.inspectionSheet.ReportInfo = JsonConvert.SerializeObject(PfmRecordTool.GetSheetAccountInfo(this._sheetType, "1.0.2", account.Address, account.Phone, account.SubHead, false), new JsonSerializerSettings() { ContractResolver = new BasicModule.CustormContractResolver() });
 
 
                     //更新InspectionItem

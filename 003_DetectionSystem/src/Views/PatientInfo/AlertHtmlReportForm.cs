@@ -487,7 +487,7 @@ namespace DetectionSystem.Views.PatientInfo
             if (order.Count > 0)
             {
                 Pen pen = new Pen(Color.Black, 2 * rate);
-                float titleHeight = FormManager.GetInstance().GetStringHeight(ResourceCulture.GetString("reportFormBestTitle"), graphics, font);
+                float titleHeight = FormManager.GetInstance().GetStringHeight(ResourceCulture.GetString("reportFormBestTitle"), graphics, font, Int32.MaxValue);
 
                 graphics.DrawLine(pen, new Point(xSpan, ySpan), new Point(dataWidth + xSpan, ySpan));
                 graphics.DrawRectangle(pen, new Rectangle((int)(xSpan + dataWidth * 0.5 - logoSpan * 0.5), (int)(ySpan - logoSpan * 0.5), logoSpan, logoSpan));
@@ -499,7 +499,7 @@ namespace DetectionSystem.Views.PatientInfo
                     ySpan += (int)(30 * rate);
                     int index = order[i];
                     Pen tempPen = new Pen(PfmRecordTool.Colors[index], 2 * rate);
-                    titleHeight = FormManager.GetInstance().GetStringHeight(index.ToString(), graphics, font);
+                    titleHeight = FormManager.GetInstance().GetStringHeight(index.ToString(), graphics, font, Int32.MaxValue);
                     graphics.DrawLine(tempPen, new Point(xSpan, ySpan), new Point(dataWidth + xSpan, ySpan));
                     if (i == 0)
                     {
@@ -1962,14 +1962,18 @@ namespace DetectionSystem.Views.PatientInfo
 
             PfmRecordTool.RefInspectionSheetFvcResult(this._inspectionSheet, ref actualResults, ref referenceResults);
 
+            // VCmax of each phase, taken the same way as for the report page.
+            int? beforeVcMax = null;
+            int? afterVcMax = null;
+            PfmRecordTool.RefVcMax(_inspectionSheet, ref beforeVcMax, ref afterVcMax, 1);
             //最佳值——参考值
-            Dictionary<string, string> actualDict = WebHtmlManager.GetInstance().GetBeforeBestDict(_inspectionSheet);
+            Dictionary<string, string> actualDict = WebHtmlManager.GetInstance().GetBeforeBestDict(_inspectionSheet, beforeVcMax);
             //最佳值—实测
-            Dictionary<string, string> afterDict = WebHtmlManager.GetInstance().GetAfterBestDict(_inspectionSheet, referenceResults);
+            Dictionary<string, string> afterDict = WebHtmlManager.GetInstance().GetAfterBestDict(_inspectionSheet, referenceResults, afterVcMax);
             //实测那一次全部数据
-            List<Dictionary<string, string>> actualValueDicList = WebHtmlManager.GetInstance().GetBeforeDataDictList(actualSelectedPfmRecord, mvvSelectedList, vcSelectedlist);
+            List<Dictionary<string, string>> actualValueDicList = WebHtmlManager.GetInstance().GetBeforeDataDictList(actualSelectedPfmRecord, mvvSelectedList, vcSelectedlist, beforeVcMax);
             //参考那一次全部数据
-            List<Dictionary<string, string>> referenceValueDicList = WebHtmlManager.GetInstance().GetAfterDataDictList(actualPfmRecord);
+            List<Dictionary<string, string>> referenceValueDicList = WebHtmlManager.GetInstance().GetAfterDataDictList(actualPfmRecord, afterVcMax);
             //预计值
             Dictionary<string, string> preDict = WebHtmlManager.GetInstance().GetPredicatedDict(_inspectionSheet);
             //LLN
