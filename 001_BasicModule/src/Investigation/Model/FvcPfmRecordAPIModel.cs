@@ -39,6 +39,15 @@ namespace BasicModule.Investigation.Model
     /// </summary>
     public class FvcPfmRecordAPIModel : RawPfmRecordBase, ICloneable
     {
+        /// <summary>
+        /// 用药状态（与检查项目的 MedicationState 相同）：用药前、用药后
+        /// </summary>
+        public enum Medication
+        {
+            MedicationNone = 0,
+            Medication1 = 1
+        }
+
         public string Fvc { get; set; }
         public string Fev1 { get; set; }
         public string Fev1per { get; set; }

@@ -67,7 +67,7 @@ namespace DetectionSystem.Views.LungFuncation
                 InspectionSheetAPIModel.InspectionItemAPIModel fvcItem = PfmRecordTool.GetLungInspectionItem(sheet, 1);
                 bool current = fvcItem != null && referItemId != null && fvcItem.Id.ToString() == referItemId;
                 dgv_sheets.Rows.Add(current ? "√" : "", sheet.SheetNumber,
-                    ToolManager.ConvertToDateTime(long.Parse(sheet.InspectionTime)).ToString("yyyy-MM-dd HH:mm"));
+                    ToolManager.ConvertToDateTime(sheet.InspectionTime).ToString("yyyy-MM-dd HH:mm"));
             }
             dgv_sheets.ClearSelection();
         }

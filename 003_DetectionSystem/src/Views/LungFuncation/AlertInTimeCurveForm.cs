@@ -1551,7 +1551,7 @@ namespace DetectionSystem.Views.LungFuncation
                 {
                     if (dataType == (int)FvcPfmRecordAPIModel.PfmResultModelEnum.ActualMeasured)
                     {
-                        int? vcMax = PfmRecordTool.GetVcMax(_inspectionSheet, _isBefore ? ((int)BasicModule.InspectionSheetAPIModel.MedicationType.Before) : ((int)BasicModule.InspectionSheetAPIModel.MedicationType.After));
+                        int? vcMax = PfmRecordTool.GetVcMax(_inspectionSheet, _isBefore ? ((int)BasicModule.Investigation.Model.InspectionSheetAPIModel.MedicationType.Before) : ((int)BasicModule.Investigation.Model.InspectionSheetAPIModel.MedicationType.After));
                         value = "--";
                         if (vcMax != null)
                         {
@@ -1601,7 +1601,7 @@ namespace DetectionSystem.Views.LungFuncation
 
         private void ReloadFvcPfmDataList()
         {
-            Dictionary<string, string>[] dicts = PfmRecordTool.GetFvcColumns((int)BasicModule.DevicePatient.DevicePatient.AgeType.Adult);
+            Dictionary<string, string>[] dicts = PfmRecordTool.GetFvcColumns();
             ReloadPfmDataList<FvcPfmRecordAPIModel>(_currentFvcPfmRecord, dicts);
         }
 

@@ -351,7 +351,7 @@ namespace DetectionSystem.Views.LungFuncation
             }
             DataGridViewRow bestRow = NewRow(columns, best, "", ResourceCulture.GetString("workLedgerFormBestTitle"));
             DataGridViewRow predictedRow = NewRow(columns, predictedRecord, "", ResourceCulture.GetString("workLedgerFormPredTitle"));
-            DataGridViewRow percentRow = NewRow(columns, null, "", ResourceCulture.GetString("pulmonaryScreeningFormRealPPredTitle"));
+            DataGridViewRow percentRow = NewRow(columns, (T)null, "", ResourceCulture.GetString("pulmonaryScreeningFormRealPPredTitle"));
             for (int c = 2; c < columns.Length - 1; c++)
             {
                 double bestValue, predictedValue;

@@ -398,7 +398,7 @@ namespace DetectionSystem.Views.LungFuncation
                 fvcModel.FET = (Math.Round(PfmRecordTool.GetCurveTime(fvcModel) * 1000, 0, MidpointRounding.AwayFromZero).ToString());
                 // Expiratory volume as a whole percentage of FVC. With integer readings the
                 // division truncates before Math.Round sees it. EV 3200 and FVC 3500 store 91.
-                fvcModel.Vexppfvc = (Math.Round(data.EV * 100 / (data.FVC), 0, MidpointRounding.AwayFromZero)).ToString();
+                fvcModel.Vexppfvc = (Math.Round((double)(data.EV * 100 / (data.FVC)), 0, MidpointRounding.AwayFromZero)).ToString();
                 fev3 = BasicModule.Device.PfmDataManager.GetInstance().GetFev3(data.VTCurve.Values, data.EV);
                 // FEV3 is never stored below FEV1. A curve that yields a smaller three-second
                 // volume is raised to FEV1.
