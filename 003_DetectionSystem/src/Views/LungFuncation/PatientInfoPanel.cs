@@ -14,6 +14,8 @@ using BasicModule.SqlData.Model;
 using DetectionSystem.Control;
 using DetectionSystem.Properties;
 using DetectionSystem.Vendor.Model;
+using Model;
+using Tool;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.Home;
 using DetectionSystem.Views.PatientInfo;
