@@ -1616,12 +1616,10 @@ namespace DetectionSystem.Views.LungFuncation
                 titlesList.Add(dict["headerText"]);
             }
 
-            // Predicted values are copied by property name from the sheet's predicted record into
-            // a fresh T. T therefore needs a public parameterless constructor, and the values are
-            // read through the same GetTargetValue path as measured ones.
-            var n_p_t = System.Activator.CreateInstance<T>();
-            ToolManager.ModelCopySameName(_inspectionSheet.PredictedPfmRecord, n_p_t);
-            List<string> predictList = GetDataList(n_p_t, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.Predicted);
+            // Predicted values are read by property name from the sheet's predicted record, through
+            // the same GetTargetValue path as measured ones (its numbers are ints, the trial's
+            // strings, so a copy by name and type would leave them out).
+            List<string> predictList = GetDataList(_inspectionSheet.PredictedPfmRecord, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.Predicted);
             List<string> pfmList = GetDataList(t, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.ActualMeasured);
             for (int i = 0; i < titlesList.Count; i++)
             {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using BasicModule;
 using BasicModule.Investigation.Model;
 using BasicModule.Patient.Model;
-using Tool;
 
 namespace DetectionSystem.Views.LungFuncation
 {
@@ -320,7 +319,7 @@ namespace DetectionSystem.Views.LungFuncation
             }
         }
 
-        private void FillGrid<T>(Dictionary<string, string>[] columns, List<T> records, T best, PredictedPfmAPIModel predicted) where T : RawPfmRecordBase, new()
+        private void FillGrid<T>(Dictionary<string, string>[] columns, List<T> records, T best, PredictedPfmAPIModel predicted) where T : RawPfmRecordBase
         {
             foreach (Dictionary<string, string> column in columns)
             {
@@ -343,15 +342,9 @@ namespace DetectionSystem.Views.LungFuncation
                 dgv_content.Rows.Add(row);
                 _rowRecords.Add(record);
             }
-            T predictedRecord = null;
-            if (predicted != null)
-            {
-                predictedRecord = new T();
-                ToolManager.ModelCopySameName(predicted, predictedRecord);
-            }
             DataGridViewRow bestRow = NewRow(columns, best, "", ResourceCulture.GetString("workLedgerFormBestTitle"));
-            DataGridViewRow predictedRow = NewRow(columns, predictedRecord, "", ResourceCulture.GetString("workLedgerFormPredTitle"));
-            DataGridViewRow percentRow = NewRow(columns, (T)null, "", ResourceCulture.GetString("pulmonaryScreeningFormRealPPredTitle"));
+            DataGridViewRow predictedRow = NewRow(columns, predicted, "", ResourceCulture.GetString("workLedgerFormPredTitle"));
+            DataGridViewRow percentRow = NewRow(columns, null, "", ResourceCulture.GetString("pulmonaryScreeningFormRealPPredTitle"));
             for (int c = 2; c < columns.Length - 1; c++)
             {
                 double bestValue, predictedValue;
@@ -369,9 +362,9 @@ namespace DetectionSystem.Views.LungFuncation
         }
 
         /// <summary>
-        /// 一行：第0列选中标记，第1列行名，中间各指标（换算成显示单位），最后一列评价。
+        /// 一行：第0列选中标记，第1列行名，中间各指标（试验或预计值，按同名属性读取并换算成显示单位），最后一列评价。
         /// </summary>
-        private DataGridViewRow NewRow<T>(Dictionary<string, string>[] columns, T record, string mark, string title) where T : RawPfmRecordBase
+        private DataGridViewRow NewRow(Dictionary<string, string>[] columns, object record, string mark, string title)
         {
             DataGridViewRow row = new DataGridViewRow();
             row.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
