@@ -46,6 +46,9 @@ namespace DetectionSystem.Views.ExtremeSpeed
             dgv_data.ColumnHeadersVisible = true;
             dgv_data.RowHeadersVisible = false;
             dgv_data.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            // The header and four rows fill the grid's 116 px. Under Mono a grid one pixel short
+            // turns its scroll bars on and off without end and the page stops responding.
+            dgv_data.ScrollBars = ScrollBars.None;
             dgv_data.MultiSelect = false;
             //禁止调整行距
             dgv_data.AllowUserToResizeRows = false;
