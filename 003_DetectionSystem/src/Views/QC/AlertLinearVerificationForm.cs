@@ -345,7 +345,10 @@ namespace DetectionSystem.Views.QC
                 }));
             });
 
-            LoadingForm.ShowDialog();
+            // The confirmation can run inside the status request's dialog loop before that loop has
+            // ended (Mono); the closed dialog then cannot be shown again, and the test runs without it.
+            if (!LoadingForm.Modal)
+                LoadingForm.ShowDialog();
         }
 
         private void ClearCurrentDataAndCurve()
