@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DetectionSystem.Control;
-using DetectionSystem.Views.Login;
 using BasicModule;
 using DataSync;
 
