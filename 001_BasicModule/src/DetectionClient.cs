@@ -13,6 +13,7 @@ using BasicModule.Login;
 using BasicModule.Patient;
 using BasicModule.Patient.Model;
 using BasicModule.Questionnaire;
+using BasicModule.Questionnaire.Model;
 using BasicModule.SqlData.Model;
 using DataSync.Repository;
 
@@ -228,6 +229,10 @@ namespace BasicModule
         public int GetRemarkUpdatesCount() { return _messageBLL.GetRemarkUpdatesCount(); }
 
         public void AddQestionnaire(Dictionary<string, object> parames, IServerCallback serverCallBack) { _questionnaireBLL.AddQestionnaire(parames, serverCallBack); }
+        public void LoadQuestionnaireList(Dictionary<string, object> parames, IServerCallback serverCallBack) { _questionnaireBLL.LoadQuestionnaireList(parames, serverCallBack); }
+        public List<QuestionnaireAPIModel> GetQuestionnaireList() { return _questionnaireBLL.GetQuestionnaireList(); }
+        public int GetQuestionnaireListTotalCount() { return _questionnaireBLL.GetQuestionnaireListTotalCount(); }
+        public int GetQuestionnaireListTotalPage() { return _questionnaireBLL.GetQuestionnaireListTotalPage(); }
 
         #endregion
     }

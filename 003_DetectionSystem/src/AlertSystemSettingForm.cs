@@ -74,7 +74,7 @@ namespace DetectionSystem
 
             // List order sets the nav button order, and the first entry is the page opened on
             // load.
-            _titleList = new List<string>() { BASEINFOSETTING, INDICATORSANDCURVES };
+            _titleList = new List<string>() { BASEINFOSETTING, INDICATORSANDCURVES, ABOUTUS };
             pl_nav.BackColor = CommonColor.BackgroupColorWithMainColor;
         }
 
@@ -152,6 +152,10 @@ namespace DetectionSystem
             else if (title == INDICATORSANDCURVES)
             {
                 type = SystemSettingType.SystemSettingTypeIndicatorsAndCurves;
+            }
+            else if (title == ABOUTUS)
+            {
+                type = SystemSettingType.SystemSettingTypeAboutUs;
             }
             return type;
         }

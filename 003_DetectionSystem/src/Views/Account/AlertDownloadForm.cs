@@ -20,7 +20,7 @@ namespace DetectionSystem.Views.Account
         SynchronizationContext mSycContext;
         float percent;
         private string DrivesName = System.Windows.Forms.Application.StartupPath + "\\setup.exe";
-        private string DiverUrl = DetectionClient.GetInstance().GetVersionModel().DownloadUrl;
+        private string DiverUrl;
         private System.Threading.CancellationTokenSource tokenSource = new System.Threading.CancellationTokenSource();
         private Task task;
 
@@ -45,6 +45,7 @@ namespace DetectionSystem.Views.Account
                 alert.ShowDialog();
                 return;
             }
+            DiverUrl = DetectionClient.GetInstance().GetVersionModel().DownloadUrl;
             if (File.Exists(DrivesName))
             {
                 File.Delete(DrivesName);
