@@ -104,7 +104,7 @@ namespace BasicModule
             errorStr = "";
             // The file always lives under the executable's config folder; its absence is the only
             // failure reported before anything is cached.
-            string xmlPath = Application.StartupPath + @"\config\sys-integration-config.xml";
+            string xmlPath = Path.Combine(Application.StartupPath, "config", "sys-integration-config.xml");
             if (!File.Exists(xmlPath))
             {
                 errorStr = "配置文件不存在";

@@ -152,8 +152,8 @@ namespace BasicModule
 
             var configMg = ConfigManager.Getstance();
             var config = configMg.GetLocalConfigs(out _errroMg);
-            if (config.OutputInterface == null || config.OutputInterface.InterfaceList == null || config.OutputInterface.InterfaceList.Count == 0
-                || config.OutputInterface.ReportTypeEnum == ReportType.Null || string.IsNullOrEmpty(config.OutputInterface.ReportSavePath))
+            if (config != null && (config.OutputInterface == null || config.OutputInterface.InterfaceList == null || config.OutputInterface.InterfaceList.Count == 0
+                || config.OutputInterface.ReportTypeEnum == ReportType.Null || string.IsNullOrEmpty(config.OutputInterface.ReportSavePath)))
             {
                 _errroMg = "配置文件不完整";
             }
@@ -339,8 +339,8 @@ namespace BasicModule
 
             var configMg = ConfigManager.Getstance();
             var config = configMg.GetLocalConfigs(out _errroMg);
-            if (config.OutputInterface == null || config.OutputInterface.InterfaceList == null || config.OutputInterface.InterfaceList.Count == 0
-                || config.OutputInterface.ReportTypeEnum == ReportType.Null || string.IsNullOrEmpty(config.OutputInterface.ReportSavePath))
+            if (config != null && (config.OutputInterface == null || config.OutputInterface.InterfaceList == null || config.OutputInterface.InterfaceList.Count == 0
+                || config.OutputInterface.ReportTypeEnum == ReportType.Null || string.IsNullOrEmpty(config.OutputInterface.ReportSavePath)))
             {
                 _errroMg = "配置文件不完整";
             }
@@ -409,7 +409,7 @@ namespace BasicModule
                             var inspectionItemList = new List<InspectionItem>();
 
                             string folderPath = config.OutputInterface.ReportSavePath;
-                            string filePath = folderPath + "\\" + sheetInfo.PfReportFileName;
+                            string filePath = Path.Combine(folderPath, sheetInfo.PfReportFileName);
 
 
 

@@ -25,7 +25,7 @@ namespace BasicModule
         /// </summary>
         private string _reportSavePath;
         /// <summary>
-        /// Reading this property has side effects. It appends a trailing backslash and creates
+        /// Reading this property has side effects. It appends a trailing directory separator and creates
         /// every missing folder along the path, so a bad path throws here.
         /// </summary>
         public string ReportSavePath 
@@ -33,20 +33,20 @@ namespace BasicModule
             get
             {
                 // Throws if the value was never set, because _reportSavePath is null.
-                if (!_reportSavePath.EndsWith("\\"))
+                if (!_reportSavePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    _reportSavePath += "\\";
+                    _reportSavePath += Path.DirectorySeparatorChar;
                 }
 
-				// For example, "D:\r\a\" splits into "D:", "r", "a" and "". The loop then checks
-				// "D:\r", "D:\r\a" and "D:\r\a\" in turn.
+				// For example, "D:\r\a\" on Windows splits into "D:", "r", "a" and "". The loop then
+				// checks "D:\r", "D:\r\a" and "D:\r\a\" in turn.
 				string tPath = "";
-				string[] aryPath = _reportSavePath.Split('\\');
+				string[] aryPath = _reportSavePath.Split(Path.DirectorySeparatorChar);
 				tPath += aryPath[0].ToString();
 
 				for (int i = 1; i < aryPath.Length; i++)
 				{
-					tPath = tPath + "\\" + aryPath[i].ToString();
+					tPath = tPath + Path.DirectorySeparatorChar + aryPath[i].ToString();
 					if (!Directory.Exists(tPath))
 						Directory.CreateDirectory(tPath);
 				}

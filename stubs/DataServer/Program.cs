@@ -1,8 +1,9 @@
 // Stand-in for the data server that DataSync's HttpDataServer synchronises with; the real backend
 // cannot be had. It serves the sync routes (form-encoded POST, JSON replies with errcode), keeps the
 // pushed rows in memory per table, assigns server ids and timestamps, and returns rows newer than a
-// timestamp in pages. It binds to 127.0.0.1 on the port given on its command line. Routes are added
-// to the one route table below.
+// timestamp in pages. It also serves the account routes that LoginManager and AccountManager call,
+// for the accounts kept in a JSON file (see LoadAccounts). It binds to 127.0.0.1 on the port given
+// on its command line, then the accounts file. Routes are added to the one route table below.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -31,6 +32,13 @@ namespace DataServer
                 { "^/sync/auth/by_password$", (m, form) => Auth(form) },
                 { "^/sync/(\\w+)/push$", (m, form) => Push(m.Groups[1].Value, form) },
                 { "^/sync/(\\w+)/pull$", (m, form) => Pull(m.Groups[1].Value, form) },
+                { "^/User/login$", (m, form) => Login(form) },
+                { "^/User/logout$", (m, form) => Logout(form) },
+                { "^/User/confirmPassword$", (m, form) => ConfirmPassword(form) },
+                { "^/User/changePassword$", (m, form) => ChangePassword(form) },
+                { "^/User/setDataSyncSwitch$", (m, form) => SetSwitch(form, "dataSyncSwitch", "isDataSync") },
+                { "^/User/setDataProcessSwitch$", (m, form) => SetSwitch(form, "dataProcessSwitch", "isDataProcess") },
+                { "^/Version/checkVersionUpdate$", (m, form) => Ok(new JObject { { "version", Accounts["version"] ?? new JObject() } }) },
             };
 
         /// <summary>
@@ -39,15 +47,41 @@ namespace DataServer
         private static readonly Dictionary<string, Dictionary<int, JObject>> Tables =
             new Dictionary<string, Dictionary<int, JObject>>();
 
-        private static readonly HashSet<string> Tokens = new HashSet<string>();
+        /// <summary>
+        /// Tokens handed out, with the user each was given to.
+        /// </summary>
+        private static readonly Dictionary<string, string> Tokens = new Dictionary<string, string>();
         private static readonly object StoreLock = new object();
+
+        /// <summary>
+        /// The accounts file: "users" (each with account, password as MD5, code, roles and the
+        /// user-info fields) and "version" (the latest client version).
+        /// </summary>
+        private static JObject Accounts = new JObject { { "users", new JArray() } };
+        private static string AccountsPath;
 
         public static void Main(string[] args)
         {
             int port = int.Parse(args[0]);
+            if (args.Length > 1)
+            {
+                LoadAccounts(args[1]);
+            }
             Start(port);
             Console.WriteLine("DataServer listening on http://127.0.0.1:" + port + "/");
             Thread.Sleep(Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// Reads the accounts from the JSON file; a changed password is written back to it.
+        /// </summary>
+        public static void LoadAccounts(string path)
+        {
+            lock (StoreLock)
+            {
+                Accounts = JObject.Parse(File.ReadAllText(path));
+                AccountsPath = path;
+            }
         }
 
         /// <summary>
@@ -138,12 +172,125 @@ namespace DataServer
             {
                 return Error(1, "user and password are required");
             }
+            return Ok(NewToken(form["user"]));
+        }
+
+        private static JObject NewToken(string user)
+        {
             string token = Guid.NewGuid().ToString("N");
             lock (StoreLock)
             {
-                Tokens.Add(token);
+                Tokens[token] = user;
             }
-            return Ok(new JObject { { "token", token }, { "expired_at", Now() + TokenLifetimeSeconds } });
+            return new JObject { { "token", token }, { "expired_at", Now() + TokenLifetimeSeconds } };
+        }
+
+        private static JObject FindUser(string account)
+        {
+            return Accounts["users"].Children<JObject>()
+                .FirstOrDefault(user => string.Equals((string)user["account"], account, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// The user the form's token was given to, or null.
+        /// </summary>
+        private static JObject TokenUser(NameValueCollection form)
+        {
+            string account;
+            return Tokens.TryGetValue(form["token"] ?? "", out account) ? FindUser(account) : null;
+        }
+
+        /// <summary>
+        /// Checks the MD5 password of username; the reply carries the user info without the
+        /// password, the user's code and roles, and a new token.
+        /// </summary>
+        private static JObject Login(NameValueCollection form)
+        {
+            lock (StoreLock)
+            {
+                JObject user = FindUser(form["username"]);
+                if (user == null)
+                {
+                    return Error(10018, "no such user");
+                }
+                if ((string)user["password"] != form["password"])
+                {
+                    return Error(10007, "wrong password");
+                }
+                JObject userInfo = (JObject)user.DeepClone();
+                userInfo.Remove("password");
+                JObject data = NewToken((string)user["account"]);
+                data["userinfo"] = userInfo;
+                data["code"] = user["code"] ?? "";
+                data["role_permission"] = new JObject { { "roleList", user["roles"] ?? new JArray() } };
+                return Ok(data);
+            }
+        }
+
+        private static JObject Logout(NameValueCollection form)
+        {
+            lock (StoreLock)
+            {
+                Tokens.Remove(form["token"] ?? "");
+            }
+            return Ok(new JObject());
+        }
+
+        private static JObject ConfirmPassword(NameValueCollection form)
+        {
+            lock (StoreLock)
+            {
+                JObject user = FindUser(form["username"]);
+                return user != null && (string)user["password"] == form["password"] ? Ok(new JObject()) : Error(10007, "wrong password");
+            }
+        }
+
+        /// <summary>
+        /// Replaces the token user's password when oldPassword matches it, and saves the accounts.
+        /// </summary>
+        private static JObject ChangePassword(NameValueCollection form)
+        {
+            lock (StoreLock)
+            {
+                JObject user = TokenUser(form);
+                if (user == null)
+                {
+                    return Error(10029, "invalid token");
+                }
+                if ((string)user["password"] != form["oldPassword"])
+                {
+                    return Error(10007, "wrong password");
+                }
+                user["password"] = form["newPassword"];
+                SaveAccounts();
+                return Ok(new JObject());
+            }
+        }
+
+        /// <summary>
+        /// Stores the form's switch value in the token user's field.
+        /// </summary>
+        private static JObject SetSwitch(NameValueCollection form, string key, string field)
+        {
+            lock (StoreLock)
+            {
+                JObject user = TokenUser(form);
+                if (user == null)
+                {
+                    return Error(10029, "invalid token");
+                }
+                user[field] = int.Parse(form[key]);
+                SaveAccounts();
+                return Ok(new JObject());
+            }
+        }
+
+        private static void SaveAccounts()
+        {
+            if (AccountsPath != null)
+            {
+                File.WriteAllText(AccountsPath, Accounts.ToString());
+            }
         }
 
         /// <summary>
@@ -157,7 +304,7 @@ namespace DataServer
             JArray timestamps = new JArray();
             lock (StoreLock)
             {
-                if (!Tokens.Contains(form["token"] ?? ""))
+                if (!Tokens.ContainsKey(form["token"] ?? ""))
                 {
                     return Error(401, "invalid token");
                 }
@@ -192,7 +339,7 @@ namespace DataServer
             JArray rows;
             lock (StoreLock)
             {
-                if (!Tokens.Contains(form["token"] ?? ""))
+                if (!Tokens.ContainsKey(form["token"] ?? ""))
                 {
                     return Error(401, "invalid token");
                 }

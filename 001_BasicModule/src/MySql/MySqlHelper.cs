@@ -41,7 +41,7 @@ namespace BasicModule.MySql
                     break;
             }
 
-            string connValue = "server=" + putdata.Data.DbHost + ";uid=" + putdata.Data.DbUser + ";pwd=" + putdata.Data.DbPassword + ";database=" +
+            string connValue = "server=" + putdata.Data.DbHost + (string.IsNullOrEmpty(putdata.Data.DbPort) ? "" : ";port=" + putdata.Data.DbPort) + ";uid=" + putdata.Data.DbUser + ";pwd=" + putdata.Data.DbPassword + ";database=" +
                         putdata.Data.DbName + ";charset=utf8";
             MySqlConnection mysqlCon = new MySqlConnection(connValue);
             return mysqlCon;
