@@ -303,6 +303,10 @@ namespace DetectionSystem.Views.SystemSetting
         {
             this.BeginInvoke(new Action(() =>
             {
+                // The switch-off is done: later syncs (after switching on again) must not end here.
+                GlobalAttributes.ConfigAdapter.SyncFinishedCleanLister -= SyncFinishedCleanLister;
+                GlobalAttributes.ConfigAdapter.SyncFinishedNoCleanLister -= SyncFinishedNoCleanLister;
+                dataSync = false;
                 if (sycDataLodingForm.Visible == true)
                 {
                     sycDataLodingForm.Close();
