@@ -39,7 +39,7 @@ namespace DetectionSystem.Views.Questionnaire
             grid.Columns.Add("time", "测评时间");
             grid.Columns.Add("type", "问卷");
             grid.Columns.Add("score", "总分");
-            grid.Columns.Add(new DataGridViewLinkColumn { Name = "see", HeaderText = "操作", Text = "查看", UseColumnTextForLinkValue = true });
+            grid.Columns.Add(new DataGridViewLinkColumn { Name = "see", HeaderText = "操作" });
             grid.CellContentClick += Grid_CellContentClick;
             pageControl.Dock = DockStyle.Bottom;
             pageControl.SearchAction = LoadPage;
@@ -84,7 +84,7 @@ namespace DetectionSystem.Views.Questionnaire
             foreach (QuestionnaireAPIModel item in list)
             {
                 string time = Tool.ToolManager.ConvertToDateTime(item.Timestamp).ToString("yyyy-MM-dd HH:mm");
-                grid.Rows.Add(time, item.Type == 1 ? "CAT" : "COPD-SQ", item.Score);
+                grid.Rows.Add(time, item.Type == 1 ? "CAT" : "COPD-SQ", item.Score, "查看");
             }
             pageControl.TotalCount = DetectionClient.GetInstance().GetQuestionnaireListTotalCount();
             pageControl.TotalPage = DetectionClient.GetInstance().GetQuestionnaireListTotalPage();
