@@ -118,6 +118,7 @@ namespace BasicModule
         public void ConfirmPassword(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.ConfirmPassword(parames, serverCallBack); }
         public void SetDataSyncSwitch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.SetDataSyncSwitch(parames, serverCallBack); }
         public void SetDataProcessSwitch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.SetDataProcessSwitch(parames, serverCallBack); }
+        public void CheckVersionUpdate(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.CheckVersionUpdate(parames, serverCallBack); }
         public VersionAPIModel GetVersionModel() { return _accountManager.GetVersionModel(); }
 
         public void DataCompatible(Dictionary<string, object> parames, IServerCallback serverCallBack) { _dataCompatibleBLL.DataCompatible(parames, serverCallBack); }
