@@ -16,16 +16,18 @@ namespace DevComponents.DotNetBar.Controls
 
         public eDotNetBarStyle Style { get; set; }
 
+        public CheckBoxX()
+        {
+            AutoCheck = false;
+        }
+
         /// <summary>RadioButton: a click checks the box (never unchecks it), and checking it
-        /// unchecks the other radio-style CheckBoxX in the same parent.</summary>
+        /// unchecks the other radio-style CheckBoxX in the same parent. CheckBox: a click toggles
+        /// the box after the Click handlers ran, so they read the state before the click.</summary>
         public eCheckBoxStyle CheckBoxStyle
         {
             get { return checkBoxStyle; }
-            set
-            {
-                checkBoxStyle = value;
-                AutoCheck = value != eCheckBoxStyle.RadioButton;
-            }
+            set { checkBoxStyle = value; }
         }
 
         protected override void OnClick(System.EventArgs e)
@@ -33,8 +35,11 @@ namespace DevComponents.DotNetBar.Controls
             if (checkBoxStyle == eCheckBoxStyle.RadioButton)
             {
                 Checked = true;
+                base.OnClick(e);
+                return;
             }
             base.OnClick(e);
+            Checked = !Checked;
         }
 
         protected override void OnCheckedChanged(System.EventArgs e)
