@@ -51,6 +51,11 @@ namespace BasicModule
                 {
                     _interfaceName = InterfaceName.InterfaceNameWebservice;
                 }
+                else if (value.ToLower() == "folderinterface" || value.ToLower() == "folderoutputinterface" || value.ToLower() == "connectnetinterface" || value.ToLower() == "cloudsyncinterface")
+                {
+                    // The report-file outputs the report form writes go by their own names.
+                    _interfaceName = (InterfaceName)Enum.Parse(typeof(InterfaceName), value, true);
+                }
                 else
                 {
                     _interfaceName = InterfaceName.InterfaceNameNone;

@@ -5,7 +5,8 @@ namespace BasicModule
     {
         /// <summary>
         /// The values up to None (6) are explicit, so 0 is a real interface, not "none". The names from
-        /// Gfy on have no parser case in Config.Name yet except "gfy"; Api is InterfaceNameApi.
+        /// Gfy on have no parser case in Config.Name except "gfy" and the four report-file outputs
+        /// (FolderInterface, FolderOutputInterface, ConnectNetInterface, CloudSyncInterface); Api is InterfaceNameApi.
         /// </summary>
         InterfaceNameTijian =0,
         InterfaceNameObneza =1,

@@ -147,7 +147,7 @@ namespace Tool
         private static readonly RoleOperate[] _customOperates =
         {
             RoleOperate.ChangeCustom2Report, RoleOperate.ChangeCustom2ReportButNotData, RoleOperate.UseCustomReportTemplate1,
-            RoleOperate.UseCustomReportTemplate2, RoleOperate.CR5, RoleOperate.CR6, RoleOperate.出具CompleteBro报告
+            RoleOperate.UseCustomReportTemplate2, RoleOperate.CR5, RoleOperate.CR6, RoleOperate.出具CompleteBro报告, RoleOperate.FEF_Report
         };
 
         private static bool HasRole(string roleStr, string role)
@@ -283,7 +283,10 @@ namespace Tool
         /// </summary>
         public static object GetDataByType(string typeName, object content)
         {
-            return ConvertToType(Type.GetType(typeName) ?? typeof(string), content);
+            // The name is not assembly-qualified, so a type of another loaded assembly (ConfigManager's
+            // Output) is looked up there.
+            Type type = Type.GetType(typeName) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
+            return ConvertToType(type ?? typeof(string), content);
         }
 
         private static object ConvertToType(Type type, object content)
