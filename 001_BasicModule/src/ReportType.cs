@@ -22,7 +22,7 @@ namespace BasicModule
         ReportTypeSet = ReportTypeDbTable,
         /// <summary>文件夹文档、PDF 文件、Word 文件输出</summary>
         DirDocFile = 16,
-        PdfFile = 32,
+        PdfFile = ReportTypePdf,
         WordFile = 64
     }
 }
