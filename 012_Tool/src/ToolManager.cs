@@ -283,7 +283,7 @@ namespace Tool
         /// </summary>
         public static object GetDataByType(string typeName, object content)
         {
-            return ConvertToType(Type.GetType(typeName) ?? typeof(string), content);
+            return ConvertToType(Type.GetType(typeName) ?? (content != null ? content.GetType() : typeof(string)), content);
         }
 
         private static object ConvertToType(Type type, object content)

@@ -2,16 +2,13 @@
 -- ExternalViewBLL reads and updates (input-interface apply-view-name) and the result tables it
 -- writes (output-interface db-table), with the account config/sys-integration-config.xml uses.
 -- Loaded by start-mariadb.sh; running it again empties the tables.
-CREATE DATABASE IF NOT EXISTS his CHARACTER SET utf8;
+DROP DATABASE IF EXISTS his;
+CREATE DATABASE his CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'pft'@'localhost' IDENTIFIED BY 'pft';
 CREATE USER IF NOT EXISTS 'pft'@'127.0.0.1' IDENTIFIED BY 'pft';
 GRANT ALL ON his.* TO 'pft'@'localhost';
 GRANT ALL ON his.* TO 'pft'@'127.0.0.1';
 USE his;
-
-DROP VIEW IF EXISTS view_pftest_apply_record;
-DROP TABLE IF EXISTS pftest_apply_record, pftest_report_optimum, pftest_report_fvc_measured,
-    pftest_report_mvv_measured, pftest_report_vc_measured;
 
 CREATE TABLE pftest_apply_record (
     id INT AUTO_INCREMENT PRIMARY KEY,
