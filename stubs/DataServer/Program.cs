@@ -13,7 +13,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Web;
 using Newtonsoft.Json.Linq;
 
 namespace DataServer
@@ -120,7 +119,7 @@ namespace DataServer
             try
             {
                 string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                NameValueCollection form = HttpUtility.ParseQueryString(body);
+                NameValueCollection form = ParseForm(body);
                 foreach (KeyValuePair<string, Func<Match, NameValueCollection, JObject>> route in Routes)
                 {
                     Match match = Regex.Match(path, route.Key);
@@ -146,6 +145,21 @@ namespace DataServer
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// Reads a form-urlencoded body (System.Web's parser is not used: under Mono, loading it
+        /// replaces the configuration of the process it runs in).
+        /// </summary>
+        private static NameValueCollection ParseForm(string body)
+        {
+            NameValueCollection form = new NameValueCollection();
+            foreach (string pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = pair.Split(new[] { '=' }, 2);
+                form.Add(WebUtility.UrlDecode(parts[0]), parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "");
+            }
+            return form;
         }
 
         private static JObject Ok(JObject data)

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
-using System.Web;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 

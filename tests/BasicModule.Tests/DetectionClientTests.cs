@@ -46,7 +46,7 @@ namespace BasicModule.Tests
 
     public class DetectionClientTests
     {
-        private static readonly DetectionClient Client = Start();
+        internal static readonly DetectionClient Client = Start();
 
         /// <summary>
         /// Logs in as the local administrator on a database in a new temp folder, with sync off.
