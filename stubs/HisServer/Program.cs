@@ -6,7 +6,8 @@
 // /report (multipart POST: keeps the query, fields and file), /cancel (removes the reports sent with
 // the same query) and /soap (GetPatientInfo: the patients whose fields equal the call's
 // parameters, as plain XML). JSON replies are {"code": 1 on success or 0, "message", "data"}.
-// It binds to 127.0.0.1 on the port given on its command line, then the data file.
+// It binds to 127.0.0.1 on the port given on its command line, then the data file (his-data.json is
+// an example).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -123,10 +124,17 @@ namespace HisServer
             }
             Console.WriteLine(request.HttpMethod + " " + request.Url.PathAndQuery + " -> " + context.Response.StatusCode);
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
-            context.Response.ContentType = contentType;
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.ContentType = contentType;
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (ObjectDisposedException)
+            {
+                // the listener has already answered, e.g. 411 to a POST without Content-Length
+            }
         }
 
         private static string Reply(int code, string message, JToken data)
