@@ -2,8 +2,9 @@
 // cannot be had. It serves the sync routes (form-encoded POST, JSON replies with errcode), keeps the
 // pushed rows in memory per table, assigns server ids and timestamps, and returns rows newer than a
 // timestamp in pages. It also serves the account routes that LoginManager and AccountManager call,
-// for the accounts kept in a JSON file (see LoadAccounts). It binds to 127.0.0.1 on the port given
-// on its command line, then the accounts file. Routes are added to the one route table below.
+// for the accounts kept in a JSON file (see LoadAccounts; accounts.json is an example). It binds to
+// 127.0.0.1 on the port given on its command line, then the accounts file. Routes are added to the
+// one route table below.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
