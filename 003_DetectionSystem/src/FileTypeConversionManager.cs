@@ -63,6 +63,15 @@ namespace DetectionSystem
         }
 
         /// <summary>
+        /// Opens the page in the host's browser, which shows and prints it: Mono's WebBrowser has no engine.
+        /// </summary>
+        public void OpenInBrowser(string htmlFile)
+        {
+            string err;
+            Run("xdg-open", Quote(htmlFile), out err);
+        }
+
+        /// <summary>
         /// The path as the tool takes it: the program's paths may hold '\', which only the
         /// program's own file calls map under Mono.
         /// </summary>

@@ -669,8 +669,7 @@ namespace DetectionSystem.Views.Home
             }
             catch (NotImplementedException)
             {
-                // Mono's WebBrowser has no engine: the host's browser shows and prints the page.
-                System.Diagnostics.Process.Start(DetectionClient.GetInstance().PageBasePath + this._fileName + "1.html");
+                FileTypeConversionManager.GetInstance().OpenInBrowser(DetectionClient.GetInstance().PageBasePath + this._fileName + "1.html");
             }
         }
 

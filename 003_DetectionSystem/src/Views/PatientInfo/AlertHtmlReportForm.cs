@@ -1042,8 +1042,7 @@ namespace DetectionSystem.Views.PatientInfo
             }
             catch (NotImplementedException)
             {
-                // Mono's WebBrowser has no engine: the host's browser shows and prints the page.
-                System.Diagnostics.Process.Start(WebHtmlManager.GetInstance().GetHtmlFileName(_inspectionSheet));
+                FileTypeConversionManager.GetInstance().OpenInBrowser(WebHtmlManager.GetInstance().GetHtmlFileName(_inspectionSheet));
             }
         }
 
