@@ -147,7 +147,7 @@ namespace Tool
         private static readonly RoleOperate[] _customOperates =
         {
             RoleOperate.ChangeCustom2Report, RoleOperate.ChangeCustom2ReportButNotData, RoleOperate.UseCustomReportTemplate1,
-            RoleOperate.UseCustomReportTemplate2, RoleOperate.CR5, RoleOperate.CR6, RoleOperate.出具CompleteBro报告
+            RoleOperate.UseCustomReportTemplate2, RoleOperate.CR5, RoleOperate.CR6, RoleOperate.出具CompleteBro报告, RoleOperate.FEF_Report
         };
 
         private static bool HasRole(string roleStr, string role)
