@@ -2,8 +2,9 @@
 // cannot be had. It serves the sync routes (form-encoded POST, JSON replies with errcode), keeps the
 // pushed rows in memory per table, assigns server ids and timestamps, and returns rows newer than a
 // timestamp in pages. It also serves the account routes that LoginManager and AccountManager call,
-// for the accounts kept in a JSON file (see LoadAccounts). It binds to 127.0.0.1 on the port given
-// on its command line, then the accounts file. Routes are added to the one route table below.
+// for the accounts kept in a JSON file (see LoadAccounts; accounts.json is an example). It binds to
+// 127.0.0.1 on the port given on its command line, then the accounts file. Routes are added to the
+// one route table below.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -13,7 +14,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Web;
 using Newtonsoft.Json.Linq;
 
 namespace DataServer
@@ -120,7 +120,7 @@ namespace DataServer
             try
             {
                 string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                NameValueCollection form = HttpUtility.ParseQueryString(body);
+                NameValueCollection form = ParseForm(body);
                 foreach (KeyValuePair<string, Func<Match, NameValueCollection, JObject>> route in Routes)
                 {
                     Match match = Regex.Match(path, route.Key);
@@ -146,6 +146,21 @@ namespace DataServer
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// Reads a form-urlencoded body (System.Web's parser is not used: under Mono, loading it
+        /// replaces the configuration of the process it runs in).
+        /// </summary>
+        private static NameValueCollection ParseForm(string body)
+        {
+            NameValueCollection form = new NameValueCollection();
+            foreach (string pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] parts = pair.Split(new[] { '=' }, 2);
+                form.Add(WebUtility.UrlDecode(parts[0]), parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "");
+            }
+            return form;
         }
 
         private static JObject Ok(JObject data)

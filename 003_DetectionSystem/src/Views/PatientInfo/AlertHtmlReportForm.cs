@@ -414,7 +414,7 @@ namespace DetectionSystem.Views.PatientInfo
                 {
                     _ci = LocalFileManagerTool.GetDefaultCoordinateInterval();
                 }
-                string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+                string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
                 Graphics graphics = CreateGraphics();
                 if (deviceType == 1 || deviceType == 0)
                 {
@@ -473,7 +473,7 @@ namespace DetectionSystem.Views.PatientInfo
                 order.Add(index);
             }
             order.Sort();
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             Image curveImg = new Bitmap(logoWidth, logoHeight, this.CreateGraphics());
             Graphics graphics = Graphics.FromImage(curveImg);
             graphics.Clear(Color.White);
@@ -487,7 +487,7 @@ namespace DetectionSystem.Views.PatientInfo
             if (order.Count > 0)
             {
                 Pen pen = new Pen(Color.Black, 2 * rate);
-                float titleHeight = FormManager.GetInstance().GetStringHeight(ResourceCulture.GetString("reportFormBestTitle"), graphics, font);
+                float titleHeight = FormManager.GetInstance().GetStringHeight(ResourceCulture.GetString("reportFormBestTitle"), graphics, font, Int32.MaxValue);
 
                 graphics.DrawLine(pen, new Point(xSpan, ySpan), new Point(dataWidth + xSpan, ySpan));
                 graphics.DrawRectangle(pen, new Rectangle((int)(xSpan + dataWidth * 0.5 - logoSpan * 0.5), (int)(ySpan - logoSpan * 0.5), logoSpan, logoSpan));
@@ -499,7 +499,7 @@ namespace DetectionSystem.Views.PatientInfo
                     ySpan += (int)(30 * rate);
                     int index = order[i];
                     Pen tempPen = new Pen(PfmRecordTool.Colors[index], 2 * rate);
-                    titleHeight = FormManager.GetInstance().GetStringHeight(index.ToString(), graphics, font);
+                    titleHeight = FormManager.GetInstance().GetStringHeight(index.ToString(), graphics, font, Int32.MaxValue);
                     graphics.DrawLine(tempPen, new Point(xSpan, ySpan), new Point(dataWidth + xSpan, ySpan));
                     if (i == 0)
                     {
@@ -751,7 +751,7 @@ namespace DetectionSystem.Views.PatientInfo
                 {
                     _ci = LocalFileManagerTool.GetDefaultCoordinateInterval();
                 }
-                string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+                string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
                 Graphics graphics = CreateGraphics();
                 if (deviceType == 1 || deviceType == 0)
                 {
@@ -842,7 +842,7 @@ namespace DetectionSystem.Views.PatientInfo
 
         private void GraphicsZcoreChart(double fvcZ, double fev1Z, double fev1perZ, string imageName)
         {
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             string chartName = "";
             if (ResourceCulture.language == ResourceCulture.Language.English)
             {
@@ -873,7 +873,7 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 return;
             }
-            string basePath = DetectionClient.GetInstance().PageBasePath + "image\\";
+            string basePath = DetectionClient.GetInstance().PageBasePath + "image/";
             Image meterIcon = new Bitmap(basePath + "MeterIcon.png");
             double limitSpan = 101;
             double markX = 133 + limitSpan * 5 - meterIcon.Size.Width * 0.5 + zscore * limitSpan;
@@ -1008,6 +1008,12 @@ namespace DetectionSystem.Views.PatientInfo
             btn_save.Font = ResourceCulture.GetFont(10.5f);
             btn_paint.Font = ResourceCulture.GetFont(10.5f);
             this.BackColor = Color.White;
+            // Mono's WebBrowser has no engine and never raises DocumentCompleted, so the files are
+            // generated once the form is up.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                BeginInvoke(new Action(() => webBrowser_DocumentCompleted(webBrowser, null)));
+            }
         }
 
         private void btn_save_Click(object sender, EventArgs e)
@@ -1024,12 +1030,20 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 alerForm.NormalNoBtnError = ResourceCulture.GetString("reportHtmlFormSavePdfFailTitle");
             }
+            alerForm.ShowDialog();
         }
 
         //打印
         private void btn_paint_Click(object sender, EventArgs e)
         {
-            webBrowser.ShowPrintPreviewDialog();
+            try
+            {
+                webBrowser.ShowPrintPreviewDialog();
+            }
+            catch (NotImplementedException)
+            {
+                FileTypeConversionManager.GetInstance().OpenInBrowser(WebHtmlManager.GetInstance().GetHtmlFileName(_inspectionSheet));
+            }
         }
 
         public static bool SavePdfToLocal(InspectionSheetAPIModel model, string htmlFile)
@@ -1038,9 +1052,7 @@ namespace DetectionSystem.Views.PatientInfo
             {
                 return false;
             }
-            //文件保存
-            SaveFileDialog saveDialog = new SaveFileDialog();  //声明保存文件对话框 
-            saveDialog.DefaultExt = ".pdf";
+            // FileTypeConversionManager asks where to save, offering this name.
             string fileName = model.IdCard + "-" + ToolManager.ConvertToDateTime(model.ReportTime).ToString("yyMMddHHmmss");
             bool flag = FileTypeConversionManager.GetInstance().SavePdfToLocal(fileName, htmlFile);
             return flag;
@@ -1962,14 +1974,18 @@ namespace DetectionSystem.Views.PatientInfo
 
             PfmRecordTool.RefInspectionSheetFvcResult(this._inspectionSheet, ref actualResults, ref referenceResults);
 
+            // VCmax of each phase, taken the same way as for the report page.
+            int? beforeVcMax = null;
+            int? afterVcMax = null;
+            PfmRecordTool.RefVcMax(_inspectionSheet, ref beforeVcMax, ref afterVcMax, 1);
             //最佳值——参考值
-            Dictionary<string, string> actualDict = WebHtmlManager.GetInstance().GetBeforeBestDict(_inspectionSheet);
+            Dictionary<string, string> actualDict = WebHtmlManager.GetInstance().GetBeforeBestDict(_inspectionSheet, beforeVcMax);
             //最佳值—实测
-            Dictionary<string, string> afterDict = WebHtmlManager.GetInstance().GetAfterBestDict(_inspectionSheet, referenceResults);
+            Dictionary<string, string> afterDict = WebHtmlManager.GetInstance().GetAfterBestDict(_inspectionSheet, referenceResults, afterVcMax);
             //实测那一次全部数据
-            List<Dictionary<string, string>> actualValueDicList = WebHtmlManager.GetInstance().GetBeforeDataDictList(actualSelectedPfmRecord, mvvSelectedList, vcSelectedlist);
+            List<Dictionary<string, string>> actualValueDicList = WebHtmlManager.GetInstance().GetBeforeDataDictList(actualSelectedPfmRecord, mvvSelectedList, vcSelectedlist, beforeVcMax);
             //参考那一次全部数据
-            List<Dictionary<string, string>> referenceValueDicList = WebHtmlManager.GetInstance().GetAfterDataDictList(actualPfmRecord);
+            List<Dictionary<string, string>> referenceValueDicList = WebHtmlManager.GetInstance().GetAfterDataDictList(actualPfmRecord, afterVcMax);
             //预计值
             Dictionary<string, string> preDict = WebHtmlManager.GetInstance().GetPredicatedDict(_inspectionSheet);
             //LLN
