@@ -32,7 +32,12 @@ namespace DetectionSystem
 
         public void SetButtonEnabled(Button sender, bool enabled, Color normalColor, Color enabledColor)
         {
-            if (enabled)
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono has no user32 window styles: there the Enabled property does the same.
+                sender.Enabled = enabled; sender.ForeColor = enabled ? normalColor : enabledColor;
+            }
+            else if (enabled)
             {
                 // Clears only the WS_DISABLED bit and keeps every other style bit. This method
                 // does not set the Enabled property.
