@@ -104,7 +104,7 @@ namespace BasicModule
             errorStr = "";
             // The file always lives under the executable's config folder; its absence is the only
             // failure reported before anything is cached.
-            string xmlPath = Application.StartupPath + @"\config\sys-integration-config.xml";
+            string xmlPath = Path.Combine(Application.StartupPath, "config", "sys-integration-config.xml");
             if (!File.Exists(xmlPath))
             {
                 errorStr = "配置文件不存在";
@@ -611,8 +611,10 @@ namespace BasicModule
                         }
                     }
                 }
-                else if (_localConfig.InterfaceName == InterfaceName.InterfaceNameGfy)
+                else if (_localConfig.InterfaceName == InterfaceName.InterfaceNameGfy || _localConfig.InterfaceName == InterfaceName.FolderInterface || _localConfig.InterfaceName == InterfaceName.FolderOutputInterface
+                    || _localConfig.InterfaceName == InterfaceName.ConnectNetInterface || _localConfig.InterfaceName == InterfaceName.CloudSyncInterface)
                 {
+                    // The report-file outputs carry only an output-interface, as Gfy does.
                     foreach (XmlNode xn in xnInterface.ChildNodes)
                     {
                         if (xn.NodeType == XmlNodeType.Element && xn.Name == "output-interface")
