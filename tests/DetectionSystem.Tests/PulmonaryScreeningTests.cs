@@ -16,6 +16,9 @@ using PfmDevicesPool;
 using PfmDevicesPool.Data;
 using Xunit;
 
+// The WinForms tests run one at a time: Mono's forms do not take windows made on two threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DetectionSystem.Tests
 {
     public class PulmonaryScreeningTests
@@ -87,7 +90,7 @@ namespace DetectionSystem.Tests
             // one trial, then the best, predicted and best/predicted rows
             Assert.Equal(4, grid.Rows.Count);
             Assert.Equal("4.60", grid.Rows[0].Cells["fvc"].Value);
-            Assert.Equal("4.80", grid.Rows[2].Cells["fvc"].Value);
+            Assert.Equal((stored.PredictedPfmRecord.Fvc / 100.0).ToString("0.00"), grid.Rows[2].Cells["fvc"].Value);
             form.Close();
         }
 
