@@ -13,6 +13,7 @@ using BasicModule.Login;
 using BasicModule.Patient;
 using BasicModule.Patient.Model;
 using BasicModule.Questionnaire;
+using BasicModule.Questionnaire.Model;
 using BasicModule.SqlData.Model;
 using DataSync.Repository;
 
@@ -117,6 +118,7 @@ namespace BasicModule
         public void ConfirmPassword(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.ConfirmPassword(parames, serverCallBack); }
         public void SetDataSyncSwitch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.SetDataSyncSwitch(parames, serverCallBack); }
         public void SetDataProcessSwitch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.SetDataProcessSwitch(parames, serverCallBack); }
+        public void CheckVersionUpdate(Dictionary<string, object> parames, IServerCallback serverCallBack) { _accountManager.CheckVersionUpdate(parames, serverCallBack); }
         public VersionAPIModel GetVersionModel() { return _accountManager.GetVersionModel(); }
 
         public void DataCompatible(Dictionary<string, object> parames, IServerCallback serverCallBack) { _dataCompatibleBLL.DataCompatible(parames, serverCallBack); }
@@ -169,6 +171,9 @@ namespace BasicModule
         public void LoadTodayUnFinish280FvcInspectionSheet(string patientId, IServerCallback serverCallBack) { _investigationRecordBLL.LoadTodayUnFinish280FvcInspectionSheet(patientId, serverCallBack); }
         public InspectionSheetAPIModel GetTodatUnFinishInspectionSheet() { return _investigationRecordBLL.GetTodatUnFinishInspectionSheet(); }
         public void LoadFailUploadInspectionSheet(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadFailUploadInspectionSheet(parames, serverCallBack); }
+        public void LoadInspectionSheetsByAdvancedSearch(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadInspectionSheetsByAdvancedSearch(parames, serverCallBack); }
+        public List<InspectionSheetAPIModel> GetAllPatientInspectionSheets() { return _investigationRecordBLL.GetAllPatientInspectionSheets(); }
+        public int GetAllPatientInspectionSheetsTotalCount(int sheetStauts) { return _investigationRecordBLL.GetAllPatientInspectionSheetsTotalCount(sheetStauts); }
 
         public void AddInvestigationRecord(InspectionSheetAPIModel record, IServerCallback serverCallBack) { _investigationRecordBLL.AddInvestigationRecord(record, serverCallBack); }
         public void LoadInvestigationRecord(Dictionary<string, object> parames, IServerCallback serverCallBack) { _investigationRecordBLL.LoadInvestigationRecord(parames, serverCallBack); }
@@ -234,6 +239,10 @@ namespace BasicModule
         public int GetRemarkUpdatesCount() { return _messageBLL.GetRemarkUpdatesCount(); }
 
         public void AddQestionnaire(Dictionary<string, object> parames, IServerCallback serverCallBack) { _questionnaireBLL.AddQestionnaire(parames, serverCallBack); }
+        public void LoadQuestionnaireList(Dictionary<string, object> parames, IServerCallback serverCallBack) { _questionnaireBLL.LoadQuestionnaireList(parames, serverCallBack); }
+        public List<QuestionnaireAPIModel> GetQuestionnaireList() { return _questionnaireBLL.GetQuestionnaireList(); }
+        public int GetQuestionnaireListTotalCount() { return _questionnaireBLL.GetQuestionnaireListTotalCount(); }
+        public int GetQuestionnaireListTotalPage() { return _questionnaireBLL.GetQuestionnaireListTotalPage(); }
 
         #endregion
     }
