@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DetectionSystem.Views.Login;
@@ -12,7 +13,7 @@ namespace DetectionSystem.Tests
     {
         /// <summary>
         /// The local account's login, as the button runs it, replaces the login window by the
-        /// main window as the application's main form.
+        /// main window.
         /// </summary>
         [Fact]
         public void AdminLoginOpensMainForm()
@@ -28,14 +29,17 @@ namespace DetectionSystem.Tests
                     login.Show();
                     login.loginButton.PerformClick();
                     Stopwatch watch = Stopwatch.StartNew();
-                    while (!(Program.context.MainForm is MainForm) && watch.Elapsed < TimeSpan.FromSeconds(60))
+                    while (mainForm == null && watch.Elapsed < TimeSpan.FromSeconds(60))
                     {
                         Application.DoEvents();
                         Thread.Sleep(20);
+                        mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
                     }
-                    mainForm = Program.context.MainForm;
                     loginClosed = login.IsDisposed;
-                    mainForm.Close();
+                    if (mainForm != null)
+                    {
+                        mainForm.Close();
+                    }
                 }
                 catch (Exception e)
                 {

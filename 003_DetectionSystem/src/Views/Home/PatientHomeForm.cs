@@ -450,9 +450,10 @@ namespace DetectionSystem.Views.Home
             navPanel.Controls.Add(bronchialNav);
             navPanel.Controls.Add(lungFuncNav);
             navPanel.Controls.Add(topSapcePanel);
-            // pl_baseInfo is already a child from the designer, so adding it again moves it to the
-            // end of the z-order. That makes it dock first and stay at the top.
-            navPanel.Controls.Add(pl_baseInfo);
+            // pl_baseInfo is already a child from the designer; sending it to the back of the
+            // z-order makes it dock first and stay at the top (adding it again does that on .NET
+            // but not on Mono).
+            pl_baseInfo.SendToBack();
         }
 
         public void ReloadBasePanel()

@@ -44,7 +44,7 @@ namespace DetectionSystem.Views.MainViews
             patientHomeItem = AddItem(menuStrip.Items, "患者主页", (s, e) => ShowPage(FormGlobalAttributes.PageState.PageStatePatientHome));
             workLedgerItem = AddItem(menuStrip.Items, "工作台", (s, e) => ShowPage(FormGlobalAttributes.PageState.PageStateWorkLedger));
             extremeSpeedItem = AddItem(menuStrip.Items, "极速检查", (s, e) => ShowPage(FormGlobalAttributes.PageState.PageStateExtremeSpeed));
-            AddItem(menuStrip.Items, "选择患者", SelectPatient_Click);
+            AddItem(menuStrip.Items, ResourceCulture.GetString("pulmonaryScreeningFormChoosePatientTitle"), SelectPatient_Click);
             AddItem(menuStrip.Items, ResourceCulture.GetString("mainFormAddPatientTitle"), AddPatient_Click);
 
             ToolStripMenuItem settingItem = AddItem(menuStrip.Items, "设置", null);
@@ -162,7 +162,7 @@ namespace DetectionSystem.Views.MainViews
         private void AddPatient_Click(object sender, EventArgs e)
         {
             AlertEditPatientRecordForm form = new AlertEditPatientRecordForm();
-            form.EditPatientCallback = (patient, oldPatientConfirmFlag) => SelectedPatient(patient);
+            form.AddPatientSuccessCallback = SelectedPatient;
             form.ShowDialog();
         }
 
