@@ -19,7 +19,7 @@ namespace DetectionSystem.Views.MainViews
             if (extremeSpeedPanel == null)
             {
                 extremeSpeedPanel = new TableLayoutPanel() { Dock = DockStyle.Fill, ColumnCount = 4, RowCount = 2 };
-                extremeSpeedPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 290));
+                extremeSpeedPanel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
                 for (int i = 0; i < 3; i++)
                 {
                     extremeSpeedPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.3f));
