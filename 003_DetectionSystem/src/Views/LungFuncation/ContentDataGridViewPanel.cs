@@ -403,7 +403,7 @@ namespace DetectionSystem.Views.LungFuncation
         }
 
         /// <summary>
-        /// 点第0列切换试验的选中并保存；点评价列查看不合格原因。
+        /// 点第0列切换本检查单试验的选中并保存；点评价列查看不合格原因。
         /// </summary>
         private void dgv_content_CellClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -418,7 +418,8 @@ namespace DetectionSystem.Views.LungFuncation
                 new AlertUnacceptableCauseForm(causes).ShowDialog();
                 return;
             }
-            if (e.ColumnIndex != 0 || ReadOnly)
+            // 参比检查单的试验（用药前）只显示，不在本检查单中修改
+            if (e.ColumnIndex != 0 || ReadOnly || (IsBefore && _currentType == (int)PatientInfoPanel.ProjectType.FvcAndPef && DetectionClient.GetInstance().SyncExistReference(_inspectionSheet.Id)))
             {
                 return;
             }
