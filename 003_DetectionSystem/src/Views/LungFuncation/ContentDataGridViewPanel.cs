@@ -81,7 +81,7 @@ namespace DetectionSystem.Views.LungFuncation
         public void ReloadAllData()
         {
             pl_items.Controls.Clear();
-            List<int> types = PfmRecordTool.GetInspectionSheetTypes(_inspectionSheet).Distinct().ToList();
+            List<int> types = PfmRecordTool.GetInspectionSheetTypes(_inspectionSheet).Distinct().OrderBy(t => t).ToList();
             if (types.Count == 0)
             {
                 _currentType = 0;
