@@ -60,6 +60,7 @@ namespace BasicModule
         public CalibrationDataReceivedHandler CalibrationDataReceived;
 
         public CalibrationTrisFlowDataReceivedHandler CalibrationTrisFlowDataReceived;
+        public SyncInfoReceivedHandler SyncInfoReceived;
 
         public string OldDevoiceSn;
 
@@ -199,6 +200,7 @@ namespace BasicModule
             Pfm680DevicePool.GetInstance().PushAndPullTimesReceived += OnPushAndPullTimesReceived;
             Pfm680DevicePool.GetInstance().CalibrationDataReceived += OnCalibrationDataReceived;
             Pfm680DevicePool.GetInstance().CalibrationTrisFlowDataReceived += OnCalibrationTrisFlowDataReceived;
+            Pfm680DevicePool.GetInstance().SyncInfoReceived = OnSyncInfoReceived;
         }
         /// <summary>
         /// 是否支持软件主导测试
@@ -868,6 +870,28 @@ namespace BasicModule
             {
                 MvvDataRecordReceived(dataRecord, device);
             }
+        }
+
+        /// <summary>
+        /// A stored record is offered (data sync): while a receiver is set, the record's patient is
+        /// built and added if missing, with its predicted values and sheet parameters, so the
+        /// record that follows is stored as a sheet of that patient. The receiver's answer is the
+        /// device's reply.
+        /// </summary>
+        private bool OnSyncInfoReceived(DataSyncInfo syncInfo, Pfm680Device device)
+        {
+            _device = device;
+            if (SyncInfoReceived == null)
+            {
+                return false;
+            }
+            CurrentPatientAPIModel = InitPatientAPIModel(syncInfo, GetDeviceVersion(device));
+            DetectionClient.GetInstance().AddSyncPatientRecord(CurrentPatientAPIModel);
+            object predictor = GlobalAttributes.MethodClassDict["predicated"];
+            PredictedPfm = predictor.GetType().GetMethod("GetModelPredictedPfm").Invoke(predictor, new object[] { syncInfo.Sex, ToolManager.GetMoreAccurateAge(CurrentPatientAPIModel.Birth, syncInfo.Time.ToString()), double.Parse(CurrentPatientAPIModel.Height), double.Parse(CurrentPatientAPIModel.Weight), CurrentPatientAPIModel.Id, GlobalAttributes.FvcPredicateType, CurrentPatientAPIModel.Ethnicity }) as PredictedPfm;
+            Parames = new Dictionary<string, object> { { "temperature", "" }, { "atmos", "" } };
+            TotalCount++;
+            return SyncInfoReceived(syncInfo, device);
         }
 
         private PatientAPIModel InitPatientAPIModel(DataSyncInfo syncInfo, Version version)

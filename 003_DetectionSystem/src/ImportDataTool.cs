@@ -159,10 +159,10 @@ namespace DetectionSystem
                     detail = AppendRowMessage(detail, rowNumber, "imporPatientBirthErrorTitle");
                     continue;
                 }
-                // Birth is stored as whole seconds counted from 1970-01-01 08:00; ticks are 100
-                // ns, hence the division by 10^7. Example: 1970/1/2 is 16 hours later, giving
-                // 57600. Earlier births give negative values.
-                var epoch = new DateTime(1970, 1, 1, 8, 0, 0);
+                // Birth is stored as whole seconds since the Unix epoch in local time (1970-01-01
+                // 08:00 in UTC+8); ticks are 100 ns, hence the division by 10^7. Earlier births
+                // give negative values.
+                var epoch = new DateTime(1970, 1, 1).ToLocalTime();
                 var birthday = new DateTime(year, month, day, 0, 0, 0);
                 patient.Birth = ((birthday.Ticks - epoch.Ticks) / 10000000L).ToString();
 

@@ -18,9 +18,10 @@ namespace Tool
     public static class ToolManager
     {
         /// <summary>
-        /// Time stamps are whole seconds counted from 1970-01-01 08:00 local time (see ImportDataTool).
+        /// Time stamps are whole seconds since the Unix epoch, taken in local time, as the device
+        /// drivers and DataSync count them (1970-01-01 08:00 in UTC+8).
         /// </summary>
-        private static readonly DateTime _epoch = new DateTime(1970, 1, 1, 8, 0, 0);
+        private static readonly DateTime _epoch = new DateTime(1970, 1, 1).ToLocalTime();
 
         #region 时间
 

@@ -46,7 +46,7 @@ class Module:
         self.buf = b''
         self.sending = None         # (link, count, ip, port) while CIPSEND data is awaited
         self.skip_lf = False
-        self.ssid, self.passwd, self.channel = 'ESP_68A001', '', 1
+        self.ssid, self.passwd, self.channel = 'ESP_68A001', '12345678', 1
         self.server_port = None
         self.links = {}             # id -> [type, remote ip, remote port, local port, tetype]
         self.listed = False         # the device's TCP link has been shown by AT+CIPSTATUS
@@ -164,8 +164,10 @@ class Pfm680:
         self.info = [info.get(k, '') for k in INFO_KEYS]
         env = values(data['680.env'][0])
         self.env = [int(env['T']), int(env['H']), int(env['P'])]
-        self.cal_current = None
-        self.cal_last = self.calibration('680.cal', 0, None)
+        # The calibration in effect (current), the one before it (last), and a finished
+        # volume calibration whose coefficients are not saved yet (pending).
+        self.cal_current = self.cal_last = self.calibration('680.cal', 0, None)
+        self.pending = None
         self.tris = self.calibration('680.tris', 0, None)
         self.upload_offsets = {}
         self.state, self.locked, self.busy, self.abort, self.online = ST_IDLE, False, False, False, False
@@ -234,10 +236,10 @@ class Pfm680:
                             int.from_bytes(p[4:6], 'little', signed=True)]
             self.send(cmd, le16(self.env[0]) + bytes((self.env[1],)) + le16(self.env[2]))
         elif cmd == 0x32:
-            current, self.cal_current = self.cal_current, None
-            if p[:1] == b'\x01' and current:
-                self.cal_last = current
-            self.send(cmd, bytes((current[0][-1] if current else 1,)))
+            pending, self.pending = self.pending, None
+            if p[:1] == b'\x01' and pending:
+                self.cal_last, self.cal_current = self.cal_current, pending
+            self.send(cmd, bytes((pending[0][-1] if pending else 1,)))
         elif cmd == 0x33:
             # 0 while the device holds three-flow data (the program asks before overwriting it).
             self.send(cmd, b'\x00' if self.tris else b'\x01')
@@ -308,13 +310,24 @@ class Pfm680:
         log('predicted values:', (self.send_wait(0x11) or b'').hex())
         return fields[0], sheet
 
-    def live_curve(self, key):
-        """Sends the f,v,t points of <key>.live as live-curve frames; False if stopped."""
+    def live_curve(self, key, slot=None):
+        """Sends the f,v,t points of <key>.live as live-curve frames; False if stopped. With slot
+        (stroke number -> 0 low, 1 middle, 2 high flow), each stroke that ends (the flow changes
+        sign, or the curve ends) is counted and the push/pull counts are sent (0x10)."""
         points = [[int(x) for x in p.split(',')] for p in self.data.get(key + '.live', [[]])[0]]
+        counts, last = [0] * 6, 0
         for i in range(0, len(points), 10):
             if self.abort or not self.online:
                 return False
-            self.send(0x15, b''.join(le16(f) + le16(v) + le16(t) for f, v, t in points[i:i + 10]))
+            chunk = points[i:i + 10]
+            self.send(0x15, b''.join(le16(f) + le16(v) + le16(t) for f, v, t in chunk))
+            for n, (f, v, t) in enumerate(chunk):
+                sign = (f > 0) - (f < 0)
+                if slot and last and (sign == -last or (sign and i + n == len(points) - 1)):
+                    way = 0 if last > 0 else 1      # 0 breathing out (push), 1 in (pull)
+                    counts[2 * slot(sum(counts[way::2])) + way] += 1
+                    self.send(0x10, bytes(counts))
+                last = sign or last
             time.sleep(0.1)
         return not self.abort
 
@@ -370,14 +383,14 @@ class Pfm680:
 
     def volume_calibration(self, volume):
         self.set_state(ST_CAL)
-        if self.live_curve('680.cal'):
-            self.cal_current = self.calibration('680.cal', volume, datetime.datetime.now())
-            self.send_wait(0x13, b'\x00' + self.cal_current[0])
+        if self.live_curve('680.cal', lambda n: 1):
+            self.pending = self.calibration('680.cal', volume, datetime.datetime.now())
+            self.send_wait(0x13, b'\x00' + self.pending[0])
             self.set_state(ST_DONE)
 
     def three_flow_calibration(self, volume):
         self.set_state(ST_CHECK)
-        if self.live_curve('680.tris'):
+        if self.live_curve('680.tris', lambda n: min(n // 3, 2)):
             self.tris = self.calibration('680.tris', volume, datetime.datetime.now())
             self.send_wait(0x13, b'\x01' + self.tris[0])
             self.set_state(ST_DONE)

@@ -8,11 +8,10 @@ namespace BasicModule.Tests
     public class ToolManagerTests
     {
         [Fact]
-        public void TimeStampsCountSecondsFrom1970At0800()
+        public void TimeStampsCountSecondsSinceTheUnixEpochAsTheDevicesDo()
         {
-            Assert.Equal(0, ToolManager.ConvertToTimeStamp(new DateTime(1970, 1, 1, 8, 0, 0)));
-            Assert.Equal(57600, ToolManager.ConvertToTimeStamp(new DateTime(1970, 1, 2)));
             DateTime time = new DateTime(2024, 3, 5, 14, 30, 15);
+            Assert.Equal(new DateTimeOffset(time).ToUnixTimeSeconds(), ToolManager.ConvertToTimeStamp(time));
             string stamp = ToolManager.ConvertToTimeStamp(time).ToString();
             Assert.Equal(time, ToolManager.ConvertToDateTime(stamp));
             Assert.Equal(time, stamp.ConvertToDateTime());

@@ -40,7 +40,7 @@ namespace DetectionSystem.Views.Home
             Pfm680DeviceListenter.GetInstance().VcDataRecordReceived += new Pfm680DeviceListenter.VcDataRecordReceivedHandler(VcDataRecordReceived);
             Pfm680DeviceListenter.GetInstance().DeviceStateChanged +=new Pfm680DeviceListenter.DeviceStatechangedHandler(Pfm680DeviceStateChanged);
             Pfm680DeviceListenter.GetInstance().LinkerConnectionChanged += new Pfm680DeviceListenter.LinkerConnectionChangedHandler(LinkerConnectionChanged);
-            Pfm680DevicePool.GetInstance().SyncInfoReceived = SyncInfoReceived;
+            Pfm680DeviceListenter.GetInstance().SyncInfoReceived = SyncInfoReceived;
             IsShow = true;
             FormClosed += new FormClosedEventHandler(Alert680ImportDataForm_FormClosed);
             
@@ -61,7 +61,7 @@ namespace DetectionSystem.Views.Home
             Pfm680DeviceListenter.GetInstance().VcDataRecordReceived -= new Pfm680DeviceListenter.VcDataRecordReceivedHandler(VcDataRecordReceived);
             Pfm680DeviceListenter.GetInstance().DeviceStateChanged -= new Pfm680DeviceListenter.DeviceStatechangedHandler(Pfm680DeviceStateChanged);
             Pfm680DeviceListenter.GetInstance().LinkerConnectionChanged -= new Pfm680DeviceListenter.LinkerConnectionChangedHandler(LinkerConnectionChanged);
-            Pfm680DevicePool.GetInstance().SyncInfoReceived = null;
+            Pfm680DeviceListenter.GetInstance().SyncInfoReceived = null;
         }
 
         private void InitForm()
