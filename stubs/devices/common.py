@@ -30,7 +30,8 @@ def sum16(data):
 
 
 def ymdhms(when):
-    return bytes((when.year % 100, when.month, when.day, when.hour, when.minute, when.second))
+    """Year as a signed offset from 2000 (1980 is -20), as the drivers read it."""
+    return bytes(((when.year - 2000) & 0xFF, when.month, when.day, when.hour, when.minute, when.second))
 
 
 def cstr(text):

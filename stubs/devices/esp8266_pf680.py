@@ -5,9 +5,12 @@
 # links: search and connect, device info and state, FVC/VC/MVV tests with their curves,
 # calibration, environment parameters, stored records (data sync) and its requests for patient,
 # predicted values and time. Values and curves come from the data file. Not part of the program.
+# The stored records are offered after connecting, and again on SIGUSR1 (the operator choosing
+# "sync data" on the device).
 # Usage (as root): python3 esp8266_pf680.py DATAFILE [/dev/ttyUSB0]
 import datetime
 import queue
+import signal
 import sys
 import time
 
@@ -436,6 +439,7 @@ def main():
     port = PtyPort(sys.argv[2] if len(sys.argv) > 2 else '/dev/ttyUSB0')
     module = Module(port)
     module.device = Pfm680(data, module)
+    signal.signal(signal.SIGUSR1, lambda *a: module.device.jobs.put(module.device.sync_stored))
     port.read_loop(module.feed)
 
 
