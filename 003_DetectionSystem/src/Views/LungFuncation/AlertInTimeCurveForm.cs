@@ -662,7 +662,8 @@ namespace DetectionSystem.Views.LungFuncation
 
             List<short> vList1 = new List<short>();
             var vts = Pfm680DeviceListenter.GetInstance().GetMVVVTs(temp1, endIndex, fValues, vValues);
-            var mvvVAlues = Pfm680DeviceListenter.GetInstance().GetMVVMVVs(vts);
+            // Scaled to one minute the same way the listener scales the stored MVV curve.
+            var mvvVAlues = Pfm680DeviceListenter.GetInstance().GetMVVMVVs(vts, 6000f / (tValues[endIndex - 1] - tValues[temp1]));
             mvvVAlues.ForEach(item =>
             {
                 // The values are negated because RefrashVTCurve multiplies by -0.01. Together the
@@ -1548,7 +1549,7 @@ namespace DetectionSystem.Views.LungFuncation
                 {
                     if (dataType == (int)FvcPfmRecordAPIModel.PfmResultModelEnum.ActualMeasured)
                     {
-                        int? vcMax = PfmRecordTool.GetVcMax(_inspectionSheet, _isBefore ? ((int)BasicModule.InspectionSheetAPIModel.MedicationType.Before) : ((int)BasicModule.InspectionSheetAPIModel.MedicationType.After));
+                        int? vcMax = PfmRecordTool.GetVcMax(_inspectionSheet, _isBefore ? ((int)BasicModule.Investigation.Model.InspectionSheetAPIModel.MedicationType.Before) : ((int)BasicModule.Investigation.Model.InspectionSheetAPIModel.MedicationType.After));
                         value = "--";
                         if (vcMax != null)
                         {
@@ -1598,7 +1599,7 @@ namespace DetectionSystem.Views.LungFuncation
 
         private void ReloadFvcPfmDataList()
         {
-            Dictionary<string, string>[] dicts = PfmRecordTool.GetFvcColumns((int)BasicModule.DevicePatient.DevicePatient.AgeType.Adult);
+            Dictionary<string, string>[] dicts = PfmRecordTool.GetFvcColumns();
             ReloadPfmDataList<FvcPfmRecordAPIModel>(_currentFvcPfmRecord, dicts);
         }
 
@@ -1615,12 +1616,10 @@ namespace DetectionSystem.Views.LungFuncation
                 titlesList.Add(dict["headerText"]);
             }
 
-            // Predicted values are copied by property name from the sheet's predicted record into
-            // a fresh T. T therefore needs a public parameterless constructor, and the values are
-            // read through the same GetTargetValue path as measured ones.
-            var n_p_t = System.Activator.CreateInstance<T>();
-            ToolManager.ModelCopySameName(_inspectionSheet.PredictedPfmRecord, n_p_t);
-            List<string> predictList = GetDataList(n_p_t, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.Predicted);
+            // Predicted values are read by property name from the sheet's predicted record, through
+            // the same GetTargetValue path as measured ones (its numbers are ints, the trial's
+            // strings, so a copy by name and type would leave them out).
+            List<string> predictList = GetDataList(_inspectionSheet.PredictedPfmRecord, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.Predicted);
             List<string> pfmList = GetDataList(t, titlesList, (int)RawPfmRecordBase.PfmResultModelEnum.ActualMeasured);
             for (int i = 0; i < titlesList.Count; i++)
             {
@@ -1754,7 +1753,7 @@ namespace DetectionSystem.Views.LungFuncation
                     _fvcPfmRecordList.Clear();
                     List<FvcPfmRecordAPIModel> medicatBeforetionList = new List<FvcPfmRecordAPIModel>();
                     List<FvcPfmRecordAPIModel> medicatAfterList = new List<FvcPfmRecordAPIModel>();
-                    PfmRecordTool.RefInspectionSheetFvcPfmRecordList(_inspectionSheet, medicatBeforetionList, medicatAfterList);
+                    PfmRecordTool.RefInspectionSheetFvcPfmRecordList(_inspectionSheet, medicatBeforetionList, medicatAfterList, -1);
                     if (_isBefore)
                     {
                         // FVC trials are Clone()d from the before- or after-medication list,

@@ -397,7 +397,7 @@ namespace DetectionSystem.Views.LungFuncation
                 fvcModel.FET = (Math.Round(PfmRecordTool.GetCurveTime(fvcModel) * 1000, 0, MidpointRounding.AwayFromZero).ToString());
                 // Expiratory volume as a whole percentage of FVC. With integer readings the
                 // division truncates before Math.Round sees it. EV 3200 and FVC 3500 store 91.
-                fvcModel.Vexppfvc = (Math.Round(data.EV * 100 / (data.FVC), 0, MidpointRounding.AwayFromZero)).ToString();
+                fvcModel.Vexppfvc = (Math.Round((double)(data.EV * 100 / (data.FVC)), 0, MidpointRounding.AwayFromZero)).ToString();
                 fev3 = BasicModule.Device.PfmDataManager.GetInstance().GetFev3(data.VTCurve.Values, data.EV);
                 // FEV3 is never stored below FEV1. A curve that yields a smaller three-second
                 // volume is raised to FEV1.
@@ -1379,7 +1379,9 @@ namespace DetectionSystem.Views.LungFuncation
                     {
                         tempData = after;
                     }
-                 
+                    // The ranking compares by reference, so the new trial is ranked among the
+                    // phase's selected trials and itself.
+                    tempData.Add(model);
                     result = PfmRecordTool.VerificationTopThreeFvcBest(model, tempData);
                     model.IsSelect = result > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                 }
@@ -1466,7 +1468,7 @@ namespace DetectionSystem.Views.LungFuncation
                     }
                     else
                     {
-                        model.IsSelect = PfmRecordTool.VerificationTopThreeMvvBest(model, item.MvvPfmRecordList) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
+                        model.IsSelect = PfmRecordTool.VerificationTopThreeMvvBest(model, (item.MvvPfmRecordList ?? new List<MvvRawPfmRecordAPIModel>()).Concat(new[] { model }).ToList()) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                     }
                     model.ItemId = item.Id.ToString();
                     model.PatientId = this.inspectionSheet.PatientId;
@@ -1490,7 +1492,7 @@ namespace DetectionSystem.Views.LungFuncation
                     }
                     else
                     {
-                        model.IsSelect = PfmRecordTool.VerificationTopThreeVcBest(model, item.VcPfmRecordList) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
+                        model.IsSelect = PfmRecordTool.VerificationTopThreeVcBest(model, (item.VcPfmRecordList ?? new List<VcRawPfmRecordAPIModel>()).Concat(new[] { model }).ToList()) > 0 ? (int)PfmSelectedType.PfmSelectedTypeYes : (int)PfmSelectedType.PfmSelectedTypeNo;
                     }
                     model.ItemId = item.Id.ToString();
                     model.PatientId = this.inspectionSheet.PatientId;
@@ -1853,7 +1855,7 @@ namespace DetectionSystem.Views.LungFuncation
                     AccountInfoModel account = LocalFileManagerTool.GetAccountInfo();
                     // Serialized with the custom contract resolver, which decides which fields are
                     // written.
-                    this.inspectionSheet.ReportInfo = JsonConvert.SerializeObject(PfmRecordTool.GetSheetAccountInfo(this._sheetType, "1.0.2", account.Address, account.Phone, account.SubHead), new JsonSerializerSettings() { ContractResolver = new BasicModule.CustormContractResolver() });
+                    this.inspectionSheet.ReportInfo = JsonConvert.SerializeObject(PfmRecordTool.GetSheetAccountInfo(this._sheetType, "1.0.2", account.Address, account.Phone, account.SubHead, false), new JsonSerializerSettings() { ContractResolver = new BasicModule.CustormContractResolver() });
 
 
                     //更新InspectionItem
