@@ -209,22 +209,12 @@ namespace Tool
         }
 
         /// <summary>
-        /// Copies only the properties that have the same name and the same type on both sides.
+        /// The same-name copy of ModelCopy: API models hold ids and times as strings where the stored
+        /// rows hold numbers, so the values are converted as they are copied.
         /// </summary>
         public static void ModelCopySameName<T1, T2>(T1 source, T2 target)
         {
-            if (source == null || target == null)
-            {
-                return;
-            }
-            foreach (PropertyInfo sourceProperty in CopyableProperties(source.GetType()))
-            {
-                PropertyInfo targetProperty = target.GetType().GetProperty(sourceProperty.Name);
-                if (targetProperty != null && targetProperty.CanWrite && targetProperty.PropertyType == sourceProperty.PropertyType)
-                {
-                    targetProperty.SetValue(target, sourceProperty.GetValue(source, null), null);
-                }
-            }
+            ModelCopy(source, target);
         }
 
         public static T1 GetModel<T1, T2>(T2 source) where T1 : new()

@@ -62,10 +62,6 @@ namespace BasicModule.Tests
             Assert.Equal(12, back.Birth);
             Assert.Equal("1.5", back.Height);
 
-            InspectionSheetAPIModelLike same = new InspectionSheetAPIModelLike();
-            ToolManager.ModelCopySameName(sheet, same);
-            Assert.Null(same.Id);
-
             Assert.Equal(false, ToolManager.GetPrivateMethod(sheet, "GetAltered"));
         }
 
