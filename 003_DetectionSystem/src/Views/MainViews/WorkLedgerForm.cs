@@ -55,7 +55,7 @@ namespace DetectionSystem.Views.MainViews
             FlowLayoutPanel topPanel = new FlowLayoutPanel() { Dock = DockStyle.Top, Height = 40, Padding = new Padding(5) };
             topPanel.Controls.Add(CreateButton(ResourceCulture.GetString("workLedgerFormSuperSearchTitle"), btn_search_Click));
             topPanel.Controls.Add(CreateButton(ResourceCulture.GetString("workLedgerFormImportSettingTitle"), btn_importSetting_Click));
-            topPanel.Controls.Add(CreateButton(ResourceCulture.GetString("importDataFormCheckTitle"), btn_import_Click));
+            topPanel.Controls.Add(CreateButton("导出", btn_import_Click));
 
             FlowLayoutPanel bottomPanel = new FlowLayoutPanel() { Dock = DockStyle.Bottom, Height = 40, Padding = new Padding(5) };
             bottomPanel.Controls.Add(CreateButton("<", (s, e) => LoadPage(_page - 1)));
