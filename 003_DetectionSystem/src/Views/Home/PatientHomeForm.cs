@@ -296,7 +296,10 @@ namespace DetectionSystem.Views.Home
         private void AddInspectionSuccess(InspectionSheetAPIModel inspectionSheet, int rowIndex)
         {
             // This refreshes the patient on the open screening page after an inspection is added.
-            currentScreeenForm.Patient = CurrentPatient;
+            if (currentScreeenForm != null)
+            {
+                currentScreeenForm.Patient = CurrentPatient;
+            }
         }
 
         private void DeleteInspection()
@@ -317,12 +320,12 @@ namespace DetectionSystem.Views.Home
                     PfmRecordTool.SetHealthInfo1Device(patient);
                     OnLabelClick(CurrentNavType);
                 }
-                else
+                else if (currentScreeenForm != null)
                 {
                     currentScreeenForm.Patient = CurrentPatient;
                 }
             }
-            else
+            else if (currentScreeenForm != null)
             {
                 currentScreeenForm.Patient = CurrentPatient;
             }

@@ -488,9 +488,9 @@ namespace DetectionSystem.Views.PatientInfo
         #region 导入
         private void btn_batchImport_Click(object sender, EventArgs e)
         {
-            // By default the dialog opens in C:\. After a template has been saved, it opens in the
-            // folder of that saved file.
-            string initalPath = @"C:\" + ResourceCulture.GetString("patientManagerFormBaseInfoTemplateTitle") + ".xls";
+            // By default the dialog opens on the desktop. After a template has been saved, it opens
+            // in the folder of that saved file.
+            string initalPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), ResourceCulture.GetString("patientManagerFormBaseInfoTemplateTitle") + ".xls");
             if (!string.IsNullOrEmpty(_finalFilePath))
             {
                 initalPath = _finalFilePath;
@@ -567,7 +567,7 @@ namespace DetectionSystem.Views.PatientInfo
             System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 
             //设置路径
-            saveFileDialog.InitialDirectory = "C:/desktop";
+            saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
             //设置文件名
             saveFileDialog.FileName = ResourceCulture.GetString("patientManagerFormBaseInfoTemplateTitle") + ".xls";
