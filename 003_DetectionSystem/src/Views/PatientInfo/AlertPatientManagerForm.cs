@@ -535,7 +535,9 @@ namespace DetectionSystem.Views.PatientInfo
             _endTime = Tool.ToolManager.ConvertToTimeStamp(DateTime.Now).ToString();
             pc_page.InitPageControl();
             int sortType = cb_asc.Checked ? 0 : 1;
-            LoadPatients(_startTime, _endTime, "1", _pageSize.ToString(), sortType);
+            // The import dialog calls this inside its Invoke; the reload and its wait dialog run
+            // after that call has returned.
+            this.BeginInvoke(new Action(() => LoadPatients(_startTime, _endTime, "1", _pageSize.ToString(), sortType)));
         }
 
         private void btn_importTemplate_Click(object sender, EventArgs e)
