@@ -14,6 +14,8 @@ using BasicModule.SqlData.Model;
 using DetectionSystem.Control;
 using DetectionSystem.Properties;
 using DetectionSystem.Vendor.Model;
+using Model;
+using Tool;
 using DetectionSystem.Views.Control;
 using DetectionSystem.Views.Home;
 using DetectionSystem.Views.PatientInfo;
@@ -103,7 +105,7 @@ namespace DetectionSystem.Views.LungFuncation
             {
                 if (value)
                 {
-                    if (ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                    if (ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                     {
                         if (inspectionSheet != null && inspectionSheet.InspectionItemList.Count > 0)
                         {
@@ -301,7 +303,7 @@ namespace DetectionSystem.Views.LungFuncation
 
                 pb_testing.Location = new Point(GetMaxWidth(lbl_project) + 5, 11);
                 // The testing badge appears only for a loaded sheet on the normal page state.
-                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     pb_testing.Visible = true;
                 }
@@ -463,7 +465,7 @@ namespace DetectionSystem.Views.LungFuncation
             set
             {
                 inspectionSheet = value;
-                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (inspectionSheet != null && ScreeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     pb_testing.Visible = true;
                 }
@@ -1212,7 +1214,7 @@ namespace DetectionSystem.Views.LungFuncation
                 // The normal page offers a new test. Elsewhere, a finished sheet (SheetStatus not
                 // 0) offers cancel. In any other case item2 keeps no text and is left out of the
                 // menu.
-                if (_screeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNomal)
+                if (_screeningEnum == FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal)
                 {
                     item2.Text = ResourceCulture.GetString("pulmonaryScreeningFormNewTestTitle");
                     item2.Image = Resources.NewTest;
@@ -2667,7 +2669,7 @@ namespace DetectionSystem.Views.LungFuncation
         /// </summary>
         private void InitForm()
         {
-            if (ResourceCulture.language == ResourceCulture.Language.Chinese)
+            if (ResourceCulture.language == ResourceCulture.Language.SimplifiedChinese)
             {
                 pb_testing.Image = Resources.Testing;
             }
