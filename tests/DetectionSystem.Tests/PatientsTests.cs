@@ -20,13 +20,17 @@ namespace DetectionSystem.Tests
     {
         static PatientsTests()
         {
-            // The local database as the login starts it, in a temp folder, with sync off.
-            string folder = Path.Combine(Path.GetTempPath(), "DetectionSystem.Tests." + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "Data"));
-            Environment.CurrentDirectory = folder;
-            RepositoryContainer.Enable = false;
+            // The local database as the login starts it, in a temp folder, with sync off; its path
+            // is relative, so the folder stays if another test started it first.
             GlobalAttributes.AccounrId = "1";
-            DetectionClient.GetInstance().LoginSuccess("admin", "", "JaldevexDatabase");
+            if (GlobalAttributes.ConfigAdapter == null)
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "DetectionSystem.Tests." + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(Path.Combine(folder, "Data"));
+                Environment.CurrentDirectory = folder;
+                RepositoryContainer.Enable = false;
+                DetectionClient.GetInstance().LoginSuccess("admin", "", "JaldevexDatabase");
+            }
         }
 
         private static string Unique()
