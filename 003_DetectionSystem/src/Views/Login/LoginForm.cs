@@ -306,9 +306,12 @@ namespace DetectionSystem.Views.Login
                 {
                     action = new Action(() =>
                     {
-                        loadTask.Wait();
+                        Task.WaitAny(loadTask);
                         BeginInvoke(new Action(() =>
                         {
+                            // Rethrows a failed local login on the UI thread, where the program's
+                            // error handler logs it.
+                            loadTask.Wait();
                             MainForm c = new MainForm();
                             Program.context.MainForm = c;
                             c.Show();
