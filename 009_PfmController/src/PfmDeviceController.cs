@@ -324,6 +324,7 @@ namespace PfmController {
             Data.DataFrame respFrame = servlet.HandlePost(frame);
             Data.BTPfmDataRecord record = servlet.GetValue();
             if (record != null) {
+                mBufferedCurveSevelet = null;   // a new record starts a new curve block
                 NotifyDataRecordReceived(record);
             }
             return respFrame;

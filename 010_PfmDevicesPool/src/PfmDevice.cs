@@ -243,7 +243,8 @@ namespace PfmDevicesPool
 			CurveRecord record = new CurveRecord();
 			record.CopyFromBtCurveRecord(curve);
 			mCurrentPfmDataRecord.VTCurve = record;
-			if(mListener != null)
+			// A record whose FT or FV curve was lost (its frames went unanswered) is not passed on.
+			if(mListener != null && mCurrentPfmDataRecord.FTCurve != null && mCurrentPfmDataRecord.FVCurve != null)
 			{
 				mListener.OnPfmDataRecordReceived(mCurrentPfmDataRecord, this);
 			}
