@@ -102,5 +102,27 @@ namespace Devices.Tests
             PostCurves(device);
             Assert.Single(device.Records);
         }
+
+        [Fact]
+        public void RecordWithLostCurveFramesIsNotPassedOnAndNextRecordStartsFreshCurves()
+        {
+            var device = new Pf280();
+            byte[] record = Time.Concat(new byte[18]).ToArray();
+            device.Post(0x04, record);
+            device.Post(0x05, Time);
+            device.Post(0x05, 1, 9, 0);     // FT's end frame lost: FV takes its samples
+            device.Post(0x05, 2, 9, 0);
+            device.Post(0x05, 0);
+            device.Post(0x05, 3, 9, 0);
+            device.Post(0x05, 0);
+            device.Post(0x04, record);
+            device.Post(0x05, Time);
+            device.Post(0x05, 3, 9, 0);     // VT's end frame lost
+            Assert.Empty(device.Records);
+
+            device.Post(0x04, record);
+            PostCurves(device);
+            Assert.Equal(new[] { 10, 256, 7 }, Assert.Single(device.Records).FTCurve.Values);
+        }
     }
 }
