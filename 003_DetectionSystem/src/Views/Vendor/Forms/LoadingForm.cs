@@ -47,14 +47,32 @@ namespace DetectionSystem.Views.Vendor.Forms
             this.FormClosed += LoadingForm_FormClosed;
         }
 
+        private bool closeRequested;
+
+        /// <summary>
+        /// Under Mono a Close that arrives while ShowDialog is still bringing the form up is lost,
+        /// and the modal form would stay up; such a form closes itself once it is shown.
+        /// </summary>
+        public new void Close()
+        {
+            closeRequested = !IsShow;
+            base.Close();
+        }
+
         private void LoadingForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             IsShow = false;
+            closeRequested = false;
         }
 
         void LoadingForm_Shown(object sender, EventArgs e)
         {
             IsShow = true;
+            if (closeRequested)
+            {
+                base.Close();
+                return;
+            }
             if (Timer)
             {
                 System.Timers.Timer timer = new System.Timers.Timer();
