@@ -42,7 +42,7 @@ namespace DetectionSystem.Views.LungFuncation
         /// <summary>Device of an inspection item; DefaultDevice is a sheet not yet bound to one.</summary>
         public enum DeviceType { DefaultDevice = 0, Pfm280 = 1, Pfm680 = 2 }
         /// <summary>The state NotePanel passes to the report action.</summary>
-        public enum ViewReportEnum { ViewReportWatch, ViewReportGenerate, ViewReportApplyForInterpretation, ViewReportContinueTest }
+        public enum ViewReportEnum { ViewReportGenerate, ViewReportApplyForInterpretation, ViewReportWatch, ViewReportContinueTest }
 
         /// <summary>
         /// Raised on the UI thread after a report has been cancelled (discarded) on the server.
