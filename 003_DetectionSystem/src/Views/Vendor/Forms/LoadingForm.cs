@@ -50,6 +50,13 @@ namespace DetectionSystem.Views.Vendor.Forms
         private bool closeRequested;
 
         /// <summary>
+        /// Under Mono a closed modal form reads as hidden while its ShowDialog loop still runs (a
+        /// dialog opened from a handler inside that loop); as on Windows it counts as shown until
+        /// the loop ends, so the callers' Visible test does not show it modally a second time.
+        /// </summary>
+        public new bool Visible { get { return base.Visible || Modal; } }
+
+        /// <summary>
         /// Under Mono a Close that arrives while ShowDialog is still bringing the form up is lost,
         /// and the modal form would stay up; such a form closes itself once it is shown.
         /// </summary>
