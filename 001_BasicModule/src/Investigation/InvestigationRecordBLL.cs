@@ -548,7 +548,8 @@ namespace BasicModule.Investigation
                 model.Id = mvvRawPfmRecord.Id.ToString();
                 model.DeviceId = mvvRawPfmRecord.DeviceId;
                 // Keeps the in-memory sheet in step with the database. Only the cached sheet with
-                // the same Id gets the record, and it goes into every item of Type 3.
+                // the same Id gets the record, and it goes once into every item of Type 3 (the
+                // device delivers a result again with its curve; the row is then updated).
                 if (investigationRecordAPIModel != null && investigationRecordAPIModel.Id == model.InspectionSheetId)
                 {
                     foreach(InspectionSheetAPIModel.InspectionItemAPIModel itemTemp in investigationRecordAPIModel.InspectionItemList){
@@ -558,7 +559,10 @@ namespace BasicModule.Investigation
                             {
                                 itemTemp.MvvPfmRecordList = new List<MvvRawPfmRecordAPIModel>();
                             }
-                            itemTemp.MvvPfmRecordList.Add(model);
+                            if (!itemTemp.MvvPfmRecordList.Contains(model))
+                            {
+                                itemTemp.MvvPfmRecordList.Add(model);
+                            }
                         }
                     }
                 }
@@ -608,7 +612,10 @@ namespace BasicModule.Investigation
                             {
                                 itemTemp.VcPfmRecordList = new List<VcRawPfmRecordAPIModel>();
                             }
-                            itemTemp.VcPfmRecordList.Add(model);
+                            if (!itemTemp.VcPfmRecordList.Contains(model))
+                            {
+                                itemTemp.VcPfmRecordList.Add(model);
+                            }
                         }
                     }
                 }

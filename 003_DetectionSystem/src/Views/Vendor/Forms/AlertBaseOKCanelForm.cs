@@ -63,5 +63,24 @@ namespace DetectionSystem.Views.Vendor.Forms
             LeftButton.Location = new Point(left, 10);
             RightButton.Location = new Point(left + LeftButton.Width + 20, 10);
         }
+
+        private Timer closeRetry;
+
+        /// <summary>
+        /// Under Mono a Close that arrives while another modal dialog is the active form (the
+        /// callers close this one from dialogs opened by its buttons) is dropped, and the dialog
+        /// would stay up; it is tried again until the dialog closes.
+        /// </summary>
+        public new void Close()
+        {
+            base.Close();
+            if (Visible && closeRetry == null)
+            {
+                closeRetry = new Timer { Interval = 200 };
+                closeRetry.Tick += (s, e) => base.Close();
+                FormClosed += (s, e) => closeRetry.Stop();
+                closeRetry.Start();
+            }
+        }
     }
 }
