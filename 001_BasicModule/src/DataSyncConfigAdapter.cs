@@ -3,7 +3,6 @@ using DataSync.RealDataSource.WebDataServer;
 using DataSync.Repository;
 using DataSync.Synchronizer;
 using System.Windows.Forms;
-using System;
 using System.IO;
 
 namespace BasicModule
@@ -127,14 +126,16 @@ namespace BasicModule
 
         public string ConfigDataFilePath()
         {
-            // The Data folder is created under the program's folder and the file is opened there,
-            // e.g. DataCode "abc" gives "<program folder>/Data/abc.sqlite", whatever the current directory.
-            string sourceDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+            // The Data folder is created under the startup path before the relative path is
+            // returned, so the file can be opened there.
+            string sourceDir = Application.StartupPath + "\\Data\\";
             if (!Directory.Exists(sourceDir))
             {
                 Directory.CreateDirectory(sourceDir);
             }
-            return Path.Combine(sourceDir, GlobalAttributes.DataCode + ".sqlite");
+            // Relative path, e.g. DataCode "abc" gives "Data/abc.sqlite"; it resolves against the
+            // current directory, not necessarily the startup path.
+            return "Data/" + GlobalAttributes.DataCode + ".sqlite";
         }
     }
 }

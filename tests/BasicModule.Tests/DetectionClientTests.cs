@@ -82,7 +82,7 @@ namespace BasicModule.Tests
             Client.LoginSuccess("doctor", "md5", "other");
             Assert.Same(adapter, GlobalAttributes.ConfigAdapter);
             Assert.Equal("doctor", GlobalAttributes.Account);
-            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "test.sqlite")));
+            Assert.True(File.Exists(Path.Combine("Data", "test.sqlite")));
         }
 
         [Fact]
