@@ -14,8 +14,6 @@ namespace OtherSystem
         public DAButton()
             : base()
         {
-            InitializeComponent();
-
             this.FlatStyle = FlatStyle.Flat;
             this.BackColor = _blue;
             this.ForeColor = Color.White;
@@ -23,21 +21,6 @@ namespace OtherSystem
             this.UseVisualStyleBackColor = false;
             this.Height = 30;
             this.Font = new System.Drawing.Font("宋体", 12f);
-        }
-
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        private void InitializeComponent()
-        {
-            this.components = new System.ComponentModel.Container();
         }
     }
 }
