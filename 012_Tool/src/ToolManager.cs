@@ -495,6 +495,11 @@ namespace Tool
         public static string AesDecrypt(string text, string key)
         {
             byte[] data = Convert.FromBase64String(text.Trim());
+            if (data.Length == 0)
+            {
+                // A file written with empty content holds only a line break.
+                return "";
+            }
             return Encoding.UTF8.GetString(CreateAes(key, false).TransformFinalBlock(data, 0, data.Length));
         }
 

@@ -47,7 +47,7 @@ namespace CefSharp.WinForms
         protected override void OnPaint(PaintEventArgs e)
         {
             TextRenderer.DrawText(e.Graphics, "Embedded browser not available: " + Address, Font, ClientRectangle, ForeColor,
-                TextFormatFlags.WordBreak);
+                TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix);
             base.OnPaint(e);
         }
     }

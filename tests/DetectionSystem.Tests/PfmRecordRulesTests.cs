@@ -59,5 +59,17 @@ namespace DetectionSystem.Tests
             Assert.Equal("C", PfmRecordTool.GetRepetitiveRating(trials));
             Assert.Equal("D", PfmRecordTool.GetFvcQualityLevel(trials, 40));
         }
+
+        /// <summary>
+        /// A server account without a test-item setting stores it empty; reading it back gives no
+        /// setting, and the FVC grid falls back to its default columns.
+        /// </summary>
+        [Fact]
+        public void AnEmptyTestItemSettingGivesTheDefaultFvcColumns()
+        {
+            LocalFileManagerTool.WriteTestItemSetting(null);
+            Assert.Null(LocalFileManagerTool.ReadTestItemSetting());
+            Assert.Equal(PfmRecordTool.GetFvcDefultColumns101().Length, PfmRecordTool.GetFvcColumns().Length);
+        }
     }
 }

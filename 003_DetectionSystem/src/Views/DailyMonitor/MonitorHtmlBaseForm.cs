@@ -212,8 +212,9 @@ namespace DetectionSystem.Views.DailyMonitor
             }
             info.height = Patient.Height;
             info.weight = Patient.Weight;
-            // Parts are joined without the separator: "A, B, C" becomes "ABC".
-            string[] address = Patient.Address.Split(new string[] { ", " }, StringSplitOptions.None);
+            // Parts are joined without the separator: "A, B, C" becomes "ABC". A patient added
+            // in the program has no address.
+            string[] address = (Patient.Address ?? "").Split(new string[] { ", " }, StringSplitOptions.None);
             string str = "";
             for (int i = 0; i < address.Length; i++)
             {

@@ -326,7 +326,21 @@ namespace DetectionSystem.Views.Login
             }
             else
             {
-                ErrorType = LoginErrorType.LoginErrorTypePwdError;
+                // Any other account logs in against the server; LoginFail checks a stored account
+                // when the server cannot be reached.
+                ResponseLister lister = new ResponseLister();
+                lister.ResponseSuccess = LoginSuccss;
+                lister.ResponseError = LoginError;
+                lister.ResponseFail = LoginFail;
+                Dictionary<string, object> parames = new Dictionary<string, object>();
+                parames["username"] = account;
+                parames["password"] = ToolManager.MD5(pwd);
+                parames["clientVer"] = v.ToString();
+                parames["osVersion"] = Environment.OSVersion.ToString();
+                parames["uniqueDevice"] = ToolManager.GetHDid();
+                parames["is_quick_check"] = 0;
+                BasicModule.DetectionClient.GetInstance().Login(parames, lister);
+                LoadingForm.ShowDialog();
             }
         }
 
