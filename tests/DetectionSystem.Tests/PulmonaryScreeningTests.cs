@@ -54,6 +54,12 @@ namespace DetectionSystem.Tests
             Wait(cb => client.AddInspectionSheet(parames, cb));
             string sheetId = client.GetInspectionSheetAPIModel().Id;
 
+            // Run where the form's posted callbacks arrive, as in the program.
+            UiThread.Run(() => ShowTrial(client, patient, sheetId));
+        }
+
+        private static void ShowTrial(DetectionClient client, PatientAPIModel patient, string sheetId)
+        {
             PulmonaryScreeningForm form = new PulmonaryScreeningForm(1);
             form.Show();
             form.Patient = patient;

@@ -58,12 +58,18 @@ namespace DetectionSystem.Views.Vendor.Forms
 
         /// <summary>
         /// Under Mono a Close that arrives while ShowDialog is still bringing the form up is lost,
-        /// and the modal form would stay up; such a form closes itself once it is shown.
+        /// and the modal form would stay up; such a form closes itself once it is shown. Mono also
+        /// ignores a Close while another modal form is the active window (a window manager that
+        /// focuses the window under the pointer); ending the dialog closes it then.
         /// </summary>
         public new void Close()
         {
             closeRequested = !IsShow;
             base.Close();
+            if (base.Visible && Modal)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
         }
 
         private void LoadingForm_FormClosed(object sender, FormClosedEventArgs e)
