@@ -152,6 +152,13 @@ namespace DetectionSystem.Views.Login
                 BasicModule.DetectionClient.GetInstance().AddSysDictionary(new ResponseLister());
             });
             loadTask.Start();
+            // The version the download menu offers; a server that cannot be reached switches the
+            // later requests from https to http.
+            ResponseLister versionLister = new ResponseLister();
+            versionLister.ResponseFail = CheckVersionUpdateFail;
+            Dictionary<string, object> parames = new Dictionary<string, object>();
+            parames["clientVer"] = BasicModule.GlobalAttributes.Version;
+            BasicModule.DetectionClient.GetInstance().CheckVersionUpdate(parames, versionLister);
         }
 
         private void accountTextBox_KeyPress(object sender, KeyPressEventArgs e)
