@@ -100,31 +100,8 @@ namespace DetectionSystem.Tests
                 Assert.Equal((int)Result.SUCCESS, DetectionClient.GetInstance().AddSyncPatientRecord(patient));
             }
 
-            // On a thread of its own whose context runs what the form posts while Pump waits (Mono's
-            // WinForms context posts to the first thread that made a control, which may be another
-            // test's).
-            Exception error = null;
-            Thread thread = new Thread(() =>
-            {
-                try
-                {
-                    WindowsFormsSynchronizationContext.AutoInstall = false;
-                    SynchronizationContext.SetSynchronizationContext(Posted);
-                    FindByNameAndIdCard(name);
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-                finally
-                {
-                    WindowsFormsSynchronizationContext.AutoInstall = true;
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            Assert.Null(error);
+            // Where the form's posted callbacks arrive, as in the program.
+            UiThread.Run(() => FindByNameAndIdCard(name));
         }
 
         private static void FindByNameAndIdCard(string name)
@@ -179,18 +156,6 @@ namespace DetectionSystem.Tests
             }
         }
 
-        private class PostedContext : SynchronizationContext
-        {
-            public readonly System.Collections.Concurrent.ConcurrentQueue<Action> Queue = new System.Collections.Concurrent.ConcurrentQueue<Action>();
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                Queue.Enqueue(() => d(state));
-            }
-        }
-
-        private static readonly PostedContext Posted = new PostedContext();
-
         /// <summary>
         /// The loaded page reaches the grid through a posted call.
         /// </summary>
@@ -199,11 +164,6 @@ namespace DetectionSystem.Tests
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < end)
             {
-                Action posted;
-                while (Posted.Queue.TryDequeue(out posted))
-                {
-                    posted();
-                }
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
