@@ -136,6 +136,36 @@ namespace DetectionSystem.Tests
             }
         }
 
+        // A sheet's questionnaire view shows only the captions until a questionnaire is stored
+        // with the sheet, then its answers.
+        [Fact]
+        public void InquireFormShowsTheQuestionnaireStoredWithTheSheet()
+        {
+            Model.PatientRecord patient = new Model.PatientRecord { IdCard = Unique() };
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientRecordRepository>().AddPatientRecord(patient);
+            Model.InspectionSheet sheet = new Model.InspectionSheet { PatientId = patient.Id.Value };
+            RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>().AddInspectionSheet(sheet);
+            Assert.Equal("家族患病史：", FamilyIllnessShown(sheet.Id.ToString()));
+
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>().AddPatientInquire(
+                new Model.PatientInquire { PatientId = patient.Id.Value, InspectionSheetId = sheet.Id.Value, FamilyIllness = "慢阻肺," });
+            Assert.Equal("家族患病史：慢阻肺", FamilyIllnessShown(sheet.Id.ToString()));
+        }
+
+        private static string FamilyIllnessShown(string sheetId)
+        {
+            string text = null;
+            UiThread.Run(() =>
+            {
+                using (AlertPatientInquireForm form = new AlertPatientInquireForm { InspectionSheet = new BasicModule.Investigation.Model.InspectionSheetAPIModel { Id = sheetId } })
+                {
+                    form.Show();
+                    text = Field<Label>(form, "familyIllnessLabel").Text;
+                }
+            });
+            return text;
+        }
+
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);

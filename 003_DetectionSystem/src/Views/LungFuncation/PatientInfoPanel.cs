@@ -1258,6 +1258,9 @@ namespace DetectionSystem.Views.LungFuncation
                     strip.Items.Add(item2);
                 }
 
+                ToolStripMenuItem item3 = new ToolStripMenuItem("查看问询", null, (sender2, e2) => new AlertPatientInquireForm() { InspectionSheet = inspectionSheet }.ShowDialog());
+                item3.Font = ResourceCulture.GetFont(10.5f);
+                strip.Items.Add(item3);
                 strip.Items.Add(item1);
 
                 // The menu's right edge lines up with the button's right edge, just below the
