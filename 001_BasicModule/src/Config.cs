@@ -51,7 +51,7 @@ namespace BasicModule
                 {
                     _interfaceName = InterfaceName.InterfaceNameWebservice;
                 }
-                else if (value.ToLower() == "folderinterface" || value.ToLower() == "folderoutputinterface" || value.ToLower() == "connectnetinterface" || value.ToLower() == "cloudsyncinterface")
+                else if (value.ToLower() == "folderinterface" || value.ToLower() == "folderoutputinterface")
                 {
                     // The report-file outputs the report form writes go by their own names.
                     _interfaceName = (InterfaceName)Enum.Parse(typeof(InterfaceName), value, true);

@@ -611,8 +611,7 @@ namespace BasicModule
                         }
                     }
                 }
-                else if (_localConfig.InterfaceName == InterfaceName.InterfaceNameGfy || _localConfig.InterfaceName == InterfaceName.FolderInterface || _localConfig.InterfaceName == InterfaceName.FolderOutputInterface
-                    || _localConfig.InterfaceName == InterfaceName.ConnectNetInterface || _localConfig.InterfaceName == InterfaceName.CloudSyncInterface)
+                else if (_localConfig.InterfaceName == InterfaceName.InterfaceNameGfy || _localConfig.InterfaceName == InterfaceName.FolderInterface || _localConfig.InterfaceName == InterfaceName.FolderOutputInterface)
                 {
                     // The report-file outputs carry only an output-interface, as Gfy does.
                     foreach (XmlNode xn in xnInterface.ChildNodes)

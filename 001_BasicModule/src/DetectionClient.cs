@@ -217,6 +217,9 @@ namespace BasicModule
 
         public void LoadThirdPatientInfos(Dictionary<string, object> parames, IServerCallback serverCallBack) { _externalViewBLL.LoadThirdPatientInfos(parames, serverCallBack); }
         public List<ViewPftestApplyRecord> GetThirdApiPatientDataInfos() { return _externalViewBLL.GetThirdApiPatientDataInfos(); }
+        public List<Client.Third.Model.ObnezaPatientData> GetObnezaPatientDataInfos() { return _externalViewBLL.GetObnezaPatientDataInfos(); }
+        public void LoadViewPftestApplyRecords(Dictionary<string, object> parames, IServerCallback serverCallBack) { _externalViewBLL.LoadViewPftestApplyRecords(parames, serverCallBack); }
+        public List<ViewPftestApplyRecord> GetViewPftestApplyRecordsList() { return _externalViewBLL.GetViewPftestApplyRecordsList(); }
         public void UploadThirdData(Dictionary<string, object> parames, IServerCallback serverCallBack) { _externalViewBLL.UploadThirdData(parames, serverCallBack); }
         public void CancelThirdReport(Dictionary<string, object> parames, IServerCallback serverCallBack) { _externalViewBLL.CancelThirdReport(parames, serverCallBack); }
         public void InsertOptimumAndMeasuredTable(InspectionSheetAPIModel model, IServerCallback serverCallBack) { _externalViewBLL.InsertOptimumAndMeasuredTable(model, serverCallBack); }

@@ -5,8 +5,8 @@ namespace BasicModule
     {
         /// <summary>
         /// The values up to None (6) are explicit, so 0 is a real interface, not "none". The names from
-        /// Gfy on have no parser case in Config.Name except "gfy" and the four report-file outputs
-        /// (FolderInterface, FolderOutputInterface, ConnectNetInterface, CloudSyncInterface); Api is InterfaceNameApi.
+        /// Gfy on have no parser case in Config.Name except "gfy" and the two report-file outputs
+        /// (FolderInterface, FolderOutputInterface).
         /// </summary>
         InterfaceNameTijian =0,
         InterfaceNameObneza =1,
@@ -16,20 +16,12 @@ namespace BasicModule
         InterfaceNameWebservice =5,
         InterfaceNameNone=6,
         InterfaceNameGfy = 7,
-        InterfaceNameIn,
-        InterfaceNameOut,
-        Cloud,
-        Denza,
-        BereavementDetect,
         Collection,
         TalmerelYidao,
         Jalberio,
         RallabexYiyuan,
-        ConnectNetInterface,
-        CloudSyncInterface,
         FolderInterface,
         FolderOutputInterface,
-        Excel,
-        Api = InterfaceNameApi
+        Excel
     }
 }

@@ -43,11 +43,17 @@ function flags() {
     }
 }
 
-// The calibration report, from the model in R. Times are seconds from 1970-01-01 08:00,
-// temperatures tenths of a degree, volumes hundredths of a litre.
+// The calibration report, from the model in R. Times are Unix seconds, shown in local time,
+// temperatures tenths of a degree, volumes hundredths of a litre; pressures are in mmHg only
+// when AtmosUnit is 0.
 function calibration() {
-    function time(t) { return t ? new Date((t + 8 * 3600) * 1000).toISOString().substr(0, 16).replace('T', ' ') : ''; }
-    function env(t, h, a) { return t == null ? '' : (t / 10).toFixed(1) + '℃ / ' + show(h) + '% / ' + show(a) + (R.AtmosUnit == 1 ? 'hPa' : 'mmHg'); }
+    function two(n) { return (n < 10 ? '0' : '') + n; }
+    function time(t) {
+        if (!t) return '';
+        var d = new Date(t * 1000);
+        return d.getFullYear() + '-' + two(d.getMonth() + 1) + '-' + two(d.getDate()) + ' ' + two(d.getHours()) + ':' + two(d.getMinutes());
+    }
+    function env(t, h, a) { return t == null ? '' : (t / 10).toFixed(1) + '℃ / ' + show(h) + '% / ' + show(a) + (R.AtmosUnit === 0 ? 'mmHg' : 'hPa'); }
     function set(id, v) { document.getElementById(id).innerHTML = show(v); }
     set('SheetNumber', R.SheetNumber);
     set('DeviceSn', 'PF680 ' + R.DeviceSn);

@@ -331,12 +331,17 @@ namespace Tool
         #region 名称转换
 
         /// <summary>
-        /// "input-interface" or "db_host" to the property name "InputInterface" / "DbHost"; type 1
-        /// keeps the first letter lower case ("patientId").
+        /// "input-interface" or "db_host" to the property name "InputInterface" / "DbHost"; type 1,
+        /// for the element names of a hospital system's reply, keeps the letters' case and only
+        /// capitalizes each part ("patient_id" or "patientId" to "PatientId").
         /// </summary>
         public static string GetAttributesName(string name, int type = 0)
         {
-            return CamelCaseUnderScopeTransUtils.UnderScope2CamelCase(name.Replace('-', '_'), type == 0);
+            if (type == 1)
+            {
+                return string.Concat(name.Split('_', '-').Select(FirstKeyCapitalize));
+            }
+            return CamelCaseUnderScopeTransUtils.UnderScope2CamelCase(name.Replace('-', '_'), true);
         }
 
         /// <summary>

@@ -98,10 +98,20 @@ namespace BasicModule.Tests
             HisServer.Program.Start(port);
             string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"), "out");
             string url = "http://127.0.0.1:" + port;
-            UseConfig("<interface name=\"api\" version=\"1.0\"><output-interface><report-save-path>" + folder + "</report-save-path>"
+            HisServer.Program.Data["apply"] = new JArray(new JObject { { "apply_sheet_id", "A100" }, { "patient_name", "Wang Li" }, { "sex", "男" },
+                { "birthday", "1980-01-01T00:00:00" }, { "height", "170" }, { "weight", "65" }, { "id_card", "110101198001010011" } });
+            UseConfig("<interface name=\"api\" version=\"1.0\"><input-interface><interface-url>" + url + "/apply</interface-url><interface-method>get</interface-method>"
+                + "<interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params></input-interface>"
+                + "<output-interface><report-save-path>" + folder + "</report-save-path>"
                 + "<report-type>pdf</report-type><interface><interface-name>result</interface-name><interface-url>" + url + "/report</interface-url>"
                 + "<interface-type>api</interface-type><interface-method>post</interface-method><interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params>"
                 + "<interface-body-params><doctor_opinion>opinion</doctor_opinion><report_file>file</report_file></interface-body-params></interface></output-interface></interface>");
+
+            // The apply sheet typed on the extreme-speed page brings the hospital's patient.
+            Answer.Of(cb => Client.LoadThirdPatientInfos(new Dictionary<string, object> { { "applySheetId", "A100" } }, cb)).Correct();
+            BasicModule.Patient.Model.PatientAPIModel patient = new BasicModule.Patient.Model.PatientAPIModel(Assert.Single(Client.GetThirdApiPatientDataInfos()));
+            Assert.Equal(" Wang Li", patient.Name);
+            Assert.Equal("110101198001010011", patient.IdCard);
 
             InspectionSheetAPIModel sheet = Sheet("A100");
             string reportPath = CommonManager.GetInstance().GetFilePath(ConfigManager.Getstance().GetLocalConfigs(out _).OutputInterface.ReportSavePath, sheet, ".pdf");
@@ -120,6 +130,22 @@ namespace BasicModule.Tests
             Assert.Equal("normal", (string)report["fields"]["opinion"]);
             Assert.Equal(Path.GetFileName(reportPath), (string)report["file"]["name"]);
             Assert.Equal("%PDF report", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)report["file"]["base64"])));
+        }
+
+        [Fact]
+        public void ObnezaFindsTheHospitalsPatientThroughGetPatientInfo()
+        {
+            int port = FreePort();
+            HisServer.Program.Start(port);
+            HisServer.Program.Data["patients"] = new JArray(new JObject { { "patient_id", "P300" }, { "name", "Qian Feng" }, { "sex_id", "1" },
+                { "birthday", "1970-02-02" }, { "id_card", "110101197002020055" }, { "height", "175" } });
+            UseConfig("<interface name=\"obneza\" version=\"1.0\"><input-interface><interface-url>http://127.0.0.1:" + port + "/soap</interface-url></input-interface></interface>");
+            Answer.Of(cb => Client.LoadThirdPatientInfos(new Dictionary<string, object> { { "applySheetId", "P300" } }, cb)).Correct();
+            BasicModule.Client.Third.Model.ObnezaPatientData patient = Assert.Single(Client.GetObnezaPatientDataInfos());
+            Assert.Equal("Qian Feng", patient.Name);
+            Assert.Equal("110101197002020055", patient.IdCard);
+            Assert.Equal(new DateTime(1970, 2, 2), patient.Birthday);
+            Assert.Equal(0, patient.State); // not a local patient yet
         }
 
         /// <summary>
@@ -146,11 +172,15 @@ namespace BasicModule.Tests
                 new MySqlCommand("insert into pftest_apply_record (reg_type, reg_code, patient_name, apply_sheet_id, apply_time) values ('2', 'HB200', 'Wang Li', 'B200', now())", connection).ExecuteNonQuery();
 
                 string keys = "<apply_sheet_id>apply_sheet_id</apply_sheet_id><reg_type>reg_type</reg_type><reg_code>reg_code</reg_code><inspection_item_code>inspection_item_code</inspection_item_code>";
-                UseConfig("<interface name=\"tijian\" version=\"2.0\"><input-interface>" + MySqlSource + "<apply-ui-setting><query-prompt>no</query-prompt></apply-ui-setting></input-interface>"
+                UseConfig("<interface name=\"tijian\" version=\"2.0\"><input-interface>" + MySqlSource + "<apply-view-name>view_pftest_apply_record</apply-view-name>"
+                    + "<apply-ui-setting><query-prompt>no</query-prompt><query-condition>apply_sheet_id</query-condition></apply-ui-setting></input-interface>"
                     + "<output-interface>" + MySqlSource + "<report-type>dbtable</report-type><db-table>"
                     + "<pftest-optimum-table>pftest_report_optimum</pftest-optimum-table><pftest-optimum-table-structure>" + keys + "<best_fvc>best_fvc</best_fvc><best_pef>best_pef</best_pef></pftest-optimum-table-structure>"
                     + "<pftest-fvc-measured-table>pftest_report_fvc_measured</pftest-fvc-measured-table><pftest-fvc-measured-table-structure>" + keys + "<fev1>fev1</fev1></pftest-fvc-measured-table-structure>"
                     + "</db-table></output-interface></interface>");
+                Dictionary<string, object> search = new Dictionary<string, object> { { "condition", "B200" }, { "pageNum", 1 }, { "pageSize", 10 } };
+                Answer.Of(cb => Client.LoadViewPftestApplyRecords(search, cb)).Correct();
+                Assert.Equal("HB200", Assert.Single(Client.GetViewPftestApplyRecordsList()).RegCode);
                 Answer answer = Answer.Of(cb => Client.InsertOptimumAndMeasuredTable(Sheet("B200"), cb));
                 Assert.True(answer.ErrorCode == null, Client.GetQueryErrorMg());
                 Assert.Equal("4.12 8.01 10000", new MySqlCommand("select concat(best_fvc, ' ', best_pef, ' ', inspection_item_code) from pftest_report_optimum where apply_sheet_id = 'B200'", connection).ExecuteScalar());

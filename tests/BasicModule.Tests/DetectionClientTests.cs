@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using BasicModule;
 using BasicModule.Client.DeviceCalibration;
+using BasicModule.Client.Investigation.Model;
 using BasicModule.Investigation.Model;
 using BasicModule.Patient.Model;
 using DataSync.Repository;
@@ -139,6 +140,16 @@ namespace BasicModule.Tests
             FvcPfmRecordAPIModel read = Assert.Single(Assert.Single(stored.InspectionItemList).FvcPfmRecordList);
             Assert.Equal("380", read.Fvc);
             Assert.Equal(400, stored.PredictedPfmRecord.Fvc);
+
+            // The advanced search's range covers whole days: both ends picked today, with the clock
+            // time the date picker carries (here its last second), find the sheet.
+            long today = Tool.ToolManager.ConvertToTimeStamp(DateTime.Today.AddDays(1).AddSeconds(-1));
+            Dictionary<string, object> search = new Dictionary<string, object>
+            {
+                { "model", new SearchConditionModel { BeginTime = today, EndTime = today } }, { "page", 1 }, { "size", 100 },
+            };
+            List<InspectionSheetAPIModel> found = (List<InspectionSheetAPIModel>)Answer.Of(cb => Client.LoadInspectionSheetsByAdvancedSearch(search, cb)).Correct().Response;
+            Assert.Contains(found, s => s.Id == sheet.Id);
         }
 
         [Fact]

@@ -72,7 +72,7 @@ namespace DetectionSystem.Tests
             int[] time = Enumerable.Range(0, 600).ToArray();
             PfmDataRecord record = new PfmDataRecord
             {
-                PEF = 540, FEV1 = 380, FVC = 460, FEV1Per = 826, FEF25 = 700, FEF50 = 450, FEF75 = 180, FEVd5 = 250, MMEF = 390, EV = 10,
+                PEF = 540, FEV1 = 380, FVC = 460, FEV1Per = 826, FEF25 = 700, FEF50 = 450, FEF75 = 180, FEVd5 = 250, MMEF = 390, EV = 12,
                 FTCurve = new CurveRecord { Values = time.Select(t => Math.Max(0, 900 - t * 3)).ToArray() },
                 FVCurve = new CurveRecord { Values = time.Select(t => Math.Max(0, 900 - t * 2)).ToArray() },
                 VTCurve = new CurveRecord { Values = time.Select(t => Math.Min(460, t * 3)).ToArray() },
@@ -93,6 +93,7 @@ namespace DetectionSystem.Tests
             Assert.Equal("460", trial.Fvc);
             Assert.Equal("900", trial.Pef); // 540 L/min stored as 9.00 L/s
             Assert.Equal("PF280-0001", trial.DeviceSn);
+            Assert.Equal("3", trial.Vexppfvc); // 12 of 460 is 2.6 %
             // one trial, then the best, predicted and best/predicted rows
             Assert.Equal(4, grid.Rows.Count);
             Assert.Equal("4.60", grid.Rows[0].Cells["fvc"].Value);

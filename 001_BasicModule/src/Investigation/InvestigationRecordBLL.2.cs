@@ -62,10 +62,11 @@ namespace BasicModule.Investigation
 
                 long beginTime = 0;
                 long endTime = 0;
-                // A missing BeginTime leaves 0, so the range has no lower bound.
+                // A missing BeginTime leaves 0, so the range has no lower bound. A given BeginTime
+                // goes through GetMinTimespan with offset 0 (the start of that day).
                 if (model.BeginTime != null)
                 {
-                    beginTime = (long)model.BeginTime;
+                    beginTime = ToolManager.GetMinTimespan(model.BeginTime.ToString(), 0);
                 }
                 // A missing EndTime means "up to now" as a timestamp. A given EndTime goes through
                 // GetMaxTimespan with offset 0.

@@ -25,6 +25,8 @@ namespace BasicModule.Patient.Model
             // empty text.
             this.Sex = (viewRecord.Sex == GlobalAttributes.GetString("editPatientFormMaleTitle") ? "0" : "1");
             this.Birth = ToolManager.ConvertToTimeStamp(viewRecord.Birthday.Value).ToString();
+            this.FirstName = viewRecord.PatientName;
+            this.IdCard = viewRecord.IdCard;
             this.Address = viewRecord.ContactAddress ?? "";
             this.AddressType = -1;
             this.Position = viewRecord.Occupation ?? "";

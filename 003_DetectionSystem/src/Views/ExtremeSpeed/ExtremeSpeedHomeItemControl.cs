@@ -107,7 +107,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
             {
                 if(ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed) && _localConfig != null)
                 {
-                    if (_localConfig.InterfaceName == InterfaceName.Denza || _localConfig.InterfaceName == InterfaceName.BereavementDetect)
+                    if (_localConfig.InterfaceName == InterfaceName.InterfaceNameApi || _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice)
                     {
                         lbl_number.Text = "体检编号：";
                     }
@@ -174,7 +174,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
             {
                 if (ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed))
                 {
-                    if (_localConfig.InterfaceName == InterfaceName.Denza || _localConfig.InterfaceName == InterfaceName.BereavementDetect)
+                    if (_localConfig.InterfaceName == InterfaceName.InterfaceNameApi || _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice)
                     {
                         this.lbl_title.Text = "搜索检查申请单";
                         this.lbl_number.Text = "体检编号：";
@@ -296,7 +296,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
             tb_deviceCode.Text = "";
             if (ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed) && _localConfig != null)
             {
-                if (_localConfig.InterfaceName == InterfaceName.Denza || _localConfig.InterfaceName == InterfaceName.BereavementDetect)
+                if (_localConfig.InterfaceName == InterfaceName.InterfaceNameApi || _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice)
                 {
                     this.lbl_number.Text = "体检编号：";
                 }
@@ -558,24 +558,25 @@ namespace DetectionSystem.Views.ExtremeSpeed
             {
                 parames["sheetBasicInfo"] = baseInfo;
                 // The source code is set only when basic info from an apply record is passed:
-                // Cloud 3, Denza 4, BereavementDetect 5, Api 1. Any other interface leaves
-                // "source" out.
+                // lis 3, api 4, webservice 5, tijian 1, the sources that the report upload, the
+                // re-upload list and the tables and apply-record branches of the save then read. Any
+                // other interface leaves "source" out.
                 Config config = ConfigManager.Getstance().GetLocalConfigs(out string meg);
                 if (config != null)
                 {
-                    if (config.InterfaceName == InterfaceName.Cloud)
+                    if (config.InterfaceName == InterfaceName.InterfaceNameLis)
                     {
                         parames["source"] = 3;
                     }
-                    else if (config.InterfaceName == InterfaceName.Denza)
+                    else if (config.InterfaceName == InterfaceName.InterfaceNameApi)
                     {
                         parames["source"] = 4;
                     }
-                    else if (config.InterfaceName == InterfaceName.BereavementDetect)
+                    else if (config.InterfaceName == InterfaceName.InterfaceNameWebservice)
                     {
                         parames["source"] = 5;
                     }
-                    else if (config.InterfaceName == InterfaceName.Api)
+                    else if (config.InterfaceName == InterfaceName.InterfaceNameTijian)
                     {
                         parames["source"] = 1;
                     }
@@ -807,10 +808,13 @@ namespace DetectionSystem.Views.ExtremeSpeed
         {
             if (e.KeyChar == '\r')
             {
-                // With the ExtremeSpeed role and a Denza or BereavementDetect interface, the box
-                // holds an apply sheet number and is sent even when empty. Otherwise, it is a
-                // patient number, and it is searched only when not empty.
-                if (_localConfig != null && ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed) && (_localConfig.InterfaceName == InterfaceName.Denza || _localConfig.InterfaceName == InterfaceName.BereavementDetect))
+                // With the ExtremeSpeed role and a hospital interface, the box holds an apply sheet
+                // number and is sent even when empty: api, webservice and obneza ask the hospital
+                // system, tijian and lis search the apply view. Otherwise, it is a patient number,
+                // and it is searched only when not empty.
+                bool applyView = _localConfig != null && (_localConfig.InterfaceName == InterfaceName.InterfaceNameTijian || _localConfig.InterfaceName == InterfaceName.InterfaceNameLis);
+                if (_localConfig != null && ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed) && (_localConfig.InterfaceName == InterfaceName.InterfaceNameApi || _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice
+                    || _localConfig.InterfaceName == InterfaceName.InterfaceNameObneza || applyView))
                 {
                     ResponseLister responseLister = new ResponseLister();
                     responseLister.ResponseSuccess = new ResponseLister.ResponseSuccessHandler(LoadViewPftestApplyRecordsSuccess);
@@ -820,7 +824,17 @@ namespace DetectionSystem.Views.ExtremeSpeed
                     Dictionary<string, object> parames = new Dictionary<string, object>();
                     parames["applySheetId"] = this.tb_patientCode.Text.Trim();
 
-                    DetectionClient.GetInstance().LoadThirdPatientInfos(parames, responseLister);
+                    if (applyView)
+                    {
+                        parames["condition"] = parames["applySheetId"];
+                        parames["pageNum"] = 1;
+                        parames["pageSize"] = 10;
+                        DetectionClient.GetInstance().LoadViewPftestApplyRecords(parames, responseLister);
+                    }
+                    else
+                    {
+                        DetectionClient.GetInstance().LoadThirdPatientInfos(parames, responseLister);
+                    }
                 }
                 else
                 {
@@ -928,7 +942,13 @@ namespace DetectionSystem.Views.ExtremeSpeed
         {
             // The input box is cleared whatever the lookup returned.
             tb_patientCode.Text = "";
-            List<ViewPftestApplyRecord> recordList = DetectionClient.GetInstance().GetThirdApiPatientDataInfos();
+            if (_localConfig.InterfaceName == InterfaceName.InterfaceNameObneza)
+            {
+                UseObnezaPatient();
+                return;
+            }
+            List<ViewPftestApplyRecord> recordList = _localConfig.InterfaceName == InterfaceName.InterfaceNameTijian || _localConfig.InterfaceName == InterfaceName.InterfaceNameLis
+                ? DetectionClient.GetInstance().GetViewPftestApplyRecordsList() : DetectionClient.GetInstance().GetThirdApiPatientDataInfos();
 
             // No records shows "not found". One record is validated and used. Several records open
             // a chooser, whose callbacks cache the picked record and set the patient.
@@ -972,14 +992,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                     // state uses the record's patient directly.
                     if (record.State == 0)
                     {
-                        PatientAPIModel patient = new PatientAPIModel(record);
-                        ResponseLister responseLister = new ResponseLister();
-                        responseLister.ResponseSuccess = new ResponseLister.ResponseSuccessHandler(AddPatientRecordSuccess);
-                        responseLister.ResponseError = new ResponseLister.ResponseErrorHandler(AddPatientRecordError);
-                        responseLister.ResponseFail = new ResponseLister.ResponseFailHandler(AddPatientRecordFail);
-
-                        DetectionClient.GetInstance().AddPatientRecord(patient, responseLister);
-                        this.LoadingForm.ShowDialog();
+                        AddApplyPatient(new PatientAPIModel(record));
                     }
                     else
                     {
@@ -1048,11 +1061,58 @@ namespace DetectionSystem.Views.ExtremeSpeed
             this.Patient = patient;
 
             ViewPftestApplyRecord record = DataCacheManager.GetInstance().GetApiApplyRecord();
+            // A patient from obneza comes without an apply record.
+            if (record == null)
+            {
+                return;
+            }
             // The record is marked State 1 and linked to the new local patient id. The next start
             // then creates a sheet from it.
             record.State = 1;
             record.LocalPatientId = patient.Id;
             DataCacheManager.GetInstance().SetApiApplyRecordCache(record);
+        }
+
+        /// <summary>
+        /// Obneza answers the number with the hospital's patient (GetPatientInfo). The first one is
+        /// used: the local patient it matched (State 1), or a new local patient made from it.
+        /// </summary>
+        private void UseObnezaPatient()
+        {
+            List<BasicModule.Client.Third.Model.ObnezaPatientData> patients = DetectionClient.GetInstance().GetObnezaPatientDataInfos();
+            if (patients == null || patients.Count == 0)
+            {
+                AddErrorForm("暂无搜索结果，请重新搜索！");
+                return;
+            }
+            var data = patients[0];
+            DataCacheManager.GetInstance().RemoveApiApplyRecord();
+            PatientAPIModel patient = new PatientAPIModel
+            {
+                Id = data.MyPatientId?.ToString(), FirstName = data.Name, IdCard = string.IsNullOrEmpty(data.IdCard) ? null : data.IdCard, Sex = data.SexId == 1 ? "0" : "1",
+                Birth = ToolManager.ConvertToTimeStamp(data.Birthday).ToString(), Height = data.Height, Weight = data.Weight,
+                Phone = data.Phone ?? "", Address = data.Address ?? "", AddressType = -1,
+            };
+            if (data.State == 1)
+            {
+                this.Patient = patient;
+                return;
+            }
+            AddApplyPatient(patient);
+        }
+
+        /// <summary>
+        /// Stores the hospital's patient as a local one; AddPatientRecordSuccess then uses it.
+        /// </summary>
+        private void AddApplyPatient(PatientAPIModel patient)
+        {
+            ResponseLister responseLister = new ResponseLister();
+            responseLister.ResponseSuccess = new ResponseLister.ResponseSuccessHandler(AddPatientRecordSuccess);
+            responseLister.ResponseError = new ResponseLister.ResponseErrorHandler(AddPatientRecordError);
+            responseLister.ResponseFail = new ResponseLister.ResponseFailHandler(AddPatientRecordFail);
+
+            DetectionClient.GetInstance().AddPatientRecord(patient, responseLister);
+            this.LoadingForm.ShowDialog();
         }
 
         /// <summary>

@@ -347,13 +347,14 @@ namespace DetectionSystem.Views.Home
             // value before any call here, so the division never sees zero.
             this.lbl_current_per.Text = ((_failCount + _successCount) * 100 / _totalCount).ToString() + "%";
 
-            // The close button is enabled again only once every sheet has been counted as a
-            // success or a failure.
+            // The close and re-upload buttons are enabled again only once every sheet has been
+            // counted as a success or a failure.
             if (this._totalCount == this._failCount + this._successCount)
             {
                 this.lbl_current_per.Text = "100%";
                 //启用表单关闭按钮
                 FormManager.GetInstance().SetBorderButtonEnabled(this.btn_close);
+                FormManager.GetInstance().SetDAButtonEnabled(this.btn_reupload);
             }
         }
 
@@ -398,6 +399,10 @@ namespace DetectionSystem.Views.Home
             this.lbl_current_per.Text = "0%";
             this.lbl_success_count.Text = this.lbl_fail_count.Text = "0";
             this.pb_loading.Value = 0;
+            // The sheets whose upload still fails are loaded and sent again.
+            this._successCount = this._failCount = 0;
+            this.rtb_content.Text = "";
+            this.LoadFailUploadInspectionSheet();
         }
 
         private void btn_close_Click(object sender, EventArgs e)

@@ -395,9 +395,8 @@ namespace DetectionSystem.Views.LungFuncation
                 // becomes 6235. This must run after the curves are set above, because GetCurveTime
                 // is given the model.
                 fvcModel.FET = (Math.Round(PfmRecordTool.GetCurveTime(fvcModel) * 1000, 0, MidpointRounding.AwayFromZero).ToString());
-                // Expiratory volume as a whole percentage of FVC. With integer readings the
-                // division truncates before Math.Round sees it. EV 3200 and FVC 3500 store 91.
-                fvcModel.Vexppfvc = (Math.Round((double)(data.EV * 100 / (data.FVC)), 0, MidpointRounding.AwayFromZero)).ToString();
+                // Expiratory volume as a whole percentage of FVC, rounded: EV 11 and FVC 390 store 3.
+                fvcModel.Vexppfvc = (Math.Round((double)data.EV * 100 / data.FVC, 0, MidpointRounding.AwayFromZero)).ToString();
                 fev3 = BasicModule.Device.PfmDataManager.GetInstance().GetFev3(data.VTCurve.Values, data.EV);
                 // FEV3 is never stored below FEV1. A curve that yields a smaller three-second
                 // volume is raised to FEV1.
@@ -2000,8 +1999,8 @@ namespace DetectionSystem.Views.LungFuncation
                         }
                     }
                     // Users with the apply-for-explain right route the save by sheet source and
-                    // interface configuration. Source 1 with the output interface writes the
-                    // hospital tables first. Source 3 with the input interface updates the apply
+                    // interface configuration. Source 1 with the tijian interface writes the
+                    // hospital tables first. Source 3 with the lis interface updates the apply
                     // record first. Everything else saves directly.
                     if (ToolManager.CanOperate(BasicModule.GlobalAttributes.RoleStr, ToolManager.RoleOperate.OperateApplyForExplain))
                     {
@@ -2011,7 +2010,7 @@ namespace DetectionSystem.Views.LungFuncation
                             BasicModule.Config config = BasicModule.ConfigManager.Getstance().GetLocalConfigs(out error2);
                             if (config != null)
                             {
-                                if (config.InterfaceName == BasicModule.InterfaceName.InterfaceNameOut && this.inspectionSheet.Source == 1)
+                                if (config.InterfaceName == BasicModule.InterfaceName.InterfaceNameTijian && this.inspectionSheet.Source == 1)
                                 {
                                     BasicModule.Output outputModel = config.OutputInterface;
                                     if (outputModel == null)
@@ -2031,7 +2030,7 @@ namespace DetectionSystem.Views.LungFuncation
                                         AddInvestigationRecord();
                                     }
                                 }
-                                else if (config.InterfaceName == BasicModule.InterfaceName.InterfaceNameIn && this.inspectionSheet.Source == 3)
+                                else if (config.InterfaceName == BasicModule.InterfaceName.InterfaceNameLis && this.inspectionSheet.Source == 3)
                                 {
                                     if (config.InputInterface == null)
                                     {

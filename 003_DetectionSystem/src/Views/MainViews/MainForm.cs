@@ -54,7 +54,7 @@ namespace DetectionSystem.Views.MainViews
             AddItem(settingItem.DropDownItems, "修改密码", (s, e) => new AlertEditPwdForm().ShowDialog());
 
             ToolStripMenuItem deviceItem = AddItem(menuStrip.Items, ResourceCulture.GetString("mainFormDeviceTitle"), null);
-            AddItem(deviceItem.DropDownItems, "PF280 " + ResourceCulture.GetString("deviceListFormDeviceListTitle"), (s, e) => new AlertEquipmentListForm().ShowDialog());
+            AddItem(deviceItem.DropDownItems, "PF280 " + ResourceCulture.GetString("deviceListFormDeviceListTitle"), (s, e) => new AlertEquipmentListForm { Flag = BtDeviceClient.GetInstance().ExistLinkedDevice() ? 1 : 0 }.ShowDialog());
             AddItem(deviceItem.DropDownItems, "PF680 " + ResourceCulture.GetString("deviceListFormDeviceListTitle"), (s, e) => new Alert680DeviceListForm().ShowDialog());
             AddItem(deviceItem.DropDownItems, "PF680离线数据导入", (s, e) => new Alert680ImportDataForm(0).ShowDialog());
             AddItem(deviceItem.DropDownItems, ResourceCulture.GetString("envParameCaliFormEnvTitle"), EnvParameCali_Click);
@@ -283,13 +283,13 @@ namespace DetectionSystem.Views.MainViews
                 PulmonaryScreeningForm form = ScreeningForm;
                 if (form != null && !Alert680ImportDataForm.IsShow) form.Pfm680VcDataRecordReceived(record, device);
             };
-            listenter.DeviceConnected += device => DeviceChange(true);
-            listenter.DeviceDisconnected += device => DeviceChange(false);
+            listenter.DeviceConnected += device => DeviceChange();
+            listenter.DeviceDisconnected += device => DeviceChange();
 
             Pfm280DeviceListener lister = BtDeviceClient.GetInstance().lister;
             lister.DeviceDataReceived += Pfm280DataReceived;
-            lister.DeviceConnected += device => DeviceChange(true);
-            lister.DeviceDisconnected += device => DeviceChange(false);
+            lister.DeviceConnected += device => DeviceChange();
+            lister.DeviceDisconnected += device => DeviceChange();
         }
 
         private void Pfm280DataReceived(PfmDataRecord record, PfmDevice device)
@@ -306,11 +306,12 @@ namespace DetectionSystem.Views.MainViews
             }
         }
 
-        private void DeviceChange(bool connected)
+        // A connect or a disconnect: the page's DeviceChange signal then reads which devices are linked.
+        private void DeviceChange()
         {
             if (IsHandleCreated)
             {
-                BeginInvoke(new Action(() => patientHomeForm.DeviceChange = connected));
+                BeginInvoke(new Action(() => patientHomeForm.DeviceChange = true));
             }
         }
 

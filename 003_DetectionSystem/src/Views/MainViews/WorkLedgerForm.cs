@@ -226,7 +226,7 @@ namespace DetectionSystem.Views.MainViews
 
         private void LoadExportSheetsSuccess(object state)
         {
-            new AlertImportingDataForm(_exportPath, DetectionClient.GetInstance().GetAllPatientInspectionSheets()).ShowDialog();
+            new AlertImportingDataForm(_exportPath, DetectionClient.GetInstance().GetAllPatientInspectionSheets().FindAll(sheet => !string.IsNullOrEmpty(sheet.ReportTime))).ShowDialog();
         }
     }
 }

@@ -1941,9 +1941,9 @@ namespace DetectionSystem.Views.PatientInfo
                         ToolManager.WriteLog(errorMg);
                     }
 
-                    //如果是第三方接口ConnectNetInterface，则需要转移到第三方Jpg文件目录下
-                    else if ((_localConfig.InterfaceName == InterfaceName.ConnectNetInterface && _inspectionSheet.Source == 4)
-                        || (_localConfig.InterfaceName == InterfaceName.CloudSyncInterface && _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud))
+                    //如果是第三方接口（api），则上传报告
+                    else if ((_localConfig.InterfaceName == InterfaceName.InterfaceNameApi && _inspectionSheet.Source == 4)
+                        || (_localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice && _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud))
                     {
                         _flag++;
                         UploadThirdData();
@@ -2248,8 +2248,8 @@ namespace DetectionSystem.Views.PatientInfo
             set.Tables.Add(vcActualDataTable);
             ImportDataTool.ExportToExcelWithTemplate(set, excelFile, 2);
             //上传第三方数据
-            if ((_localConfig.InterfaceName == InterfaceName.ConnectNetInterface && _inspectionSheet.Source == 4)
-                        || (_localConfig.InterfaceName == InterfaceName.CloudSyncInterface && _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud))
+            if ((_localConfig.InterfaceName == InterfaceName.InterfaceNameApi && _inspectionSheet.Source == 4)
+                        || (_localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice && _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud))
             {
                 UploadThirdData();
             }
@@ -3003,8 +3003,8 @@ namespace DetectionSystem.Views.PatientInfo
                         return;
                     }
                     if (_localConfig.InterfaceName == InterfaceName.FolderInterface || _localConfig.InterfaceName == InterfaceName.FolderOutputInterface ||
-                        _localConfig.InterfaceName == InterfaceName.ConnectNetInterface || 
-                        _localConfig.InterfaceName == InterfaceName.CloudSyncInterface)
+                        _localConfig.InterfaceName == InterfaceName.InterfaceNameApi || 
+                        _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice)
                     {
                         string basePath = output.ReportSavePath;
 

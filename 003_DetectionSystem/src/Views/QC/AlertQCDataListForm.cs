@@ -748,6 +748,9 @@ namespace DetectionSystem.Views.QC
 		private void LoadDeviceCalibrationSuccess(object state)
 		{
 			this.LoadingForm.Close();
+			// The closed form stays modal while the operator prompt below runs inside its dialog
+			// loop, so the upload's loading dialog is a new one.
+			this.loadingForm = null;
 			DeviceCalibrationAPIModel deviceCalibrationAPIModel = state as DeviceCalibrationAPIModel;
 			// No matching record on the server: the operator confirms or edits the name, and the
 			// right button uploads the report. An existing record is previewed directly.
