@@ -804,6 +804,15 @@ namespace DetectionSystem.Views.ExtremeSpeed
 
         #region 用户信息处理
 
+        /// <summary>
+        /// tijian and lis look an apply sheet number up in the hospital's apply view; the other
+        /// hospital interfaces ask the hospital system.
+        /// </summary>
+        private bool SearchesApplyView
+        {
+            get { return _localConfig != null && (_localConfig.InterfaceName == InterfaceName.InterfaceNameTijian || _localConfig.InterfaceName == InterfaceName.InterfaceNameLis); }
+        }
+
         private void tb_patientCode_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '\r')
@@ -812,9 +821,8 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 // number and is sent even when empty: api, webservice and obneza ask the hospital
                 // system, tijian and lis search the apply view. Otherwise, it is a patient number,
                 // and it is searched only when not empty.
-                bool applyView = _localConfig != null && (_localConfig.InterfaceName == InterfaceName.InterfaceNameTijian || _localConfig.InterfaceName == InterfaceName.InterfaceNameLis);
                 if (_localConfig != null && ToolManager.CanOperate(GlobalAttributes.RoleStr, ToolManager.RoleOperate.ExtremeSpeed) && (_localConfig.InterfaceName == InterfaceName.InterfaceNameApi || _localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice
-                    || _localConfig.InterfaceName == InterfaceName.InterfaceNameObneza || applyView))
+                    || _localConfig.InterfaceName == InterfaceName.InterfaceNameObneza || SearchesApplyView))
                 {
                     ResponseLister responseLister = new ResponseLister();
                     responseLister.ResponseSuccess = new ResponseLister.ResponseSuccessHandler(LoadViewPftestApplyRecordsSuccess);
@@ -824,7 +832,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                     Dictionary<string, object> parames = new Dictionary<string, object>();
                     parames["applySheetId"] = this.tb_patientCode.Text.Trim();
 
-                    if (applyView)
+                    if (SearchesApplyView)
                     {
                         parames["condition"] = parames["applySheetId"];
                         parames["pageNum"] = 1;
@@ -947,7 +955,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 UseObnezaPatient();
                 return;
             }
-            List<ViewPftestApplyRecord> recordList = _localConfig.InterfaceName == InterfaceName.InterfaceNameTijian || _localConfig.InterfaceName == InterfaceName.InterfaceNameLis
+            List<ViewPftestApplyRecord> recordList = SearchesApplyView
                 ? DetectionClient.GetInstance().GetViewPftestApplyRecordsList() : DetectionClient.GetInstance().GetThirdApiPatientDataInfos();
 
             // No records shows "not found". One record is validated and used. Several records open

@@ -1941,7 +1941,7 @@ namespace DetectionSystem.Views.PatientInfo
                         ToolManager.WriteLog(errorMg);
                     }
 
-                    //如果是第三方接口（api），则上传报告
+                    //如果是第三方接口（api、webservice），则上传报告
                     else if ((_localConfig.InterfaceName == InterfaceName.InterfaceNameApi && _inspectionSheet.Source == 4)
                         || (_localConfig.InterfaceName == InterfaceName.InterfaceNameWebservice && _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud))
                     {
