@@ -33,8 +33,8 @@ namespace BasicModule
     }
 
     /// <summary>
-    /// InspectionSheet.Source of sheets made from a third-party apply record (Api 1, Cloud 3, Denza 4,
-    /// BereavementDetect 5, as ExtremeSpeedHomeItemControl sets them); 0 is a routine sheet.
+    /// InspectionSheet.Source of sheets made from a third-party apply record (tijian 1, lis 3, api 4,
+    /// webservice 5, as ExtremeSpeedHomeItemControl sets them); 0 is a routine sheet.
     /// </summary>
     public enum InspectionSource
     {
@@ -94,12 +94,13 @@ namespace Model
     }
 
     /// <summary>
-    /// InspectionSheet.SheetStatus: 0 open, 1 finished.
+    /// InspectionSheet.SheetStatus: 0 open (no report yet, the normal state of a sheet in use; an apply
+    /// record whose sheet is open goes on with it), 1 or 2 reported.
     /// </summary>
     public enum SheetStatus
     {
         UNFINISH = 0,
-        Normal = 1
+        Normal = 0
     }
 
     /// <summary>

@@ -1,13 +1,14 @@
 // Stand-in for the hospital system that ExternalViewBLL exchanges data with through the "api"
-// target (HTTP GET/POST with JSON replies, multipart report upload) and the SOAP GetPatientInfo
-// call; the real system cannot be had. It holds apply sheets and patients read from a JSON file
-// ({"apply": [rows], "patients": [rows]}, fields in snake_case) and keeps the reports it is sent in
-// memory. Routes: /apply (GET or POST: the apply sheets whose fields equal the query's values),
-// /report (multipart POST: keeps the query, fields and file), /cancel (removes the reports sent with
-// the same query) and /soap (GetPatientInfo: the patients whose fields equal the call's
-// parameters, as plain XML). JSON replies are {"code": 1 on success or 0, "message", "data"}.
-// It binds to 127.0.0.1 on the port given on its command line, then the data file (his-data.json is
-// an example).
+// target (HTTP GET/POST with JSON replies, multipart report upload), the SOAP GetPatientInfo call
+// (obneza) and the "webservice" target (a WSDL web service); the real system cannot be had. It
+// holds apply sheets and patients read from a JSON file ({"apply": [rows], "patients": [rows]},
+// fields in snake_case) and keeps the reports it is sent in memory. Routes: /apply (GET or POST:
+// the apply sheets whose fields equal the query's values), /report (multipart POST: keeps the
+// query, fields and file), /cancel (removes the reports sent with the same query), /soap
+// (GetPatientInfo: the patients the sent number belongs to, as plain XML) and any path ending in
+// .asmx (GET: its WSDL; POST: the web service call, see CallWebService). JSON replies are
+// {"code": 1 on success or 0, "message", "data"}. It binds to 127.0.0.1 on the port given on its
+// command line, then the data file (his-data.json is an example).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -110,6 +111,11 @@ namespace HisServer
                         contentType = "text/xml; charset=utf-8";
                         reply = GetPatientInfo(Encoding.UTF8.GetString(body));
                     }
+                    else if (path.EndsWith(".asmx"))
+                    {
+                        contentType = "text/xml; charset=utf-8";
+                        reply = request.HttpMethod == "GET" ? Wsdl(request.Url) : CallWebService(Encoding.UTF8.GetString(body));
+                    }
                     else
                     {
                         context.Response.StatusCode = 404;
@@ -200,19 +206,103 @@ namespace HisServer
             return headers.Substring(start, headers.IndexOf('"', start) - start);
         }
 
+        private const string WebServiceNamespace = "urn:his";
+
+        /// <summary>
+        /// The operation the WSDL describes (the config's interface-func-name).
+        /// </summary>
+        public const string WebServiceOperation = "HisInterface";
+
+        /// <summary>
+        /// The WSDL of the web service at url: the service is named as the path's last segment before
+        /// its first '.', with one document/literal operation taking the strings pwd, funType and inXml
+        /// and returning a string.
+        /// </summary>
+        private static string Wsdl(Uri url)
+        {
+            string service = url.Segments.Last().Split('.')[0];
+            XNamespace wsdl = "http://schemas.xmlsoap.org/wsdl/", soap = "http://schemas.xmlsoap.org/wsdl/soap/", s = "http://www.w3.org/2001/XMLSchema";
+            XNamespace tns = WebServiceNamespace;
+            Func<string, string[], XElement> element = (name, fields) => new XElement(s + "element", new XAttribute("name", name),
+                new XElement(s + "complexType", new XElement(s + "sequence", fields.Select(field => new XElement(s + "element",
+                    new XAttribute("minOccurs", 0), new XAttribute("maxOccurs", 1), new XAttribute("name", field), new XAttribute("type", "s:string"))))));
+            Func<string, string, XElement> message = (name, part) => new XElement(wsdl + "message", new XAttribute("name", name),
+                new XElement(wsdl + "part", new XAttribute("name", "parameters"), new XAttribute("element", "tns:" + part)));
+            string op = WebServiceOperation;
+            return new XElement(wsdl + "definitions", new XAttribute("targetNamespace", tns), new XAttribute(XNamespace.Xmlns + "wsdl", wsdl),
+                new XAttribute(XNamespace.Xmlns + "soap", soap), new XAttribute(XNamespace.Xmlns + "s", s), new XAttribute(XNamespace.Xmlns + "tns", tns),
+                new XElement(wsdl + "types", new XElement(s + "schema", new XAttribute("elementFormDefault", "qualified"), new XAttribute("targetNamespace", tns),
+                    element(op, new[] { "pwd", "funType", "inXml" }), element(op + "Response", new[] { op + "Result" }))),
+                message(op + "SoapIn", op), message(op + "SoapOut", op + "Response"),
+                new XElement(wsdl + "portType", new XAttribute("name", service + "Soap"), new XElement(wsdl + "operation", new XAttribute("name", op),
+                    new XElement(wsdl + "input", new XAttribute("message", "tns:" + op + "SoapIn")), new XElement(wsdl + "output", new XAttribute("message", "tns:" + op + "SoapOut")))),
+                new XElement(wsdl + "binding", new XAttribute("name", service + "Soap"), new XAttribute("type", "tns:" + service + "Soap"),
+                    new XElement(soap + "binding", new XAttribute("transport", "http://schemas.xmlsoap.org/soap/http")),
+                    new XElement(wsdl + "operation", new XAttribute("name", op),
+                        new XElement(soap + "operation", new XAttribute("soapAction", WebServiceNamespace + "/" + op), new XAttribute("style", "document")),
+                        new XElement(wsdl + "input", new XElement(soap + "body", new XAttribute("use", "literal"))),
+                        new XElement(wsdl + "output", new XElement(soap + "body", new XAttribute("use", "literal"))))),
+                new XElement(wsdl + "service", new XAttribute("name", service), new XElement(wsdl + "port", new XAttribute("name", service + "Soap"),
+                    new XAttribute("binding", "tns:" + service + "Soap"), new XElement(soap + "address", new XAttribute("location", url.GetLeftPart(UriPartial.Path)))))).ToString();
+        }
+
+        /// <summary>
+        /// Answers a call of the web service operation. The call's inXml names what is asked:
+        /// LoadInspectionSheets (the apply sheets with its applySheetId, each field as a PascalCase
+        /// element), UploadInspectionSheet (keeps the report as /report does) and
+        /// CancelInspectionSheet (removes the reports of its applySheetId). The answer is
+        /// &lt;response&gt;&lt;result&gt; with code (1 on success or 0), message and data.
+        /// </summary>
+        private static string CallWebService(string envelope)
+        {
+            XElement call = XDocument.Parse(envelope).Descendants().First(e => e.Name.LocalName == WebServiceOperation);
+            XElement inXml = XElement.Parse(call.Elements().First(e => e.Name.LocalName == "inXml").Value);
+            string applySheetId = (string)inXml.Element("applySheetId");
+            int code = 1;
+            string message = "";
+            XElement data = new XElement("data");
+            if (inXml.Name == "LoadInspectionSheets")
+            {
+                data.Add(new XElement("records", Matching(Data["apply"], new NameValueCollection { { "apply_sheet_id", applySheetId } })
+                    .Select(row => new XElement("record", row.Properties().Select(field => new XElement(
+                        string.Concat(field.Name.Split('_').Select(word => char.ToUpper(word[0]) + word.Substring(1))),
+                        field.Value.Type == JTokenType.Date ? ((DateTime)field.Value).ToString("s") : (string)field.Value))))));
+            }
+            else if (inXml.Name == "UploadInspectionSheet")
+            {
+                applySheetId = (string)inXml.Element("inspectionSheetInfo").Descendants("ApplySheetId").FirstOrDefault();
+                JObject fields = new JObject(inXml.Elements().Where(e => e.Name != "fileByteStr").Select(e => new JProperty(e.Name.LocalName, e.HasElements ? e.ToString() : e.Value)));
+                string base64 = (string)inXml.Element("fileByteStr");
+                Reports.Add(new JObject { { "query", new JObject { { "apply_sheet_id", applySheetId } } }, { "fields", fields },
+                    { "file", new JObject { { "name", (string)inXml.Element("fileName") }, { "base64", base64 } } } });
+                Console.WriteLine("UploadInspectionSheet " + applySheetId + ": " + string.Join(" ", inXml.Descendants("Detected")
+                    .Select(d => (string)d.Element("Parameter") + "=" + (string)d.Element("BestValue"))) + "; file " + (string)inXml.Element("fileName")
+                    + " (" + Convert.FromBase64String(base64).Length + " bytes)");
+                data.Add(new XElement("report_id", Reports.Count));
+            }
+            else if (Reports.RemoveAll(report => (string)report["query"]["apply_sheet_id"] == applySheetId) == 0)
+            {
+                code = 0;
+                message = "no report for this apply sheet";
+            }
+            string answer = new XElement("response", new XElement("result", new XElement("code", code), new XElement("message", message), data)).ToString(SaveOptions.DisableFormatting);
+            XNamespace soapEnvelope = "http://schemas.xmlsoap.org/soap/envelope/", tns = WebServiceNamespace;
+            return new XElement(soapEnvelope + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", soapEnvelope), new XElement(soapEnvelope + "Body",
+                new XElement(tns + (WebServiceOperation + "Response"), new XElement(tns + (WebServiceOperation + "Result"), answer)))).ToString();
+        }
+
         /// <summary>
         /// Answers a SOAP GetPatientInfo call with a patients element holding one patient element
-        /// per matching patient, each field as a child element.
+        /// per patient the sent number (applySheetId) belongs to: the patient with that patient_id,
+        /// or the patient of an apply sheet with that number; each field as a child element.
         /// </summary>
         private static string GetPatientInfo(string envelope)
         {
             XElement call = XDocument.Parse(envelope).Descendants().First(element => element.Name.LocalName == "GetPatientInfo");
-            NameValueCollection values = new NameValueCollection();
-            foreach (XElement parameter in call.Elements())
-            {
-                values[parameter.Name.LocalName] = parameter.Value;
-            }
-            XElement patients = new XElement("patients", Matching(Data["patients"], values)
+            string number = call.Elements().Where(parameter => parameter.Name.LocalName == "applySheetId").Select(parameter => parameter.Value).FirstOrDefault();
+            HashSet<string> patientIds = new HashSet<string>(Data["apply"].Children<JObject>()
+                .Where(row => (string)row["apply_sheet_id"] == number).Select(row => (string)row["patient_id"])) { number };
+            XElement patients = new XElement("patients", Data["patients"].Children<JObject>().Where(row => patientIds.Contains((string)row["patient_id"]))
                 .Select(row => new XElement("patient", row.Properties().Select(field => new XElement(field.Name, (string)field.Value)))));
             return patients.ToString();
         }

@@ -59,7 +59,9 @@ class Dongle:
 
     def command(self, cmd, p):
         log('dongle < 0x%02x %s' % (cmd, p.hex()))
-        if cmd == 0xFE:                 # handshake
+        if cmd == 0xFE:                 # handshake: a new start of the program, no PF-280 linked yet
+            for d in self.devices:
+                d.connected = d.online = False
             self.report(0xFE, b'\x01')
         elif cmd == 0x01:
             start(self.discover)
@@ -119,6 +121,8 @@ class Pf280:
 
     def send_wait(self, cmd, params=b''):
         """Sends a PF-280 frame in 20-byte notifications; waits up to 5 s for the PC's answer."""
+        if not self.online:
+            return None
         body = b'\x55\xaa' + bytes((len(params) + 4, cmd)) + params
         frame = body + le16(sum16(body)) + b'\r'
         for i in range(0, len(frame), 20):

@@ -91,33 +91,14 @@ namespace BasicModule.Tests
             Assert.Contains(ToolManager.MD5("secret2"), File.ReadAllText(accounts));
         }
 
-        [Fact]
-        public void ReportFromTheFolderIsUploadedToTheHttpApi()
+        /// <summary>
+        /// Writes the report file that the configured folder holds for the sheet and uploads the
+        /// sheet through the configured target; returns the file's path.
+        /// </summary>
+        private static string UploadReport(InspectionSheetAPIModel sheet)
         {
-            int port = FreePort();
-            HisServer.Program.Start(port);
-            string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"), "out");
-            string url = "http://127.0.0.1:" + port;
-            HisServer.Program.Data["apply"] = new JArray(new JObject { { "apply_sheet_id", "A100" }, { "patient_name", "Wang Li" }, { "sex", "男" },
-                { "birthday", "1980-01-01T00:00:00" }, { "height", "170" }, { "weight", "65" }, { "id_card", "110101198001010011" } });
-            UseConfig("<interface name=\"api\" version=\"1.0\"><input-interface><interface-url>" + url + "/apply</interface-url><interface-method>get</interface-method>"
-                + "<interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params></input-interface>"
-                + "<output-interface><report-save-path>" + folder + "</report-save-path>"
-                + "<report-type>pdf</report-type><interface><interface-name>result</interface-name><interface-url>" + url + "/report</interface-url>"
-                + "<interface-type>api</interface-type><interface-method>post</interface-method><interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params>"
-                + "<interface-body-params><doctor_opinion>opinion</doctor_opinion><report_file>file</report_file></interface-body-params></interface></output-interface></interface>");
-
-            // The apply sheet typed on the extreme-speed page brings the hospital's patient.
-            Answer.Of(cb => Client.LoadThirdPatientInfos(new Dictionary<string, object> { { "applySheetId", "A100" } }, cb)).Correct();
-            BasicModule.Patient.Model.PatientAPIModel patient = new BasicModule.Patient.Model.PatientAPIModel(Assert.Single(Client.GetThirdApiPatientDataInfos()));
-            Assert.Equal(" Wang Li", patient.Name);
-            Assert.Equal("110101198001010011", patient.IdCard);
-
-            InspectionSheetAPIModel sheet = Sheet("A100");
             string reportPath = CommonManager.GetInstance().GetFilePath(ConfigManager.Getstance().GetLocalConfigs(out _).OutputInterface.ReportSavePath, sheet, ".pdf");
-            Assert.Equal(folder, Path.GetDirectoryName(reportPath));
             File.WriteAllText(reportPath, "%PDF report");
-
             Dictionary<string, string> values = new Dictionary<string, string> { { "FVC", "4.12" } };
             Dictionary<string, object> parames = new Dictionary<string, object>
             {
@@ -126,10 +107,106 @@ namespace BasicModule.Tests
                 { "bestDict", new List<Dictionary<string, string>> { values, values } }, { "bestPpreDict", new List<Dictionary<string, string>> { values, values } },
             };
             Answer.Of(cb => Client.UploadThirdData(parames, cb)).Correct();
+            return reportPath;
+        }
+
+        private static JArray ApplySheet(string applySheetId, string name, string idCard)
+        {
+            return new JArray(new JObject { { "apply_sheet_id", applySheetId }, { "reg_type", "2" }, { "reg_code", "H" + applySheetId }, { "patient_name", name }, { "sex", "Male" },
+                { "birthday", "1980-01-01T00:00:00" }, { "height", "170" }, { "weight", "65" }, { "id_card", idCard }, { "inspection_item_code", 10000 } });
+        }
+
+        [Fact]
+        public void ReportFromTheFolderIsUploadedToTheHttpApi()
+        {
+            int port = FreePort();
+            HisServer.Program.Start(port);
+            string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"), "out");
+            string url = "http://127.0.0.1:" + port;
+            HisServer.Program.Data["apply"] = ApplySheet("A100", "Wang Li", "110101198001010011");
+            UseConfig("<interface name=\"api\" version=\"1.0\"><input-interface><interface-url>" + url + "/apply</interface-url><interface-method>get</interface-method>"
+                + "<interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params></input-interface>"
+                + "<output-interface><report-save-path>" + folder + "</report-save-path>"
+                + "<report-type>pdf</report-type><interface><interface-name>result</interface-name><interface-url>" + url + "/report</interface-url>"
+                + "<interface-type>api</interface-type><interface-method>post</interface-method><interface-params><apply_sheet_id>apply_sheet_id</apply_sheet_id></interface-params>"
+                + "<interface-body-params><doctor_opinion>opinion</doctor_opinion><report_file>file</report_file></interface-body-params></interface></output-interface></interface>");
+
+            // The apply sheet typed on the extreme-speed page brings the hospital's patient, stored
+            // under the name it came with, so the same number typed again finds that local patient;
+            // the sheet made from it goes on while open (state 2) and is refused once reported (3).
+            Dictionary<string, object> lookup = new Dictionary<string, object> { { "applySheetId", "A100" } };
+            Func<BasicModule.SqlData.Model.ViewPftestApplyRecord> find = () =>
+            {
+                Answer.Of(cb => Client.LoadThirdPatientInfos(lookup, cb)).Correct();
+                return Assert.Single(Client.GetThirdApiPatientDataInfos());
+            };
+            BasicModule.Patient.Model.PatientAPIModel patient = new BasicModule.Patient.Model.PatientAPIModel(find());
+            Assert.Null(patient.Id);
+            Assert.Equal("110101198001010011", patient.IdCard);
+            Answer.Of(cb => Client.AddPatientRecord(patient, cb)).Correct();
+            BasicModule.SqlData.Model.ViewPftestApplyRecord record = find();
+            Dictionary<string, object> sheetParames = new Dictionary<string, object>
+            {
+                { "patientId", record.LocalPatientId }, { "sheetType", 1 }, { "temperature", "25" }, { "atmos", "101" }, { "atomsUnit", 1 }, { "Height", "170" },
+                { "Weight", "65" }, { "predPfm", new Model.PredictedPfm { PatientId = int.Parse(record.LocalPatientId) } }, { "source", 4 },
+                { "sheetBasicInfo", new InspectionSheetAPIModel.SheetBasicInfoAPIModel(record) },
+            };
+            Answer.Of(cb => Client.AddInspectionSheet(sheetParames, cb)).Correct();
+            Assert.Equal(2, find().State);
+            Model.IRepository.IInspectionSheetRepository sheets = DataSync.Repository.RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>();
+            Model.InspectionSheet stored = sheets.GetInspectionSheetById(Client.GetInspectionSheetAPIModel().Id);
+            stored.SheetStatus = 1;
+            sheets.UpdateInspectionSheet(stored);
+            Assert.Equal(3, find().State);
+
+            InspectionSheetAPIModel sheet = Sheet("A100");
+            string reportPath = UploadReport(sheet);
+            Assert.Equal(folder, Path.GetDirectoryName(reportPath));
             JObject report = HisServer.Program.Reports.Single(r => (string)r["query"]["apply_sheet_id"] == "A100");
             Assert.Equal("normal", (string)report["fields"]["opinion"]);
             Assert.Equal(Path.GetFileName(reportPath), (string)report["file"]["name"]);
             Assert.Equal("%PDF report", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)report["file"]["base64"])));
+        }
+
+        [Fact]
+        public void WebserviceLooksUpTheApplySheetAndUploadsTheReport()
+        {
+            // Under Mono, the web service proxy's configuration section swaps the configuration system
+            // of a test host's AppDomain for one without this assembly's appSettings (the program runs
+            // in its default domain, where it does not); the other tests read kBaseServerUrl from it.
+            FieldInfo configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object appConfig = configSystem.GetValue(null);
+            try
+            {
+                int port = FreePort();
+                HisServer.Program.Start(port);
+                string folder = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+                string url = "http://127.0.0.1:" + port + "/HisService.asmx";
+                string call = "<interface-url>" + url + "</interface-url><interface-func-name>" + HisServer.Program.WebServiceOperation
+                    + "</interface-func-name><interface-func-pwd>pft</interface-func-pwd><interface-func-type>1</interface-func-type>";
+                HisServer.Program.Data["apply"] = ApplySheet("W100", "Zhao Lei", "110101198001010099");
+                UseConfig("<interface name=\"webservice\" version=\"1.0\"><input-interface>" + call + "</input-interface><output-interface><report-save-path>" + folder
+                    + "</report-save-path><report-type>pdf</report-type><interface><interface-name>result</interface-name>" + call + "</interface></output-interface></interface>");
+
+                Answer.Of(cb => Client.LoadThirdPatientInfos(new Dictionary<string, object> { { "applySheetId", "W100" } }, cb)).Correct();
+                BasicModule.SqlData.Model.ViewPftestApplyRecord record = Assert.Single(Client.GetThirdApiPatientDataInfos());
+                Assert.Equal("Zhao Lei", record.PatientName);
+                Assert.Equal(new DateTime(1980, 1, 1), record.Birthday);
+                Assert.Equal(10000, record.InspectionItemCode);
+                Answer.Of(cb => Client.LoadThirdPatientInfos(new Dictionary<string, object> { { "applySheetId", "X999" } }, cb)).Correct();
+                Assert.Empty(Client.GetThirdApiPatientDataInfos());
+
+                string reportPath = UploadReport(Sheet("W100"));
+                JObject report = HisServer.Program.Reports.Single(r => (string)r["query"]["apply_sheet_id"] == "W100");
+                Assert.Equal("normal", (string)report["fields"]["doctorOpinion"]);
+                Assert.Contains("<BestValue>4.12</BestValue>", (string)report["fields"]["inspectionItem"]);
+                Assert.Equal(Path.GetFileName(reportPath), (string)report["file"]["name"]);
+                Assert.Equal("%PDF report", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)report["file"]["base64"])));
+            }
+            finally
+            {
+                configSystem.SetValue(null, appConfig);
+            }
         }
 
         [Fact]

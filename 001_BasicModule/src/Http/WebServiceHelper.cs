@@ -48,6 +48,7 @@ namespace BasicModule.Http
             {
                 Stream stream = web.OpenRead(url);
                 ServiceDescription sd = ServiceDescription.Read(stream);
+                stream.Close();
                 ServiceDescriptionImporter importer = new ServiceDescriptionImporter();
                 importer.AddServiceDescription(sd, "", "");
 
@@ -65,7 +66,7 @@ namespace BasicModule.Http
                 cp.GenerateInMemory = true;
 
                 cp.ReferencedAssemblies.Add("System.dll");
-                cp.ReferencedAssemblies.Add("System.XML.dll");
+                cp.ReferencedAssemblies.Add("System.Xml.dll");
                 cp.ReferencedAssemblies.Add("System.Web.Services.dll");
                 cp.ReferencedAssemblies.Add("System.Data.dll");
 

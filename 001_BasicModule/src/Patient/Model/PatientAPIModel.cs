@@ -43,9 +43,9 @@ namespace BasicModule.Patient.Model
             get
             {
                 // Second name comes first with a space between, for example SecondName "Li" and
-                // FirstName "Ming" give "Li Ming". One missing part leaves a leading or trailing
-                // space.
-                return SecondName + " " + FirstName;
+                // FirstName "Ming" give "Li Ming". One missing part gives the other alone, so a
+                // whole name kept in FirstName (a hospital's apply record) is stored as it came.
+                return (SecondName + " " + FirstName).Trim();
             }
         }
         /// <summary>

@@ -1144,6 +1144,10 @@ namespace DetectionSystem.Views.ExtremeSpeed
         /// <param name="parames">请求参数</param>
         private void AddPatientRecordError(string errorCode, string errorMg, Dictionary<string, object> parames)
         {
+            this.BeginInvoke(new Action(() =>
+            {
+                this.LoadingForm.Close();
+            }));
             mSycContext.Post(AddPatientRecordError, errorCode);
         }
 

@@ -2982,7 +2982,7 @@ namespace DetectionSystem.Views.PatientInfo
                     return;
                 }
                 if (_inspectionSheet.Source == (int)EnumManager.SheetSource.ClientInitiative || _inspectionSheet.Source == (int)EnumManager.DataSource.FromNewListener || _inspectionSheet.Source == (int)EnumManager.SheetSource.FromCloud
-                || _inspectionSheet.Source == (int)EnumManager.DataSource.FromReading)
+                || _inspectionSheet.Source == (int)EnumManager.DataSource.FromReading || _inspectionSheet.Source == (int)EnumManager.DataSource.FromCloud)
                 {
                     string roleStr = BasicModule.GlobalAttributes.RoleStr;
                     if (!ToolManager.CanOperate(roleStr, ToolManager.RoleOperate.FVC_Detection) || !ToolManager.CanOperate(roleStr, ToolManager.RoleOperate.MVV_VC_Detection))
