@@ -220,30 +220,26 @@ namespace HisServer
         /// </summary>
         private static string Wsdl(Uri url)
         {
-            string service = url.Segments.Last().Split('.')[0];
-            XNamespace wsdl = "http://schemas.xmlsoap.org/wsdl/", soap = "http://schemas.xmlsoap.org/wsdl/soap/", s = "http://www.w3.org/2001/XMLSchema";
-            XNamespace tns = WebServiceNamespace;
-            Func<string, string[], XElement> element = (name, fields) => new XElement(s + "element", new XAttribute("name", name),
-                new XElement(s + "complexType", new XElement(s + "sequence", fields.Select(field => new XElement(s + "element",
-                    new XAttribute("minOccurs", 0), new XAttribute("maxOccurs", 1), new XAttribute("name", field), new XAttribute("type", "s:string"))))));
-            Func<string, string, XElement> message = (name, part) => new XElement(wsdl + "message", new XAttribute("name", name),
-                new XElement(wsdl + "part", new XAttribute("name", "parameters"), new XAttribute("element", "tns:" + part)));
-            string op = WebServiceOperation;
-            return new XElement(wsdl + "definitions", new XAttribute("targetNamespace", tns), new XAttribute(XNamespace.Xmlns + "wsdl", wsdl),
-                new XAttribute(XNamespace.Xmlns + "soap", soap), new XAttribute(XNamespace.Xmlns + "s", s), new XAttribute(XNamespace.Xmlns + "tns", tns),
-                new XElement(wsdl + "types", new XElement(s + "schema", new XAttribute("elementFormDefault", "qualified"), new XAttribute("targetNamespace", tns),
-                    element(op, new[] { "pwd", "funType", "inXml" }), element(op + "Response", new[] { op + "Result" }))),
-                message(op + "SoapIn", op), message(op + "SoapOut", op + "Response"),
-                new XElement(wsdl + "portType", new XAttribute("name", service + "Soap"), new XElement(wsdl + "operation", new XAttribute("name", op),
-                    new XElement(wsdl + "input", new XAttribute("message", "tns:" + op + "SoapIn")), new XElement(wsdl + "output", new XAttribute("message", "tns:" + op + "SoapOut")))),
-                new XElement(wsdl + "binding", new XAttribute("name", service + "Soap"), new XAttribute("type", "tns:" + service + "Soap"),
-                    new XElement(soap + "binding", new XAttribute("transport", "http://schemas.xmlsoap.org/soap/http")),
-                    new XElement(wsdl + "operation", new XAttribute("name", op),
-                        new XElement(soap + "operation", new XAttribute("soapAction", WebServiceNamespace + "/" + op), new XAttribute("style", "document")),
-                        new XElement(wsdl + "input", new XElement(soap + "body", new XAttribute("use", "literal"))),
-                        new XElement(wsdl + "output", new XElement(soap + "body", new XAttribute("use", "literal"))))),
-                new XElement(wsdl + "service", new XAttribute("name", service), new XElement(wsdl + "port", new XAttribute("name", service + "Soap"),
-                    new XAttribute("binding", "tns:" + service + "Soap"), new XElement(soap + "address", new XAttribute("location", url.GetLeftPart(UriPartial.Path)))))).ToString();
+            return string.Format(@"<wsdl:definitions targetNamespace=""{0}"" xmlns:tns=""{0}"" xmlns:wsdl=""http://schemas.xmlsoap.org/wsdl/""
+    xmlns:soap=""http://schemas.xmlsoap.org/wsdl/soap/"" xmlns:s=""http://www.w3.org/2001/XMLSchema"">
+  <wsdl:types><s:schema elementFormDefault=""qualified"" targetNamespace=""{0}"">
+    <s:element name=""{1}""><s:complexType><s:sequence><s:element minOccurs=""0"" name=""pwd"" type=""s:string"" />
+      <s:element minOccurs=""0"" name=""funType"" type=""s:string"" /><s:element minOccurs=""0"" name=""inXml"" type=""s:string"" />
+    </s:sequence></s:complexType></s:element>
+    <s:element name=""{1}Response""><s:complexType><s:sequence><s:element minOccurs=""0"" name=""{1}Result"" type=""s:string"" />
+    </s:sequence></s:complexType></s:element>
+  </s:schema></wsdl:types>
+  <wsdl:message name=""In""><wsdl:part name=""parameters"" element=""tns:{1}"" /></wsdl:message>
+  <wsdl:message name=""Out""><wsdl:part name=""parameters"" element=""tns:{1}Response"" /></wsdl:message>
+  <wsdl:portType name=""{2}Soap""><wsdl:operation name=""{1}""><wsdl:input message=""tns:In"" /><wsdl:output message=""tns:Out"" />
+  </wsdl:operation></wsdl:portType>
+  <wsdl:binding name=""{2}Soap"" type=""tns:{2}Soap""><soap:binding transport=""http://schemas.xmlsoap.org/soap/http"" />
+    <wsdl:operation name=""{1}""><soap:operation soapAction=""{0}/{1}"" style=""document"" />
+      <wsdl:input><soap:body use=""literal"" /></wsdl:input><wsdl:output><soap:body use=""literal"" /></wsdl:output>
+  </wsdl:operation></wsdl:binding>
+  <wsdl:service name=""{2}""><wsdl:port name=""{2}Soap"" binding=""tns:{2}Soap""><soap:address location=""{3}"" /></wsdl:port>
+  </wsdl:service>
+</wsdl:definitions>", WebServiceNamespace, WebServiceOperation, url.Segments.Last().Split('.')[0], url.GetLeftPart(UriPartial.Path));
         }
 
         /// <summary>
