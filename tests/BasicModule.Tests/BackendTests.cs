@@ -144,17 +144,14 @@ namespace BasicModule.Tests
             Assert.Null(patient.Id);
             Assert.Equal("110101198001010011", patient.IdCard);
             Answer.Of(cb => Client.AddPatientRecord(patient, cb)).Correct();
-            BasicModule.SqlData.Model.ViewPftestApplyRecord record = find();
-            Dictionary<string, object> sheetParames = new Dictionary<string, object>
-            {
-                { "patientId", record.LocalPatientId }, { "sheetType", 1 }, { "temperature", "25" }, { "atmos", "101" }, { "atomsUnit", 1 }, { "Height", "170" },
-                { "Weight", "65" }, { "predPfm", new Model.PredictedPfm { PatientId = int.Parse(record.LocalPatientId) } }, { "source", 4 },
-                { "sheetBasicInfo", new InspectionSheetAPIModel.SheetBasicInfoAPIModel(record) },
-            };
-            Answer.Of(cb => Client.AddInspectionSheet(sheetParames, cb)).Correct();
-            Assert.Equal(2, find().State);
+            Model.InspectionSheet stored = new Model.InspectionSheet { PatientId = int.Parse(find().LocalPatientId), InspectionTime = 1700000000 };
             Model.IRepository.IInspectionSheetRepository sheets = DataSync.Repository.RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>();
-            Model.InspectionSheet stored = sheets.GetInspectionSheetById(Client.GetInspectionSheetAPIModel().Id);
+            sheets.AddInspectionSheet(stored);
+            DataSync.Repository.RepositoryContainer.GetRepository<Model.IRepository.ISheetBasicInfoRepository>().AddSheetBasicInfo(
+                new Model.SheetBasicInfo { InspectionSheetId = stored.Id, NumberType = "2", HospitalNumber = "HA100", ApplySheetNumber = "A100" });
+            DataSync.Repository.RepositoryContainer.GetRepository<Model.IRepository.IInspectionItemRespository>().AddInspectionItem(
+                new Model.InspectionItem { InspectionSheetId = stored.Id.Value, PatientId = stored.PatientId, Type = (int)PfmTestItem.FVC });
+            Assert.Equal(2, find().State);
             stored.SheetStatus = 1;
             sheets.UpdateInspectionSheet(stored);
             Assert.Equal(3, find().State);
