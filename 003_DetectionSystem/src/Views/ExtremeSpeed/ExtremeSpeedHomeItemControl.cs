@@ -1129,11 +1129,8 @@ namespace DetectionSystem.Views.ExtremeSpeed
         /// <param name="parames">请求参数</param>
         private void AddPatientRecordFail(Dictionary<string, object> parames)
         {
-            this.BeginInvoke(new Action(() =>
-            {
-                this.LoadingForm.Close();
-            }));
-            mSycContext.Post(AddPatientRecordError, null);
+            // No error code: the error path closes the loading form and shows the generic failure.
+            AddPatientRecordError(null, null, parames);
         }
 
         /// <summary>
