@@ -131,6 +131,8 @@ namespace BasicModule.Client
                     {
                         var ins = insItemRep.GetInspectionItemById(item.InspectionItemId.ToString());
                         var pre = prePfmRep.GetPredictedPfmByInspectionSheetId(ins.InspectionSheetId.ToString());
+                        if (pre == null)
+                            continue;
 
                         // Each predicted property ending in Lln names a measure X; it is used only
                         // when the result has BestX and the predicted set has X, and the computed
@@ -347,6 +349,8 @@ namespace BasicModule.Client
                         var insItem = insItemRep.GetInspectionItemById(item.InspectionItemId.ToString());
                         var insShe = insSheRep.GetInspectionSheetById(insItem.InspectionSheetId.ToString());
                         var pre = prePfmRep.GetPredictedPfmByInspectionSheetId(insShe.Id.ToString());
+                        if (pre == null)
+                            continue;
                         var info = pMethod.Invoke(null, new object[] { strWithNull(item.BestFev1), strWithNull(item.BestFvc), pre.Fev1.ToString() }).ToString();
                         int result;
                         if (int.TryParse(info, out result))
@@ -435,6 +439,7 @@ namespace BasicModule.Client
                 serverCallBack.CallBackCorrect(null, parames);
 
             });
+            thread.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             thread.Start();
         }
     }
