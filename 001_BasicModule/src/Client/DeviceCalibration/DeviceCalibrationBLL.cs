@@ -149,7 +149,8 @@ namespace BasicModule.Client.DeviceCalibration
         {
             // The list is replaced before the task runs, so GetAllDeviceCalibrations can return an
             // empty list until the callback fires.
-            _deviceCallList = new List<DeviceCalibrationAPIModel>();
+            List<DeviceCalibrationAPIModel> pageList = new List<DeviceCalibrationAPIModel>();
+            _deviceCallList = pageList;
             Task createTask = new Task(() =>
             {
                 // The caller sends a 1-based page number; it becomes a 0-based index here.
@@ -171,11 +172,11 @@ namespace BasicModule.Client.DeviceCalibration
                         Model.DeviceCalibration needUpSyncModel = deviceCallList[i];
                         DeviceCalibrationAPIModel apiModel = new DeviceCalibrationAPIModel();
                         ToolManager.ModelCopy<Model.DeviceCalibration, DeviceCalibrationAPIModel>(needUpSyncModel, apiModel);
-                        _deviceCallList.Add(apiModel);
+                        pageList.Add(apiModel);
 
                     }
                     
-                    serverCallBack.CallBackCorrect(_deviceCallList,parames);
+                    serverCallBack.CallBackCorrect(pageList,parames);
                 }
                 catch (Exception e)
                 {
