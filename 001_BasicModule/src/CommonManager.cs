@@ -73,7 +73,7 @@ namespace BasicModule
             {
                 string stringFormat;
                 Config config = ConfigManager.Getstance().GetLocalConfigs(out stringFormat);
-                if (config != null)
+                if (config != null && !String.IsNullOrEmpty(config.OutputInterface.ReportFilenameFormat))
                 {
                     string stringFormat_1 = config.OutputInterface.ReportFilenameFormat;
                     if (!String.IsNullOrEmpty(stringFormat_1))
