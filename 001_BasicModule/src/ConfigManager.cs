@@ -172,6 +172,7 @@ namespace BasicModule
             catch (Exception)
             {
                 errorStr = "本地配置文件格式不正确。";
+                _localConfig = null;
                 return null;
             }
 
