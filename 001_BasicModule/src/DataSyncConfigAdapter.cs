@@ -126,15 +126,15 @@ namespace BasicModule
 
         public string ConfigDataFilePath()
         {
-            // The Data folder is created under the startup path before the relative path is
-            // returned, so the file can be opened there.
-            string sourceDir = Application.StartupPath + "\\Data\\";
+            // The Data folder is created under the current directory, where the relative path
+            // returned below resolves, so the file can be opened there.
+            string sourceDir = "Data";
             if (!Directory.Exists(sourceDir))
             {
                 Directory.CreateDirectory(sourceDir);
             }
             // Relative path, e.g. DataCode "abc" gives "Data/abc.sqlite"; it resolves against the
-            // current directory, not necessarily the startup path.
+            // current directory.
             return "Data/" + GlobalAttributes.DataCode + ".sqlite";
         }
     }
