@@ -61,7 +61,7 @@ namespace BasicModule.Device
 
                 // When the curve never runs 3000 ms long, the maximum sample is used instead. A
                 // null curve, or a vexp of 0 or less, returns 0.
-                if (result == 0)
+                if (result == 0 && vtCurve.Length > 0)
                 {
                     result = vtCurve.Max();
                 }
