@@ -1125,9 +1125,13 @@ namespace BasicModule
                     inXmlStr += byteStr;
                     inXmlStr += "]";
                 }
-                else
+                else if (key == inspectionSheetInfoKey || key == inspectionItemKey)
                 {
                     inXmlStr += paraVal;
+                }
+                else
+                {
+                    inXmlStr += System.Security.SecurityElement.Escape(Convert.ToString(paraVal));
                 }
 
                 inXmlStr += "</" + key + ">";
@@ -2139,6 +2143,7 @@ namespace BasicModule
                             }
 
                             serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
+                            return;
                         }
 
                     }
