@@ -46,9 +46,11 @@ namespace BasicModule.Http
 
             try
             {
-                Stream stream = web.OpenRead(url);
-                ServiceDescription sd = ServiceDescription.Read(stream);
-                stream.Close();
+                ServiceDescription sd;
+                using (Stream stream = web.OpenRead(url))
+                {
+                    sd = ServiceDescription.Read(stream);
+                }
                 ServiceDescriptionImporter importer = new ServiceDescriptionImporter();
                 importer.AddServiceDescription(sd, "", "");
 
@@ -121,6 +123,10 @@ namespace BasicModule.Http
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                web.Dispose();
             }
 
             return null;
