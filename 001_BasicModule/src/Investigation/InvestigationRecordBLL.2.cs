@@ -201,7 +201,7 @@ namespace BasicModule.Investigation
 
                             if (!string.IsNullOrEmpty(conditionCmp))
                             {
-                                stringBuilder.Append(conditionCmp);
+                                stringBuilder.Append("(" + conditionCmp + ")");
                                 stringBuilder.Append(" and ");
                             }
                             stringBuilder.Append(conditionTime);
@@ -230,7 +230,7 @@ namespace BasicModule.Investigation
                             if (!string.IsNullOrEmpty(conditionCmp))
                             {
                                 stringBuilder.Append(" where ");
-                                stringBuilder.Append(conditionCmp);
+                                stringBuilder.Append("(" + conditionCmp + ")");
                                 stringBuilder.Append(" and ");
                             }
                             else
@@ -250,19 +250,19 @@ namespace BasicModule.Investigation
                             stringBuilder.Append(predictedPfmRepository.GetTableName());
                             stringBuilder.Append(" pre ON sheet.id = pre.inspection_sheet_id and sheet.sys_state = 0 and pre.sys_state = 0 ");
                         }
+                        stringBuilder.Append(" INNER JOIN ");
+                        stringBuilder.Append(inspectionItemRespository.GetTableName());
+                        stringBuilder.Append(" item ON sheet.id = item.inspection_sheet_id and sheet.sys_state = 0 and item.sys_state = 0 ");
                         if (conditionCmp.Contains("fvc.best_fev1per"))
                         {
                             stringBuilder.Append(" INNER JOIN ");
                             stringBuilder.Append(fvcInspectionResultRepository.GetTableName());
                             stringBuilder.Append(" fvc ON fvc.inspection_item_id = item.id and fvc.sys_state = 0 and item.sys_state = 0 ");
                         }
-                        stringBuilder.Append(" INNER JOIN ");
-                        stringBuilder.Append(inspectionItemRespository.GetTableName());
-                        stringBuilder.Append(" item ON sheet.id = item.inspection_sheet_id and sheet.sys_state = 0 and item.sys_state = 0 ");
                         if (!string.IsNullOrEmpty(conditionCmp))
                         {
                             stringBuilder.Append(" where ");
-                            stringBuilder.Append(conditionCmp);
+                            stringBuilder.Append("(" + conditionCmp + ")");
                             stringBuilder.Append(" and ");
                         }
                         else
