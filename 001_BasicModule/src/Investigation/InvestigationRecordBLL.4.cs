@@ -244,6 +244,10 @@ namespace BasicModule.Investigation
                     sheet = null;
                 }
             }
+            else
+            {
+                sheet = null;
+            }
             return sheet;
         }
 
@@ -662,6 +666,7 @@ namespace BasicModule.Investigation
                 }
 
             });
+            task.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             // Only the start of the task is under the lock; the lookup itself runs outside it.
             lock (_obj)
             {
