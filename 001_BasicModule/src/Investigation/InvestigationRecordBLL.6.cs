@@ -427,14 +427,14 @@ namespace BasicModule.Investigation
                     }
                 }
                 // The cached record model is reset to match the discarded sheet. The ModelCopy
-                // below still reads its PredictedPfmRecord even when the model is null.
+                // into its PredictedPfmRecord runs only when the model exists.
                 if (investigationRecordAPIModel != null)
                 {
                     investigationRecordAPIModel.ReportTime = null;
                     investigationRecordAPIModel.DoctorName ="";
                     investigationRecordAPIModel.SheetStatus = 0;
+                    ToolManager.ModelCopy<PredictedPfm, PredictedPfmAPIModel>(predictedPfm,investigationRecordAPIModel.PredictedPfmRecord);
                 }
-                ToolManager.ModelCopy<PredictedPfm, PredictedPfmAPIModel>(predictedPfm,investigationRecordAPIModel.PredictedPfmRecord);
                 if (iInspectionSheetRepository.UpdateInspectionSheet(sheet) > 0)
                 {
                     serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK);
@@ -499,9 +499,9 @@ namespace BasicModule.Investigation
                 }
 
                 // This flag gates the deletion of the items. If no item has a self reference, it
-                // becomes true as soon as one item is visited. With no items at all, it stays
-                // false unless basic info exists and is deleted.
-                bool isDeleteSheetItemReference = false;
+                // becomes true as soon as one item is visited. With no items at all, it starts
+                // true and becomes false only if a basic-info delete fails.
+                bool isDeleteSheetItemReference = items.Count == 0;
 
                 if (iInspectionSheetRepository.DeleteInspectionSheet(sheet) > 0)
                 {
