@@ -34,9 +34,8 @@ namespace BasicModule.Investigation
                 RawPfmRecordExt rawPfmRecordExt = rawPfmRecordExtRepository.GetRawPfmRecordExtByRawRecordId(record.Id.ToString());
                 // Only PF680 devices carry extension data; other models, or a PF680 record with no
                 // stored extension row, skip straight to success once the main update has
-                // succeeded. A null DeviceModel throws here, and because this runs inside a task
-                // the caller's callback is then never invoked.
-                if (pfmRecord.DeviceModel.ToUpper() == "PF680" && rawPfmRecordExt != null)
+                // succeeded. A null DeviceModel is treated as a non-PF680 device.
+                if (pfmRecord.DeviceModel != null && pfmRecord.DeviceModel.ToUpper() == "PF680" && rawPfmRecordExt != null)
                 {
                     // The incoming extension has no key of its own, so it takes the Id of the
                     // stored row for the same raw record; without this the update would target the
@@ -129,17 +128,37 @@ namespace BasicModule.Investigation
         /// </summary>
         internal void EditMvvPfmRecord(MvvRawPfmRecordAPIModel model, IServerCallback serverCallBack)
         {
-            Task task = new Task(()=>{SyncEditMvvPfmRecord(model,serverCallBack);});
+            Task task = new Task(()=>
+            {
+                try
+                {
+                    SyncEditMvvPfmRecord(model,serverCallBack);
+                }
+                catch (Exception)
+                {
+                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
+                }
+            });
             task.Start();
         }
 
         /// <summary>
-        /// Fire-and-forget wrapper; an exception thrown inside the task is not observed here and no
-        /// callback is made for it.
+        /// Fire-and-forget wrapper; an exception thrown inside the task is reported through the
+        /// error callback.
         /// </summary>
         internal void EditVcPfmRecord(VcRawPfmRecordAPIModel model, IServerCallback serverCallBack)
         {
-            Task task = new Task(() => { SyncEditVcPfmRecord(model, serverCallBack); });
+            Task task = new Task(() =>
+            {
+                try
+                {
+                    SyncEditVcPfmRecord(model, serverCallBack);
+                }
+                catch (Exception)
+                {
+                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
+                }
+            });
             task.Start();
         }
 
@@ -149,7 +168,17 @@ namespace BasicModule.Investigation
         /// </summary>
         internal void EditFvcPfmRecord(FvcPfmRecordAPIModel pfmRecord, IServerCallback serverCallBack)
         {
-            Task task = new Task(()=>{SyncEditFvcPfmRecord(pfmRecord,serverCallBack);});
+            Task task = new Task(()=>
+            {
+                try
+                {
+                    SyncEditFvcPfmRecord(pfmRecord,serverCallBack);
+                }
+                catch (Exception)
+                {
+                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
+                }
+            });
             task.Start();
         }
 
@@ -393,23 +422,27 @@ namespace BasicModule.Investigation
                     
 
                     listModel.Add(itemModel);
-                    // The list is re-sorted after every add. The comparer puts FVC first and pairs
-                    // MVV/VC as lower-than, but it returns -1 for either argument order, so it is
-                    // not a consistent ordering and the resulting sequence depends on the sort's
-                    // internal order.
+                    // The list is re-sorted after every add. The comparer puts FVC first and MVV
+                    // before VC; any other pair compares as equal.
                     listModel.Sort(delegate(InspectionSheetAPIModel.InspectionItemAPIModel obj1, InspectionSheetAPIModel.InspectionItemAPIModel obj2)
                     {
                         if (obj1 != null && obj2 != null)
                         {
                             if (obj1.Type == (int)StateUtils.InspectionTypeEnum.FVC || obj2.Type == (int)StateUtils.InspectionTypeEnum.FVC)
                             {
-                                return -1;
+                                if (obj1.Type == obj2.Type)
+                                    return 0;
+                                return obj1.Type == (int)StateUtils.InspectionTypeEnum.FVC ? -1 : 1;
                             }
-                            else if ((obj1.Type == (int)StateUtils.InspectionTypeEnum.MVV && obj2.Type == (int)StateUtils.InspectionTypeEnum.VC)
-                                || (obj1.Type == (int)StateUtils.InspectionTypeEnum.VC && obj2.Type == (int)StateUtils.InspectionTypeEnum.MVV))
+                            else if (obj1.Type == (int)StateUtils.InspectionTypeEnum.MVV && obj2.Type == (int)StateUtils.InspectionTypeEnum.VC)
                             {
                                 return -1;
                             }
+                            else if (obj1.Type == (int)StateUtils.InspectionTypeEnum.VC && obj2.Type == (int)StateUtils.InspectionTypeEnum.MVV)
+                            {
+                                return 1;
+                            }
+                            return 0;
                         }
                         return 1;
 
