@@ -1465,9 +1465,11 @@ namespace DetectionSystem
             }
             // Rounds Fev1per to the nearest ten by scaling down, rounding to two places and
             // scaling back up. For example "756" becomes 0.756, then 0.76, then "760". A null
-            // Fev1per would make double.Parse throw, so this line depends on the replacement just
-            // above.
-            bestTakeFvcPfm.Fev1per = (Math.Round(double.Parse(bestTakeFvcPfm.Fev1per) * 0.001, 2, MidpointRounding.AwayFromZero) * 1000).ToString();
+            // Fev1per is left null.
+            if (bestTakeFvcPfm.Fev1per != null)
+            {
+                bestTakeFvcPfm.Fev1per = (Math.Round(double.Parse(bestTakeFvcPfm.Fev1per) * 0.001, 2, MidpointRounding.AwayFromZero) * 1000).ToString();
+            }
             /************* 赋给vcmax**********/
             if (inspectionSheet!=null) {
                 // VC max is read from records selected with IsSelect 1, for the medication state

@@ -310,7 +310,10 @@ namespace BasicModule.Investigation
             // Rounds Fev1per to the nearest 10 by working in thousandths. For example, 823 becomes
             // 0.823, then 0.82, then about 820, give or take floating-point error. Midpoints round
             // away from zero.
-            resultModel.Fev1per = ((Math.Round(double.Parse(resultModel.Fev1per) * 0.001, 2, MidpointRounding.AwayFromZero)) * 1000).ToString();
+            if (resultModel.Fev1per != null)
+            {
+                resultModel.Fev1per = ((Math.Round(double.Parse(resultModel.Fev1per) * 0.001, 2, MidpointRounding.AwayFromZero)) * 1000).ToString();
+            }
             return resultModel;
         }
 
@@ -484,7 +487,7 @@ namespace BasicModule.Investigation
                     ToolManager.ModelCopySameName(mvvRawPfmRecord, mvvRawPfmRecordModel);
                     DeviceInfo deviceInfo = deviceInfoRepository.GetDeviceInfoById(mvvRawPfmRecord.DeviceId.ToString());
                     mvvRawPfmRecordModel.DeviceModel = deviceInfo.DeviceModel;
-                    mvvRawPfmRecordModel.DeviceVersion = deviceInfo.DeviceSn;
+                    mvvRawPfmRecordModel.DeviceVersion = deviceInfo.DeviceVersion;
                     mvvRawPfmRecordModelList.Add(mvvRawPfmRecordModel);
                 }
                 serverCallBack.CallBackCorrect(mvvRawPfmRecordModelList);
@@ -509,7 +512,7 @@ namespace BasicModule.Investigation
                     ToolManager.ModelCopySameName(vcRawPfmRecord, vcRawPfmRecordModel);
                     DeviceInfo deviceInfo = deviceInfoRepository.GetDeviceInfoById(vcRawPfmRecord.DeviceId.ToString());
                     vcRawPfmRecordModel.DeviceModel = deviceInfo.DeviceModel;
-                    vcRawPfmRecordModel.DeviceVersion = deviceInfo.DeviceSn;
+                    vcRawPfmRecordModel.DeviceVersion = deviceInfo.DeviceVersion;
                     vcRawPfmRecordModelList.Add(vcRawPfmRecordModel);
                 }
                 serverCallBack.CallBackCorrect(vcRawPfmRecordModelList);
