@@ -113,6 +113,10 @@ namespace BasicModule.MySql
                 return null;
             }
             MySqlConnection mysqlCon = GetMySqlCon(out errorMg, state);
+            if (mysqlCon == null)
+            {
+                return null;
+            }
             try
             {
                 mysqlCon.Open();
@@ -144,11 +148,17 @@ namespace BasicModule.MySql
                 return -1;
             }
             MySqlConnection mysqlCon = GetMySqlCon(out errorMg, state);
+            if (mysqlCon == null)
+            {
+                return -1;
+            }
             try
             {
                 mysqlCon.Open();
                 MySqlCommand cmd = new MySqlCommand(sql, mysqlCon);
-                return cmd.ExecuteNonQuery();
+                int rows = cmd.ExecuteNonQuery();
+                mysqlCon.Close();
+                return rows;
             }
             catch (System.Exception e)
             {
@@ -176,6 +186,10 @@ namespace BasicModule.MySql
             sql = sql + "select @@identity";
             using (MySqlConnection mysqlCon = GetMySqlCon(out errorMg, state))
             {
+                if (mysqlCon == null)
+                {
+                    return -1;
+                }
                 using (MySqlCommand cmd = new MySqlCommand(sql, mysqlCon))
                 {
                     try
