@@ -100,6 +100,7 @@ namespace BasicModule.MySql
                 connection.Open();
                 SqlCommand sqlCommand = new SqlCommand(sql, connection);
                 int n = sqlCommand.ExecuteNonQuery();
+                connection.Close();
                 return n;
             }
             catch (System.Exception ex)
