@@ -242,7 +242,7 @@ namespace BasicModule.Patient
                  PatientRecord record = PatientAPIModeloPatientRecord(model);
                  // Matching is by IdCard. An existing record keeps its original CreateId and
                  // LocalCreateTime, because ModelCopy would otherwise overwrite them with the
-                 // incoming values. The update branch returns without calling serverCallBack.
+                 // incoming values. The update branch reports success through serverCallBack.
                  PatientRecord patientRecord = patientRecordRepository.GetPatientRecordByIdCard(model.IdCard);
                  if (patientRecord != null)
                  {
@@ -252,6 +252,7 @@ namespace BasicModule.Patient
                      patientRecord.LocalCreateTime = localCreateTime;
                      patientRecord.CreateId = createId;
                      patientRecordRepository.UpdatePatientRecord(patientRecord);
+                     serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
                      return;
                  }
                  else
@@ -542,8 +543,8 @@ namespace BasicModule.Patient
                             inspectionSheet.Birth = long.Parse(model.Birth);
                             // A change of ethnicity changes the predicted values, so PredictedPfm
                             // is recomputed before the sheet's ethnicity is replaced. The call
-                            // passes the sheet's old ethnicity, because the assignment comes after
-                            // it. Height and Weight are parsed with double.Parse and must be
+                            // passes the model's new ethnicity, since the sheet still holds the
+                            // old one. Height and Weight are parsed with double.Parse and must be
                             // numeric.
                             if (inspectionSheet.Ethnicity != model.Ethnicity)
                             {
@@ -556,7 +557,7 @@ namespace BasicModule.Patient
                                 var m = type.GetMethod("GetModelPredictedPfm");
                                 if (m != null)
                                 {
-                                    PredictedPfm predictedPfm = m.Invoke(obj, new object[] { inspectionSheet.Sex, ToolManager.GetMoreAccurateAge(inspectionSheet.Birth.ToString(), inspectionSheet.InspectionTime.ToString()), double.Parse(inspectionSheet.Height), double.Parse(inspectionSheet.Weight), inspectionSheet.PatientId.ToString(), GlobalAttributes.FvcPredicateType, inspectionSheet.Ethnicity }) as PredictedPfm;
+                                    PredictedPfm predictedPfm = m.Invoke(obj, new object[] { inspectionSheet.Sex, ToolManager.GetMoreAccurateAge(inspectionSheet.Birth.ToString(), inspectionSheet.InspectionTime.ToString()), double.Parse(inspectionSheet.Height), double.Parse(inspectionSheet.Weight), inspectionSheet.PatientId.ToString(), GlobalAttributes.FvcPredicateType, model.Ethnicity }) as PredictedPfm;
                                     predictedPfm.InspectionSheetId = inspectionSheet.Id.Value;
                                     PredictedPfm preFvcPredictedPfm = predictedPfmRepository.GetPredictedPfmByInspectionSheetId(inspectionSheet.Id.ToString());
                                     // Only an existing prediction row is updated. When none exists
