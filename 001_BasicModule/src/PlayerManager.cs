@@ -115,7 +115,11 @@ namespace BasicModule
 
             while (_listQueue.Count > 0)
             {
-                Dictionary<string, object> parameDic = _listQueue.Dequeue();
+                Dictionary<string, object> parameDic;
+                lock (_obj)
+                {
+                    parameDic = _listQueue.Dequeue();
+                }
                 string content = parameDic["content"].ToString();
                 string path = parameDic["path"].ToString();
 
@@ -139,10 +143,9 @@ namespace BasicModule
 
         public void AddPlayQueue(string content)
         {
-            // The file name is the current timestamp, so two calls in the same timestamp unit
-            // produce the same path. The older file is then deleted and overwritten before
-            // rendering.
-            string path = Tool.ToolManager.ConvertToTimeStamp(DateTime.Now).ToString() + ".wav";
+            // The file name is the current timestamp plus a unique suffix, so each call gets its
+            // own path even within the same timestamp unit.
+            string path = Tool.ToolManager.ConvertToTimeStamp(DateTime.Now).ToString() + "_" + Guid.NewGuid().ToString("N") + ".wav";
             AddPlayQueue(content, path, PlayerEnum.PlayerEnumXiaoyan);
         }
 
@@ -165,14 +168,21 @@ namespace BasicModule
             parameDic["src_text"] = src_text;
             parameDic["des_path"] = des_path;
             parameDic["session_begin_params"] = session_begin_params;
-            _wavParameQueue.Enqueue(parameDic);
+            lock (_obj)
+            {
+                _wavParameQueue.Enqueue(parameDic);
+            }
         }
 
         private static void ScanGenerateWavQueue()
         {
             while (_wavParameQueue.Count > 0)
             {
-                Dictionary<string, object> parameDic = _wavParameQueue.Dequeue();
+                Dictionary<string, object> parameDic;
+                lock (_obj)
+                {
+                    parameDic = _wavParameQueue.Dequeue();
+                }
                 IntPtr src_text = (IntPtr)parameDic["src_text"];
                 IntPtr des_path = (IntPtr)parameDic["des_path"];
                 IntPtr session_begin_params = (IntPtr)parameDic["session_begin_params"];
