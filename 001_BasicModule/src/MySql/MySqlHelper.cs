@@ -243,8 +243,7 @@ namespace BasicModule.MySql
         public static int GetCount(string sql, out string errorMessage, string key = "total")
         {
             MySqlDataReader reader = ExecuteReader(sql, out errorMessage, 1);
-            // The key parameter is ignored. The count is always read from the "total" column.
-            return DataHelper.GetCount(reader, "total");
+            return DataHelper.GetCount(reader, key);
         }
     }
 }

@@ -122,8 +122,7 @@ namespace BasicModule.MySql
         public static int GetCount(string sql, out string errorMessage, string key = "total")
         {
             SqlDataReader reader = ExecuteReader(sql, out errorMessage, 1);
-            // Reads the "total" column no matter what key is passed.
-            return DataHelper.GetCount(reader, "total");
+            return DataHelper.GetCount(reader, key);
         }
 
         /// <summary>

@@ -101,6 +101,8 @@ namespace BasicModule.SqlData
                 connection.Open();
                 OracleCommand sqlCommand = new OracleCommand(sql, connection);
                 int n = sqlCommand.ExecuteNonQuery();
+                sqlCommand.Dispose();
+                connection.Close();
                 return n;
             }
             catch (System.Exception ex)
@@ -135,8 +137,8 @@ namespace BasicModule.SqlData
         public static int GetCount(string sql, out string errorMessage, string key = "total")
         {
             OracleDataReader reader = ExecuteReader(sql, out errorMessage, 1);
-            // The key parameter is ignored. The column read is always "total".
-            return DataHelper.GetCount(reader, "total");
+            // The column read is the one named by key.
+            return DataHelper.GetCount(reader, key);
         }
 
     }
