@@ -29,7 +29,7 @@ namespace DataSync.RealDataSource.DBConnector
         /// <summary>
         /// 链接栈
         /// </summary>
-        private static ConcurrentStack<SQLiteConnection> _sqliteConnectionStack=
+        private ConcurrentStack<SQLiteConnection> _sqliteConnectionStack=
             new ConcurrentStack<SQLiteConnection>();
 
         /// <summary>
@@ -69,8 +69,16 @@ namespace DataSync.RealDataSource.DBConnector
                 if (conn == null)
                 {
                     System.Console.WriteLine("open connection<><><><><><<><><><><>");
-                    conn = new SQLiteConnection("Data Source=" + _dbFilePath + "; Version=3");
-                    conn.Open();
+                    try
+                    {
+                        conn = new SQLiteConnection("Data Source=" + _dbFilePath + "; Version=3");
+                        conn.Open();
+                    }
+                    catch
+                    {
+                        _lock.ExitWriteLock();
+                        throw;
+                    }
 
                     _sqliteConnectionHolder.Value = conn;
                 }
