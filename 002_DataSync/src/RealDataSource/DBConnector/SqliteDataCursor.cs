@@ -68,9 +68,8 @@ namespace DataSync.RealDataSource.DBConnector
         /// <returns>列值</returns>
         public T GetColumnValue<T>(string name) 
         {
-            // No DBNull check or conversion happens here, unlike the ordinal overload, so the
-            // stored value must already be of type T.
-            return (T)_reader.GetValue(_reader.GetOrdinal(name));
+            // DBNull handling and conversion are the same as in the ordinal overload.
+            return GetColumnValue<T>(_reader.GetOrdinal(name));
         }
 
         /// <summary>
