@@ -558,8 +558,14 @@ namespace DataSync.RealDataSource
         /// </summary>
         private static int makeTableHashCode(Type dataType, List<PropertyColumnMapper> propertyColumnMappers)
         {
+            return makeTableHashCode(dataType, propertyColumnMappers, new List<Type>());
+        }
+
+        private static int makeTableHashCode(Type dataType, List<PropertyColumnMapper> propertyColumnMappers, List<Type> path)
+        {
             StringBuilder sb = new StringBuilder();
             sb.Append(dataType.Name);
+            path.Add(dataType);
 
             for ( int i = 0; i < propertyColumnMappers.Count(); i++ )
             {
@@ -571,13 +577,14 @@ namespace DataSync.RealDataSource
 
                 
 
-                if ( mapper.ReferenceKey != null)
+                if ( mapper.ReferenceKey != null && !path.Contains(mapper.ReferenceKey.GetRefrencedType()))
                 {
                     Type referencedType = mapper.ReferenceKey.GetRefrencedType();
                     List<PropertyColumnMapper> propertyMappers = makePropertyMappers(referencedType);
-                    sb.Append(makeTableHashCode(referencedType, propertyMappers));
+                    sb.Append(makeTableHashCode(referencedType, propertyMappers, path));
                 }
             }
+            path.Remove(dataType);
             return Math.Abs(sb.ToString().GetHashCode());
         }
 
