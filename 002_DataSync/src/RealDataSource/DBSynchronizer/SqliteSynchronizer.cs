@@ -47,6 +47,8 @@ namespace DataSync.RealDataSource.DBSynchronizer
         private List<DataSourceHolder> _dataSourceHolderList = new
             List<DataSourceHolder>();
 
+        private HashSet<Type> _typesInProgress = new HashSet<Type>();
+
         private string _clientId;
 
         private List<ISynchronizerListener> _syncListener = new List<ISynchronizerListener>();
@@ -137,6 +139,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
         public bool IsClean()
         {
             bool isClean = true;
+            InitDataSourceHolderList();
             try
             {
                 _dbConnector.Open();
@@ -594,8 +597,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     }
                 }
                 // With no unique columns, the first condition is the state test and no AND is
-                // placed before it. In that case any never-pushed row with state 0 is taken as the
-                // match.
+                // placed before it. In that case no local row is taken as the match.
                 if (!first)
                 {
                     sb1.Append("\n AND ");
@@ -603,12 +605,15 @@ namespace DataSync.RealDataSource.DBSynchronizer
                 sb1.Append('`').Append(COLUMN_STATE).Append("` = 0");
                 sb1.Append("\n AND `").Append(COLUMN_REMOTE_ID).Append("` IS NULL");
 
-                cursor = _dbConnector.Query(sb1.ToString());
-                if (cursor.Next())
+                if (!first)
                 {
-                    localData = dataSource.MapObject(cursor) as MetaData;
+                    cursor = _dbConnector.Query(sb1.ToString());
+                    if (cursor.Next())
+                    {
+                        localData = dataSource.MapObject(cursor) as MetaData;
+                    }
+                    cursor.Close();
                 }
-                cursor.Close();
             }
 
             bool handled = false;
@@ -1053,6 +1058,11 @@ namespace DataSync.RealDataSource.DBSynchronizer
             {
                 return;
             }
+            // A type already on the current reference path is not visited again.
+            if (!_typesInProgress.Add(dataType))
+            {
+                return;
+            }
             DataSourceHolder holder = FindDataSourceHolderByDataType(dataType);
             if (null == holder)
             {
@@ -1063,12 +1073,19 @@ namespace DataSync.RealDataSource.DBSynchronizer
                 _dataSourceHolderList.Add(holder);
             }
             holder._priority = Math.Max(holder._priority, minPriority);
-            IReferenceKey[] refKeys = dataSource.GetReferenceKeys();
-            foreach (IReferenceKey key in refKeys)
+            try
             {
-                Type refType = key.GetRefrencedType();
-                MakeDataSourceHolder(_dataSourceTable[refType] as DBDataSource,
-                    refType, holder._priority + 1);
+                IReferenceKey[] refKeys = dataSource.GetReferenceKeys();
+                foreach (IReferenceKey key in refKeys)
+                {
+                    Type refType = key.GetRefrencedType();
+                    MakeDataSourceHolder(_dataSourceTable[refType] as DBDataSource,
+                        refType, holder._priority + 1);
+                }
+            }
+            finally
+            {
+                _typesInProgress.Remove(dataType);
             }
         }
 
