@@ -120,12 +120,17 @@ namespace DataSync.RealDataSource.QueryCondition
 		public string ToSql()
 		{
 			object beginOperand = _beginOperand;
+			object endOperand = _endOperand;
 			if (_beginOperand is ParamTemplate)
 			{
 				beginOperand = (_beginOperand as ParamTemplate).Value;
 			}
+			if (_endOperand is ParamTemplate)
+			{
+				endOperand = (_endOperand as ParamTemplate).Value;
+			}
 			string columnName = CamelCaseUnderScopeTransUtils.CamelCase2UnderScope(_property, false);
-			return "`"+columnName+"` BETWEEN "+ _beginOperand+" AND "+_endOperand;
+			return "`"+columnName+"` BETWEEN "+ Value2SqlUtils.Value2Sql(beginOperand)+" AND "+Value2SqlUtils.Value2Sql(endOperand);
 		}
     }
 }
