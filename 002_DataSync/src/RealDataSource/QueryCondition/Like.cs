@@ -76,11 +76,12 @@ namespace DataSync.RealDataSource.QueryCondition
             foreach (char c in operandStr) {
                 bool hasEscape = false;
                 // A character counts as escaped when the one before it is a backslash. For the
-                // listed special characters an escaped one is dropped entirely.
+                // listed special characters an escaped one follows that backslash as a literal.
                 if (idx > 0 && operandStr[idx - 1] == '\\')
                 {
                     hasEscape = true;
                 }
+                if (hasEscape && "%$*+?,.():=<>[]^{}-".IndexOf(c) >= 0) { sb.Append(c); ++idx; continue; }
 
                 switch(c) {
                     case '%':
