@@ -33,7 +33,7 @@ namespace DataSync.RealDataSource.QueryCondition
         }
 
         /// <summary>
-        /// Operands are joined with AND inside one NOT bracket.
+        /// Operands are joined with OR inside one NOT bracket.
         /// </summary>
         public string ToSql()
         {
@@ -44,7 +44,7 @@ namespace DataSync.RealDataSource.QueryCondition
             {
                 if (!first)
                 {
-                    result.Append(" AND ");
+                    result.Append(" OR ");
                 }
                 result.Append(q.ToSql());
                 first = false;
