@@ -24,7 +24,7 @@ namespace DataSync.RealDataSource.QueryCondition
             object p2 = property.GetValue(o2, null);
 
             int result = 0;
-            if (p1.Equals(p2))
+            if (object.Equals(p1, p2))
             {
                 return 0;
             }
