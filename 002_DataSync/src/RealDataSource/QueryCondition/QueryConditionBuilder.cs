@@ -121,14 +121,14 @@ namespace DataSync.RealDataSource.QueryCondition
         public QueryConditionBuilder Containing(string property, object operand)
         {
             OperatorItem item = new OperatorItem(OperatorItem.Operator.CONTAINING, property, operand);
-            AppendToAndStack(item);
+            AppendToStack(item);
             return this;
         }
 
         public QueryConditionBuilder Between(string property, object beginOperand, object endOperand)
         {
             OperatorItem item = new OperatorItem(OperatorItem.Operator.BETWEEN, property, beginOperand, endOperand);
-            AppendToAndStack(item);
+            AppendToStack(item);
             return this;
         }
 
