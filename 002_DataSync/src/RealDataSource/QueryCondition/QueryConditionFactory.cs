@@ -62,7 +62,7 @@ namespace DataSync.RealDataSource.QueryCondition
                 else if (!previousOperatorItem.IsIsolated() && operatorItem.IsIsolated())
                 {
                     //如果当前是孤立的，并且上一个的最后一个操作数是一个表达式
-                    if (previousOperatorItem._operands.Count > 0 && previousOperatorItem._operands.Last() is OperatorItem)
+                    if (previousOperatorItem._operands.Count > 0 && previousOperatorItem._operands.Last() is OperatorItem && !((OperatorItem)previousOperatorItem._operands.Last()).IsIsolated())
                     {
                         var lastOperand = previousOperatorItem._operands.Last() as OperatorItem;
                         lastOperand._operands.AddLast(operatorItem);
