@@ -110,8 +110,12 @@ namespace DataSync.RealDataSource.Reference
                     begin = false;
                 }
             }
-            // With no unique columns, only the state filter and the id exclusion remain. Any row
-            // with state 0 then counts as a duplicate.
+            // With no unique columns there is nothing to compare, so no row counts as a
+            // duplicate.
+            if (begin)
+            {
+                return false;
+            }
             if (!begin)
             {
                 sql.Append(" AND ");
