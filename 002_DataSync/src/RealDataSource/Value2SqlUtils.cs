@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 
 namespace DataSync.RealDataSource
 {
@@ -48,8 +49,13 @@ namespace DataSync.RealDataSource
                 return ((value as Boolean?) == true) ? "1" : "0";
             }
 
-            // Any other value uses ToString, so its text depends on the current culture.
-            return value.ToString();
+            if (value is DateTime)
+            {
+                return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+            }
+
+            // Any other value is written as invariant-culture text.
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         private static Object EnhanceOperand(Object operand)
