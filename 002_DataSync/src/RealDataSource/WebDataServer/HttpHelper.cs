@@ -107,6 +107,10 @@ namespace DataSync.RealDataSource.WebDataServer
                                     if (getLen > len)
                                     {
                                         getLen = len;
+                                        if (Char.IsHighSurrogate(keyValue[beginIdx + getLen - 1]))
+                                        {
+                                            getLen--;
+                                        }
                                     }
                                     valueStr += Uri.EscapeDataString(keyValue.Substring(beginIdx, getLen));
                                     beginIdx += getLen;
@@ -137,6 +141,7 @@ namespace DataSync.RealDataSource.WebDataServer
                     Utils.Logger.Log("HttpHelper", e.Message);
                     Utils.Logger.Log("HttpHelper", e.StackTrace);
                     Utils.Logger.Log("HttpHelper", "key value: " + keyValue);
+                    return null;
                 }
                 catch(Exception e)
                 {
