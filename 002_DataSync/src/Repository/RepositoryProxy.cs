@@ -13,8 +13,8 @@ namespace DataSync.Repository
 {
     /// <summary>
     /// Turns calls on the repository interface T into data-source queries by parsing the called
-    /// method's name. Each distinct method name is parsed once and its parsed form is kept in
-    /// _dataSourceCallMsgList for later calls.
+    /// method's name. Each distinct method name without QueryAttribute is parsed once and its
+    /// parsed form is kept in _dataSourceCallMsgList for later calls.
     /// </summary>
     class RepositoryProxy<T> : RealProxy
     {
@@ -211,7 +211,16 @@ namespace DataSync.Repository
                         dataSourceCallMsg.SetMethodCallMsg(methodCall);
                         List<object> returnList = _dataSource.QueryList(dataSourceCallMsg._queryCondition,
     dataSourceCallMsg._orderCondition, dataSourceCallMsg._limitCondition);
-                        return new ReturnMessage(returnList, null, 0, methodCall.LogicalCallContext, methodCall);
+                        // The list is built as the declared return type, so both List<object> and
+                        // List<_dataType> declarations get a matching object.
+                        Type listType = (methodCall.MethodBase as MethodInfo).ReturnType;
+                        object returnListObj = Activator.CreateInstance(listType);
+                        MethodInfo addListItemMethodInfo = listType.GetMethod(ADD);
+                        foreach (var r in returnList)
+                        {
+                            addListItemMethodInfo.Invoke(returnListObj, new object[] { r });
+                        }
+                        return new ReturnMessage(returnListObj, null, 0, methodCall.LogicalCallContext, methodCall);
                     }
                 case MethodType.ADD:
                     {
@@ -267,8 +276,8 @@ namespace DataSync.Repository
             if (queryAttrs.Count() > 0)
             {
                 string remainName = null;
-                // Each cached message stores the condition objects from the first call. Later
-                // calls to the same method reuse those stored objects.
+                // Such a message is not cached, so each call reads the condition objects of its
+                // own arguments.
                 dataSourceCallMsg = TransMethodType(methodCall, out remainName);
                 if (methodCall.InArgCount >= 1)
                 {
@@ -308,7 +317,10 @@ namespace DataSync.Repository
             // The list is appended without locking, so two threads making the first call to the
             // same method at the same time may both parse it and add duplicates. Lookup returns
             // the first one found.
-            _dataSourceCallMsgList.Add(dataSourceCallMsg);
+            if (!userDefindMethod)
+            {
+                _dataSourceCallMsgList.Add(dataSourceCallMsg);
+            }
 
             return dataSourceCallMsg;
         }
@@ -385,12 +397,12 @@ namespace DataSync.Repository
                         // limit comes from argument _paramIndex1 and the offset from argument
                         // _paramIndex2.
                         object offset = 0;
-                        // These ParamTemplates are not registered in _paramTemplateList, so
-                        // SetMethodCallMsg never binds them to a call.
-                        object limit = new ParamTemplate(prepositionMsg._paramIndex1);
+                        // These ParamTemplates are registered in _paramTemplateList, so
+                        // SetMethodCallMsg binds them to each call.
+                        object limit = GetParamTemplate(prepositionMsg._paramIndex1, callMsg);
                         if (prepositionMsg._operation == QueryOperation.OFFSET)
                         {
-                            offset = new ParamTemplate(prepositionMsg._paramIndex2);
+                            offset = GetParamTemplate(prepositionMsg._paramIndex2, callMsg);
                         }
                         callMsg._limitCondition = new RealDataSource.QueryCondition.Limit(offset, limit);
                         break;
@@ -515,19 +527,19 @@ namespace DataSync.Repository
             // the front of the remaining name. The loop ends when the whole name is consumed.
             while (remainName.Length > 0)
             {
-                // The check runs before each preposition, so a name with more prepositions than
-                // arguments fails early. For example, "GetFooByAAndB" with one argument throws on
-                // reaching "AndB", even though And would need only one more argument.
-                if (paramIndex >= methodCall.InArgCount)
-                {
-                    throw new Exception("method arguments count is less: " + methodCall.InArgCount + " is less than parameters count");
-                }
-
                 int nextParamIdx;
                 string newRemainName;
                 PrepositionMsg prepositionMsg = TransPreposition(methodCall, remainName, out newRemainName, paramIndex, out nextParamIdx);
                 remainName = newRemainName;
                 paramIndex = nextParamIdx;
+
+                // The check runs after each preposition, so a name needing more positional
+                // arguments than the method takes fails while parsing. For example,
+                // "GetFooByAAndB" with one argument throws after reading "AndB".
+                if (paramIndex > methodCall.InArgCount)
+                {
+                    throw new Exception("method arguments count is less: " + methodCall.InArgCount + " is less than parameters count");
+                }
 
                 callMsg._prepositionMsgList.Add(prepositionMsg);
             }
@@ -732,10 +744,9 @@ namespace DataSync.Repository
             }
 
             // Longer operation keywords must be tested before their prefixes.
-            // "LargerThanOrEqualsTo" is tested before "LargerThan", and "Not" is tested before
-            // "NotNull", so a name containing "NotNull" is always read as Not followed by
-            // "Null...".
-            if (methodName.StartsWith(NOT))
+            // "LargerThanOrEqualsTo" is tested before "LargerThan", and "Not" is not taken when
+            // the name continues with "NotNull", so "NotNull" is read as the not-null operation.
+            if (methodName.StartsWith(NOT) && !methodName.StartsWith(NOT_NULL))
             {
                 prepositionMsg._operation = QueryOperation.NOT;
                 methodName = methodName.Substring(NOT.Length);
@@ -841,6 +852,10 @@ namespace DataSync.Repository
                 {
                     prepositionMsg._parameterCnt = 2;
                 }
+                else if (prepositionMsg._paramIndex2 == paramIndex)
+                {
+                    paramIndex++;
+                }
             }
             else
             {
@@ -854,6 +869,12 @@ namespace DataSync.Repository
             }
 
             buildParameters(methodCall, prepositionMsg, methodName, paramIndex, out remainMethodName, out nextParamIndex);
+            if (prepositionMsg._prepositon == Preposition.LIMIT && prepositionMsg._operation == QueryOperation.OFFSET && prepositionMsg._parameterCnt == 1)
+            {
+                int limitParamIndex = prepositionMsg._paramIndex2;
+                prepositionMsg._paramIndex2 = prepositionMsg._paramIndex1;
+                prepositionMsg._paramIndex1 = limitParamIndex;
+            }
             return prepositionMsg;
         }
 
