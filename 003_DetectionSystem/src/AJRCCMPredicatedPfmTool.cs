@@ -86,9 +86,9 @@ namespace DetectionSystem
                     + 0.0 * Math.Pow(age, 2.0)
                     + 0.00014815 * Math.Pow(height, 2.0);
 
-            return 0.356
+            return -0.356
                 + 0.0187 * age
-                + 0.000382 * Math.Pow(age, 2.0)
+                + -0.000382 * Math.Pow(age, 2.0)
                 + 0.00014815 * Math.Pow(height, 2.0);
         }
 
@@ -121,7 +121,7 @@ namespace DetectionSystem
                 if (age < 18)
                     return -3.6181
                         + 0.60644 * age
-                        + 0.016846 * Math.Pow(age, 2.0)
+                        + -0.016846 * Math.Pow(age, 2.0)
                         + 0.00018623 * Math.Pow(height, 2.0);
 
                 return 0.9267
@@ -175,7 +175,7 @@ namespace DetectionSystem
                         + 0.00010345 * Math.Pow(height, 2.0);
 
                 return 2.7006
-                    + 0.04995 * age
+                    + -0.04995 * age
                     + 0.0 * Math.Pow(age, 2.0)
                     + 0.00010345 * Math.Pow(height, 2.0);
             }
@@ -183,11 +183,11 @@ namespace DetectionSystem
             if (age < 18)
                 return -2.5284
                     + 0.5249 * age
-                    + 0.015309 * Math.Pow(age, 2.0)
+                    + -0.015309 * Math.Pow(age, 2.0)
                     + 0.00006982 * Math.Pow(height, 2.0);
 
             return 2.3670
-                + 0.01904 * age
+                + -0.01904 * age
                 + -0.000200 * Math.Pow(age, 2.0)
                 + 0.00006982 * Math.Pow(height, 2.0);
         }
@@ -262,9 +262,9 @@ namespace DetectionSystem
                         + 0.0 * Math.Pow(age, 2.0)
                         + 0.00012198 * Math.Pow(height, 2.0);
 
-            return 0.356
+            return -0.356
                 + 0.0187 * age
-                + 0.000382 * Math.Pow(age, 2.0)
+                + -0.000382 * Math.Pow(age, 2.0)
                     + 0.00012198 * Math.Pow(height, 2.0);
         }
 
@@ -296,7 +296,7 @@ namespace DetectionSystem
                 if (age < 18)
                     return -3.6181
                         + 0.60644 * age
-                        + 0.016846 * Math.Pow(age, 2.0)
+                        + -0.016846 * Math.Pow(age, 2.0)
                         + 0.00012148 * Math.Pow(height, 2.0);
 
                 return 0.9267
@@ -351,7 +351,7 @@ namespace DetectionSystem
                         + 0.00005294 * Math.Pow(height, 2.0);
 
                 return 2.7006
-                    + 0.04995 * age
+                    + -0.04995 * age
                     + 0.0 * Math.Pow(age, 2.0)
                         + 0.00005294 * Math.Pow(height, 2.0);
             }
@@ -359,11 +359,11 @@ namespace DetectionSystem
             if (age < 18)
                 return -2.5284
                     + 0.5249 * age
-                    + 0.015309 * Math.Pow(age, 2.0)
+                    + -0.015309 * Math.Pow(age, 2.0)
                         + 0.00002302 * Math.Pow(height, 2.0);
 
             return 2.3670
-                + 0.01904 * age
+                + -0.01904 * age
                 + -0.000200 * Math.Pow(age, 2.0)
                     + 0.00002302 * Math.Pow(height, 2.0);
         }
