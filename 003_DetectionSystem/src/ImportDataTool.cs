@@ -274,6 +274,7 @@ namespace DetectionSystem
 
             var fileStream = File.OpenRead(templatePath);
             var workbook = CreateWorkbook(isCompatible, fileStream);
+            fileStream.Close();
             //单元格样式
             var cellStyle = GetCellStyle(workbook);
             var rowIndex = index; //记录当前Sheet中数据开始写入的行
@@ -514,7 +515,7 @@ namespace DetectionSystem
                 // LastRowNum is the 0-based index of the last row, hence the inclusive loop. Rows
                 // absent from the file are skipped rather than added as blank rows.
                 var row = sheet.GetRow(i);
-                if (row == null || row.Cells[0] == null)
+                if (row == null || row.Cells.Count == 0 || row.Cells[0] == null)
                     continue;
                 var dataRow = table.NewRow();
                 //数据列（以第一个列的数量为限）
