@@ -158,10 +158,17 @@ namespace DetectionSystem
             Process[] processesByName = Process.GetProcessesByName(currentProcess.ProcessName);
             foreach (Process process in processesByName)
             {
-                if ((process.Id != currentProcess.Id) &&
-                    (process.MainModule.FileName == currentProcess.MainModule.FileName))
+                try
                 {
-                    return process;
+                    if ((process.Id != currentProcess.Id) &&
+                        (process.MainModule.FileName == currentProcess.MainModule.FileName))
+                    {
+                        return process;
+                    }
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    // A process whose modules cannot be read is not counted as this copy.
                 }
             }
             return null;
