@@ -256,17 +256,17 @@ namespace DetectionSystem
                 newRs.LVTRTemplate.Custorm1.Selected = oldRs.LVTRTemplate == 3;
 
                 newRs.BDTRTemplate.Regular.OnlyShowBestCurve = oldRs.OnlyShowBestCurve;
-                newRs.BDTRTemplate.Regular.ShowQualityLevel = oldRs.ShowLVTRQualityAssessment;
+                newRs.BDTRTemplate.Regular.ShowQualityLevel = oldRs.ShowBDTRQualityAssessment;
                 newRs.BDTRTemplate.Standard.OnlyShowBestCurve = oldRs.OnlyShowBestCurve;
-                newRs.BDTRTemplate.Standard.ShowQualityLevel = oldRs.ShowLVTRQualityAssessment;
+                newRs.BDTRTemplate.Standard.ShowQualityLevel = oldRs.ShowBDTRQualityAssessment;
                 newRs.BDTRTemplate.Custorm1.OnlyShowBestCurve = oldRs.OnlyShowBestCurve;
-                newRs.BDTRTemplate.Custorm1.ShowQualityLevel = oldRs.ShowLVTRQualityAssessment;
+                newRs.BDTRTemplate.Custorm1.ShowQualityLevel = oldRs.ShowBDTRQualityAssessment;
                 // BDTR Custorm2 is not touched and keeps its selection from the defaults. If
                 // another BDTR template is also selected, GetSelectedContentSetting returns that
                 // one first.
-                newRs.BDTRTemplate.Standard.Selected = oldRs.LVTRTemplate == 1;
-                newRs.BDTRTemplate.Regular.Selected = oldRs.LVTRTemplate == 2;
-                newRs.BDTRTemplate.Custorm1.Selected = oldRs.LVTRTemplate == 3;
+                newRs.BDTRTemplate.Standard.Selected = oldRs.BDTRTemplate == 1;
+                newRs.BDTRTemplate.Regular.Selected = oldRs.BDTRTemplate == 2;
+                newRs.BDTRTemplate.Custorm1.Selected = oldRs.BDTRTemplate == 3;
             }
             return newRs;
         }
