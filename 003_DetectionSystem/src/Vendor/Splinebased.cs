@@ -233,7 +233,7 @@ namespace DetectionSystem.Vendor
                 else
                 {
                     // Averages the rows one tenth below and above, e.g. 353 uses 35.2 and 35.4. A
-                    // missing neighbour counts as 0, so one present neighbour of 2.0 gives 1.0.
+                    // missing neighbour is skipped, so one present neighbour of 2.0 gives 2.0.
                     var temp_xmlnode1 = itemList.Where(item => double.Parse(item.Age) * 10 == age - 1);
                     var temp_xmlnode2 = itemList.Where(item => double.Parse(item.Age) * 10 == age + 1);
                     double temp_node_1 = 0, temp_node_2 = 0;
@@ -253,7 +253,8 @@ namespace DetectionSystem.Vendor
                         temp_node_1 = temp_xmlnode1.ToList().Count == 0 ? 0 : double.Parse(temp_xmlnode1.ToList()[0].S);
                         temp_node_2 = temp_xmlnode2.ToList().Count == 0 ? 0 : double.Parse(temp_xmlnode2.ToList()[0].S);
                     }
-                    result = (temp_node_1 + temp_node_2) * 0.5f;
+                    int neighbourCount = (temp_xmlnode1.Any() ? 1 : 0) + (temp_xmlnode2.Any() ? 1 : 0);
+                    result = neighbourCount == 0 ? 0 : (temp_node_1 + temp_node_2) / neighbourCount;
                 }
             }
             return result;
