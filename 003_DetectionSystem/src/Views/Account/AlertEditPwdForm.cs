@@ -117,7 +117,7 @@ namespace DetectionSystem.Views.Account
                 LocalFileManagerTool.SaveToken(savedToken, tokenExpired);
             }
 
-            ChangePwd();
+            mSycContext.Post(state => ChangePwd(), null);
         }
         private void ChangePwd()
         {
