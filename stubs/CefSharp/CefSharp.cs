@@ -13,6 +13,7 @@ namespace CefSharp
 
     public interface IFrame
     {
+        bool IsMain { get; }
     }
 
     public interface IContextMenuParams
@@ -49,8 +50,17 @@ namespace CefSharp
         bool RunContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model, IRunContextMenuCallback callback);
     }
 
+    public enum CefErrorCode
+    {
+        None = 0,
+        Aborted = -3
+    }
+
     public class LoadErrorEventArgs : System.EventArgs
     {
+        public CefErrorCode ErrorCode { get; set; }
+
+        public IFrame Frame { get; set; }
     }
 
     public class FrameLoadStartEventArgs : System.EventArgs

@@ -154,6 +154,10 @@ namespace DetectionSystem.Views.DailyMonitor
 
         void browser_LoadError(object sender, LoadErrorEventArgs e)
         {
+            if (e.ErrorCode == CefErrorCode.Aborted || e.Frame == null || !e.Frame.IsMain)
+            {
+                return;
+            }
             // Raised off the UI thread, hence Invoke. Without a token the login callbacks report
             // the failure instead.
             if(!string.IsNullOrEmpty(LocalFileManagerTool.GetToken(1)))
