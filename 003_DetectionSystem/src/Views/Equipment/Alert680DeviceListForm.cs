@@ -198,6 +198,7 @@ namespace DetectionSystem.Views.Equipment
                 for (int i = 0; i < contentPanel.Controls.Count; i++)
                 {
                     EquipmentItemControl item = contentPanel.Controls[i] as EquipmentItemControl;
+                    if (item == null) continue;
                     item.EquipmentLinkState = EquipmentItemControl.EquipmentState.EquipmentStateUnLink;
                 }
             }
@@ -321,6 +322,7 @@ namespace DetectionSystem.Views.Equipment
                     {
                         Pfm680Device tempDevice = _pfm680DeviceList[i];
                         EquipmentItemControl control = contentPanel.Controls[i] as EquipmentItemControl;
+                        if (control == null) continue;
                         // Casting both sides to object forces a reference comparison. The row must
                         // therefore hold the very instance the listener reported, not just one
                         // with the same serial number.
@@ -366,6 +368,7 @@ namespace DetectionSystem.Views.Equipment
                 {
                     Pfm680Device tempDevice = _pfm680DeviceList[i];
                     EquipmentItemControl control = contentPanel.Controls[i] as EquipmentItemControl;
+                    if (control == null) continue;
 
                     // The row the user acted on is always shown as disconnected. Other rows depend
                     // on whether the listener still tracks their device.
@@ -415,6 +418,7 @@ namespace DetectionSystem.Views.Equipment
                 for (int i = 0; i < contentPanel.Controls.Count; i++)
                 {
                     EquipmentItemControl control = contentPanel.Controls[i] as EquipmentItemControl;
+                    if (control == null) continue;
                     // Same offset: with _selectedIndex 1, only the row tagged 1001 is shown as
                     // linked and every other row becomes CannotLink. Nothing changes when no row
                     // was chosen in this dialog.
