@@ -616,7 +616,7 @@ namespace DetectionSystem.Views.Equipment
                     }
                     else
                     {
-                        _equipmentModelList.RemoveAt(index);
+                        _equipmentModelList.Remove(EquipmentModelList[index]);
                         _equipmentModelList.Add(model);
                     }
                 }
@@ -676,7 +676,7 @@ namespace DetectionSystem.Views.Equipment
                         }
                         else
                         {
-                            _equipmentModelList.RemoveAt(index);
+                            _equipmentModelList.Remove(EquipmentModelList[index]);
                             _equipmentModelList.Add(model);
                         }
                     }
