@@ -20,8 +20,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
     public partial class ExtremeSpeedItemControl : UserControl
     {
         /// <summary>
-        /// Only the setter writes this field. DeviceDeviceSNReceived reads the sheet into a local
-        /// of the same name and leaves this field unchanged.
+        /// Written by the setter, and by DeviceDeviceSNReceived from the client's sheet for the slot.
         /// </summary>
         private InspectionSheetAPIModel _inspectionSheet = null;
         public InspectionSheetAPIModel InspectionSheet
@@ -220,7 +219,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
 
             ExtremeSpeedClient.GetInstance().BindingDevice(_deviceIndex, device);
             lbl_deviceType.Text = "【PF280】" + device.DeviceStateString;
-            InspectionSheetAPIModel _inspectionSheet = ExtremeSpeedClient.GetInstance().GetInspectionSheetByIndex(_deviceIndex);
+            _inspectionSheet = ExtremeSpeedClient.GetInstance().GetInspectionSheetByIndex(_deviceIndex);
             if (_inspectionSheet == null)
             {
                 AddNotPatientItem();
