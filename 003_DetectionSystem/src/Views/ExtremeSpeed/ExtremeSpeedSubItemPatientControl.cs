@@ -347,6 +347,10 @@ namespace DetectionSystem.Views.ExtremeSpeed
                     {
                         lbl_fev1per.ForeColor = CommonColor.AdjuvantColorWithBreathRed;
                     }
+                    else
+                    {
+                        lbl_fev1per.ForeColor = Color.Black;
+                    }
                     lbl_fev1per.Text = Math.Round(fev1PredFvcBest * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
                 }
                 else
