@@ -162,7 +162,7 @@ namespace DetectionSystem.Views.FeedbackCenter
         void browser_LoadError(object sender, LoadErrorEventArgs e)
         {
             string token = LocalFileManagerTool.GetToken(1f);
-            if (!String.IsNullOrEmpty(token))
+            if (!String.IsNullOrEmpty(token) && e.ErrorCode != CefErrorCode.Aborted && e.Frame != null && e.Frame.IsMain)
             {
                 this.BeginInvoke(new Action(() => this.AddEmptyView("当前无网络，请连接网络后重试！", Properties.Resources.notnetwork)));
             }
