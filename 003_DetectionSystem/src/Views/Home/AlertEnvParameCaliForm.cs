@@ -322,7 +322,7 @@ namespace DetectionSystem.Views.Home
             int oX = (int)((pl_bottom.Width - (btn_save.Width + btn_save.Width+20)) * 0.5);
             btn_save.Location = new Point(oX, 0);
             btn_frash.Location = new Point(oX + btn_save.Width+20,0);
-            lbl_note.Text = ResourceCulture.GetString("envParameCaliFormAlert1Title");
+            lbl_note.Text = ResourceCulture.GetString("envParameCaliFormNoteTitle");
         }
 
         /// <summary>
