@@ -113,7 +113,7 @@ namespace DetectionSystem.Views.Home
             // restores the extension. "calibrationReport.html" becomes "calibrationReport1.html".
             for (int i = 0; i < fArr.Length - 1; i++)
             {
-                fileName += fArr[i];
+                fileName += (i > 0 ? "." : "") + fArr[i];
             }
             fileName = fileName + "1." + fArr.Last();
 
