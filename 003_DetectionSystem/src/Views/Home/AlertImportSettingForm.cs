@@ -69,6 +69,7 @@ namespace DetectionSystem.Views.Home
                         _alreadyList = _alreadys.ToList();
                     else
                         _alreadyList = exportSetting.AlreadyList;
+                    cb_Rating.Checked = exportSetting.ResultRating == true;
                 }
                 else
                 {
