@@ -367,6 +367,7 @@ namespace BasicModule.Investigation
                 _templateList.AddRange(SyncLoadTemplates(parames, null));
                 serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
             });
+            task.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             task.Start();
         }
 

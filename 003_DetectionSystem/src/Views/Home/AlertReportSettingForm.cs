@@ -148,6 +148,7 @@ namespace DetectionSystem.Views.Home
         {
             ResponseLister responseLister = new ResponseLister();
             responseLister.ResponseSuccess = LoadTemplateSuccess;
+            responseLister.ResponseError = LoadTemplateError;
             Dictionary<string, object> param = new Dictionary<string, object>();
             param["type"] = "3";
             DetectionClient.GetInstance().LoadTemplate(param, responseLister);
@@ -162,6 +163,20 @@ namespace DetectionSystem.Views.Home
             // that point. The posted call therefore runs from the loading dialog's message loop,
             // and its Close ends that dialog.
             mSycContext.Post(LoadTemplateSuccess, null);
+        }
+
+        private void LoadTemplateError(string errorCode, string errorMg, Dictionary<string, object> parames)
+        {
+            mSycContext.Post(LoadTemplateError, errorCode);
+        }
+
+        private void LoadTemplateError(object state)
+        {
+            LoadingForm.Close();
+            // Without a loaded setting the click handlers cannot work, so the form is closed.
+            AlertBaseOKForm of = new AlertBaseOKForm() { ResponseError = (state == null ? string.Empty : state.ToString()) };
+            of.ShowDialog();
+            this.Close();
         }
 
         private void LoadTemplateSuccess(object state)
