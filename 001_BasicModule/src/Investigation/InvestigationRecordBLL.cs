@@ -464,6 +464,7 @@ namespace BasicModule.Investigation
                 // asked for.
                 serverCallBack.CallBackCorrect(result, parames);
             });
+            asyncTask.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             asyncTask.Start();
         }
         

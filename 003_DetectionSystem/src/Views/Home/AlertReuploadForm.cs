@@ -69,6 +69,8 @@ namespace DetectionSystem.Views.Home
                 // Three overloads share this name; the handler's delegate type selects the one
                 // taking a response and a parameter dictionary.
                 responseLister.ResponseSuccess += this.LoadFailUploadInspectionSheet;
+                responseLister.ResponseError += (code, msg, p) => this.BeginInvoke(new Action(() => this.LoadingForm.Close()));
+                responseLister.ResponseFail += (p) => this.BeginInvoke(new Action(() => this.LoadingForm.Close()));
             };
 
             Dictionary<string, object> parames = new Dictionary<string, object>
@@ -139,6 +141,7 @@ namespace DetectionSystem.Views.Home
                             err = Tool.ToolManager.JudgeFilePath(basePath);
                             if (!string.IsNullOrEmpty(err))
                             {
+                                FormManager.GetInstance().SetBorderButtonEnabled(this.btn_close);
                                 this.AlertErrorForm(err);
                                 return;
                             }
