@@ -192,6 +192,11 @@ namespace DetectionSystem.Views.Home
                     LegalData = false;
                 }
             }
+            else
+            {
+                lbl_alert.Visible = false;
+                LegalData = true;
+            }
         }
 
         private void pb_delete_Click(object sender, EventArgs e)
@@ -302,8 +307,8 @@ namespace DetectionSystem.Views.Home
             else
             {
                 cb_or.Checked = true;
-                cb_Condition.SelectedIndex = 0;
                 cb_name.SelectedIndex = 0;
+                cb_Condition.SelectedIndex = 0;
                 tb_Content.Text = "";
             }
         }
