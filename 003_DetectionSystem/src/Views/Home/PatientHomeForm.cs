@@ -138,10 +138,18 @@ namespace DetectionSystem.Views.Home
 
         public void OnLabelClick(NavButton.NavLabelType type)
         {
-            // Clear detaches the previous page without disposing it. The lung and bronchial pages
-            // are single reused instances, so they keep their state between visits. All other
-            // pages are built new on every click.
-            contentPanel.Controls.Clear();
+            // The previous page is detached. The lung and bronchial pages are single reused
+            // instances, so they keep their state between visits. All other pages are built new on
+            // every click, so the old one is disposed once the current message has been handled.
+            for (int i = contentPanel.Controls.Count - 1; i >= 0; i--)
+            {
+                var old = contentPanel.Controls[i];
+                contentPanel.Controls.RemoveAt(i);
+                if (old != lungFuncForm && old != bronchialForm)
+                {
+                    this.BeginInvoke(new Action(old.Dispose));
+                }
+            }
             CurrentNavType = type;
             switch (type)
             {
