@@ -618,7 +618,7 @@ namespace DetectionSystem.Views.LungFuncation
         {
             if (vcPfmRecord == null)
             {
-                _vcInTimeCurveView.chartVTCurve = null;
+                _vcInTimeCurveView.chartVTCurve.Curves = null;
                 return;
             }
             short[] vValues = vcPfmRecord.RawVValue;
