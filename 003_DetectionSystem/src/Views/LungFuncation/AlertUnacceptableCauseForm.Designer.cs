@@ -26,7 +26,7 @@ namespace DetectionSystem.Views.LungFuncation
             for (var i = 0; i < errorList.Count; i++)
             {
                 // 计算图片位置
-                var pictureY = (20 + itemHight) * i + 30;
+                var pictureY = itemHight + 30;
                 var pictureX = 50;
                 var picturePoint = new Point(pictureX, pictureY);
                 PictureBox pictureError = new PictureBox();
@@ -49,7 +49,7 @@ namespace DetectionSystem.Views.LungFuncation
                 label.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
                 Controls.Add(label);
                 //获取字体长度，用于高度赋值
-                itemHight = (int)FormManager.GetInstance().GetStringHeight(label.Text, this, label.Font, label.Width);
+                itemHight += 20 + (int)FormManager.GetInstance().GetStringHeight(label.Text, this, label.Font, label.Width);
             }
 
         }
