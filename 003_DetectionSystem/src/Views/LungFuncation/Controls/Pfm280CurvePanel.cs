@@ -84,9 +84,15 @@ namespace DetectionSystem.Views.LungFuncation.Controls
                         if(fvyValues.Count()>0)
                         {
                             if (fvyValues.First() != 0)
+                            {
                                 fvyValues.Insert(0, 0);
+                                fvxValues.Insert(0, 0);
+                            }
                             if (fvyValues.Last() != 0)
+                            {
                                 fvyValues.Add(0);
+                                fvxValues.Add(fvxValues.Last());
+                            }
                         }
 
 
