@@ -171,7 +171,7 @@ namespace DetectionSystem.Views.LungFuncation.Controls
                             List<int> fvList = new List<int>();
                             for (int j = 0; j < fvIntArr.Length; j++)
                             {
-                                if (currMax > temp)
+                                if (currMax > temp && currMax - temp > newTimeMax)
                                 {
                                     newTimeMax = currMax - temp;
                                 }
