@@ -201,10 +201,7 @@ namespace DetectionSystem.Views.LungFuncation.Controls
                 while (minY < config.YAxisRange.MinValue)
                 {
                     config.YAxisRange.MaxValue += span;
-                    if (DefultMinY != 0)
-                    {
-                        config.YAxisRange.MinValue -= span;
-                    }
+                    config.YAxisRange.MinValue -= span;
                 }
 
                 if (minY > config.YAxisRange.MinValue)
