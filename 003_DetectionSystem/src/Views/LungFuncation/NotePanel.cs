@@ -738,6 +738,14 @@ namespace DetectionSystem.Views.LungFuncation
                     {
                         apply = "FVC质控等级为D，非可靠的测试结果，是否确认提交？";
                     }
+                    else if (Fev1QualityLevel == 'E')
+                    {
+                        apply = "FEV1质控等级为E，结果仅供临床参考，是否确认提交？";
+                    }
+                    else if (Fev1QualityLevel == 'F')
+                    {
+                        apply = "FEV1质控等级为F，检查结果不可接受，是否确认提交？";
+                    }
                 }
                 else if (FvcQualityLevel == 'E')
                 {
@@ -748,6 +756,10 @@ namespace DetectionSystem.Views.LungFuncation
                     else if (Fev1QualityLevel <= 'D')
                     {
                         apply = "FVC质控等级为E，结果仅供临床参考，是否确认提交？";
+                    }
+                    else if (Fev1QualityLevel == 'F')
+                    {
+                        apply = "FEV1质控等级为F，检查结果不可接受，是否确认提交？";
                     }
                 }
                 else if (FvcQualityLevel == 'F')
