@@ -1381,14 +1381,14 @@ namespace DetectionSystem.Views.LungFuncation
                 InspectionSheetAPIModel.InspectionItemAPIModel apiModel = PfmRecordTool.GetLungInspectionItem(inspectSheet, 1);
                 if (apiModel != null)
                 {
-                    _referenceSheetId = apiModel.Id.ToString();
+                    _referenceSheetId = inspectSheet.Id;
                     lbl_currentTitle.Visible = lbl_reference.Visible = btn_changeReference.Visible = true;
                     lbl_reference.Text = inspectSheet.SheetNumber;
                     btn_changeReference.Location = new Point(GetMaxWidth(lbl_reference) + 10, 10);
 
                     if (EditReferenceInspectSheetCallback != null)
                     {
-                        EditReferenceInspectSheetCallback(_referenceSheetId);
+                        EditReferenceInspectSheetCallback(apiModel.Id.ToString());
                     }
                 }
             }
