@@ -330,7 +330,10 @@ namespace DetectionSystem.Views.LungFuncation
                 if (DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id))
                 {
                     InspectionItem item = DetectionClient.GetInstance().SyncLoadReferenceFvcInspectionItem(this.inspectionSheet.Id);
-                    syncDeviceType = item.DeviceType;
+                    if (item != null)
+                    {
+                        syncDeviceType = item.DeviceType;
+                    }
                 }
 
                 if (syncDeviceType == (int)PatientInfoPanel.DeviceType.Pfm680)
@@ -476,7 +479,10 @@ namespace DetectionSystem.Views.LungFuncation
                 if (DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id))
                 {
                     InspectionItem item = DetectionClient.GetInstance().SyncLoadReferenceFvcInspectionItem(this.inspectionSheet.Id);
-                    syncDeviceType = item.DeviceType;
+                    if (item != null)
+                    {
+                        syncDeviceType = item.DeviceType;
+                    }
                 }
 
                 if (syncDeviceType == (int)PatientInfoPanel.DeviceType.Pfm280)
@@ -523,7 +529,10 @@ namespace DetectionSystem.Views.LungFuncation
                 if (DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id))
                 {
                     InspectionItem item = DetectionClient.GetInstance().SyncLoadReferenceFvcInspectionItem(this.inspectionSheet.Id);
-                    syncDeviceType = item.DeviceType;
+                    if (item != null)
+                    {
+                        syncDeviceType = item.DeviceType;
+                    }
                 }
 
                 if (syncDeviceType == (int)PatientInfoPanel.DeviceType.Pfm280)
@@ -567,7 +576,10 @@ namespace DetectionSystem.Views.LungFuncation
                 if (DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id))
                 {
                     InspectionItem item = DetectionClient.GetInstance().SyncLoadReferenceFvcInspectionItem(this.inspectionSheet.Id);
-                    syncDeviceType = item.DeviceType;
+                    if (item != null)
+                    {
+                        syncDeviceType = item.DeviceType;
+                    }
                 }
 
                 if (syncDeviceType == (int)PatientInfoPanel.DeviceType.Pfm280)
@@ -1199,7 +1211,7 @@ namespace DetectionSystem.Views.LungFuncation
                         this.InitCurve();
                         return;
                     }
-                    if (!DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id) && this.inspectionSheet.InspectionItemList[0].DeviceType == (int)PatientInfoPanel.DeviceType.DefaultDevice)
+                    if (!DetectionClient.GetInstance().SyncExistReference(this.inspectionSheet.Id) && (this.inspectionSheet.InspectionItemList.Count == 0 || this.inspectionSheet.InspectionItemList[0].DeviceType == (int)PatientInfoPanel.DeviceType.DefaultDevice))
                     {
                         this.InitCurve();
                     }
@@ -1608,7 +1620,10 @@ namespace DetectionSystem.Views.LungFuncation
                 PredictedPfmAPIModel predictedPfm = PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(model.Sex),
                     ToolManager.GetMoreAccurateAge(model.Birth,model.InspectionTime), double.Parse(model.Height), double.Parse(model.Weight), this.patient.Id,algorithmType, model.Ethnicity);
                 predictedPfm.InspectionSheetId = int.Parse(model.Id);
-                predictedPfm.Id = model.PredictedPfmRecord.Id;
+                if (model.PredictedPfmRecord != null)
+                {
+                    predictedPfm.Id = model.PredictedPfmRecord.Id;
+                }
                 BasicModule.DetectionClient.GetInstance().EditPredicatedPfm(predictedPfm, new ResponseLister());
                 model.PredictedPfmRecord = predictedPfm;
 
@@ -1821,7 +1836,10 @@ namespace DetectionSystem.Views.LungFuncation
                     PredictedPfmAPIModel predictedPfm = PredictedPfmManager.GetInstance().GetPredicatedPfm(int.Parse(this.inspectionSheet.Sex),
                         ToolManager.GetMoreAccurateAge(this.inspectionSheet.Birth,this.inspectionSheet.InspectionTime), double.Parse(this.inspectionSheet.Height), double.Parse(this.inspectionSheet.Weight), this.inspectionSheet.PatientId, algorithmType, this.inspectionSheet.Ethnicity);
                     predictedPfm.InspectionSheetId = int.Parse(this.inspectionSheet.Id);
-                    predictedPfm.Id = this.inspectionSheet.PredictedPfmRecord.Id;
+                    if (this.inspectionSheet.PredictedPfmRecord != null)
+                    {
+                        predictedPfm.Id = this.inspectionSheet.PredictedPfmRecord.Id;
+                    }
                     BasicModule.DetectionClient.GetInstance().EditPredicatedPfm(predictedPfm, new ResponseLister());
                     this.inspectionSheet.PredictedPfmRecord = predictedPfm;
 
@@ -2109,6 +2127,10 @@ namespace DetectionSystem.Views.LungFuncation
                 response.ResponseError = InsertExternalViewError;
                 DetectionClient.GetInstance().UpdatePftestApplyRecord(parame,response);
             }
+            else
+            {
+                mSycContext.Post(InsertExternalViewError, null);
+            }
         }
         private void AddInvestigationRecord()
         {
@@ -2225,6 +2247,7 @@ namespace DetectionSystem.Views.LungFuncation
         {
             ResponseLister response = new ResponseLister();
             response.ResponseSuccess = InsertExternalViewSuccess;
+            response.ResponseFail = UpdatePftestApplyRecordFail;
             response.ResponseError = InsertExternalViewError;
             DetectionClient.GetInstance().InsertOptimumAndMeasuredTable(this.inspectionSheet, response);
         }
