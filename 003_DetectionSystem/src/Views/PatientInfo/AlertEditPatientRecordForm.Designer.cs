@@ -624,7 +624,7 @@ namespace DetectionSystem.Views.PatientInfo
             this.birthDateTimeInput.MonthCalendar.NavigationBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
             this.birthDateTimeInput.MonthCalendar.NavigationBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.birthDateTimeInput.MonthCalendar.TodayButtonVisible = true;
-            this.birthDateTimeInput.MinDate = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
+            this.birthDateTimeInput.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.birthDateTimeInput.Name = "birthDateTimeInput";
             this.birthDateTimeInput.Size = new System.Drawing.Size(197, 21);
             this.birthDateTimeInput.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;

@@ -263,7 +263,7 @@ namespace DetectionSystem.Views.PatientInfo
             tb_firstname.Text = Patient.FirstName;
             tb_secondname.Text = Patient.SecondName;
             idCardTextBox.Text = Patient.IdCard;
-            // Only dates from MinDate (1970-01-01 in the designer) up to, but not including,
+            // Only dates from MinDate (1900-01-01 in the designer) up to, but not including,
             // MaxDate are shown. Anything else, including an unparsable value returned by
             // ConvertToDateTime, falls back to 1970-01-01 so that setting Value stays inside the
             // allowed range.
@@ -304,7 +304,7 @@ namespace DetectionSystem.Views.PatientInfo
             this.lbl_title_alert.Visible = false;
             this.btn_delete.Visible = false;
 
-            // The default birth date equals the picker's MinDate, which is 1970-01-01.
+            // The default birth date is 1970-01-01.
             this.birthDateTimeInput.Value = minDate;
         }
 
