@@ -892,7 +892,10 @@ namespace DetectionSystem.Views.PatientInfo
             LoadingForm.Close();
             _inspectionSheet = state as InspectionSheetAPIModel;
             _referencePfmRecordList = DetectionClient.GetInstance().GetReferenceBeforePfmRecordList();
-            ReCalCoordinateInterval(_inspectionSheet);
+            if (_inspectionSheet != null)
+            {
+                ReCalCoordinateInterval(_inspectionSheet);
+            }
             InitSpan();
             if (_inspectionSheet == null)
             {
@@ -1200,10 +1203,12 @@ namespace DetectionSystem.Views.PatientInfo
                         if (valueY.First() != 0)
                         {
                             valueY.Insert(0, 0);
+                            valueX.Insert(0, 0f);
                         }
                         if (valueY.Last() != 0)
                         {
                             valueY.Add(0);
+                            valueX.Add(valueX.Last());
                         }
                     }
                     Color color = i >= colors.Count ? Color.White : colors[i];
@@ -1432,7 +1437,7 @@ namespace DetectionSystem.Views.PatientInfo
                             }
                             curve.RectWidth = 10 * _rate;
 
-                            if (i == pfmDataList.Count - 1)
+                            if (i == pfmDataList.Count - 1 && _inspectionSheet.PredictedPfmRecord != null)
                             {
                                 Pen straightPen = new Pen(Color.Black, 2 * _rate);
                                 Pen markPen = new Pen(Color.Black, 2.5f * _rate);
