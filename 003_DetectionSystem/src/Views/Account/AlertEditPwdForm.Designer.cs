@@ -65,7 +65,7 @@ namespace DetectionSystem.Views.Account
             this.newRepeatPwdTextBox.Font = ResourceCulture.GetFont(9F);
             this.newRepeatPwdTextBox.Location = new System.Drawing.Point(90, 113);
             this.newRepeatPwdTextBox.MaxLength = 20;
-            this.newRepeatPwdTextBox.Multiline = true;
+            this.newRepeatPwdTextBox.Multiline = false;
             this.newRepeatPwdTextBox.Name = "newRepeatPwdTextBox";
             this.newRepeatPwdTextBox.Placeholder = null;
             this.newRepeatPwdTextBox.SecureTextEntry = false;
@@ -88,7 +88,7 @@ namespace DetectionSystem.Views.Account
             this.newPwdTextBox.Font = ResourceCulture.GetFont(9F);
             this.newPwdTextBox.Location = new System.Drawing.Point(90, 71);
             this.newPwdTextBox.MaxLength = 20;
-            this.newPwdTextBox.Multiline = true;
+            this.newPwdTextBox.Multiline = false;
             this.newPwdTextBox.Name = "newPwdTextBox";
             this.newPwdTextBox.Placeholder = null;
             this.newPwdTextBox.SecureTextEntry = false;
@@ -111,7 +111,7 @@ namespace DetectionSystem.Views.Account
             this.oldPwdTextBox.Font = ResourceCulture.GetFont(12F);
             this.oldPwdTextBox.Location = new System.Drawing.Point(90, 28);
             this.oldPwdTextBox.MaxLength = 20;
-            this.oldPwdTextBox.Multiline = true;
+            this.oldPwdTextBox.Multiline = false;
             this.oldPwdTextBox.Name = "oldPwdTextBox";
             this.oldPwdTextBox.Placeholder = null;
             this.oldPwdTextBox.SecureTextEntry = false;

@@ -110,7 +110,7 @@ namespace DetectionSystem.Views.SystemSetting
             // 
             this.tb_password.Font = ResourceCulture.GetFont(12F);
             this.tb_password.Location = new System.Drawing.Point(113, 238);
-            this.tb_password.Multiline = true;
+            this.tb_password.Multiline = false;
             this.tb_password.Name = "tb_password";
             this.tb_password.Placeholder = null;
             this.tb_password.SecureTextEntry = false;
