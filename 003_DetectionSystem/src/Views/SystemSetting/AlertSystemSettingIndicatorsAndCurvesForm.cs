@@ -193,11 +193,11 @@ namespace DetectionSystem.Views.SystemSetting
             }
             else
             {
-                foreach (var item in optionalTiList)
+                foreach (var item in optionalTiList ?? new List<TestItemSetting>())
                 {
                     _optionalList.Add(item.Name);
                 }
-                foreach (var item in alrewadyTiList)
+                foreach (var item in alrewadyTiList ?? new List<TestItemSetting>())
                 {
                     _alreadyList.Add(item.Name);
                 }
