@@ -417,12 +417,12 @@ namespace DetectionSystem
         /// <returns></returns>
         private string GetData(int? value, int number)
         {
-            double rate = 0;
+            double rate = 1;
             for (int i = 0; i < number; i++)
             {
                 rate /= 10.0;
             }
-            string formatString = rate.ToString();
+            string formatString = number > 0 ? "0." + new string('0', number) : "0";
             string info_value = GetData(value, rate, number, formatString);
             return info_value;
         }
