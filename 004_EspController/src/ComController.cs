@@ -50,7 +50,7 @@ namespace EspController
         {
             if (IsOpen)
                 return;
-            if (serialPortThread != null)
+            if (serialPortThread != null && serialPortThread.IsAlive)
                 return;
             serialPortThread = new Thread(DoOpen);
             serialPortThread.IsBackground = true;
@@ -67,7 +67,8 @@ namespace EspController
             try
             {
                 SpinWait.SpinUntil(() => !isDataReceiving, 100);
-                serialPortThread.Abort();
+                if (serialPortThread != Thread.CurrentThread)
+                    serialPortThread.Abort();
                 serialPort.DataReceived -= SerialDataReceived;
                 serialPort.Close();
                 if (ConnectionChanged != null)
@@ -267,9 +268,8 @@ namespace EspController
                 if (isPlusIPD)
                 {
                     const int TIMEOUT_PLUS_IPD = 3000;// 3sec
-                    // Milliseconds is only the 0-999 component of the TimeSpan, never its total,
-                    // so this is always below 3000.
-                    if ((DateTime.Now - plusIpdReceivedTime).Milliseconds < TIMEOUT_PLUS_IPD)
+                    // Compares the whole elapsed time since the header was first seen.
+                    if ((DateTime.Now - plusIpdReceivedTime).TotalMilliseconds < TIMEOUT_PLUS_IPD)
                     {
 
                         int commaCount1 = 0;
@@ -363,6 +363,11 @@ namespace EspController
                             lineStartOffset = i + 1;
                             break;
                         }
+                    }
+                    // A full buffer with no newline can never complete, so it is taken as one line.
+                    if (lineStartOffset == -1 && offset == 0 && readBufferCount == readBuffer.Length)
+                    {
+                        lineStartOffset = readBufferCount;
                     }
                     // With no newline yet the line is incomplete; wait for more bytes.
                     if (lineStartOffset == -1)
