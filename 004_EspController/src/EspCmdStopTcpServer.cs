@@ -66,8 +66,7 @@ namespace EspController
                     {
                         state = STATE_STOP_TCP_SERVER;
                         Device.comController.Write("AT+CIPSERVER=0\r\n");
-                        // Unlike the other commands, no progress is reported while waiting, since
-                        // waiting states fall into the default branch and return -1 until the
+                        // While waiting, the progress stays at 50 until the
                         // reply sets a final state.
                         return 50;
                     }
@@ -80,6 +79,10 @@ namespace EspController
                     {
                         InvokeCallback();
                         return -1;
+                    }
+                case STATE_STOP_TCP_SERVER:
+                    {
+                        return 50;
                     }
                 default:
                     {
