@@ -305,6 +305,11 @@ namespace BleController
                         ReportNotification(frame);
                         break;
                     }
+                case REPORT_READ_CHAR:
+                    {
+                        ReportCharacteristicReaded(frame);
+                        break;
+                    }
                 case REPORT_HANDSHAKE_RESPONSE:
                 //for test the connection of hardware
                     {
@@ -822,8 +827,8 @@ namespace BleController
                 }else
                 {
                     // A port that fails to open throws, and the exception is swallowed.
-                    // isTryHandshake stays false, so the same portIndex is retried on the next 50
-                    // ms pass.
+                    // The next port is tried on the next 50 ms pass, or the loop stops after the
+                    // last port.
                     try
                     {
                         //init the serial port
@@ -839,6 +844,11 @@ namespace BleController
                         SendHandShakeCommand();
                     }
                     catch (Exception) {
+                        if (portIndex >= portNames.Length - 1)
+                        {
+                            break;
+                        }
+                        ++portIndex;
                     }
                 }
 
