@@ -133,9 +133,12 @@ namespace BleController
             catch (System.IO.IOException ex)
             {
                 CloseSerialPort();
+                throw;
             }
             catch (Exception e)
-            { }
+            {
+                throw;
+            }
         }
 
         public string GetName()
@@ -398,15 +401,15 @@ namespace BleController
                 if (mSerialPort != null && mSerialPort.IsOpen)
                 {
                     Console.WriteLine("close serial port: " + mSerialPort.PortName);
-                    // Aborts the reading thread before closing; when called from that thread
+                    // Aborts the reading thread after closing; when called from that thread
                     // itself the abort ends it here.
-                    readingThread.Abort();
                     mSerialPort.Close();
                     mSerialPort.DataReceived -= new SerialDataReceivedEventHandler(serialDataReceiver);
                     lock (readingLock)
                     {
                         Monitor.PulseAll(readingLock);
                     }
+                    readingThread.Abort();
                 }
             }
             catch(Exception e)
