@@ -82,9 +82,9 @@ namespace Pfm680Driver.ActiveTasks
             }
             else
             {
-                // The timeout is measured from the last handled frame or from construction, so a
-                // task that waits longer than ten seconds for any reply is ended with a timeout
-                // error.
+                // The timeout is measured from the last handled frame, from construction or from
+                // the last timeout, so a task that waits longer than ten seconds for any reply is
+                // ended with a timeout error.
                 var secs = (DateTime.Now - _lastActiveTime).TotalSeconds;
                 //每次激活维持最长任务执行时间 （MAX_TASK_TIMEOUT_SECONDS）
                 if (secs > MAX_TASK_TIMEOUT_SECONDS)
@@ -93,6 +93,7 @@ namespace Pfm680Driver.ActiveTasks
                     // last error recorded.
                     ResponseError(ActiveTaskErrorCode.ERRCODE_TASK_TIMEOUT, "active task timeout");
                     ReleaseTask(context);
+                    _lastActiveTime = DateTime.Now;
                 }
 
             }
