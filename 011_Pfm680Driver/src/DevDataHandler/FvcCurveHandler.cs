@@ -115,6 +115,7 @@ namespace Pfm680Driver.DevDataHandler
             if (_value != null)
             {
                 context.DevFvcCurveReceived(_value);
+                _value = null;
             }
 
 
