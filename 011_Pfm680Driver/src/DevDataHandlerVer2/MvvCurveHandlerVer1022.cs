@@ -30,9 +30,8 @@ namespace Pfm680Driver.DevDataHandlerVer2
             int valuesLength = (bytes.Length - offset) / 2;
             data.Values = new int[valuesLength];
             int index = 0;
-            // The loop runs until offset reaches the end, so a frame with an odd remainder makes
-            // the last ToInt16 read past the buffer.
-            for ( ; offset < bytes.Length; )
+            // The loop runs once per counted value, so an odd trailing byte is never read.
+            for ( ; index < valuesLength; )
             {
                 data.Values[index++] = BitConverter.ToInt16(bytes, offset);
                 offset += 2;
