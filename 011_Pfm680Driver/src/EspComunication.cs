@@ -170,7 +170,11 @@ namespace Pfm680Driver
             // Marks this close as ours, so the disconnect that follows does not cause a channel
             // hop.
             this.lastDisconnectCmdTime = DateTime.Now;
-            this.espDevice.CmdGetConnections(this.EspPreCloseConnectionCheckCallback);
+            this.espDevice.CmdGetConnections((s, a) =>
+            {
+                this.cachedDisconnectConnectionId = connectionId;
+                this.EspPreCloseConnectionCheckCallback(s, a);
+            });
             return true;
         }
 
@@ -386,9 +390,16 @@ namespace Pfm680Driver
             // be looked up when the event is raised.
             if (args.ConnectionState == 0)
             {
-                this.cachedConnectionId = args.ConnectionId;
-                this.cachedConnectionState = args.ConnectionState;
-                device.CmdGetConnections(this.EspGetConnectionsCallback);
+                int connectionId = args.ConnectionId;
+                int connectionState = args.ConnectionState;
+                this.cachedConnectionId = connectionId;
+                this.cachedConnectionState = connectionState;
+                device.CmdGetConnections((s, a) =>
+                {
+                    this.cachedConnectionId = connectionId;
+                    this.cachedConnectionState = connectionState;
+                    this.EspGetConnectionsCallback(s, a);
+                });
             }
             else
             {
