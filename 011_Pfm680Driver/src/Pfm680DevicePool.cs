@@ -356,7 +356,7 @@ namespace Pfm680Driver
                     Pfm680Device theDevice = _deviceList[i];
                     if (theDevice.DeviceSN.Equals(device.DeviceSN))
                     {
-                        if (theDevice.RemoteIpAddress != device.RemoteIpAddress)
+                        if (theDevice.RemoteIpAddress != device.RemoteIpAddress && !theDevice.IsConnected())
                         {
                             theDevice.SearchedDevice.RemoteIpAddress = device.RemoteIpAddress;
                             theDevice = new Pfm680Device(theDevice.SearchedDevice, _communicationLayer, this);
