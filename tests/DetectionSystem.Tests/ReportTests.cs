@@ -43,6 +43,19 @@ namespace DetectionSystem.Tests
             Assert.DoesNotMatch(@"\$[A-Za-z]", html);
         }
 
+        // The predicted MVV and VC tidal volumes are stored in hundredths, like the other volumes.
+        [Fact]
+        public void PredictedTidalVolumesAreScaled()
+        {
+            InspectionSheetAPIModel sheet = FvcSheet();
+            sheet.PredictedPfmRecord.MvvVt = 350;
+            sheet.PredictedPfmRecord.VcVt = 120;
+            Assert.True(WebHtmlManager.GetInstance().GenerateReportWebBrowser(sheet, null));
+            string html = File.ReadAllText(WebHtmlManager.GetInstance().GetHtmlFileName(sheet));
+            Assert.Contains("\"MVVVT\":\"3.50\"", html);
+            Assert.Contains("\"VCVT\":\"1.20\"", html);
+        }
+
         // The exported files: the page as PDF through wkhtmltopdf, its first page as JPG through pdftoppm.
         [Fact]
         public void ReportPageBecomesPdfAndJpg()
