@@ -39,5 +39,16 @@ namespace Devices.Tests
             Assert.Equal(1, result.ConnectionId);
             Assert.Equal(3, result.Length);
         }
+
+        [Fact]
+        public void FullBufferWithoutNewlineIsTakenAsOneLine()
+        {
+            var module = new ModuleOutput();
+            var lines = new System.Collections.Generic.List<string>();
+            module.DataReceived = (s, line, data) => lines.Add(line);
+            module.Feed(new string('x', 4096));
+            module.Feed("OK\r\n");
+            Assert.Equal(new[] { new string('x', 4096), "OK\r\n" }, lines);
+        }
     }
 }
