@@ -32,6 +32,17 @@ namespace DetectionSystem.Tests
             Assert.Equal(0, PfmRecordTool.VerificationTopThreeFvcBest(third, trials));
         }
 
+        [Fact]
+        public void BestTrialWithoutFev1perIsStillPicked()
+        {
+            var trial = Trial(300, 400, 800);
+            trial.Fev1per = null;
+            var trials = new List<FvcPfmRecordAPIModel> { trial };
+
+            Assert.Equal("800", PfmRecordTool.GetFvcOptimunPfm(trials).Pef);
+            Assert.Equal("800", BasicModule.Investigation.InvestigationRecordBLL.GetFvcOptimunPfm(trials).Pef);
+        }
+
         [Theory]
         [InlineData(40, new[] { 300, 290, 280 }, "A")]
         [InlineData(40, new[] { 300, 285 }, "B")]
