@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # Stand-in (stubs/devices) for the BLE dongle on a serial port with a PF-280 spirometer in range.
-# It answers the dongle commands of 005_BleController (handshake, discovery, connect, GATT service
-# and characteristic discovery, writes, notifications) and plays the PF-280 of 009_PfmController
+# It answers the dongle commands of BleController (handshake, discovery, connect, GATT service
+# and characteristic discovery, writes, notifications) and plays the PF-280 of PfmController
 # over that GATT link for every PF-280 of the data file (one connection handle each): device info
 # and state, its requests for time, user info and predicted values, and on each SIGUSR1 (the
 # operator blowing a trial) the next result record of every connected PF-280 with its curves.

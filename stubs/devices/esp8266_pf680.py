@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 # Stand-in (stubs/devices) for the ESP8266 Wi-Fi module (AT firmware) with a PF-680 spirometer
-# joined to its access point. It answers the AT dialogue that 004_EspController and
-# 011_Pfm680Driver send over the serial port, and plays the PF-680 over the module's UDP and TCP
+# joined to its access point. It answers the AT dialogue that EspController and
+# Pfm680Driver send over the serial port, and plays the PF-680 over the module's UDP and TCP
 # links: search and connect, device info and state, FVC/VC/MVV tests with their curves,
 # calibration, environment parameters, stored records (data sync) and its requests for patient,
 # predicted values and time. Values and curves come from the data file. Not part of the program.

@@ -4,7 +4,7 @@ using Race = DetectionSystem.GLI2012PredicatedPfmTool.Race;
 namespace DetectionSystem.Tests
 {
     // Needs the published spline tables beside the test assembly as Data/XML/<standard>/*.xml
-    // (copied by 003_DetectionSystem/Directory.Build.targets from ../shared/data/predicted).
+    // (copied by DetectionSystem/Directory.Build.targets from ../shared/data/predicted).
     public class PredictedValuesTests
     {
         [Fact]
