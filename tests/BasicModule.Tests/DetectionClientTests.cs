@@ -141,6 +141,12 @@ namespace BasicModule.Tests
             Assert.Equal("380", read.Fvc);
             Assert.Equal(400, stored.PredictedPfmRecord.Fvc);
 
+            // A new ethnicity recomputes the open sheet's predicted values for that ethnicity.
+            GlobalAttributes.MethodClassDict["predicated"] = new Pfm680ImportTests.Predictor();
+            patient.Ethnicity = 3;
+            Answer.Of(cb => Client.EditPatientRecord(patient, cb)).Correct();
+            Assert.Equal(3, RepositoryContainer.GetRepository<IPredictedPfmRepository>().GetPredictedPfmByInspectionSheetId(sheet.Id).Fvc);
+
             // The advanced search's range covers whole days: both ends picked today, with the clock
             // time the date picker carries (here its last second), find the sheet.
             long today = Tool.ToolManager.ConvertToTimeStamp(DateTime.Today.AddDays(1).AddSeconds(-1));

@@ -17,7 +17,7 @@ namespace BasicModule.Tests
         {
             public PredictedPfm GetModelPredictedPfm(int sex, int age, double height, double weight, string patientId, int type, int ethnicity)
             {
-                return new PredictedPfm { PatientId = int.Parse(patientId) };
+                return new PredictedPfm { PatientId = int.Parse(patientId), Fvc = ethnicity };
             }
         }
 
