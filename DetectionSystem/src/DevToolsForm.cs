@@ -13,12 +13,12 @@ using Tool;
 
 namespace DetectionSystem
 {
-    public partial class Form5 : Form
+    public partial class DevToolsForm : Form
     {
-        public Form5()
+        public DevToolsForm()
         {
             InitializeComponent();
-            this.SizeChanged += Form5_SizeChanged;
+            this.SizeChanged += DevToolsForm_SizeChanged;
             // Matching the text colour to the background hides typed characters. The focus lets
             // KeyDown reach this box as soon as the form opens.
             daTextBox1.Select();
@@ -34,7 +34,7 @@ namespace DetectionSystem
 
         }
 
-        private void Form5_SizeChanged(object sender, EventArgs e)
+        private void DevToolsForm_SizeChanged(object sender, EventArgs e)
         {
         }
 
@@ -77,7 +77,7 @@ namespace DetectionSystem
             return System.Web.HttpUtility.UrlDecode(url);
         }
 
-        private void Form5_Paint(object sender, PaintEventArgs e)
+        private void DevToolsForm_Paint(object sender, PaintEventArgs e)
         {
         }
 

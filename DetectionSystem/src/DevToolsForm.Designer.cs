@@ -1,6 +1,6 @@
 namespace DetectionSystem
 {
-    partial class Form5
+    partial class DevToolsForm
     {
         /// <summary>
         /// 必需的设计器变量。
@@ -157,16 +157,16 @@ namespace DetectionSystem
             this.button4.UseVisualStyleBackColor = true;
             this.button4.Click += new System.EventHandler(this.button4_Click);
             // 
-            // Form5
+            // DevToolsForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(743, 650);
             this.Controls.Add(this.pl_curve);
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Name = "Form5";
+            this.Name = "DevToolsForm";
             this.Text = "Form5";
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.Form5_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.DevToolsForm_Paint);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.panelEx1.ResumeLayout(false);
