@@ -29,42 +29,42 @@ namespace DetectionSystem
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.button1 = new System.Windows.Forms.Button();
-            this.daTextBox1 = new DetectionSystem.Control.DATextBox();
+            this.btn_drawSample = new System.Windows.Forms.Button();
+            this.tb_hiddenKeys = new DetectionSystem.Control.DATextBox();
             this.richTextBox1 = new System.Windows.Forms.RichTextBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.panelEx1 = new DetectionSystem.Views.Vendor.Control.PanelEx(this.components);
-            this.button3 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btn_importExcelToResx = new System.Windows.Forms.Button();
+            this.btn_exportResxToExcel = new System.Windows.Forms.Button();
             this.pl_curve = new System.Windows.Forms.Panel();
-            this.button4 = new System.Windows.Forms.Button();
+            this.btn_replaceHtmlText = new System.Windows.Forms.Button();
             this.tableLayoutPanel1.SuspendLayout();
             this.panelEx1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // button1
+            // btn_drawSample
             // 
-            this.button1.Location = new System.Drawing.Point(3, 3);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(111, 44);
-            this.button1.TabIndex = 0;
-            this.button1.Text = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btn_drawSample.Location = new System.Drawing.Point(3, 3);
+            this.btn_drawSample.Name = "btn_drawSample";
+            this.btn_drawSample.Size = new System.Drawing.Size(111, 44);
+            this.btn_drawSample.TabIndex = 0;
+            this.btn_drawSample.Text = "button1";
+            this.btn_drawSample.UseVisualStyleBackColor = true;
+            this.btn_drawSample.Click += new System.EventHandler(this.btn_drawSample_Click);
             // 
-            // daTextBox1
+            // tb_hiddenKeys
             // 
-            this.daTextBox1.Font = new System.Drawing.Font("宋体", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.daTextBox1.ForeColor = System.Drawing.Color.White;
-            this.daTextBox1.Location = new System.Drawing.Point(3, 319);
-            this.daTextBox1.Multiline = true;
-            this.daTextBox1.Name = "daTextBox1";
-            this.daTextBox1.Placeholder = null;
-            this.daTextBox1.SecureTextEntry = false;
-            this.daTextBox1.Size = new System.Drawing.Size(111, 15);
-            this.daTextBox1.TabIndex = 1;
-            this.daTextBox1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.daTextBox1_KeyDown);
+            this.tb_hiddenKeys.Font = new System.Drawing.Font("宋体", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.tb_hiddenKeys.ForeColor = System.Drawing.Color.White;
+            this.tb_hiddenKeys.Location = new System.Drawing.Point(3, 319);
+            this.tb_hiddenKeys.Multiline = true;
+            this.tb_hiddenKeys.Name = "tb_hiddenKeys";
+            this.tb_hiddenKeys.Placeholder = null;
+            this.tb_hiddenKeys.SecureTextEntry = false;
+            this.tb_hiddenKeys.Size = new System.Drawing.Size(111, 15);
+            this.tb_hiddenKeys.TabIndex = 1;
+            this.tb_hiddenKeys.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_hiddenKeys_KeyDown);
             // 
             // richTextBox1
             // 
@@ -80,8 +80,8 @@ namespace DetectionSystem
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tableLayoutPanel1.Controls.Add(this.panel1, 1, 1);
-            this.tableLayoutPanel1.Controls.Add(this.button1, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.daTextBox1, 0, 2);
+            this.tableLayoutPanel1.Controls.Add(this.btn_drawSample, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.tb_hiddenKeys, 0, 2);
             this.tableLayoutPanel1.Controls.Add(this.richTextBox1, 1, 2);
             this.tableLayoutPanel1.Controls.Add(this.panelEx1, 0, 1);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -109,34 +109,34 @@ namespace DetectionSystem
             // 
             this.panelEx1.BorderColor = System.Drawing.Color.Black;
             this.panelEx1.BorderSize = 1;
-            this.panelEx1.Controls.Add(this.button4);
-            this.panelEx1.Controls.Add(this.button3);
-            this.panelEx1.Controls.Add(this.button2);
+            this.panelEx1.Controls.Add(this.btn_replaceHtmlText);
+            this.panelEx1.Controls.Add(this.btn_importExcelToResx);
+            this.panelEx1.Controls.Add(this.btn_exportResxToExcel);
             this.panelEx1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelEx1.Location = new System.Drawing.Point(3, 161);
             this.panelEx1.Name = "panelEx1";
             this.panelEx1.Size = new System.Drawing.Size(365, 152);
             this.panelEx1.TabIndex = 8;
             // 
-            // button3
+            // btn_importExcelToResx
             // 
-            this.button3.Location = new System.Drawing.Point(3, 72);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(143, 44);
-            this.button3.TabIndex = 8;
-            this.button3.Text = "excel转成资源文件";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.btn_importExcelToResx.Location = new System.Drawing.Point(3, 72);
+            this.btn_importExcelToResx.Name = "btn_importExcelToResx";
+            this.btn_importExcelToResx.Size = new System.Drawing.Size(143, 44);
+            this.btn_importExcelToResx.TabIndex = 8;
+            this.btn_importExcelToResx.Text = "excel转成资源文件";
+            this.btn_importExcelToResx.UseVisualStyleBackColor = true;
+            this.btn_importExcelToResx.Click += new System.EventHandler(this.btn_importExcelToResx_Click);
             // 
-            // button2
+            // btn_exportResxToExcel
             // 
-            this.button2.Location = new System.Drawing.Point(3, 3);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(143, 44);
-            this.button2.TabIndex = 7;
-            this.button2.Text = "资源文件转出excel";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btn_exportResxToExcel.Location = new System.Drawing.Point(3, 3);
+            this.btn_exportResxToExcel.Name = "btn_exportResxToExcel";
+            this.btn_exportResxToExcel.Size = new System.Drawing.Size(143, 44);
+            this.btn_exportResxToExcel.TabIndex = 7;
+            this.btn_exportResxToExcel.Text = "资源文件转出excel";
+            this.btn_exportResxToExcel.UseVisualStyleBackColor = true;
+            this.btn_exportResxToExcel.Click += new System.EventHandler(this.btn_exportResxToExcel_Click);
             // 
             // pl_curve
             // 
@@ -147,15 +147,15 @@ namespace DetectionSystem
             this.pl_curve.Size = new System.Drawing.Size(743, 313);
             this.pl_curve.TabIndex = 5;
             // 
-            // button4
+            // btn_replaceHtmlText
             // 
-            this.button4.Location = new System.Drawing.Point(174, 4);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(143, 43);
-            this.button4.TabIndex = 9;
-            this.button4.Text = "批量替换html中的中文";
-            this.button4.UseVisualStyleBackColor = true;
-            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.btn_replaceHtmlText.Location = new System.Drawing.Point(174, 4);
+            this.btn_replaceHtmlText.Name = "btn_replaceHtmlText";
+            this.btn_replaceHtmlText.Size = new System.Drawing.Size(143, 43);
+            this.btn_replaceHtmlText.TabIndex = 9;
+            this.btn_replaceHtmlText.Text = "批量替换html中的中文";
+            this.btn_replaceHtmlText.UseVisualStyleBackColor = true;
+            this.btn_replaceHtmlText.Click += new System.EventHandler(this.btn_replaceHtmlText_Click);
             // 
             // DevToolsForm
             // 
@@ -176,16 +176,16 @@ namespace DetectionSystem
 
         #endregion
 
-        private Views.LungFuncation.Controls.SymmetryCurveChartView view1;
-        private System.Windows.Forms.Button button1;
-        private Control.DATextBox daTextBox1;
+        private Views.LungFuncation.Controls.SymmetryCurveChartView sampleChart;
+        private System.Windows.Forms.Button btn_drawSample;
+        private Control.DATextBox tb_hiddenKeys;
         private System.Windows.Forms.RichTextBox richTextBox1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.Panel pl_curve;
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button btn_exportResxToExcel;
         private Views.Vendor.Control.PanelEx panelEx1;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button btn_importExcelToResx;
+        private System.Windows.Forms.Button btn_replaceHtmlText;
     }
 }

@@ -21,16 +21,16 @@ namespace DetectionSystem
             this.SizeChanged += DevToolsForm_SizeChanged;
             // Matching the text colour to the background hides typed characters. The focus lets
             // KeyDown reach this box as soon as the form opens.
-            daTextBox1.Select();
-            daTextBox1.BackColor = CommonColor.LineColorWithLightGray;
-            daTextBox1.ForeColor = daTextBox1.BackColor;
-            // The chart has to exist before button1_Click runs, because that handler writes
-            // view1's Config and Curves.
-            view1 = new SymmetryCurveChartView(1, true, 2, 1, 1);
-            view1.Dock = DockStyle.Fill;
-            pl_curve.Controls.Add(view1);
+            tb_hiddenKeys.Select();
+            tb_hiddenKeys.BackColor = CommonColor.LineColorWithLightGray;
+            tb_hiddenKeys.ForeColor = tb_hiddenKeys.BackColor;
+            // The chart has to exist before btn_drawSample_Click runs, because that handler writes
+            // sampleChart's Config and Curves.
+            sampleChart = new SymmetryCurveChartView(1, true, 2, 1, 1);
+            sampleChart.Dock = DockStyle.Fill;
+            pl_curve.Controls.Add(sampleChart);
             // Builds the sample chart during construction so it shows without pressing the button.
-            button1_Click(null, null);
+            btn_drawSample_Click(null, null);
 
         }
 
@@ -38,7 +38,7 @@ namespace DetectionSystem
         {
         }
 
-        private void daTextBox1_KeyDown(object sender, KeyEventArgs e)
+        private void tb_hiddenKeys_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
@@ -81,7 +81,7 @@ namespace DetectionSystem
         {
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_drawSample_Click(object sender, EventArgs e)
         {
             CurveConfig config = new CurveConfig();
             config.ColorTitle = CommonColor.TextColorWithBreathDarkGray;
@@ -112,9 +112,9 @@ namespace DetectionSystem
             config.YAxisRange = yRange;
             yRange.MinValue = -6f;
             yRange.MaxValue = 6f;
-            view1.DefultMaxY = 10;
-            view1.DefultMinY = -10;
-            view1.Config = config;
+            sampleChart.DefultMaxY = 10;
+            sampleChart.DefultMinY = -10;
+            sampleChart.Config = config;
 
             string s = "[0,-106,-150,-186,-220,-257,-280,-312,-333,-357,-374,-395,-412,-425,-434,-444,-461,-476,-487,-497,-507,-517,-526,-535,-543,-547,-562,-573,-581,-585,-594,-601,-608,-616,-625,-635,-645,-653,-660,-657,-667,-675,-684,-684,-692,-694,-691,-694,-697,-700,-696,-695,-691,-690,-692,-689,-688,-684,-683,-682,-675,-670,-670,-669,-671,-675,-676,-678,-678,-679,-679,-677,-679,-678,-675,-669,-668,-664,-657,-649,-645,-640,-641,-636,-628,-610,-595,-589,-574,-569,-559,-549,-540,-528,-520,-507,-503,-492,-480,-464,-453,-446,-434,-418,-399,-384,-364,-346,-327,-310,-300,-294,-283,-275,-262,-246,-232,-222,-217,-216,-219,-224,-232,-239,-244,-245,-227,-79,68,88,131,165,186,211,234,253,285,308,325,351,361,378,401,415,430,444,463,480,486,510,511,536,548,555,581,590,600,606,621,623,643,661,685,698,700,701,723,741,750,761,773,781,810,810,816,814,828,836,853,860,848,850,851,841,830,828,830,828,810,800,791,798,811,806,791,788,783,775,766,766,776,775,765,741,741,735,735,731,728,705,688,685,678,666,653,635,628,621,601,586,580,570,546,533,520,505,490,466,451,436,416,400,366,345,316,300,285,263,240,225,205,183,168,158,150,145,130,66,11,0]";
             List<int> input = Enumerable.ToList<int>(ToolManager.JsonToIntList(s));
@@ -273,12 +273,12 @@ namespace DetectionSystem
                         }
                         customs.Add(config1);
                     }
-                    view1.CustomizeCurveConfigs = customs.ToArray();
+                    sampleChart.CustomizeCurveConfigs = customs.ToArray();
                 }
 
                 lst.Add(curve);
             }
-            view1.Curves = lst.ToArray();
+            sampleChart.Curves = lst.ToArray();
         }
 
         private void panel1_Paint(object sender, PaintEventArgs e)
@@ -287,7 +287,7 @@ namespace DetectionSystem
             e.Graphics.DrawEllipse(pen, 0, 0, 20, 20);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btn_exportResxToExcel_Click(object sender, EventArgs e)
         {
             string path = "D:\\cs_pmes\\DetectionSystem\\DetectionSystem\\Resources\\Resource.zh-CN.resx";
             XmlDocument doc = new XmlDocument();
@@ -324,7 +324,7 @@ namespace DetectionSystem
                 row[1] = xmlData.ChildNodes[1].InnerText;
                 tableData.Rows.Add(row);
             }
-            // The sheet name and column titles are the layout that button3_Click reads back by
+            // The sheet name and column titles are the layout that btn_importExcelToResx_Click reads back by
             // column index.
             tableData.TableName = "sheet1";
             ds.Tables.Add(tableData);
@@ -334,7 +334,7 @@ namespace DetectionSystem
             Console.WriteLine("================================end====================================");
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btn_importExcelToResx_Click(object sender, EventArgs e)
         {
             string path = "E:\\桌面\\资源文件\\test.xls";
             string tablerxx = "E:\\桌面\\资源文件\\base.resx";
@@ -362,7 +362,7 @@ namespace DetectionSystem
             Console.WriteLine(fileStr);
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void btn_replaceHtmlText_Click(object sender, EventArgs e)
         {
             string path = "D:\\cs_pmes\\DetectionSystem\\DetectionSystem\\bin\\x86\\Release\\Page";
             string path2 = "E:\\桌面\\资源文件\\肺筛报告中文字段.xls";
