@@ -7,9 +7,9 @@ using static Tool.ToolManager;
 
 namespace DetectionSystem.TestForm
 {
-    public partial class Form7 : Form
+    public partial class PredictedValueTestForm : Form
     {
-        public Form7()
+        public PredictedValueTestForm()
         {
             InitializeComponent();
         }

@@ -1,6 +1,6 @@
 namespace DetectionSystem.TestForm
 {
-    partial class Form7
+    partial class PredictedValueTestForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -219,14 +219,14 @@ namespace DetectionSystem.TestForm
             this.daLabel1.Text = "性别(0男；1女)：";
             this.daLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // Form7
+            // PredictedValueTestForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(622, 664);
             this.Controls.Add(this.tb_data);
             this.Controls.Add(this.panelEx1);
-            this.Name = "Form7";
+            this.Name = "PredictedValueTestForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Form7";
             this.panelEx1.ResumeLayout(false);
