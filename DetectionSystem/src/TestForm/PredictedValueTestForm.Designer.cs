@@ -18,11 +18,11 @@ namespace DetectionSystem.TestForm
             this.components = new System.ComponentModel.Container();
             this.tb_data = new System.Windows.Forms.RichTextBox();
             this.panelEx1 = new DetectionSystem.Views.Vendor.Control.PanelEx(this.components);
-            this.daButton1 = new OtherSystem.DAButton();
+            this.btn_generate = new OtherSystem.DAButton();
             this.dt_brith = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
             this.daLabel6 = new DetectionSystem.Control.DALabel();
-            this.tb_width = new DetectionSystem.Control.DATextBox();
-            this.tb_en = new DetectionSystem.Control.DATextBox();
+            this.tb_weight = new DetectionSystem.Control.DATextBox();
+            this.tb_ethnicity = new DetectionSystem.Control.DATextBox();
             this.tb_height = new DetectionSystem.Control.DATextBox();
             this.tb_sex = new DetectionSystem.Control.DATextBox();
             this.daLabel5 = new DetectionSystem.Control.DALabel();
@@ -47,11 +47,11 @@ namespace DetectionSystem.TestForm
             // 
             this.panelEx1.BorderColor = System.Drawing.Color.Black;
             this.panelEx1.BorderSize = 1;
-            this.panelEx1.Controls.Add(this.daButton1);
+            this.panelEx1.Controls.Add(this.btn_generate);
             this.panelEx1.Controls.Add(this.dt_brith);
             this.panelEx1.Controls.Add(this.daLabel6);
-            this.panelEx1.Controls.Add(this.tb_width);
-            this.panelEx1.Controls.Add(this.tb_en);
+            this.panelEx1.Controls.Add(this.tb_weight);
+            this.panelEx1.Controls.Add(this.tb_ethnicity);
             this.panelEx1.Controls.Add(this.tb_height);
             this.panelEx1.Controls.Add(this.tb_sex);
             this.panelEx1.Controls.Add(this.daLabel5);
@@ -65,20 +65,20 @@ namespace DetectionSystem.TestForm
             this.panelEx1.Size = new System.Drawing.Size(622, 222);
             this.panelEx1.TabIndex = 13;
             // 
-            // daButton1
+            // btn_generate
             // 
-            this.daButton1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(4)))), ((int)(((byte)(143)))), ((int)(((byte)(255)))));
-            this.daButton1.FlatAppearance.BorderSize = 0;
-            this.daButton1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.daButton1.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.daButton1.ForeColor = System.Drawing.Color.White;
-            this.daButton1.Location = new System.Drawing.Point(469, 141);
-            this.daButton1.Name = "daButton1";
-            this.daButton1.Size = new System.Drawing.Size(88, 30);
-            this.daButton1.TabIndex = 24;
-            this.daButton1.Text = "生成";
-            this.daButton1.UseVisualStyleBackColor = false;
-            this.daButton1.Click += new System.EventHandler(this.daButton1_Click);
+            this.btn_generate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(4)))), ((int)(((byte)(143)))), ((int)(((byte)(255)))));
+            this.btn_generate.FlatAppearance.BorderSize = 0;
+            this.btn_generate.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btn_generate.Font = new System.Drawing.Font("宋体", 10.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.btn_generate.ForeColor = System.Drawing.Color.White;
+            this.btn_generate.Location = new System.Drawing.Point(469, 141);
+            this.btn_generate.Name = "btn_generate";
+            this.btn_generate.Size = new System.Drawing.Size(88, 30);
+            this.btn_generate.TabIndex = 24;
+            this.btn_generate.Text = "生成";
+            this.btn_generate.UseVisualStyleBackColor = false;
+            this.btn_generate.Click += new System.EventHandler(this.btn_generate_Click);
             // 
             // dt_brith
             // 
@@ -120,27 +120,27 @@ namespace DetectionSystem.TestForm
             this.daLabel6.Text = "1 Caucasians; 2 Afr.Am.; 3 N East Asia; 4 S East Asia; 5 Other/mixed;";
             this.daLabel6.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // tb_width
+            // tb_weight
             // 
-            this.tb_width.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.tb_width.Location = new System.Drawing.Point(165, 123);
-            this.tb_width.Multiline = true;
-            this.tb_width.Name = "tb_width";
-            this.tb_width.Placeholder = null;
-            this.tb_width.SecureTextEntry = false;
-            this.tb_width.Size = new System.Drawing.Size(100, 21);
-            this.tb_width.TabIndex = 4;
+            this.tb_weight.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.tb_weight.Location = new System.Drawing.Point(165, 123);
+            this.tb_weight.Multiline = true;
+            this.tb_weight.Name = "tb_weight";
+            this.tb_weight.Placeholder = null;
+            this.tb_weight.SecureTextEntry = false;
+            this.tb_weight.Size = new System.Drawing.Size(100, 21);
+            this.tb_weight.TabIndex = 4;
             // 
-            // tb_en
+            // tb_ethnicity
             // 
-            this.tb_en.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.tb_en.Location = new System.Drawing.Point(165, 152);
-            this.tb_en.Multiline = true;
-            this.tb_en.Name = "tb_en";
-            this.tb_en.Placeholder = null;
-            this.tb_en.SecureTextEntry = false;
-            this.tb_en.Size = new System.Drawing.Size(100, 21);
-            this.tb_en.TabIndex = 5;
+            this.tb_ethnicity.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.tb_ethnicity.Location = new System.Drawing.Point(165, 152);
+            this.tb_ethnicity.Multiline = true;
+            this.tb_ethnicity.Name = "tb_ethnicity";
+            this.tb_ethnicity.Placeholder = null;
+            this.tb_ethnicity.SecureTextEntry = false;
+            this.tb_ethnicity.Size = new System.Drawing.Size(100, 21);
+            this.tb_ethnicity.TabIndex = 5;
             // 
             // tb_height
             // 
@@ -237,11 +237,11 @@ namespace DetectionSystem.TestForm
 
         private System.Windows.Forms.RichTextBox tb_data;
         private DetectionSystem.Views.Vendor.Control.PanelEx panelEx1;
-        private OtherSystem.DAButton daButton1;
+        private OtherSystem.DAButton btn_generate;
         private DevComponents.Editors.DateTimeAdv.DateTimeInput dt_brith;
         private DetectionSystem.Control.DALabel daLabel6;
-        private DetectionSystem.Control.DATextBox tb_width;
-        private DetectionSystem.Control.DATextBox tb_en;
+        private DetectionSystem.Control.DATextBox tb_weight;
+        private DetectionSystem.Control.DATextBox tb_ethnicity;
         private DetectionSystem.Control.DATextBox tb_height;
         private DetectionSystem.Control.DATextBox tb_sex;
         private DetectionSystem.Control.DALabel daLabel5;

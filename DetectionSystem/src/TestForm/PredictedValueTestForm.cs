@@ -14,7 +14,7 @@ namespace DetectionSystem.TestForm
             InitializeComponent();
         }
 
-        private void daButton1_Click(object sender, EventArgs e)
+        private void btn_generate_Click(object sender, EventArgs e)
         {
             int age = ToolManager.GetMoreAccurateAge(ConvertToTimeStamp(dt_brith.Value).ToString());
             
@@ -24,7 +24,7 @@ namespace DetectionSystem.TestForm
                 return;
             }
             // Ethnic codes are 1 to 5, as listed on the form.
-            if (int.TryParse(tb_en.Text.Trim(), out int en) == false)
+            if (int.TryParse(tb_ethnicity.Text.Trim(), out int en) == false)
             {
                 MessageBox.Show("人种有误");
                 return;
@@ -34,7 +34,7 @@ namespace DetectionSystem.TestForm
                 MessageBox.Show("身高有误");
                 return;
             }
-            if (double.TryParse(tb_width.Text.Trim(), out double weight) == false)
+            if (double.TryParse(tb_weight.Text.Trim(), out double weight) == false)
             {
                 MessageBox.Show("体重有误");
                 return;
