@@ -567,21 +567,21 @@ namespace DetectionSystem.Views.Home
             lightGrayPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
             lightGrayPen.DashPattern = new float[] { 5, 5 };
 
-            // p10LenghtX holds 3% of the span and p3LenghtX holds 10%, which is 15.96 px and 53.2
+            // The 3% and 10% offsets of the span are 15.96 px and 53.2
             // px at rate 2. The ±3% lines are always drawn, and the ±10% lines only when show10Per
             // is set.
-            double p10LenghtX = (lengtX - offW) * 0.03;
-            double p3LenghtX = (lengtX - offW) * 0.10;
+            double p3LengthX = (lengtX - offW) * 0.03;
+            double p10LengthX = (lengtX - offW) * 0.10;
             gp.DrawLine(lightGrayPen, new Point(lengtX, (int)(size0.Height * 0.5)), new Point(lengtX, xy));
-            gp.DrawLine(lightGrayPen, new Point((int)(lengtX + p10LenghtX), (int)(size0.Height * 0.5)), new Point((int)(lengtX + p10LenghtX), xy));
-            gp.DrawLine(lightGrayPen, new Point((int)(lengtX - p10LenghtX), (int)(size0.Height * 0.5)), new Point((int)(lengtX - p10LenghtX), xy));
+            gp.DrawLine(lightGrayPen, new Point((int)(lengtX + p3LengthX), (int)(size0.Height * 0.5)), new Point((int)(lengtX + p3LengthX), xy));
+            gp.DrawLine(lightGrayPen, new Point((int)(lengtX - p3LengthX), (int)(size0.Height * 0.5)), new Point((int)(lengtX - p3LengthX), xy));
             gp.DrawString(ResourceCulture.GetString("ccFormExpirationTitle"), font, blackPen.Brush, new PointF(0, 0));
             gp.DrawString("3.00L", titleFont, blackPen.Brush, new PointF((float)(int)(286 * _rate), 0));
 
             if (show10Per)
             {
-                gp.DrawLine(lightGrayPen, new Point((int)(lengtX + p3LenghtX), (int)(size0.Height * 0.5)), new Point((int)(lengtX + p3LenghtX), xy));
-                gp.DrawLine(lightGrayPen, new Point((int)(lengtX - p3LenghtX), (int)(size0.Height * 0.5)), new Point((int)(lengtX - p3LenghtX), xy));
+                gp.DrawLine(lightGrayPen, new Point((int)(lengtX + p10LengthX), (int)(size0.Height * 0.5)), new Point((int)(lengtX + p10LengthX), xy));
+                gp.DrawLine(lightGrayPen, new Point((int)(lengtX - p10LengthX), (int)(size0.Height * 0.5)), new Point((int)(lengtX - p10LengthX), xy));
                 gp.DrawString("-10%", titleFont, blackPen.Brush, new PointF((float)(int)(252 * _rate), 0));
                 gp.DrawString("+10%", titleFont, blackPen.Brush, new PointF((float)(int)(326 * _rate), 0));
             }
