@@ -1664,7 +1664,7 @@ namespace DetectionSystem
         /// 给健康参数仪配置基本信息
         /// </summary>
         /// <param name="device">设备</param>
-        public static void SetHealthInfo1Device(PatientAPIModel patient,PfmDevice device) {
+        public static void SetPf280HealthInfo(PatientAPIModel patient,PfmDevice device) {
             
             double temp;
             // Nothing is sent unless both height and weight parse as numbers.
@@ -1718,7 +1718,7 @@ namespace DetectionSystem
             device.PredictedValue = predictedValue;
         }
 
-        public static void SetHealthInfo1Device(PatientAPIModel patient) {
+        public static void SetPf280HealthInfo(PatientAPIModel patient) {
             // With no connected device this does nothing.
             if (BtDeviceClient.GetInstance().CurrentEquipment == null)
             {
@@ -1729,13 +1729,13 @@ namespace DetectionSystem
             {
                 return;
             }
-            SetHealthInfo1Device(patient,device);
+            SetPf280HealthInfo(patient,device);
         }
 
         /// <summary>
         /// 给设备680配置健康参数
         /// </summary>
-        public static void SetHealthInfo2Device(InspectionSheetAPIModel sheet) {
+        public static void SetPf680HealthInfo(InspectionSheetAPIModel sheet) {
             Pfm680Device device = Pfm680DeviceListenter.GetInstance().Device;
             double temp;
             if (device != null && sheet!=null

@@ -795,7 +795,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 patient.Weight = inspectionSheet.Weight;
                 patient.Sex = inspectionSheet.Sex;
                 patient.Id = inspectionSheet.PatientId;
-                PfmRecordTool.SetHealthInfo1Device(patient, device);
+                PfmRecordTool.SetPf280HealthInfo(patient, device);
             }
         }
         #endregion

@@ -297,7 +297,7 @@ namespace DetectionSystem.Views.Home
                 // The edited patient is sent to the server first and then written to the device.
                 // The server response is not used here.
                 DetectionClient.GetInstance().EditPatientRecord(CurrentPatient, new ResponseLister());
-                PfmRecordTool.SetHealthInfo1Device(CurrentPatient);
+                PfmRecordTool.SetPf280HealthInfo(CurrentPatient);
             }
         }
 
@@ -325,7 +325,7 @@ namespace DetectionSystem.Views.Home
             {
                 if (CurrentNavType == NavButton.NavLabelType.NavLabelTypeInspection)
                 {
-                    PfmRecordTool.SetHealthInfo1Device(patient);
+                    PfmRecordTool.SetPf280HealthInfo(patient);
                     OnLabelClick(CurrentNavType);
                 }
                 else if (currentScreeenForm != null)

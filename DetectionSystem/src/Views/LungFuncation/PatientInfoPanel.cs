@@ -1030,8 +1030,8 @@ namespace DetectionSystem.Views.LungFuncation
                 
                 // Pushes health info to both device kinds: the sheet for one, the patient for the
                 // other.
-                PfmRecordTool.SetHealthInfo2Device(inspectionSheet);
-                PfmRecordTool.SetHealthInfo1Device(patient);
+                PfmRecordTool.SetPf680HealthInfo(inspectionSheet);
+                PfmRecordTool.SetPf280HealthInfo(patient);
 
                 ResponseLister lister = new ResponseLister();
                 lister.ResponseSuccess = EditInspectionSheetHeightAndWeightSuccess;
@@ -1733,7 +1733,7 @@ namespace DetectionSystem.Views.LungFuncation
             patient.Height = Math.Round(height, 1, MidpointRounding.AwayFromZero).ToString();
             patient.Weight = Math.Round(weight, 1, MidpointRounding.AwayFromZero).ToString();
 
-            PfmRecordTool.SetHealthInfo1Device(patient);
+            PfmRecordTool.SetPf280HealthInfo(patient);
 
             NotificationCenter.GetInstance().AddNotification("EditHeightWeight", height, weight);
 
@@ -1814,7 +1814,7 @@ namespace DetectionSystem.Views.LungFuncation
             LoadingForm.Close();
             InspectionSheetAPIModel model = BasicModule.DetectionClient.GetInstance().GetCurrentInvestigationRecordAPIModel(patient.Id);
             InspectionSheet = model;
-            PfmRecordTool.SetHealthInfo2Device(model);
+            PfmRecordTool.SetPf680HealthInfo(model);
             if (EditInspectionSheet != null)
             {
                 EditInspectionSheet(model);

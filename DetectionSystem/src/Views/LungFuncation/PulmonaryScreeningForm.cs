@@ -1215,7 +1215,7 @@ namespace DetectionSystem.Views.LungFuncation
                     {
                         this.InitCurve();
                     }
-                    PfmRecordTool.SetHealthInfo2Device(this.inspectionSheet);
+                    PfmRecordTool.SetPf680HealthInfo(this.inspectionSheet);
                 }
             }
         }
@@ -1599,7 +1599,7 @@ namespace DetectionSystem.Views.LungFuncation
             // recomputed and saved before its data goes to the device.
             if (model == null)
             {
-                PfmRecordTool.SetHealthInfo1Device(this.patient);
+                PfmRecordTool.SetPf280HealthInfo(this.patient);
             }
             else if (model.ApplyStatus == 3 || model.ApplyStatus == 4 || model.SheetStatus == (int)FunctionSheetRecordStatus.SheetStatusNoEdit)
             {
@@ -1627,8 +1627,8 @@ namespace DetectionSystem.Views.LungFuncation
                 BasicModule.DetectionClient.GetInstance().EditPredicatedPfm(predictedPfm, new ResponseLister());
                 model.PredictedPfmRecord = predictedPfm;
 
-                PfmRecordTool.SetHealthInfo1Device(func(model));
-                PfmRecordTool.SetHealthInfo2Device(model);
+                PfmRecordTool.SetPf280HealthInfo(func(model));
+                PfmRecordTool.SetPf680HealthInfo(model);
             }
 
 
