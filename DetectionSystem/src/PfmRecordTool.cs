@@ -586,7 +586,7 @@ namespace DetectionSystem
                         });
 
                         //重度阻塞还是轻度阻塞
-                        Func<FvcPfmRecordAPIModel, PredictedPfmAPIModel,string> fef50PerZhangai = new Func<FvcPfmRecordAPIModel,PredictedPfmAPIModel,string>((best,preValue)=>{
+                        Func<FvcPfmRecordAPIModel, PredictedPfmAPIModel,string> fev1SeverityText = new Func<FvcPfmRecordAPIModel,PredictedPfmAPIModel,string>((best,preValue)=>{
                             string temp ="";
                             int out2=0;
                             int a = 0;
@@ -648,12 +648,12 @@ namespace DetectionSystem
                             //FVC和FEV1均减低，则提示存在重度限制型和阻塞型混合通气功能障碍
                             if (compare(vcMaxTemp, Llns.Fvc) < 0 || compare(vcMaxTemp, (pre.Fvc * 0.008).ToString()) < 0)
                             {
-                                str = fef50PerZhangai(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormMixZhangaiTitle");
+                                str = fev1SeverityText(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormMixZhangaiTitle");
                             }
                             else
                             {
                                 //若FVC≥80%预计值,则提示阻塞性通气功能障碍
-                                str = fef50PerZhangai(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormTongqiZhangaiTitle");
+                                str = fev1SeverityText(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormTongqiZhangaiTitle");
                             }
                         }
                         else
@@ -662,7 +662,7 @@ namespace DetectionSystem
                             if (compare(vcMaxTemp, Llns.Fvc) < 0 || compare(vcMaxTemp, (pre.Fvc * 0.008).ToString()) < 0)
                             {
                                 //若FVC＜80%预计值则高度怀疑有限制性通气功能障碍
-                                str = fef50PerZhangai(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormLimitZhangaiTitle");
+                                str = fev1SeverityText(bestPfm, pre) + " " + ResourceCulture.GetString("pulmonaryScreeningFormLimitZhangaiTitle");
 
                             }
                             else
@@ -1673,34 +1673,34 @@ namespace DetectionSystem
                 return;
             }
             /************** 给设备配置健康参数 ***********************************************/
-            UserHealthRecord u_r = new UserHealthRecord();
+            UserHealthRecord healthRecord = new UserHealthRecord();
             int temp2;
             if (int.TryParse(patient.Sex,out temp2))
             {
                 // Sex 0 maps to male and any other number to female. A non-numeric sex defaults to
                 // male.
-                u_r.Sex = int.Parse(patient.Sex)==0?UserHealthRecord.SexEnum.male:UserHealthRecord.SexEnum.female;
+                healthRecord.Sex = int.Parse(patient.Sex)==0?UserHealthRecord.SexEnum.male:UserHealthRecord.SexEnum.female;
             }
             else
             {
-                u_r.Sex = UserHealthRecord.SexEnum.male;
+                healthRecord.Sex = UserHealthRecord.SexEnum.male;
             }
 
             double height = double.Parse(patient.Height);
             double weight = double.Parse(patient.Weight); 
             // Height and weight are rounded to whole units. For example, 172.5 gives 173.
-            u_r.Height = (int)Math.Round(height, 0, MidpointRounding.AwayFromZero);
-            u_r.Weight = (int)Math.Round(weight, 0, MidpointRounding.AwayFromZero);
+            healthRecord.Height = (int)Math.Round(height, 0, MidpointRounding.AwayFromZero);
+            healthRecord.Weight = (int)Math.Round(weight, 0, MidpointRounding.AwayFromZero);
             long temp3;
             if (long.TryParse(patient.Birth, out temp3))
             {
-                u_r.Birth = long.Parse(patient.Birth);
+                healthRecord.Birth = long.Parse(patient.Birth);
             }
             else
             {
-                u_r.Birth = 0;
+                healthRecord.Birth = 0;
             }
-            device.UserHealthRecord = u_r;
+            device.UserHealthRecord = healthRecord;
             /************** 给设备配置预计值 ***********************************************/
             int type = LocalFileManagerTool.ReadFvcPredicatePfmType();
             PfmDataRecord predictedValue = new PfmDataRecord();
