@@ -515,7 +515,7 @@ namespace DetectionSystem
                         }
                         else if (item.Name.EndsWith("Zscore"))
                         {
-                            int? lZres = null;
+                            int? zScore = null;
                             var lTFName = item.Name.Remove(item.Name.Length - "Zscore".Length);
                             var tLlnProperty = item.Name.Remove(item.Name.Length - "Zscore".Length) + "Lln";
 
@@ -556,14 +556,14 @@ namespace DetectionSystem
                                                 // When predicted equals the LLN, 0.005 replaces the
                                                 // zero divisor, so the result is 329000 times the
                                                 // difference.
-                                                lZres = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / (0.005), 0, MidpointRounding.AwayFromZero);
+                                                zScore = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / (0.005), 0, MidpointRounding.AwayFromZero);
                                             }
                                             else
                                             {
                                                 // Example: actual 750, predicted 820 and LLN 723
                                                 // give 1645 × (−70) / (820 − 720) = −1151.5, rounded
                                                 // away from zero to −1152.
-                                                lZres = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / ((double)lDumpValue - lCalValue * 10), 0, MidpointRounding.AwayFromZero);
+                                                zScore = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / ((double)lDumpValue - lCalValue * 10), 0, MidpointRounding.AwayFromZero);
                                             }
                                         }
                                         else
@@ -577,17 +577,17 @@ namespace DetectionSystem
                                             lCalValue = Math.Round((int.Parse(lPredictedLlnValue.ToString())) * 0.01, 2, MidpointRounding.AwayFromZero);
                                             if ((double)lDumpValue - lCalValue * 100 == 0)
                                             {
-                                                lZres = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / (0.005), 0, MidpointRounding.AwayFromZero);
+                                                zScore = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / (0.005), 0, MidpointRounding.AwayFromZero);
                                             }
                                             else
                                             {
-                                                lZres = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / ((double)lDumpValue - lCalValue * 100), 0, MidpointRounding.AwayFromZero);
+                                                zScore = (int)Math.Round((1645 * ((double)lActualValue - (double)lDumpValue)) / ((double)lDumpValue - lCalValue * 100), 0, MidpointRounding.AwayFromZero);
                                             }
                                         }
                                     }
                                 }
                             }
-                            ToolManager.SetModel(item, lZres, lInspectionResult, optimunPfm);
+                            ToolManager.SetModel(item, zScore, lInspectionResult, optimunPfm);
                         }
                     }
                 }
@@ -680,8 +680,8 @@ namespace DetectionSystem
         public FvcPfmRecordAPIModel GetZscorePfm(FvcPfmRecordAPIModel optimunPfm, PredictedPfmAPIModel predicatedPfm,int sex, int age, double height, double weight, int type, int ethnicity)
         {
             // Null inputs or a non-integer Fvc return null.
-            int lLlnVc;
-            if (optimunPfm == null || predicatedPfm == null || !int.TryParse(optimunPfm.Fvc, out lLlnVc))
+            int measuredFvc;
+            if (optimunPfm == null || predicatedPfm == null || !int.TryParse(optimunPfm.Fvc, out measuredFvc))
             {
                 return null;
             }
@@ -689,8 +689,8 @@ namespace DetectionSystem
 
             // This runs before the try block, so a non-integer Fev1per throws to the caller. Both
             // FEV1PER values drop to whole units, so 823 × 0.1 rounds to 82.
-            var lOel = Math.Round(int.Parse(optimunPfm.Fev1per) * 0.1, 0, MidpointRounding.AwayFromZero);
-            var lPel = Math.Round((predicatedPfm.Fev1per) * 0.1, 0, MidpointRounding.AwayFromZero);
+            var measuredFev1Per = Math.Round(int.Parse(optimunPfm.Fev1per) * 0.1, 0, MidpointRounding.AwayFromZero);
+            var predictedFev1Per = Math.Round((predicatedPfm.Fev1per) * 0.1, 0, MidpointRounding.AwayFromZero);
 
             var lZscore = new FvcPfmRecordAPIModel();
             object lEntity = null;
@@ -703,7 +703,7 @@ namespace DetectionSystem
                 double zscore;
                 var lDetailName = "Get" + item.Name.ToUpper() + "LLN";
                 lEntity = GetEntity(type, item.Name.ToUpper(), ethnicity);
-                String lveInString = "";
+                String zScoreText = "";
 
                 if (lEntity != null)
                 {
@@ -735,19 +735,19 @@ namespace DetectionSystem
                                 if (item.Name.ToUpper() == FEV1PERNAME)
                                 {
                                     // The raw equation output is rounded to a whole number and
-                                    // compared directly with lPel.
+                                    // compared directly with predictedFev1Per.
                                     lLLNValue = Math.Round(lLLNValue, 0, MidpointRounding.AwayFromZero);
-                                    if (lPel != 0 && lLLNValue != 0)
+                                    if (predictedFev1Per != 0 && lLLNValue != 0)
                                     {
-                                        if (lPel != lLLNValue)
+                                        if (predictedFev1Per != lLLNValue)
                                         {
-                                            var lResult = 1645 * (lOel - lPel) / (lPel - lLLNValue);
-                                            lveInString = lResult.ToString();
+                                            var lResult = 1645 * (measuredFev1Per - predictedFev1Per) / (predictedFev1Per - lLLNValue);
+                                            zScoreText = lResult.ToString();
                                         }
                                         else
                                         {
-                                            var lResult = 1645 * (lOel - lPel) / (0.005);
-                                            lveInString = lResult.ToString();
+                                            var lResult = 1645 * (measuredFev1Per - predictedFev1Per) / (0.005);
+                                            zScoreText = lResult.ToString();
                                         }
                                     }
                                 }
@@ -772,12 +772,12 @@ namespace DetectionSystem
                                             if (lPedValue != lLLNValue * 100)
                                             {
                                                 var lResult = 1645 * (lActValue - lPedValue) / (lPedValue - lLLNValue * 100);
-                                                lveInString = lResult.ToString();
+                                                zScoreText = lResult.ToString();
                                             }
                                             else
                                             {
                                                 var lResult = 1645 * (lActValue - lPedValue) / (0.005);
-                                                lveInString = lResult.ToString();
+                                                zScoreText = lResult.ToString();
                                             }
                                         }
                                     }
@@ -787,7 +787,7 @@ namespace DetectionSystem
                         }
                     }
                 }
-                return lveInString;
+                return zScoreText;
             };
             try
             {
@@ -835,11 +835,11 @@ namespace DetectionSystem
                                     lLLNValue = Math.Round(lLLNValue, 0, MidpointRounding.AwayFromZero);
                                     // Unlike the fallback, equal predicted and LLN values here
                                     // leave "0" rather than dividing by 0.005.
-                                    if (lPel != lLLNValue)
+                                    if (predictedFev1Per != lLLNValue)
                                     {
                                         if (item.Name.ToUpper() == FEV1PERNAME)
                                         {
-                                            lResult = (1645 * (lOel - lPel) / (lPel - lLLNValue)).ToString();
+                                            lResult = (1645 * (measuredFev1Per - predictedFev1Per) / (predictedFev1Per - lLLNValue)).ToString();
                                         }
                                         else if( item.Name.ToUpper() == FEV1PVCMAX)
                                         {
@@ -849,7 +849,7 @@ namespace DetectionSystem
                                                 // double.Parse throws on non-numeric text, and the
                                                 // catch below then returns null for the whole model.
                                                 var lLiActValue = double.Parse(lActualValue.ToString());
-                                                lResult = (1645 * (lLiActValue - lPel) / (lPel - lLLNValue)).ToString();
+                                                lResult = (1645 * (lLiActValue - predictedFev1Per) / (predictedFev1Per - lLLNValue)).ToString();
                                             }
                                         }
                                     }
