@@ -525,7 +525,7 @@ namespace DetectionSystem.Views.LungFuncation
             string heightStr = heightTextBox.Text.Trim();
             string weidthStr = weidthTextBox.Text.Trim();
             bool isEmpyHeight = string.IsNullOrEmpty(heightStr);
-            bool isEmpyWidth = string.IsNullOrEmpty(weidthStr);
+            bool isWeightEmpty = string.IsNullOrEmpty(weidthStr);
             bool isCheckeds = false;
             List<int> TypeList = new List<int>();
             foreach (object control in pl_content.Controls)
@@ -550,7 +550,7 @@ namespace DetectionSystem.Views.LungFuncation
             }
             double heightValue;
             double weidthValue;
-            if (!isEmpyHeight && !isEmpyWidth && double.TryParse(heightStr, out heightValue) && double.TryParse(weidthStr, out weidthValue))
+            if (!isEmpyHeight && !isWeightEmpty && double.TryParse(heightStr, out heightValue) && double.TryParse(weidthStr, out weidthValue))
             {
                 if (isCheckeds)
                 {
