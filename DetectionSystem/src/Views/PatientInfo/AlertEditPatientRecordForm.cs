@@ -366,18 +366,18 @@ namespace DetectionSystem.Views.PatientInfo
             // alert labels update in a single click. The return conventions differ:
             // JudgmentHeightAndWeight returns true when valid, which is why it is negated, while
             // the others return true when the input is invalid or empty.
-            bool nameFalse = JudgmentName(tb_firstname, true);
-            bool nameFalse2 = JudgmentName(tb_secondname, true);
-            bool idcardFalse = JudgmentIdcard(idCardTextBox, true);
-            bool heightFalse = !JudgmentHeightAndWeight(heightTextBox, true);
-            bool weidhtFalse = !JudgmentHeightAndWeight(weidthTextBox, true);
-            bool sexFalse = JudgmentBaseInfoNull(rbSex, alertSexLabel, true);
+            bool firstNameInvalid = JudgmentName(tb_firstname, true);
+            bool secondNameInvalid = JudgmentName(tb_secondname, true);
+            bool idcardInvalid = JudgmentIdcard(idCardTextBox, true);
+            bool heightInvalid = !JudgmentHeightAndWeight(heightTextBox, true);
+            bool weightInvalid = !JudgmentHeightAndWeight(weidthTextBox, true);
+            bool sexInvalid = JudgmentBaseInfoNull(rbSex, alertSexLabel, true);
             // The date input is neither a DATextBox, a ComboBoxEx nor a string, so
             // JudgmentBaseInfoNull always treats it as filled and hides alertAgeLabel.
-            bool birthFalse = JudgmentBaseInfoNull(birthDateTimeInput, alertAgeLabel, true);
-            bool nationFalse = JudgmentBaseInfoNull(cb_nations, alertNationLabel, true);
+            bool birthInvalid = JudgmentBaseInfoNull(birthDateTimeInput, alertAgeLabel, true);
+            bool nationInvalid = JudgmentBaseInfoNull(cb_nations, alertNationLabel, true);
 
-            if (!nameFalse && !nameFalse2 && !idcardFalse && !heightFalse && !weidhtFalse && !sexFalse && !nationFalse && !birthFalse)
+            if (!firstNameInvalid && !secondNameInvalid && !idcardInvalid && !heightInvalid && !weightInvalid && !sexInvalid && !nationInvalid && !birthInvalid)
             {
                 AddOrUpdatePatientInfo();
             }
