@@ -243,9 +243,9 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 if (device.DeviceState == (int)PF680DeviceState.DISCONNECTED)
                 {
                     tpl_title.BackColor = _titleDisconnectedColor;
-                    int __deviceIndex_ = int.Parse(this.Tag.ToString()) - 1000;
-                    ExtremeSpeedClient _instance = ExtremeSpeedClient.GetInstance();
-                    _instance.UnBindingDevice(__deviceIndex_);
+                    int deviceIndex = int.Parse(this.Tag.ToString()) - 1000;
+                    ExtremeSpeedClient client = ExtremeSpeedClient.GetInstance();
+                    client.UnBindingDevice(deviceIndex);
                     if (_inspectionSheet == null)
                     {
                         AddAddDeviceItem();
