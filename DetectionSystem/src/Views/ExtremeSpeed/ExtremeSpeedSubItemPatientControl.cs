@@ -360,9 +360,9 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 }
                 // char.Parse throws unless each grade is exactly one character. Grades compare by
                 // letter: A and B pass, and anything after C is flagged red.
-                char qession1 = char.Parse(fev1Quality);
-                char qession2 = char.Parse(fvcQuality);
-                if (qession2 > 'C')
+                char fev1Grade = char.Parse(fev1Quality);
+                char fvcGrade = char.Parse(fvcQuality);
+                if (fvcGrade > 'C')
                 {
                     lbl_fvc.ForeColor = CommonColor.AdjuvantColorWithBreathRed;
                 }
@@ -370,7 +370,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 {
                     lbl_fvc.ForeColor = Color.Black;
                 }
-                if (qession1 > 'C')
+                if (fev1Grade > 'C')
                 {
                     lbl_fev1.ForeColor = CommonColor.AdjuvantColorWithBreathRed;
                 }
@@ -392,13 +392,13 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 // A or B.
                 if (dataList.Count > 8)
                 {
-                    if (qession2 > 'C' || qession1 > 'C')
+                    if (fvcGrade > 'C' || fev1Grade > 'C')
                     {
                         //不达标促话
                         pb_icon.Image = Properties.Resources.MatchingException;
                         AddPlayQueue(index, name, number, 1);
                     }
-                    else if (qession2 <= 'B' && qession1 <= 'B')
+                    else if (fvcGrade <= 'B' && fev1Grade <= 'B')
                     {
                         //达标
                         pb_icon.Image = Properties.Resources.MatchingCooperate;
@@ -415,7 +415,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 else if (dataList.Count >= 3)
                 {
                     //检查质量大于等于3次
-                    if (qession2 <= 'B' && qession1 <= 'B')
+                    if (fvcGrade <= 'B' && fev1Grade <= 'B')
                     {
                         pb_icon.Image = Properties.Resources.MatchingCooperate;
                         AddPlayQueue(index, name, number, 0);
