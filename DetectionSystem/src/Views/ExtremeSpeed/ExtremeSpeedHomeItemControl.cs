@@ -72,7 +72,7 @@ namespace DetectionSystem.Views.ExtremeSpeed
         /// The device index chosen by the last start click. It is -1 until then, and -1 again when
         /// the entered serial number is not connected.
         /// </summary>
-        private int _bingIndex = -1;
+        private int _bindingDeviceIndex = -1;
 
         public ExtremeSpeedHomeItemControl()
         {
@@ -400,14 +400,14 @@ namespace DetectionSystem.Views.ExtremeSpeed
             string deviceCode = this.tb_deviceCode.Text.Trim();
             // The index is looked up before the empty check. -1 means the serial number is not
             // among the connected devices.
-            _bingIndex = ExtremeSpeedClient.GetInstance().GetIndexByDeviceSn(deviceCode);
+            _bindingDeviceIndex = ExtremeSpeedClient.GetInstance().GetIndexByDeviceSn(deviceCode);
             if (string.IsNullOrEmpty(deviceCode))
             {
                 isPost = false;
                 lbl_alertDevice.Visible = true;
                 lbl_alertDevice.Text = "请填写仪器编号";
             }
-            else if (_bingIndex == -1)
+            else if (_bindingDeviceIndex == -1)
             {
                 isPost = false;
                 lbl_alertDevice.Visible = true;
@@ -416,8 +416,8 @@ namespace DetectionSystem.Views.ExtremeSpeed
             else
             {
                 // A device that already has a sheet bound counts as busy.
-                var idnfo = ExtremeSpeedClient.GetInstance().GetInspectionSheetByIndex(_bingIndex);
-                if (idnfo != null)
+                var boundSheet = ExtremeSpeedClient.GetInstance().GetInspectionSheetByIndex(_bindingDeviceIndex);
+                if (boundSheet != null)
                 {
                     isPost = false;
                     lbl_alertDevice.Visible = true;
@@ -440,17 +440,17 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 {
                     var device = ExtremeSpeedClient.GetInstance().ExistPatientDevice(_patient.Id);
                     isPost = false;
-                    string meg = "";
+                    string deviceText = "";
                     if (device == null)
                     {
-                        meg = ResourceCulture.GetString("qcDataListFormNoHistoryReportTitle");
+                        deviceText = ResourceCulture.GetString("qcDataListFormNoHistoryReportTitle");
                     }
                     else
                     {
-                        meg = device.DeviceSN;
+                        deviceText = device.DeviceSN;
                     }
 
-                    lbl_alertPatient.Text = "当前患者正在检查，使用仪器：" + meg;
+                    lbl_alertPatient.Text = "当前患者正在检查，使用仪器：" + deviceText;
                     lbl_alertPatient.Visible = true;
                 }
             }
@@ -780,11 +780,11 @@ namespace DetectionSystem.Views.ExtremeSpeed
             // The cached apply record is dropped so the next start does not reuse it. The next
             // start then takes the record == null path.
             DataCacheManager.GetInstance().RemoveApiApplyRecord();
-            // _bingIndex is the value set by the last btn_start_Click. The sheet is bound to
+            // _bindingDeviceIndex is the value set by the last btn_start_Click. The sheet is bound to
             // whichever device that click resolved.
-            ExtremeSpeedClient.GetInstance().BindingInspection(_bingIndex, inspectionSheet);
+            ExtremeSpeedClient.GetInstance().BindingInspection(_bindingDeviceIndex, inspectionSheet);
 
-            var device = ExtremeSpeedClient.GetInstance().GetDeviceByIndex(_bingIndex);
+            var device = ExtremeSpeedClient.GetInstance().GetDeviceByIndex(_bindingDeviceIndex);
             if (device != null)
             {
                 // A minimal patient is built from the sheet's own values, not from _patient, which
