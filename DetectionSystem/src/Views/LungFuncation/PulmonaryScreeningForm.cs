@@ -839,32 +839,32 @@ namespace DetectionSystem.Views.LungFuncation
                 {
                     return item.IsSelect == (int)PfmSelectedType.PfmSelectedTypeYes;
                 }).ToList();
-                List<FvcPfmRecordAPIModel> bselected2 = new List<FvcPfmRecordAPIModel>();
+                List<FvcPfmRecordAPIModel> beforeSelected = new List<FvcPfmRecordAPIModel>();
                 bselected.ForEach(item =>
                 {
-                    bselected2.Add(item.Clone());
+                    beforeSelected.Add(item.Clone());
                 });
                 bselected = afterList.Where((item) =>
                 {
                     return item.IsSelect == (int)PfmSelectedType.PfmSelectedTypeYes;
                 }).ToList();
-                List<FvcPfmRecordAPIModel> aselected = new List<FvcPfmRecordAPIModel>();
+                List<FvcPfmRecordAPIModel> afterSelected = new List<FvcPfmRecordAPIModel>();
                 bselected.ForEach(item =>
                 {
-                    aselected.Add(item.Clone());
+                    afterSelected.Add(item.Clone());
                 });
 
                 PatientItemPanel.SetTestTimeShow();
                 // A bronchodilator result needs at least one selected trial in each phase.
                 // Otherwise the note is blanked.
-                if (bselected2 == null || aselected == null || bselected2.Count == 0 || aselected.Count == 0)
+                if (beforeSelected == null || afterSelected == null || beforeSelected.Count == 0 || afterSelected.Count == 0)
                 {
                     NoteItemPanel.Data = "";
                 }
                 else
                 {
-                    FvcPfmRecordAPIModel FvcOptimunPfm = PfmRecordTool.GetFvcOptimunPfm(bselected2, null);
-                    FvcPfmRecordAPIModel FvcOptimunPfm2 = PfmRecordTool.GetFvcOptimunPfm(aselected, null);
+                    FvcPfmRecordAPIModel FvcOptimunPfm = PfmRecordTool.GetFvcOptimunPfm(beforeSelected, null);
+                    FvcPfmRecordAPIModel FvcOptimunPfm2 = PfmRecordTool.GetFvcOptimunPfm(afterSelected, null);
                     double fev1Value;
 
                     if (FvcOptimunPfm == null || FvcOptimunPfm2 == null)
@@ -2003,14 +2003,14 @@ namespace DetectionSystem.Views.LungFuncation
                                 });
                             }
                             // The sheet's VcE maximum is stored as BestVcMax on the Vc result.
-                            int? vce = null, vci = null;
+                            int? beforeVcMax = null, afterVcMax = null;
 
-                            PfmRecordTool.RefVcMax(this.inspectionSheet, ref vce, ref vci, (int)VcRawPfmRecordAPIModel.VcMaxType.VcEMax);
+                            PfmRecordTool.RefVcMax(this.inspectionSheet, ref beforeVcMax, ref afterVcMax, (int)VcRawPfmRecordAPIModel.VcMaxType.VcEMax);
 
                             VcRawPfmRecordAPIModel vcInspectionResultModel = PfmRecordTool.GetVcOptimunPfm(tempList);
 
                             item.VcInspectionResult = PredictedPfmManager.GetInstance().GetVcInspectionResult(vcInspectionResultModel, this.inspectionSheet.PredictedPfmRecord);
-                            item.VcInspectionResult.BestVcMax = vce;
+                            item.VcInspectionResult.BestVcMax = beforeVcMax;
                             item.VcInspectionResult.InspectionItemId = (int)item.Id;
                             item.VcInspectionResult.PatientId = int.Parse(this.inspectionSheet.PatientId);
                             item.VcInspectionResult.Time = ToolManager.ConvertToTimeStamp(DateTime.Now);
