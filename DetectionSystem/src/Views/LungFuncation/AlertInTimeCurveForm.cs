@@ -306,8 +306,8 @@ namespace DetectionSystem.Views.LungFuncation
             }
             else if (_type == 3)
             {
-                _mvvInTimeCurveView.InitVTCurve1();
-                _mvvInTimeCurveView.InitVTCurve2();
+                _mvvInTimeCurveView.InitVolumeTimeCurve();
+                _mvvInTimeCurveView.InitMvvTimeCurve();
                 ReloadMvvDataList(true);
                 ReloadMvvPfmDataList();
             }
@@ -631,8 +631,8 @@ namespace DetectionSystem.Views.LungFuncation
         {
             if (mvvPfmRecord == null)
             {
-                _mvvInTimeCurveView.chartVTCurve1.Curves = null;
-                _mvvInTimeCurveView.chartVTCurve2.Curves = null;
+                _mvvInTimeCurveView.chartVolumeTimeCurve.Curves = null;
+                _mvvInTimeCurveView.chartMvvTimeCurve.Curves = null;
                 return;
             }
 
@@ -658,7 +658,7 @@ namespace DetectionSystem.Views.LungFuncation
                 realVvalues.Add((short)(vValues[i] - vValues[temp1]));
             }
 
-            RefrashIntimeCurve(_mvvInTimeCurveView.chartVTCurve1, color, realTValues.ToArray(), realVvalues.ToArray(), fValues);
+            RefrashIntimeCurve(_mvvInTimeCurveView.chartVolumeTimeCurve, color, realTValues.ToArray(), realVvalues.ToArray(), fValues);
 
             List<short> vList1 = new List<short>();
             var vts = Pfm680DeviceListenter.GetInstance().GetMVVVTs(temp1, endIndex, fValues, vValues);
@@ -670,7 +670,7 @@ namespace DetectionSystem.Views.LungFuncation
                 // two sign flips plot each value at +0.01 times its raw size.
                 vList1.Add((short)(item * -1));
             });
-            RefrashIntimeCurve(_mvvInTimeCurveView.chartVTCurve2, color, realTValues.ToArray(), vList1.ToArray(), fValues);
+            RefrashIntimeCurve(_mvvInTimeCurveView.chartMvvTimeCurve, color, realTValues.ToArray(), vList1.ToArray(), fValues);
         }
 
         private void RefrashFvcCurve(Color color, FvcPfmRecordAPIModel pfmRecord, bool isFinish = false)
@@ -1238,8 +1238,8 @@ namespace DetectionSystem.Views.LungFuncation
         {
             _currentMvvPfmRecord = null;
             ReloadMvvPfmDataList();
-            _mvvInTimeCurveView.chartVTCurve1.Curves = null;
-            _mvvInTimeCurveView.chartVTCurve2.Curves = null;
+            _mvvInTimeCurveView.chartVolumeTimeCurve.Curves = null;
+            _mvvInTimeCurveView.chartMvvTimeCurve.Curves = null;
 
             this.dgv_dataList.ClearSelection();
         }

@@ -30,8 +30,8 @@ namespace DetectionSystem.Views.LungFuncation.Controls
         {
             this.panel4 = new System.Windows.Forms.Panel();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.chartVTCurve2 = new DetectionSystem.Views.LungFuncation.Controls.DefCurveChartView();
-            this.chartVTCurve1 = new DetectionSystem.Views.LungFuncation.Controls.DefCurveChartView();
+            this.chartMvvTimeCurve = new DetectionSystem.Views.LungFuncation.Controls.DefCurveChartView();
+            this.chartVolumeTimeCurve = new DetectionSystem.Views.LungFuncation.Controls.DefCurveChartView();
             this.linePanel2 = new DetectionSystem.Views.Control.LinePanel();
             this.panel5 = new System.Windows.Forms.Panel();
             this.daLabel2 = new DetectionSystem.Control.DALabel();
@@ -57,8 +57,8 @@ namespace DetectionSystem.Views.LungFuncation.Controls
             // 
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.Controls.Add(this.chartVTCurve2, 0, 1);
-            this.tableLayoutPanel1.Controls.Add(this.chartVTCurve1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.chartMvvTimeCurve, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.chartVolumeTimeCurve, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 31);
             this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
@@ -69,29 +69,29 @@ namespace DetectionSystem.Views.LungFuncation.Controls
             this.tableLayoutPanel1.Size = new System.Drawing.Size(649, 489);
             this.tableLayoutPanel1.TabIndex = 3;
             // 
-            // chartVTCurve2
+            // chartMvvTimeCurve
             // 
-            this.chartVTCurve2.BackColor = System.Drawing.Color.White;
-            this.chartVTCurve2.Config = null;
-            this.chartVTCurve2.Curves = null;
-            this.chartVTCurve2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.chartVTCurve2.Location = new System.Drawing.Point(0, 156);
-            this.chartVTCurve2.Margin = new System.Windows.Forms.Padding(0);
-            this.chartVTCurve2.Name = "chartVTCurve2";
-            this.chartVTCurve2.Size = new System.Drawing.Size(649, 333);
-            this.chartVTCurve2.TabIndex = 7;
+            this.chartMvvTimeCurve.BackColor = System.Drawing.Color.White;
+            this.chartMvvTimeCurve.Config = null;
+            this.chartMvvTimeCurve.Curves = null;
+            this.chartMvvTimeCurve.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.chartMvvTimeCurve.Location = new System.Drawing.Point(0, 156);
+            this.chartMvvTimeCurve.Margin = new System.Windows.Forms.Padding(0);
+            this.chartMvvTimeCurve.Name = "chartMvvTimeCurve";
+            this.chartMvvTimeCurve.Size = new System.Drawing.Size(649, 333);
+            this.chartMvvTimeCurve.TabIndex = 7;
             // 
-            // chartVTCurve1
+            // chartVolumeTimeCurve
             // 
-            this.chartVTCurve1.BackColor = System.Drawing.Color.White;
-            this.chartVTCurve1.Config = null;
-            this.chartVTCurve1.Curves = null;
-            this.chartVTCurve1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.chartVTCurve1.Location = new System.Drawing.Point(0, 0);
-            this.chartVTCurve1.Margin = new System.Windows.Forms.Padding(0);
-            this.chartVTCurve1.Name = "chartVTCurve1";
-            this.chartVTCurve1.Size = new System.Drawing.Size(649, 156);
-            this.chartVTCurve1.TabIndex = 6;
+            this.chartVolumeTimeCurve.BackColor = System.Drawing.Color.White;
+            this.chartVolumeTimeCurve.Config = null;
+            this.chartVolumeTimeCurve.Curves = null;
+            this.chartVolumeTimeCurve.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.chartVolumeTimeCurve.Location = new System.Drawing.Point(0, 0);
+            this.chartVolumeTimeCurve.Margin = new System.Windows.Forms.Padding(0);
+            this.chartVolumeTimeCurve.Name = "chartVolumeTimeCurve";
+            this.chartVolumeTimeCurve.Size = new System.Drawing.Size(649, 156);
+            this.chartVolumeTimeCurve.TabIndex = 6;
             // 
             // linePanel2
             // 
@@ -144,7 +144,7 @@ namespace DetectionSystem.Views.LungFuncation.Controls
         private System.Windows.Forms.Panel panel5;
         private DetectionSystem.Control.DALabel daLabel2;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        public DefCurveChartView chartVTCurve1;
-        public DefCurveChartView chartVTCurve2;
+        public DefCurveChartView chartVolumeTimeCurve;
+        public DefCurveChartView chartMvvTimeCurve;
     }
 }

@@ -22,7 +22,7 @@ namespace DetectionSystem.Views.LungFuncation.Controls
         /// Sets up the upper chart with fixed axes: time from 0 to 12 and volume from -4 to 4. It
         /// also widens the title label to fit its localized text.
         /// </summary>
-        public void InitVTCurve1()
+        public void InitVolumeTimeCurve()
         {
             CurveConfig config = new CurveConfig();
             this.daLabel2.Text ="V-T "+ ResourceCulture.GetString("systemSettingFormCurveTitle");//V-T预计值曲线
@@ -126,13 +126,13 @@ namespace DetectionSystem.Views.LungFuncation.Controls
                 vy += 2;
             }
 
-            this.chartVTCurve1.Config = config;
+            this.chartVolumeTimeCurve.Config = config;
         }
 
         /// <summary>
         /// Sets up the lower chart with the same 0–12 time axis but a volume axis from 0 to 50.
         /// </summary>
-        public void InitVTCurve2()
+        public void InitMvvTimeCurve()
         {
             CurveConfig config = new CurveConfig();
             config.ColorTitle = CommonColor.TextColorWithBreathDarkGray;
@@ -222,7 +222,7 @@ namespace DetectionSystem.Views.LungFuncation.Controls
                 vy += 5;
             }
 
-            this.chartVTCurve2.Config = config;
+            this.chartMvvTimeCurve.Config = config;
         }
     }
 }
