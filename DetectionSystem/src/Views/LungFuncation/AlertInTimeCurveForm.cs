@@ -322,11 +322,11 @@ namespace DetectionSystem.Views.LungFuncation
 
             this.lbl_name.Text += inspectionSheet.Name;
             int age = ToolManager.GetAge(inspectionSheet.Birth);
-            var str1 = age.ToString() + ResourceCulture.GetString("workLedgerFormSuiTitle");
-            string str2 = inspectionSheet.Sex == "0" ? ResourceCulture.GetString("editPatientFormMaleTitle") : ResourceCulture.GetString("editPatientFormFemaleTitle");
-            var str3 = inspectionSheet.Height + "cm";
-            var str4 = inspectionSheet.Weight + "kg";
-            lbl_baseInfo.Text = str2 + " , " + str1 + " , " + str3 + " , " + str4;
+            var ageText = age.ToString() + ResourceCulture.GetString("workLedgerFormSuiTitle");
+            string sexText = inspectionSheet.Sex == "0" ? ResourceCulture.GetString("editPatientFormMaleTitle") : ResourceCulture.GetString("editPatientFormFemaleTitle");
+            var heightText = inspectionSheet.Height + "cm";
+            var weightText = inspectionSheet.Weight + "kg";
+            lbl_baseInfo.Text = sexText + " , " + ageText + " , " + heightText + " , " + weightText;
             btn_left.Text = ResourceCulture.GetString("mainFormQuitTitle");
             btn_right.Text = ResourceCulture.GetString("pulmonaryScreeningFormStartTitle");
             lbl_alert.Visible = false;
@@ -1707,25 +1707,25 @@ namespace DetectionSystem.Views.LungFuncation
                     row1.Cells[3].Value = "--";
                 }
 
-                string v1 = row1.Cells[2].Value.ToString();
-                string v2 = row1.Cells[3].Value.ToString();
+                string predictedText = row1.Cells[2].Value.ToString();
+                string measuredText = row1.Cells[3].Value.ToString();
 
                 // The percentage is computed from the displayed, already rounded strings, and "--"
                 // fails to parse and gives "--". For example, 3.25 / 4.00 = 0.8125, which rounds
                 // to 0.813 and shows as "81.3%". Formatting and parsing both use the current
                 // culture, so the round trip stays consistent.
-                if (double.TryParse(v1, out temp1) && double.TryParse(v2, out temp2))
+                if (double.TryParse(predictedText, out temp1) && double.TryParse(measuredText, out temp2))
                 {
-                    var value1 = double.Parse(v1);
-                    var value2 = double.Parse(v2);
+                    var value1 = double.Parse(predictedText);
+                    var value2 = double.Parse(measuredText);
                     if (value1 == 0)
                     {
                         row1.Cells[4].Value = "--";
                     }
                     else
                     {
-                        var xishu = value2 / value1;
-                        row1.Cells[4].Value = (Math.Round(xishu, 3, MidpointRounding.AwayFromZero) * 100).ToString("0.0") + "%";
+                        var ratio = value2 / value1;
+                        row1.Cells[4].Value = (Math.Round(ratio, 3, MidpointRounding.AwayFromZero) * 100).ToString("0.0") + "%";
                     }
                 }
                 else
