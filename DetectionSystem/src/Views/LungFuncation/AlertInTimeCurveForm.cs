@@ -1716,15 +1716,13 @@ namespace DetectionSystem.Views.LungFuncation
                 // culture, so the round trip stays consistent.
                 if (double.TryParse(predictedText, out temp1) && double.TryParse(measuredText, out temp2))
                 {
-                    var value1 = double.Parse(predictedText);
-                    var value2 = double.Parse(measuredText);
-                    if (value1 == 0)
+                    if (temp1 == 0)
                     {
                         row1.Cells[4].Value = "--";
                     }
                     else
                     {
-                        var ratio = value2 / value1;
+                        var ratio = temp2 / temp1;
                         row1.Cells[4].Value = (Math.Round(ratio, 3, MidpointRounding.AwayFromZero) * 100).ToString("0.0") + "%";
                     }
                 }
