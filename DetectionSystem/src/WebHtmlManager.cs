@@ -328,8 +328,8 @@ namespace DetectionSystem
                                             // the common scale cancels out. Fev1 280 over Fev6 350
                                             // gives "0.80". For Vexp/FVC, Vexp is the numerator.
                                             double x = (v2 * 1.0) / v1;
-                                            double xx = Math.Round(x, 2, MidpointRounding.AwayFromZero);
-                                            info_value = xx.ToString("0.00");
+                                            double roundedRatio = Math.Round(x, 2, MidpointRounding.AwayFromZero);
+                                            info_value = roundedRatio.ToString("0.00");
                                         }
                                     }
                                 }
@@ -372,9 +372,9 @@ namespace DetectionSystem
                                         double x = double.Parse(dataDict["FEV1"]);
                                         // vcMax is stored in hundredths. FEV1 "2.80" with vcMax
                                         // 350 gives 2.80 / 3.50, which rounds to "0.80".
-                                        double xx = Math.Round(x, 2, MidpointRounding.AwayFromZero) / Math.Round(((int)vcMax) * 0.01, 2, MidpointRounding.AwayFromZero);
-                                        double xxx = Math.Round(xx, 2, MidpointRounding.AwayFromZero);
-                                        info_value = xxx.ToString("0.00");
+                                        double ratio = Math.Round(x, 2, MidpointRounding.AwayFromZero) / Math.Round(((int)vcMax) * 0.01, 2, MidpointRounding.AwayFromZero);
+                                        double roundedRatio = Math.Round(ratio, 2, MidpointRounding.AwayFromZero);
+                                        info_value = roundedRatio.ToString("0.00");
                                     }
                                 }
                                 else
@@ -737,26 +737,26 @@ namespace DetectionSystem
 
         /// <summary>
         /// Divides each numerator entry by the entry with the same key and shows it as a percentage
-        /// with one decimal. denoDict must contain every key in moleDict. Empty, non-numeric or
+        /// with one decimal. denominatorDict must contain every key in numeratorDict. Empty, non-numeric or
         /// zero-denominator pairs give "", so date and time columns always come out empty.
         /// </summary>
-        public Dictionary<string, string> GetRateDict(Dictionary<string, string> moleDict, Dictionary<string, string> denoDict)
+        public Dictionary<string, string> GetRateDict(Dictionary<string, string> numeratorDict, Dictionary<string, string> denominatorDict)
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
-            foreach (var key in moleDict.Keys)
+            foreach (var key in numeratorDict.Keys)
             {
-                string moleStr = moleDict[key];
-                string denoStr = denoDict[key];
+                string numeratorText = numeratorDict[key];
+                string denominatorText = denominatorDict[key];
                 string rate = "";
                 double value;
-                if (!string.IsNullOrEmpty(moleStr) && !string.IsNullOrEmpty(denoStr) && double.TryParse(moleStr, out value) && double.TryParse(denoStr, out value))
+                if (!string.IsNullOrEmpty(numeratorText) && !string.IsNullOrEmpty(denominatorText) && double.TryParse(numeratorText, out value) && double.TryParse(denominatorText, out value))
                 {
-                    double mole = double.Parse(moleStr);
-                    double deno = double.Parse(denoStr);
-                    if (deno != 0)
+                    double numerator = double.Parse(numeratorText);
+                    double denominator = double.Parse(denominatorText);
+                    if (denominator != 0)
                     {
                         // Example: 2.80 over 3.50 gives 80.0, shown as "80.0%".
-                        rate = Math.Round((mole * 100) / deno, 1, MidpointRounding.AwayFromZero).ToString("0.0") + "%";
+                        rate = Math.Round((numerator * 100) / denominator, 1, MidpointRounding.AwayFromZero).ToString("0.0") + "%";
                     }
                 }
                 dict[key] = rate;
@@ -1375,12 +1375,12 @@ namespace DetectionSystem
                         double real_value;
                         if (double.TryParse(beforeDict[key], out real_value) && predicatedDict.Keys.Contains(key) && double.TryParse(predicatedDict[key], out real_value))
                         {
-                            double vDo = double.Parse(beforeDict[key]);
+                            double measuredValue = double.Parse(beforeDict[key]);
                             //得到预计值
-                            double pDo = double.Parse(predicatedDict[key]);
-                            if (pDo != 0 && vDo != 0)
+                            double predictedValue = double.Parse(predicatedDict[key]);
+                            if (predictedValue != 0 && measuredValue != 0)
                             {
-                                double x = Math.Round((vDo * 100) / pDo, 1, MidpointRounding.AwayFromZero);
+                                double x = Math.Round((measuredValue * 100) / predictedValue, 1, MidpointRounding.AwayFromZero);
                                 string info_value = x.ToString("0.0");
                                 beforeBestPerPredicateDict[key] = info_value;
                             }
