@@ -834,10 +834,10 @@ namespace DetectionSystem.Views.QC
 
                     List<float> tempbufferList = new List<float>();
                     List<float> tempbufferList2 = new List<float>();
-                    List<int> fangxiangList = new List<int>();
+                    List<int> strokeStarts = new List<int>();
                     bool dd = true;
                     int basec = 0;
-                    fangxiangList.Add(basec);
+                    strokeStarts.Add(basec);
                     // Splits the stream into strokes at each change of flow sign. fvInt holds flow
                     // and vvInt holds volume, and vvInt must have at least as many entries as
                     // fvInt. A zero sample keeps the current direction. dd starts true, so a
@@ -854,7 +854,7 @@ namespace DetectionSystem.Views.QC
                             if (dd == false)
                             {
                                 basec = tempb2;
-                                fangxiangList.Add(i);
+                                strokeStarts.Add(i);
                             }
                             dd = true;
                         }
@@ -863,7 +863,7 @@ namespace DetectionSystem.Views.QC
                             if (dd == true)
                             {
                                 basec = tempb2;
-                                fangxiangList.Add(i);
+                                strokeStarts.Add(i);
                             }
                             dd = false;
                         }
@@ -878,9 +878,9 @@ namespace DetectionSystem.Views.QC
                     // each stroke, so each stroke covers indexes dd2 up to countc. Example: 10
                     // samples with breaks 0, 4, 7 give strokes 7..9, 4..6 and 0..3, with the
                     // newest stroke first in the array.
-                    for (int i = fangxiangList.Count - 1; i >= 0; i--)
+                    for (int i = strokeStarts.Count - 1; i >= 0; i--)
                     {
-                        int dd2 = fangxiangList[i];
+                        int dd2 = strokeStarts[i];
                         DefCurveChartView.Curve tempc = new DefCurveChartView.Curve();
                         tempc.Color = CommonColor.CurveColorWithBreathBlue;
                         float[] tz = new float[countc - dd2];
@@ -994,22 +994,22 @@ namespace DetectionSystem.Views.QC
                     _deviceCalibration.AtmosUnit = unit;
                     // Changes pressure to mmHg with int? arithmetic, so the result truncates.
                     // Example: 1013 × 3 / 4 gives 759. A null value stays null.
-                    Func<int?, int?> safeITmes3Div4 = (atmo) =>
+                    Func<int?, int?> toMmHg = (atmo) =>
                     {
                         if (atmo == null)
                         {
                             return null;
                         }
-                        int? _mula = atmo * 3;
-                        if (_mula == null)
+                        int? tripled = atmo * 3;
+                        if (tripled == null)
                         {
                             return null;
                         }
-                        return _mula / 4;
+                        return tripled / 4;
                     };
-                    _deviceCalibration.Atmos = safeITmes3Div4(_deviceCalibration.Atmos);
-                    _deviceCalibration.LastAtmos = safeITmes3Div4(_deviceCalibration.LastAtmos);
-                    _deviceCalibration.VerifyAtmos = safeITmes3Div4(_deviceCalibration.VerifyAtmos);
+                    _deviceCalibration.Atmos = toMmHg(_deviceCalibration.Atmos);
+                    _deviceCalibration.LastAtmos = toMmHg(_deviceCalibration.LastAtmos);
+                    _deviceCalibration.VerifyAtmos = toMmHg(_deviceCalibration.VerifyAtmos);
                 }
             }
             //网络监听
