@@ -179,32 +179,32 @@ namespace DetectionSystem.Views.QC
             // through the band's midpoint. Screen Y grows downward, so the lower flow value gives
             // the larger Y and the width comes out positive. For example, 1.5 at y=200 and 5 at
             // y=150 give a width of 50 drawn at y=175.
-            Pen shadowBrush = new Pen(CommonColor.MidColor, ey - lty);
+            Pen bandPen = new Pen(CommonColor.MidColor, ey - lty);
             int mty = (int)((ey + lty) * 0.5);
-            graphics.DrawLine(shadowBrush, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
+            graphics.DrawLine(bandPen, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
             ey = Value2YPosition(-1.5f, chartRect);
             lty = Value2YPosition(-5f, chartRect);
             mty = (int)((ey + lty) * 0.5);
-            graphics.DrawLine(shadowBrush, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
+            graphics.DrawLine(bandPen, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
             // The 1.5–5 L/s bands in both directions are always shaded. The low band around zero
             // and the high bands beyond ±5 are shaded only for CurveTypeLV.
             if (_type == CurveType.CurveTypeLV)
             {
                 ey = Value2YPosition(-1.5f, chartRect);
                 lty = Value2YPosition(1.5f, chartRect);
-                shadowBrush = new Pen(CommonColor.LowColor, ey - lty);
+                bandPen = new Pen(CommonColor.LowColor, ey - lty);
                 mty = (int)((ey + lty) * 0.5);
-                graphics.DrawLine(shadowBrush, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
+                graphics.DrawLine(bandPen, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
                 ey = Value2YPosition(5f, chartRect);
                 lty = Value2YPosition(12f, chartRect);
-                shadowBrush = new Pen(CommonColor.HighColor, ey - lty);
+                bandPen = new Pen(CommonColor.HighColor, ey - lty);
                 mty = (int)((ey + lty) * 0.5);
-                graphics.DrawLine(shadowBrush, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
+                graphics.DrawLine(bandPen, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
                 ey = Value2YPosition(-12f, chartRect);
                 lty = Value2YPosition(-5f, chartRect);
-                shadowBrush = new Pen(CommonColor.HighColor, ey - lty);
+                bandPen = new Pen(CommonColor.HighColor, ey - lty);
                 mty = (int)((ey + lty) * 0.5);
-                graphics.DrawLine(shadowBrush, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
+                graphics.DrawLine(bandPen, new Point(chartRect.Left, mty), new Point(chartRect.Right, mty));
             }
             // 文本
             Pen p_1 = new Pen(Color.Black, 1.0f);
@@ -213,30 +213,30 @@ namespace DetectionSystem.Views.QC
             // Height of an X-axis label in the label font. The ±3% texts below the chart are
             // offset by it.
             float stheight = FormManager.GetInstance().GetStringHeight("3.6", graphics, Config.FontLabel, Int32.MaxValue);
-            string less10Per = "-10%";
-            float less10PerHeight = FormManager.GetInstance().GetStringHeight(less10Per, graphics, f, Int32.MaxValue);
-            float less10PerWidth = FormManager.GetInstance().GetStringWidth(less10Per, graphics, f, Int32.MaxValue);
+            string label = "-10%";
+            float labelHeight = FormManager.GetInstance().GetStringHeight(label, graphics, f, Int32.MaxValue);
+            float labelWidth = FormManager.GetInstance().GetStringWidth(label, graphics, f, Int32.MaxValue);
             sy = Value2XPosition(_less10perVolume, chartRect);
             // The ±10% labels are centred on their dotted lines, just above the chart top. The ±3%
             // labels sit 5 px under the bottom edge, shifted by the difference between the marker
             // height and the axis-label height.
-            graphics.DrawString(less10Per, f, p_1.Brush, new Point((int)(sy - (less10PerWidth * 0.5)), (int)(chartRect.Top - less10PerHeight)));
-            less10Per = "-3%";
-            less10PerHeight = FormManager.GetInstance().GetStringHeight(less10Per, graphics, f, Int32.MaxValue);
-            less10PerWidth = FormManager.GetInstance().GetStringWidth(less10Per, graphics, f, Int32.MaxValue);
+            graphics.DrawString(label, f, p_1.Brush, new Point((int)(sy - (labelWidth * 0.5)), (int)(chartRect.Top - labelHeight)));
+            label = "-3%";
+            labelHeight = FormManager.GetInstance().GetStringHeight(label, graphics, f, Int32.MaxValue);
+            labelWidth = FormManager.GetInstance().GetStringWidth(label, graphics, f, Int32.MaxValue);
             sy = Value2XPosition(_less3perVolume, chartRect);
-            graphics.DrawString(less10Per, f, p_1.Brush, new Point((int)(sy - (less10PerWidth * 0.5)), (int)(chartRect.Bottom + mm + less10PerHeight - stheight)));
-            less10Per = "3%";
-            less10PerHeight = FormManager.GetInstance().GetStringHeight(less10Per, graphics, f, Int32.MaxValue);
-            less10PerWidth = FormManager.GetInstance().GetStringWidth(less10Per, graphics, f, Int32.MaxValue);
+            graphics.DrawString(label, f, p_1.Brush, new Point((int)(sy - (labelWidth * 0.5)), (int)(chartRect.Bottom + mm + labelHeight - stheight)));
+            label = "3%";
+            labelHeight = FormManager.GetInstance().GetStringHeight(label, graphics, f, Int32.MaxValue);
+            labelWidth = FormManager.GetInstance().GetStringWidth(label, graphics, f, Int32.MaxValue);
             sy = Value2XPosition(_more3perVolume, chartRect);
-            graphics.DrawString(less10Per, f, p_1.Brush, new Point((int)(sy - (less10PerWidth * 0.5)), (int)(chartRect.Bottom + mm + less10PerHeight - stheight)));
-            less10Per = "10%";
-            less10PerHeight = FormManager.GetInstance().GetStringHeight(less10Per, graphics, f, Int32.MaxValue);
-            less10PerWidth = FormManager.GetInstance().GetStringWidth(less10Per, graphics, f, Int32.MaxValue);
+            graphics.DrawString(label, f, p_1.Brush, new Point((int)(sy - (labelWidth * 0.5)), (int)(chartRect.Bottom + mm + labelHeight - stheight)));
+            label = "10%";
+            labelHeight = FormManager.GetInstance().GetStringHeight(label, graphics, f, Int32.MaxValue);
+            labelWidth = FormManager.GetInstance().GetStringWidth(label, graphics, f, Int32.MaxValue);
             sy = Value2XPosition(_more10perVolume, chartRect);
-            graphics.DrawString(less10Per, f, p_1.Brush, new Point((int)(sy - (less10PerWidth * 0.5)), (int)(chartRect.Top - less10PerHeight)));
-            shadowBrush.Dispose();
+            graphics.DrawString(label, f, p_1.Brush, new Point((int)(sy - (labelWidth * 0.5)), (int)(chartRect.Top - labelHeight)));
+            bandPen.Dispose();
             p_1.Dispose();
         }
     }
