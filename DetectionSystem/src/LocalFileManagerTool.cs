@@ -980,17 +980,17 @@ namespace DetectionSystem
                     {
                         index = index + model.PwdMd5.Length + 2;
 
-                        string aa = sourModel.Organization + "#"+sourModel.Department+ ", " + sourModel.Timestamp + ", " + sourModel.Name;
-                        string bb = model.Organization + "#" + model.Department+ ", " + ConvertToTimeStamp(DateTime.Now) + ", " + model.Name;
-                        descData = descData.Substring(0, index) + bb + descData.Substring(index + aa.Length, descData.Length - index - aa.Length);
+                        string oldInfoText = sourModel.Organization + "#"+sourModel.Department+ ", " + sourModel.Timestamp + ", " + sourModel.Name;
+                        string newInfoText = model.Organization + "#" + model.Department+ ", " + ConvertToTimeStamp(DateTime.Now) + ", " + model.Name;
+                        descData = descData.Substring(0, index) + newInfoText + descData.Substring(index + oldInfoText.Length, descData.Length - index - oldInfoText.Length);
                     }
 
                     if (sourModel.RoleStr != model.RoleStr)
                     {
-                        string aaC = sourModel.RoleStr + ", ";
-                        string bbC = model.RoleStr + ", ";
-                        index = descData.IndexOf(model.Account) - aaC.Length;
-                        descData = descData.Substring(0, index) + bbC + descData.Substring(index + aaC.Length, descData.Length - index - aaC.Length);
+                        string oldRoleText = sourModel.RoleStr + ", ";
+                        string newRoleText = model.RoleStr + ", ";
+                        index = descData.IndexOf(model.Account) - oldRoleText.Length;
+                        descData = descData.Substring(0, index) + newRoleText + descData.Substring(index + oldRoleText.Length, descData.Length - index - oldRoleText.Length);
                     }
                 }
             }
