@@ -177,26 +177,26 @@ namespace DetectionSystem.Views.Home
                     currentScreeenForm = lungFuncForm;
                     break;
                 case NavButton.NavLabelType.NavLabelTypeInspection:
-                    InspectionRecordsListForm form1 = new InspectionRecordsListForm(CurrentPatient);
-                    form1.TopLevel = false;
-                    form1.FormBorderStyle = FormBorderStyle.None;
-                    form1.Dock = DockStyle.Fill;
-                    form1.DeleteInspection = DeleteInspection;
-                    contentPanel.Controls.Add(form1);
-                    form1.Show();
+                    InspectionRecordsListForm recordsForm = new InspectionRecordsListForm(CurrentPatient);
+                    recordsForm.TopLevel = false;
+                    recordsForm.FormBorderStyle = FormBorderStyle.None;
+                    recordsForm.Dock = DockStyle.Fill;
+                    recordsForm.DeleteInspection = DeleteInspection;
+                    contentPanel.Controls.Add(recordsForm);
+                    recordsForm.Show();
                     break;
                 case NavButton.NavLabelType.NavLabelTypeQuestionnaire:
-                    QuestionnaireForm form2 = new QuestionnaireForm();
-                    form2.TopLevel = false;
+                    QuestionnaireForm questionnaireForm = new QuestionnaireForm();
+                    questionnaireForm.TopLevel = false;
                     // The questionnaire gets a PatientId only when a patient is selected.
                     if (CurrentPatient != null)
                     {
-                        form2.PatientId = CurrentPatient.Id;
+                        questionnaireForm.PatientId = CurrentPatient.Id;
                     }
-                    form2.FormBorderStyle = FormBorderStyle.None;
-                    form2.Dock = DockStyle.Fill;
-                    contentPanel.Controls.Add(form2);
-                    form2.Show();
+                    questionnaireForm.FormBorderStyle = FormBorderStyle.None;
+                    questionnaireForm.Dock = DockStyle.Fill;
+                    contentPanel.Controls.Add(questionnaireForm);
+                    questionnaireForm.Show();
                     break;
                 case NavButton.NavLabelType.NavLabelTypeBronchial:
                     FormGlobalAttributes.ScreeningPageStateEnum = FormGlobalAttributes.ScreeningPageState.ScreeningPageStateNormal;
@@ -214,36 +214,36 @@ namespace DetectionSystem.Views.Home
                     currentScreeenForm = bronchialForm;
                     break;
                 case NavButton.NavLabelType.NavLabelTypeInspectionReport:
-                    MonitorRecordHtmlForm f4 = new MonitorRecordHtmlForm(CurrentPatient);
-                    f4.TopLevel = false;
-                    f4.FormBorderStyle = FormBorderStyle.None;
-                    f4.Dock = DockStyle.Fill;
-                    contentPanel.Controls.Add(f4);
-                    f4.Show();
+                    MonitorRecordHtmlForm monitorRecordForm = new MonitorRecordHtmlForm(CurrentPatient);
+                    monitorRecordForm.TopLevel = false;
+                    monitorRecordForm.FormBorderStyle = FormBorderStyle.None;
+                    monitorRecordForm.Dock = DockStyle.Fill;
+                    contentPanel.Controls.Add(monitorRecordForm);
+                    monitorRecordForm.Show();
                     break;
                 case NavButton.NavLabelType.NavLabelTypeDeviceManager:
-                    DeviceManagerHtmlForm form5 = new DeviceManagerHtmlForm(this.CurrentPatient);
-                    form5.TopLevel = false;
-                    form5.FormBorderStyle = FormBorderStyle.None;
-                    form5.Dock = DockStyle.Fill;
-                    contentPanel.Controls.Add(form5);
-                    form5.Show();
+                    DeviceManagerHtmlForm deviceManagerForm = new DeviceManagerHtmlForm(this.CurrentPatient);
+                    deviceManagerForm.TopLevel = false;
+                    deviceManagerForm.FormBorderStyle = FormBorderStyle.None;
+                    deviceManagerForm.Dock = DockStyle.Fill;
+                    contentPanel.Controls.Add(deviceManagerForm);
+                    deviceManagerForm.Show();
                     break;
                 case NavButton.NavLabelType.NavLabelTypeAnnotationReport:
-                    ReportEndorsementHtmlForm forma = new ReportEndorsementHtmlForm();
-                    forma.TopLevel = false;
-                    forma.FormBorderStyle = FormBorderStyle.None;
-                    forma.Dock = DockStyle.Fill;
-                    contentPanel.Controls.Add(forma);
-                    forma.Show();
+                    ReportEndorsementHtmlForm endorsementForm = new ReportEndorsementHtmlForm();
+                    endorsementForm.TopLevel = false;
+                    endorsementForm.FormBorderStyle = FormBorderStyle.None;
+                    endorsementForm.Dock = DockStyle.Fill;
+                    contentPanel.Controls.Add(endorsementForm);
+                    endorsementForm.Show();
                     break;
                 case NavButton.NavLabelType.NavLabelTypeMessageCenter:
-                    MessageCenterHtmlForm fg = new MessageCenterHtmlForm();
-                    fg.TopLevel = false;
-                    fg.FormBorderStyle = FormBorderStyle.None;
-                    fg.Dock = DockStyle.Fill;
-                    contentPanel.Controls.Add(fg);
-                    fg.Show();
+                    MessageCenterHtmlForm messageCenterForm = new MessageCenterHtmlForm();
+                    messageCenterForm.TopLevel = false;
+                    messageCenterForm.FormBorderStyle = FormBorderStyle.None;
+                    messageCenterForm.Dock = DockStyle.Fill;
+                    contentPanel.Controls.Add(messageCenterForm);
+                    messageCenterForm.Show();
                     break;
             }
 
