@@ -1622,7 +1622,7 @@ namespace DetectionSystem.Views.PatientInfo
             else if (values.Count > 2)
             {
                 //最大差值
-                float tempDff = 0;
+                float maxDiff = 0;
                 List<float> tempList = new List<float>();
                 values.Sort();
                 //寻找累计差值最大的
@@ -1630,10 +1630,10 @@ namespace DetectionSystem.Views.PatientInfo
                 {
                     if ((i + 1) < values.Count)
                     {
-                        float dff = Math.Abs(values[i] - values[i + 1]);
-                        if (dff > tempDff)
+                        float diff = Math.Abs(values[i] - values[i + 1]);
+                        if (diff > maxDiff)
                         {
-                            tempDff = dff;
+                            maxDiff = diff;
                             tempList.Clear();
                             tempList.Add(values[i]);
                             tempList.Add(values[i + 1]);
