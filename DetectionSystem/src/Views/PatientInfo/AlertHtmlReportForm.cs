@@ -2308,9 +2308,7 @@ namespace DetectionSystem.Views.PatientInfo
             }
             else
             {
-                double v11 = double.Parse(item1);
-                double v22 = double.Parse(item2);
-                return (Math.Round((v11 * 100 / v22), 1, System.MidpointRounding.AwayFromZero).ToString("0.0"));
+                return (Math.Round((v1 * 100 / v2), 1, System.MidpointRounding.AwayFromZero).ToString("0.0"));
             }
         }
 
