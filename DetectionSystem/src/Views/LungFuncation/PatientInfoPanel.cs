@@ -2382,7 +2382,7 @@ namespace DetectionSystem.Views.LungFuncation
                             if (output.ReportTypeEnum.HasFlag(ReportType.OptimumTable))
                             {
                                 ResponseLister lister = new ResponseLister();
-                                lister.ResponseSuccess = DeleteOptimumAndMeasuredTableSuccess1;
+                                lister.ResponseSuccess = ThirdPartyCancelSuccessThenDiscard;
                                 lister.ResponseError = DeleteOptimumAndMeasuredTableError;
                                 BasicModule.DetectionClient.GetInstance().DeleteOptimumAndMeasuredTable(inspectionSheet, lister);
                                 LoadingForm.ShowDialog();
@@ -2411,7 +2411,7 @@ namespace DetectionSystem.Views.LungFuncation
                             parames["removeReport"] = (int)ReportResult.Canceled;
 
                             ResponseLister lister = new ResponseLister();
-                            lister.ResponseSuccess = DeleteOptimumAndMeasuredTableSuccess1;
+                            lister.ResponseSuccess = ThirdPartyCancelSuccessThenDiscard;
                             lister.ResponseFail = UpdatePftestApplyRecordFail;
                             lister.ResponseError = DeleteOptimumAndMeasuredTableError;
                             BasicModule.DetectionClient.GetInstance().UpdatePftestApplyRecord(parames,lister);
@@ -2427,7 +2427,7 @@ namespace DetectionSystem.Views.LungFuncation
                             parames["removeReport"] = (int)ReportResult.Canceled;
 
                             ResponseLister lister = new ResponseLister();
-                            lister.ResponseSuccess = DeleteOptimumAndMeasuredTableSuccess1;
+                            lister.ResponseSuccess = ThirdPartyCancelSuccessThenDiscard;
                             lister.ResponseFail = UpdatePftestApplyRecordFail;
                             lister.ResponseError = DeleteOptimumAndMeasuredTableError;
                             BasicModule.DetectionClient.GetInstance().CancelThirdReport(parames,lister);
@@ -2469,7 +2469,7 @@ namespace DetectionSystem.Views.LungFuncation
             mSycContext.Post(DeleteOptimumAndMeasuredTableError, paraForError);
         }
 
-        private void DeleteOptimumAndMeasuredTableSuccess1(object response, Dictionary<string, object> parame)
+        private void ThirdPartyCancelSuccessThenDiscard(object response, Dictionary<string, object> parame)
         {
             DiscardInvestigationRecord();
         }
