@@ -834,12 +834,12 @@ namespace DetectionSystem
                             {
                                 // FEV1/FVC is stored in thousandths (812 gives "0.81"). Every
                                 // other title here is stored in hundredths (345 gives "3.45").
-                                double temp = Math.Round(((int)tempValue) * 0.001, 2, MidpointRounding.AwayFromZero);
+                                double temp = Math.Round(tempValue * 0.001, 2, MidpointRounding.AwayFromZero);
                                 info_value = temp.ToString("0.00");
                             }
                             else
                             {
-                                double temp = Math.Round(((int)tempValue) * 0.01, 2, MidpointRounding.AwayFromZero);
+                                double temp = Math.Round(tempValue * 0.01, 2, MidpointRounding.AwayFromZero);
                                 info_value = temp.ToString("0.00");
                             }
                             break;

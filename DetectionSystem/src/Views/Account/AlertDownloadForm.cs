@@ -90,7 +90,7 @@ namespace DetectionSystem.Views.Account
                     long totalDownloadedByte = 0; 
                     //创建缓冲区 
                     byte[] by = new byte[1024]; 
-                    int osize = st.Read(by, 0, (int)by.Length); 
+                    int osize = st.Read(by, 0, by.Length); 
                     while (osize > 0) 
                     { 
                         if (isClosing) 
@@ -103,7 +103,7 @@ namespace DetectionSystem.Views.Account
                         //设置进度条的当前值 
                         mSycContext.Post(SetProgValue, totalDownloadedByte); 
 
-                        osize = st.Read(by, 0, (int)by.Length); 
+                        osize = st.Read(by, 0, by.Length); 
 
                         percent = (float)totalDownloadedByte / (float)totalBytes * 100; 
                         mSycContext.Post(SetLabel, percent); 

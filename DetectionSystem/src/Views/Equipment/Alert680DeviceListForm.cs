@@ -323,10 +323,10 @@ namespace DetectionSystem.Views.Equipment
                         Pfm680Device tempDevice = _pfm680DeviceList[i];
                         EquipmentItemControl control = contentPanel.Controls[i] as EquipmentItemControl;
                         if (control == null) continue;
-                        // Casting both sides to object forces a reference comparison. The row must
-                        // therefore hold the very instance the listener reported, not just one
-                        // with the same serial number.
-                        if ((object)tempDevice == (object)device)
+                        // Pfm680Device defines no operator ==, so this compares references. The row
+                        // must hold the very instance the listener reported, not just one with the
+                        // same serial number.
+                        if (tempDevice == device)
                         {
                             control.EquipmentLinkState = EquipmentItemControl.EquipmentState.EquipmentStateHasLink;
                         }

@@ -539,7 +539,7 @@ namespace DetectionSystem.Views.Home
             int xy = 0;
             // This is the height taken by the expiration bars, (wCount + margin2) per value. At
             // rate 2 with 3 values it is 90 px, and the inhale title is placed below it.
-            int lengthRY = wCount * expirationList.Count + (int)expirationList.Count * margin2;
+            int lengthRY = wCount * expirationList.Count + expirationList.Count * margin2;
             int lengthYY = 0;
 
             if (show10Per)
