@@ -39,7 +39,7 @@ namespace DetectionSystem
 
             double predicatedResult; 	// 预计结果
 
-            double ageD = (double)age * 0.1; //年龄 （单位：岁）
+            double ageD = age * 0.1; //年龄 （单位：岁）
 
             double msplineResult; // 样条函数计算结果
             // Sex 0 takes the Male spline table and the first coefficient set. Every other value,
@@ -87,7 +87,7 @@ namespace DetectionSystem
 
             double predicatedResult; 	// 预计结果
 
-            double ageD = (double)age * 0.1; //年龄 （单位：岁）
+            double ageD = age * 0.1; //年龄 （单位：岁）
 
             double msplineResult; // 样条函数计算结果
             if (0 == sex)
@@ -128,7 +128,7 @@ namespace DetectionSystem
 
             double predicatedResult; 	// 预计结果
 
-            double ageD = (double)age * 0.1; //年龄 （单位：岁）
+            double ageD = age * 0.1; //年龄 （单位：岁）
 
             double msplineResult; // 样条函数计算结果
             if (0 == sex)
@@ -173,7 +173,7 @@ namespace DetectionSystem
 
             double predicatedResult; 	// 预计结果
 
-            double ageD = (double)age * 0.1; //年龄 （单位：岁）
+            double ageD = age * 0.1; //年龄 （单位：岁）
 
             double msplineResult; // 样条函数计算结果
             if (0 == sex)
@@ -213,7 +213,7 @@ namespace DetectionSystem
 
             double predicatedResult; 	// 预计结果
 
-            double ageD = (double)age * 0.1; //年龄 （单位：岁）
+            double ageD = age * 0.1; //年龄 （单位：岁）
 
             double msplineResult; // 样条函数计算结果
             if (0 == sex)
@@ -368,7 +368,7 @@ namespace DetectionSystem
 
             double lln = 0.0;
 
-            double ageD = (double)age * 0.1;
+            double ageD = age * 0.1;
 
             //预计值
             double predResult = GetFVCPredicatedValue(sex, age, height);
@@ -417,7 +417,7 @@ namespace DetectionSystem
 
             double lln = 0.0;
 
-            double ageD = (double)age * 0.1;
+            double ageD = age * 0.1;
 
             //预计值
             double predResult = GetFEV1PredicatedValue(sex, age, height);
@@ -456,7 +456,7 @@ namespace DetectionSystem
 
             double lln = 0.0;
 
-            double ageD = (double)age * 0.1;
+            double ageD = age * 0.1;
 
             //预计值
             double predResult = GetFEV1PERPredicatedValue(sex, age, height);
@@ -496,7 +496,7 @@ namespace DetectionSystem
 
             double lln = 0.0;
 
-            double ageD = (double)age * 0.1;
+            double ageD = age * 0.1;
 
             //预计值
             double predResult = GetPEFPredicatedValue(sex, age, height);
@@ -536,7 +536,7 @@ namespace DetectionSystem
 
             double lln = 0.0;
 
-            double ageD = (double)age * 0.1;
+            double ageD = age * 0.1;
 
             //预计值
             double predResult = GetMMEFPredicatedValue(sex, age, height);

@@ -41,7 +41,7 @@ namespace DetectionSystem.TestForm
             }
             // Only the displayed age is scaled by 0.1; the service below receives the unscaled
             // integer age.
-            tb_data.Text = "age:" + (double)age*0.1+"\r\n";
+            tb_data.Text = "age:" + age*0.1+"\r\n";
             var result= PredictedPfmManager.GetInstance().GetPredicatedPfm(sex, age, height, weight, "1",1, en);
 
             // Every public property of the result is listed through reflection, so new fields
