@@ -233,8 +233,7 @@ namespace DetectionSystem
 
         public static string ReadUniqueMark()
         {
-            string matk = ReadFileData(UniqueMarkPath);
-            return matk;
+            return ReadFileData(UniqueMarkPath);
         }
         #endregion
 
@@ -389,8 +388,7 @@ namespace DetectionSystem
             if (string.IsNullOrEmpty(settingData))
             {
 
-                PatientInfoSetting newSetting = new PatientInfoSetting();
-                return newSetting;
+                return new PatientInfoSetting();
             }
             var setting = JsonConvert.DeserializeObject<PatientInfoSetting>(settingData);
             if (setting == null)
@@ -419,8 +417,7 @@ namespace DetectionSystem
             {
                 return null;
             }
-            List<TestItemSetting> setting = JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
-            return setting;
+            return JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
 
         }
 
@@ -441,8 +438,7 @@ namespace DetectionSystem
             {
                 return null;
             }
-            List<TestItemSetting> setting = JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
-            return setting;
+            return JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
 
         }
 
@@ -465,8 +461,7 @@ namespace DetectionSystem
             {
                 return null;
             }
-            List<TestItemSetting> setting = JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
-            return setting;
+            return JsonConvert.DeserializeObject<List<TestItemSetting>>(params_str);
 
         }
         #endregion
@@ -491,8 +486,7 @@ namespace DetectionSystem
                     AlreadyList = Alreadys.ToList(),
                 };
             }
-            var setting = JsonConvert.DeserializeObject<ExportSetting>(params_str);
-            return setting;
+            return JsonConvert.DeserializeObject<ExportSetting>(params_str);
 
         }
         #endregion
@@ -584,8 +578,7 @@ namespace DetectionSystem
         /// <returns></returns>
         public static ReportSettingVer100 DefaultReportSetting()
         {
-            ReportSettingVer100 rs = ReportSettingVer100.DefaultReportSetting();
-            return rs;
+            return ReportSettingVer100.DefaultReportSetting();
         }
 
         /// <summary>
@@ -702,8 +695,7 @@ namespace DetectionSystem
             {
                 return "";
             }
-            string uuid = ReadFileData(LogoUUIDPath);
-            return uuid;
+            return ReadFileData(LogoUUIDPath);
         }
         public static void SaveUuid(string uuid)
         {
@@ -742,8 +734,7 @@ namespace DetectionSystem
         }
         public static string ReadNumberType()
         {
-            string content = ReadFileData(LocalFileManagerTool.IdTypePath);
-            return content;
+            return ReadFileData(LocalFileManagerTool.IdTypePath);
         }
         #endregion
 
