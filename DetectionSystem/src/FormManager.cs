@@ -142,8 +142,7 @@ namespace DetectionSystem
             // Trailing spaces count toward the size. Text wider than width wraps, so the height
             // grows with the line count.
             strFormat.FormatFlags = StringFormatFlags.MeasureTrailingSpaces;
-            var size = g.MeasureString(str, font, width, strFormat);
-            return size;
+            return g.MeasureString(str, font, width, strFormat);
         }
 
         public float GetStringWidth(String detail, Graphics g, Font font, int width)

@@ -752,8 +752,7 @@ namespace DetectionSystem
         public static InspectionSheetAPIModel.SheetReportInfoVer102 GetSheetAccountInfo(int sheetType, String version, String address, String phone, String subHead, bool isSubHeadJson)
         {
             ReportSettingVer100 rs = LocalFileManagerTool.ReadReportSetting();
-            InspectionSheetAPIModel.SheetReportInfoVer102 info = GetSheetAccountInfo(sheetType, version, address, phone, subHead, isSubHeadJson, rs);
-            return info;
+            return GetSheetAccountInfo(sheetType, version, address, phone, subHead, isSubHeadJson, rs);
         }
 
         /// <summary>
@@ -837,8 +836,7 @@ namespace DetectionSystem
         /// <returns></returns>
         public static Dictionary<string, string>[] GetMvvColumns()
         {
-            Dictionary<String, string>[] settings = PfmRecordTool.GetMvvDefultColumns();
-            return settings;
+            return PfmRecordTool.GetMvvDefultColumns();
         }
 
 
@@ -849,8 +847,7 @@ namespace DetectionSystem
         /// <returns></returns>
         public static Dictionary<string, string>[] GetVcColumns()
         {
-            Dictionary<String, string>[] settings = PfmRecordTool.GetVcDefultColumns();
-            return settings;
+            return PfmRecordTool.GetVcDefultColumns();
         }
 
 
@@ -2947,8 +2944,7 @@ namespace DetectionSystem
             {
                 return null;
             }
-            InspectionSheetAPIModel.InspectionItemAPIModel afterItem = array.ElementAt(0);
-            return afterItem;
+            return array.ElementAt(0);
         }
         #endregion
 
@@ -3063,8 +3059,7 @@ namespace DetectionSystem
             if (string.IsNullOrEmpty(json)) return null;
             try
             {
-                Dictionary<string, object> dict = JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
-                return dict;
+                return JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
             }
             catch (Exception) { 
             }

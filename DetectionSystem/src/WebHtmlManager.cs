@@ -423,8 +423,7 @@ namespace DetectionSystem
                 rate /= 10.0;
             }
             string formatString = number > 0 ? "0." + new string('0', number) : "0";
-            string info_value = GetData(value, rate, number, formatString);
-            return info_value;
+            return GetData(value, rate, number, formatString);
         }
 
         /// <summary>
@@ -890,8 +889,7 @@ namespace DetectionSystem
                 Dictionary<string, string> dataDict = GetRenmefenDataDict(model, titleList);
                 dataDictList.Add(dataDict);
             }
-            string dataStr = JsonConvert.SerializeObject(dataDictList);
-            return dataStr;
+            return JsonConvert.SerializeObject(dataDictList);
         }
 
         /// <summary>

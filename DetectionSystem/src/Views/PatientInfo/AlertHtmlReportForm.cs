@@ -1057,8 +1057,7 @@ namespace DetectionSystem.Views.PatientInfo
             }
             // FileTypeConversionManager asks where to save, offering this name.
             string fileName = model.IdCard + "-" + ToolManager.ConvertToDateTime(model.ReportTime).ToString("yyMMddHHmmss");
-            bool flag = FileTypeConversionManager.GetInstance().SavePdfToLocal(fileName, htmlFile);
-            return flag;
+            return FileTypeConversionManager.GetInstance().SavePdfToLocal(fileName, htmlFile);
         }
 
         private CurveConfig InitCommonConfig(float fontSize)
