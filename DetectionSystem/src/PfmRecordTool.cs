@@ -2125,13 +2125,13 @@ namespace DetectionSystem
 
                 // Only the first item with MedicationState 1 and records is examined. If it has no
                 // selected records the result is null, even if a later item has some.
-                if (temp.MedicationState == 1 && temp.FvcPfmRecordList != null && temp.FvcPfmRecordList.Count > 0)
+                if (temp.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1 && temp.FvcPfmRecordList != null && temp.FvcPfmRecordList.Count > 0)
                 {
                     //被选中的数据
                     List<FvcPfmRecordAPIModel> tempList = new List<FvcPfmRecordAPIModel>();
                     temp.FvcPfmRecordList.ForEach(temp1 =>
                     {
-                        if (temp1.IsSelect == 1)
+                        if (temp1.IsSelect == (int)PfmSelectedType.PfmSelectedTypeYes)
                         {
                             tempList.Add(temp1);
                         }
@@ -2174,7 +2174,7 @@ namespace DetectionSystem
                 InspectionSheetAPIModel.InspectionItemAPIModel temp = sheet.InspectionItemList[i];
                 // The first item with MedicationState 1 decides the answer. Later medicated items
                 // are never checked.
-                if (temp.MedicationState == 1)
+                if (temp.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1)
                 {
                     if (temp.FvcPfmRecordList != null && temp.FvcPfmRecordList.Count > 0)
                     {
@@ -2297,11 +2297,11 @@ namespace DetectionSystem
                 for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
                 {
                     InspectionSheetAPIModel.InspectionItemAPIModel tempItem = inspectionSheet.InspectionItemList[i];
-                    if (tempItem.MedicationState == 0)
+                    if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                     {
                         beforeFvc = tempItem.FvcInspectionResult;
                     }
-                    else if (tempItem.MedicationState == 1)
+                    else if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1)
                     {
                         afterFvc = tempItem.FvcInspectionResult;
                     }
@@ -2331,7 +2331,7 @@ namespace DetectionSystem
                     List<FvcPfmRecordAPIModel> tempList = new List<FvcPfmRecordAPIModel>();
                     list.ForEach(pfmTemp =>
                     {
-                        if (pfmTemp.IsSelect == 1)
+                        if (pfmTemp.IsSelect == (int)PfmSelectedType.PfmSelectedTypeYes)
                         {
                             tempList.Add(pfmTemp);
                         }
@@ -2386,11 +2386,11 @@ namespace DetectionSystem
                 for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
                 {
                     InspectionSheetAPIModel.InspectionItemAPIModel tempItem = inspectionSheet.InspectionItemList[i];
-                    if (tempItem.MedicationState == 0)
+                    if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                     {
                         RefInspectionItemBestFvcPfmRecord(tempItem, ref beforePfm);
                     }
-                    else if (tempItem.MedicationState == 1)
+                    else if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1)
                     {
                         RefInspectionItemBestFvcPfmRecord(tempItem, ref afterPfm);
                     }
@@ -2608,7 +2608,7 @@ namespace DetectionSystem
                             }
                             #endregion
 
-                            if (item.MedicationState == 0)
+                            if (item.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                             {
                                 if (list.Count > 0)
                                 {
@@ -2626,7 +2626,7 @@ namespace DetectionSystem
                         }
                         else
                         {
-                            if (item.MedicationState == 0)
+                            if (item.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                             {
                                 if (item.FvcInspectionResult != null)
                                 {
@@ -2722,7 +2722,7 @@ namespace DetectionSystem
                     if (tempItem.Type == 1
                         || tempItem.Type == 2)
                     {
-                        if (tempItem.MedicationState == 0)
+                        if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                         {
                             if (tempItem.FvcPfmRecordList != null)
                             {
@@ -2735,7 +2735,7 @@ namespace DetectionSystem
                                 });
                             }
                         }
-                        else if (tempItem.MedicationState == 1
+                        else if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1
                             && tempItem.FvcPfmRecordList != null && afterList != null)
                         {
                             tempItem.FvcPfmRecordList.ForEach(t1 =>
@@ -2838,7 +2838,7 @@ namespace DetectionSystem
                     if (tempItem.Type == 1
                         || tempItem.Type == 2)
                     {
-                        if (tempItem.MedicationState == 0)
+                        if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                         {
                             if (tempItem.FvcPfmRecordList != null)
                             {
@@ -2858,7 +2858,7 @@ namespace DetectionSystem
                                 });
                             }
                         }
-                        else if (tempItem.MedicationState == 1
+                        else if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1
                             && tempItem.FvcPfmRecordList != null && afterList != null)
                         {
                             tempItem.FvcPfmRecordList.ForEach(t1 =>
@@ -2897,7 +2897,7 @@ namespace DetectionSystem
                 return beforeItem;
             }
             var array = from it1 in inspectionSheet.InspectionItemList
-                        where it1.MedicationState == 0
+                        where it1.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone
                         && (it1.Type == 1
                             || it1.Type == 2)
                         select it1;
@@ -2936,7 +2936,7 @@ namespace DetectionSystem
                 return null;
             }
             var array = from it1 in inspectionSheet.InspectionItemList
-                        where it1.MedicationState == 1
+                        where it1.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1
                         && (it1.Type == 1
                             || it1.Type == 2)
                         select it1;
