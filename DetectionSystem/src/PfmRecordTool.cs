@@ -2,6 +2,7 @@ using BasicModule;
 using BasicModule.Client.Investigation.Model;
 using BasicModule.Investigation.Model;
 using BasicModule.Patient.Model;
+using DetectionSystem.Views.LungFuncation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Pfm680Driver;
@@ -391,7 +392,7 @@ namespace DetectionSystem
         public static CoordinateInterval CalFvcCoordinateIntervalByCurve(InspectionSheetAPIModel.InspectionItemAPIModel inspectionItem) {
             CoordinateInterval ci = null;
                     if (inspectionItem != null && inspectionItem.FvcPfmRecordList != null &&
-                        inspectionItem.FvcPfmRecordList.Count > 0 && (inspectionItem.Type == 1 || inspectionItem.Type == 2))
+                        inspectionItem.FvcPfmRecordList.Count > 0 && (inspectionItem.Type == (int)PatientInfoPanel.ProjectType.Fvc || inspectionItem.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef))
                     {
                         // A null result means no type 1 or 2 item with FVC records was given.
                         // Callers must handle null.
@@ -2266,8 +2267,8 @@ namespace DetectionSystem
             InspectionSheetAPIModel.InspectionItemAPIModel item = null;
             foreach (InspectionSheetAPIModel.InspectionItemAPIModel item1 in inspectionSheet.InspectionItemList)
             {
-                if (item1.Type == 1
-                    || item1.Type == 2)
+                if (item1.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                    || item1.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                 {
                     item = item1;
                     break;
@@ -2368,8 +2369,8 @@ namespace DetectionSystem
                 InspectionSheetAPIModel.InspectionItemAPIModel item = null;
                 foreach (InspectionSheetAPIModel.InspectionItemAPIModel item1 in inspectionSheet.InspectionItemList)
                 {
-                    if (item1.Type == 1
-                        || item1.Type == 2)
+                    if (item1.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                        || item1.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                     {
                         item = item1;
                         break;
@@ -2450,7 +2451,7 @@ namespace DetectionSystem
                     List<int> list = new List<int>();
                     foreach (InspectionSheetAPIModel.InspectionItemAPIModel item in inspectionSheet.InspectionItemList)
                     {
-                        if (item.Type == 1)
+                        if (item.Type == (int)PatientInfoPanel.ProjectType.Fvc)
                         {
                             #region 处理FVC
                             Action<FvcPfmRecordAPIModel> eachPfm = null;
@@ -2490,7 +2491,7 @@ namespace DetectionSystem
                             #endregion
 
                         }
-                        else if (item.Type == 4)
+                        else if (item.Type == (int)PatientInfoPanel.ProjectType.Vc)
                         {
                             #region 处理VC值
                             Action<VcRawPfmRecordAPIModel> eachPfm = null;
@@ -2533,12 +2534,12 @@ namespace DetectionSystem
                     // type 1 or type 4 item with a result wins.
                     foreach (InspectionSheetAPIModel.InspectionItemAPIModel item in inspectionSheet.InspectionItemList)
                     {
-                        if (item.Type == 1 && item.FvcInspectionResult != null)
+                        if (item.Type == (int)PatientInfoPanel.ProjectType.Fvc && item.FvcInspectionResult != null)
                         {
                             beforeVcMax = item.FvcInspectionResult.BestVcMax;
                             break;
                         }
-                        else if (item.Type == 4 && item.VcInspectionResult != null)
+                        else if (item.Type == (int)PatientInfoPanel.ProjectType.Vc && item.VcInspectionResult != null)
                         {
                             beforeVcMax = item.VcInspectionResult.BestVcMax;
                             break;
@@ -2564,7 +2565,7 @@ namespace DetectionSystem
                 List<int> list = new List<int>();
                 foreach (InspectionSheetAPIModel.InspectionItemAPIModel item in inspectionSheet.InspectionItemList)
                 {
-                    if (item.Type == 2)
+                    if (item.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                     {
 
                         if (inspectionSheet.SheetStatus == 0)
@@ -2678,8 +2679,8 @@ namespace DetectionSystem
             for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
             {
                 InspectionSheetAPIModel.InspectionItemAPIModel temp = inspectionSheet.InspectionItemList[i];
-                if (temp.Type == 1
-                    || temp.Type == 2)
+                if (temp.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                    || temp.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                 {
                     item = temp;
                     break;
@@ -2719,8 +2720,8 @@ namespace DetectionSystem
                 for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
                 {
                     InspectionSheetAPIModel.InspectionItemAPIModel tempItem = inspectionSheet.InspectionItemList[i];
-                    if (tempItem.Type == 1
-                        || tempItem.Type == 2)
+                    if (tempItem.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                        || tempItem.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                     {
                         if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                         {
@@ -2779,8 +2780,8 @@ namespace DetectionSystem
             for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
             {
                 InspectionSheetAPIModel.InspectionItemAPIModel temp = inspectionSheet.InspectionItemList[i];
-                if (temp.Type == 1
-                    || temp.Type == 2)
+                if (temp.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                    || temp.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                 {
                     item = temp;
                     break;
@@ -2835,8 +2836,8 @@ namespace DetectionSystem
                 for (int i = 0; i < inspectionSheet.InspectionItemList.Count; i++)
                 {
                     InspectionSheetAPIModel.InspectionItemAPIModel tempItem = inspectionSheet.InspectionItemList[i];
-                    if (tempItem.Type == 1
-                        || tempItem.Type == 2)
+                    if (tempItem.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                        || tempItem.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                     {
                         if (tempItem.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone)
                         {
@@ -2898,8 +2899,8 @@ namespace DetectionSystem
             }
             var array = from it1 in inspectionSheet.InspectionItemList
                         where it1.MedicationState == (int)FvcPfmRecordAPIModel.Medication.MedicationNone
-                        && (it1.Type == 1
-                            || it1.Type == 2)
+                        && (it1.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                            || it1.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                         select it1;
             if (array == null || array.Count() == 0)
             {
@@ -2926,8 +2927,8 @@ namespace DetectionSystem
                     foreach (InspectionSheetAPIModel.InspectionItemAPIModel item in inspectionSheet.InspectionItemList)
                     {
 
-                        if (item.Type == 1
-                            || item.Type == 2)
+                        if (item.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                            || item.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                         {
                             return item;
                         }
@@ -2937,8 +2938,8 @@ namespace DetectionSystem
             }
             var array = from it1 in inspectionSheet.InspectionItemList
                         where it1.MedicationState == (int)FvcPfmRecordAPIModel.Medication.Medication1
-                        && (it1.Type == 1
-                            || it1.Type == 2)
+                        && (it1.Type == (int)PatientInfoPanel.ProjectType.Fvc
+                            || it1.Type == (int)PatientInfoPanel.ProjectType.FvcAndPef)
                         select it1;
             if (array == null || array.Count() == 0)
             {
