@@ -206,7 +206,7 @@ namespace BasicModule
         /// 是否支持软件主导测试
         /// </summary>
         /// <returns></returns>
-        public bool CanSoftwareMainHair()
+        public bool CanSoftwareLeadTest()
         {
             var deviceVersion = GetDeviceVersion(_device);
             return deviceVersion.CompareTo(new Version("1.0.2.5")) >= 0;

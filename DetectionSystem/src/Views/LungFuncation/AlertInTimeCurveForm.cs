@@ -337,21 +337,21 @@ namespace DetectionSystem.Views.LungFuncation
                 if ((device != null) && (device.IsConnected()))
                 {
                     // Any device state other than 1 disables both buttons on open. The device-side
-                    // alert shows only when CanSoftwareMainHair allows it.
+                    // alert shows only when CanSoftwareLeadTest allows it.
                     if (device.DeviceState != 1)
                     {
                         FormManager.GetInstance().SetBorderButtonDisenabled(btn_left);
                         FormManager.GetInstance().SetDAButtonDisenabled(btn_right);
 
-                        if (Pfm680DeviceListenter.GetInstance().CanSoftwareMainHair())
+                        if (Pfm680DeviceListenter.GetInstance().CanSoftwareLeadTest())
                         {
                             this.lbl_alert.Visible = true;
                         }
                     }
                 }
-                // When CanSoftwareMainHair is false, both buttons are hidden entirely.
+                // When CanSoftwareLeadTest is false, both buttons are hidden entirely.
                 // StateChangedControlStateChange keeps them in step later.
-                if (!Pfm680DeviceListenter.GetInstance().CanSoftwareMainHair())
+                if (!Pfm680DeviceListenter.GetInstance().CanSoftwareLeadTest())
                 {
                     this.btn_left.Visible = this.btn_right.Visible = false;
                 }
@@ -1140,8 +1140,8 @@ namespace DetectionSystem.Views.LungFuncation
 
         private void StateChangedControlStateChange(bool testing, Pfm680Device device)
         {
-            // The visibility of both buttons follows CanSoftwareMainHair on every call.
-            btn_left.Visible = this.btn_right.Visible = Pfm680DeviceListenter.GetInstance().CanSoftwareMainHair();
+            // The visibility of both buttons follows CanSoftwareLeadTest on every call.
+            btn_left.Visible = this.btn_right.Visible = Pfm680DeviceListenter.GetInstance().CanSoftwareLeadTest();
             if (testing)
             {
                 // During a test with the device unlocked, the alert shows and both buttons are
@@ -1149,7 +1149,7 @@ namespace DetectionSystem.Views.LungFuncation
                 // texts decide what the next click does.
                 if (device.IsDeviceLocked == false)
                 {
-                    if (Pfm680DeviceListenter.GetInstance().CanSoftwareMainHair())
+                    if (Pfm680DeviceListenter.GetInstance().CanSoftwareLeadTest())
                     {
 
                         this.lbl_alert.Visible = true;
