@@ -19,7 +19,7 @@ namespace BasicModule
         /// 0 means no test; 1 is FVC, 3 is MVV and 4 is VC, as set in OnDeviceStateChanged.
         /// </summary>
         public int TestType = 0;
-        private static Pfm680DeviceListenter _devicePool = null;
+        private static Pfm680DeviceListenter _instance = null;
         private Pfm680Device _device;
         public FvcPfmRecordAPIModel FvcPfmRecrod;
         public MvvRawPfmRecordAPIModel MvvPfmRecord;
@@ -101,11 +101,11 @@ namespace BasicModule
         /// </summary>
         public static Pfm680DeviceListenter GetInstance()
         {
-            if (_devicePool != null) return _devicePool;
+            if (_instance != null) return _instance;
             lock (_lockObj)
             {
-                _devicePool = new Pfm680DeviceListenter();
-                return _devicePool;
+                _instance = new Pfm680DeviceListenter();
+                return _instance;
             }
         }
 
