@@ -554,7 +554,7 @@ namespace BasicModule
             // positive, volume is measured from the volume at the start of that positive run.
             // During inspiration the entry is 0. A zero-flow sample continues the current state.
             var mvvVTList = new List<int>();
-            var stk = 0;
+            var exhaleStartVolume = 0;
             var state = 0;
             for (int i = exStartIndex; i < inEndIndex; i++)
             {
@@ -564,15 +564,15 @@ namespace BasicModule
                 {
                     if (i == exStartIndex)
                     {
-                        stk = v;
+                        exhaleStartVolume = v;
                     }
                     else if (state < 0)
                     {
-                        stk = v;
+                        exhaleStartVolume = v;
                     }
-                    // stk is reset only at the first index or right after a negative run, so each
+                    // exhaleStartVolume is reset only at the first index or right after a negative run, so each
                     // exhalation starts at 0.
-                    mvvVTList.Add(v - stk);
+                    mvvVTList.Add(v - exhaleStartVolume);
                     state = 1;
                 }
                 else if (f < 0)
@@ -586,13 +586,13 @@ namespace BasicModule
                     {
                         if (i == exStartIndex)
                         {
-                            stk = v;
+                            exhaleStartVolume = v;
                         }
                         else if (state < 0)
                         {
-                            stk = v;
+                            exhaleStartVolume = v;
                         }
-                        mvvVTList.Add(v - stk);
+                        mvvVTList.Add(v - exhaleStartVolume);
                         state = 1;
                     }
                     else
@@ -1237,7 +1237,7 @@ namespace BasicModule
                 // the device's own Values list.
                 var temp = new List<int>();
                 var step = 0;
-                var seMvv = 0;
+                var elapsedMs = 0;
                 for (int i = 0; i < dataRecord.Values.Length; i++)
                 {
                     var item = dataRecord.Values[i];
@@ -1253,19 +1253,19 @@ namespace BasicModule
                         step = item;
                     }
                     // After a zero gap, a marker of 1 is inserted before the first rising value.
-                    // Each entry adds 25 to seMvv, which is treated as milliseconds; 60000 / seMvv
+                    // Each entry adds 25 to elapsedMs, which is treated as milliseconds; 60000 / elapsedMs
                     // then extrapolates to one minute. For example, 240 entries make 6000 ms, so
                     // the rate is 10.
                     if (i > 0 && dataRecord.Values[i - 1] == 0 && itemValue > 1)
                     {
                         temp.Add(1);
-                        seMvv += 25;
+                        elapsedMs += 25;
                     }
                     // Values are scaled by 1.25 and then truncated toward zero.
                     temp.Add((int)(itemValue * 1.25));
-                    seMvv += 25;
+                    elapsedMs += 25;
                 }
-                var rate = 60000f / seMvv;
+                var rate = 60000f / elapsedMs;
                 var mvvs = GetInstance().GetMVVMVVs(temp, rate);
                 List<Int16> vtList = new List<Int16>();
                 List<Int16> mList = new List<Int16>();
@@ -1586,38 +1586,38 @@ namespace BasicModule
                                 return errors;
                             }
 
-                            var max = value.Last();
+                            var finalVolume = value.Last();
                             // This maps FET minus one second to an index in the volume-time curve.
                             // The first 2 s use 0.02 s per sample and later time uses 0.04 s per
                             // sample, starting at index 100. For example, FET 6.5 gives item 5.5,
                             // then 3.5 after subtracting 2, so the index is 3.5/0.04 + 100 = 187.
                             double item = ((fet - 1) < 0) ? 0 : (fet - 1);
-                            int AAA = 0;
+                            int lookbackIndex = 0;
                             if (item > 0)
                             {
                                 if (item > 2)
                                 {
                                     item -= 2;
-                                    AAA = (int)(item / 0.04 + 100);
+                                    lookbackIndex = (int)(item / 0.04 + 100);
                                 }
                                 else
                                 {
-                                    AAA = (int)(item / 0.02);
+                                    lookbackIndex = (int)(item / 0.02);
                                 }
 
                                 // When the mapped index is past the end of the curve, the general
                                 // error is returned immediately and the plateau is never judged.
-                                if (AAA >= value.Length)
+                                if (lookbackIndex >= value.Length)
                                 {
                                     errors.Add(systemErrors[0]);
                                     return errors;
                                 }
-                                var val = value[AAA];
+                                var val = value[lookbackIndex];
                                 // The test compares volume one second before the end with the
                                 // final curve value. A rise of more than 25 marks the end-of-test
                                 // error; otherwise the error is removed, so a plateau overrides a
                                 // short FET.
-                                if (max - val > 25)
+                                if (finalVolume - val > 25)
                                 {
                                     errors.Add(systemErrors[2]);
                                 }
