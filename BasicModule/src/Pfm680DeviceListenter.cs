@@ -714,7 +714,7 @@ namespace BasicModule
         /// </summary>
         private void OnFvcDataReceived(FvcDataRecord dataRecord, Pfm680Device device)
         {
-            if ((int)GlobalAttributes.FvcReceiveType == 0)
+            if (GlobalAttributes.FvcReceiveType == GlobalAttributes.FvcReceiveTypeEnum.FvcReceiveTypeNone)
             {//仪器主控 先转换为FvcPfm对象 
                 if (FvcPfmRecrod != null)
                 {
@@ -779,7 +779,7 @@ namespace BasicModule
         {
             // Same device-driven or software-driven split as OnFvcDataReceived. There is no import
             // path for firmware below 1.0.2.4.
-            if ((int)GlobalAttributes.FvcReceiveType == 0)
+            if (GlobalAttributes.FvcReceiveType == GlobalAttributes.FvcReceiveTypeEnum.FvcReceiveTypeNone)
             {
                 if (VcPfmRecord != null)
                 {
@@ -828,7 +828,7 @@ namespace BasicModule
         /// </summary>
         private void OnMvvDataReceived(MvvDataRecord dataRecord, Pfm680Device device)
         {
-            if ((int)GlobalAttributes.FvcReceiveType == 0)
+            if (GlobalAttributes.FvcReceiveType == GlobalAttributes.FvcReceiveTypeEnum.FvcReceiveTypeNone)
             {
                 if (MvvPfmRecord != null)
                 {
