@@ -1454,7 +1454,7 @@ namespace BasicModule
                 // needed, so it starts and ends at zero flow.
                 for (int mvvIndex = reStart; mvvIndex <= reEnd; mvvIndex++)
                 {
-                    fs.Add((Int32)fiList[mvvIndex]);
+                    fs.Add(fiList[mvvIndex]);
                 }
                 if (fs.Count > 0)
                 {
