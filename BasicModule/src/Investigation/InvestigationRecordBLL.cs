@@ -74,7 +74,7 @@ namespace BasicModule.Investigation
         /// background task. The callback gets a list of dictionaries with the keys "age" and "raw".
         /// It gets an empty list when the repository returns null.
         /// </summary>
-        internal void Test(IServerCallback serverCallBack)
+        internal void LoadRawFvcRecordsWithAge(IServerCallback serverCallBack)
         {
             Task asyncTask = new Task(() =>
             {
@@ -105,7 +105,7 @@ namespace BasicModule.Investigation
         /// sheet that lacks one. For sheets with status 1, it also creates an FVC result for each
         /// item that lacks one.
         /// </summary>
-        internal void Test1(Dictionary<string, object> parames, IServerCallback serverCallBack)
+        internal void BackfillPredictedAndFvcResults(Dictionary<string, object> parames, IServerCallback serverCallBack)
         {
             Task asyncTask = new Task(() =>
             {
