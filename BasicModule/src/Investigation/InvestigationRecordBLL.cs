@@ -68,7 +68,7 @@ namespace BasicModule.Investigation
             return _existBaseInfo;
         }
 
-        #region 第一期内容
+        #region Backfill, best FVC trial and quality grade
         /// <summary>
         /// Loads every raw FVC record together with the age on its inspection sheet, on a
         /// background task. The callback gets a list of dictionaries with the keys "age" and "raw".
