@@ -21,7 +21,7 @@ namespace BasicModule
             return _commonManager;
         }
 
-        public void Test()
+        public void PrintFvc273PfRecords()
         {
             string sql = "select * from pf_record where id >= 958 and fvc = 273";
             string errMsg;
