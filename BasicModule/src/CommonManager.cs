@@ -41,8 +41,8 @@ namespace BasicModule
             {
                 return "";
             }
-            InspectionSheetAPIModel.SheetBasicInfoAPIModel sheetBaier = inspectionSheet.SheetBasicInfo;
-            if (sheetBaier == null || inspectionSheet.InspectionItemList == null)
+            InspectionSheetAPIModel.SheetBasicInfoAPIModel sheetBasicInfo = inspectionSheet.SheetBasicInfo;
+            if (sheetBasicInfo == null || inspectionSheet.InspectionItemList == null)
             {
                 return "";
             }
@@ -71,14 +71,14 @@ namespace BasicModule
                 inspectionSheet.Source == (int)InspectionSource.DataImport ||
                 (inspectionSheet.SheetType == (int)global::Model.SheetType.Completed && (Tool.ToolManager.CanOperate(GlobalAttributes.RoleStr, Tool.ToolManager.RoleOperate.文件上传))))
             {
-                string stringFormat;
-                Config config = ConfigManager.Getstance().GetLocalConfigs(out stringFormat);
+                string errorMessage;
+                Config config = ConfigManager.Getstance().GetLocalConfigs(out errorMessage);
                 if (config != null && !String.IsNullOrEmpty(config.OutputInterface.ReportFilenameFormat))
                 {
-                    string stringFormat_1 = config.OutputInterface.ReportFilenameFormat;
-                    if (!String.IsNullOrEmpty(stringFormat_1))
+                    string reportFilenameFormat = config.OutputInterface.ReportFilenameFormat;
+                    if (!String.IsNullOrEmpty(reportFilenameFormat))
                     {
-                        string[] keyArr = stringFormat_1.Split(',');
+                        string[] keyArr = reportFilenameFormat.Split(',');
                         if (keyArr.Length > 0)
                         {
                             fullFilePath = basePath;
@@ -93,12 +93,12 @@ namespace BasicModule
                 }
                 else
                 {
-                    fullFilePath = basePath + sheetBaier.NumberType + "-" + sheetBaier.HospitalNumber + "-" + inspectionSheet.Name + "-" + inspectionItemName + "-" + datatime + fileSuffix;
+                    fullFilePath = basePath + sheetBasicInfo.NumberType + "-" + sheetBasicInfo.HospitalNumber + "-" + inspectionSheet.Name + "-" + inspectionItemName + "-" + datatime + fileSuffix;
                 }
             }
             else
             {
-                fullFilePath = basePath + sheetBaier.NumberType + "-" + sheetBaier.HospitalNumber + "-" + inspectionSheet.Name + "-" + inspectionItemName + "-" + datatime + fileSuffix;
+                fullFilePath = basePath + sheetBasicInfo.NumberType + "-" + sheetBasicInfo.HospitalNumber + "-" + inspectionSheet.Name + "-" + inspectionItemName + "-" + datatime + fileSuffix;
             }
 
             return fullFilePath;
