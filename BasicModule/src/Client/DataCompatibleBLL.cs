@@ -71,13 +71,13 @@ namespace BasicModule.Client
                         // time, height and weight, with the algorithm type each row already has.
                         // Height and weight are parsed as doubles, so text that does not parse
                         // throws.
-                        var mPre = (GetModelPredictedPfm.Invoke(tempObject, new object[] { sheet.Sex, Tool.ToolManager.GetMoreAccurateAge(sheet.Birth + "", sheet.InspectionTime + ""), double.Parse(sheet.Height), double.Parse(sheet.Weight), sheet.PatientId.ToString(), pre.AlgorithmType, sheet.Ethnicity }) as PredictedPfm);
+                        var recomputedPredicted = (GetModelPredictedPfm.Invoke(tempObject, new object[] { sheet.Sex, Tool.ToolManager.GetMoreAccurateAge(sheet.Birth + "", sheet.InspectionTime + ""), double.Parse(sheet.Height), double.Parse(sheet.Weight), sheet.PatientId.ToString(), pre.AlgorithmType, sheet.Ethnicity }) as PredictedPfm);
                         // Id and sheet id are kept so the update overwrites the existing row
                         // instead of a new one.
-                        mPre.Id = pre.Id;
-                        mPre.InspectionSheetId = pre.InspectionSheetId;
+                        recomputedPredicted.Id = pre.Id;
+                        recomputedPredicted.InspectionSheetId = pre.InspectionSheetId;
 
-                        if (prePfmRep.UpdatePredictedPfm(mPre) < 0)
+                        if (prePfmRep.UpdatePredictedPfm(recomputedPredicted) < 0)
                         {
                             serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
                             return;
@@ -126,8 +126,8 @@ namespace BasicModule.Client
                 {
                     //更改Zscore
                     sql = sql.Replace("count(*)", "*");
-                    var lsdSmokeStateje = fvcResRep.GetByOriginalSql(sql);
-                    foreach (var item in lsdSmokeStateje)
+                    var resultsWithoutZscore = fvcResRep.GetByOriginalSql(sql);
+                    foreach (var item in resultsWithoutZscore)
                     {
                         var ins = insItemRep.GetInspectionItemById(item.InspectionItemId.ToString());
                         var pre = prePfmRep.GetPredictedPfmByInspectionSheetId(ins.InspectionSheetId.ToString());
