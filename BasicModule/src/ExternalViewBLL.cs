@@ -1186,7 +1186,7 @@ namespace BasicModule
                 {
                     foreach (var item in model.InspectionItemList)
                     {
-                        if (item.Type == 1 || item.Type == 2)
+                        if (item.Type == (int)PfmTestItem.FVC || item.Type == (int)PfmTestItem.BRO)
                         {
                             if (item.MedicationState == medicationState)
                             {
@@ -1197,12 +1197,12 @@ namespace BasicModule
                                 }
                             }
                         }
-                        else if (item.Type == 3) //mvv
+                        else if (item.Type == (int)PfmTestItem.MVV) //mvv
                         {
                             inspecItem = item;
                             mvvInspecRes = item.MvvInspectionResult;
                         }
-                        else if (item.Type == 4) //vc
+                        else if (item.Type == (int)PfmTestItem.VC) //vc
                         {
                             inspecItem = item;
                             vcInspecRes = item.VcInspectionResult;
@@ -1669,22 +1669,22 @@ namespace BasicModule
                 {
                     if (item != null)
                     {
-                        if (item.Type == 2) //bro
+                        if (item.Type == (int)PfmTestItem.BRO) //bro
                         {
                             code = 20000;
                             break;
                         }
                         else
                         {
-                            if (item.Type == 1)
+                            if (item.Type == (int)PfmTestItem.FVC)
                             {
                                 code += 10000;
                             }
-                            else if (item.Type == 3)
+                            else if (item.Type == (int)PfmTestItem.MVV)
                             {
                                 code += 1000;
                             }
-                            else if (item.Type == 4)
+                            else if (item.Type == (int)PfmTestItem.VC)
                             {
                                 code += 100;
                             }

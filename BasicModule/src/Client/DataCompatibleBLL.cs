@@ -101,7 +101,7 @@ namespace BasicModule.Client
                         int type = 1;
                         foreach (InspectionItem item in itemsList)
                         {
-                            if (item.Type == 2)
+                            if (item.Type == (int)InspectionType.Bronchodilation)
                             {
                                 type = 2;
                                 break;
@@ -295,11 +295,11 @@ namespace BasicModule.Client
                                 // Only type 1 items and post-medication items of type 2 feed the
                                 // grade; every qualifying item writes the sheet again, so the last
                                 // one processed decides.
-                                if (insItem.Type == 1)
+                                if (insItem.Type == (int)InspectionType.FVC)
                                 {
                                     strItemId = insItem.Id.ToString();
                                 }
-                                else if (insItem.Type == 2 && insItem.MedicationState == 1)
+                                else if (insItem.Type == (int)InspectionType.Bronchodilation && insItem.MedicationState == 1)
                                 {
                                     strItemId = insItem.Id.ToString();
                                 }

@@ -225,7 +225,7 @@ namespace BasicModule.Investigation
                     InspectionSheetAPIModel.InspectionItemAPIModel item = record.InspectionItemList[i];
                     // Types 1 and 2 share the FVC result table and Type 3 uses MVV. Every other
                     // Type, including unknown values, falls through to VC.
-                    if (item.Type == 1 || item.Type == 2)
+                    if (item.Type == (int)StateUtils.InspectionTypeEnum.FVC || item.Type == (int)StateUtils.InspectionTypeEnum.EVC)
                     {
                         FvcInspectionResult r = new FvcInspectionResult();
                         ToolManager.ModelCopy<InspectionSheetAPIModel.FvcInspectionResultAPIModel, FvcInspectionResult>(item.FvcInspectionResult, r);
@@ -242,7 +242,7 @@ namespace BasicModule.Investigation
                             return;
                         }
                     }
-                    else if (item.Type == 3)
+                    else if (item.Type == (int)StateUtils.InspectionTypeEnum.MVV)
                     {
                         MvvInspectionResult r = new MvvInspectionResult();
                         ToolManager.ModelCopy<InspectionSheetAPIModel.MvvInspectionResultAPIModel, MvvInspectionResult>(item.MvvInspectionResult, r);
@@ -390,7 +390,7 @@ namespace BasicModule.Investigation
                 {
                     InspectionItem item = (InspectionItem)items[i];
 
-                    if (item.Type == 1 || item.Type == 2)
+                    if (item.Type == (int)StateUtils.InspectionTypeEnum.FVC || item.Type == (int)StateUtils.InspectionTypeEnum.EVC)
                     {
                         FvcInspectionResult result = iFvcInspectionResultRepository.GetFvcInspectionResultByInspectionItemId(item.Id.ToString());
                         if (result != null)
@@ -401,7 +401,7 @@ namespace BasicModule.Investigation
                             continue;
                         }
                     }
-                    else if (item.Type == 3)
+                    else if (item.Type == (int)StateUtils.InspectionTypeEnum.MVV)
                     {
                         MvvInspectionResult result = iMvvInspectionResultRepository.GetMvvInspectionResultByInspectionItemId(item.Id.ToString());
                         if (result != null)
@@ -413,7 +413,7 @@ namespace BasicModule.Investigation
                             continue;
                         }
                     }
-                    else if (item.Type == 4)
+                    else if (item.Type == (int)StateUtils.InspectionTypeEnum.VC)
                     {
                         VcInspectionResult result = iVcInspectionResultRepository.GetVcInspectionResultByInspectionItemId(item.Id.ToString());
                         if (result != null)
@@ -539,7 +539,7 @@ namespace BasicModule.Investigation
                         for (int i = 0; i < items.Count; i++)//遍历删除检查项
                         {
                             InspectionItem item = (InspectionItem)items[i];
-                            if (item.Type == 1 || item.Type == 2)
+                            if (item.Type == (int)StateUtils.InspectionTypeEnum.FVC || item.Type == (int)StateUtils.InspectionTypeEnum.EVC)
                             {
                                 List<object> rawPfmRecords = iRawPfmRecordRepository.GetRawPfmRecordsByItemId(item.Id.ToString());
                                 // The extension row of each FVC reading is removed before the
@@ -574,7 +574,7 @@ namespace BasicModule.Investigation
                                     }
                                 }
                             }
-                            else if (item.Type == 3)
+                            else if (item.Type == (int)StateUtils.InspectionTypeEnum.MVV)
                             {
                                 List<object> mvvRawPfmRecords = iMvvRawPfmRecordRepository.GetMvvRawPfmRecordsByItemId(item.Id.ToString());
                                 if (mvvRawPfmRecords != null) {
@@ -594,7 +594,7 @@ namespace BasicModule.Investigation
                                 }
 
                             }
-                            else if (item.Type == 4)
+                            else if (item.Type == (int)StateUtils.InspectionTypeEnum.VC)
                             {
                                 List<object> vcRawPfmRecords = iVcRawPfmRecordRepository.GetVcRawPfmRecordsByItemId(item.Id.ToString());
                                 if (vcRawPfmRecords != null)

@@ -87,7 +87,7 @@ namespace BasicModule.Investigation
                             // the same sheet are ignored for the device check.
                             foreach (InspectionItem item in itemList)
                             {
-                                if (item.Type == 1)
+                                if (item.Type == (int)StateUtils.InspectionTypeEnum.FVC)
                                 {
                                     fvcItem = item;
                                     break;

@@ -595,7 +595,7 @@ namespace BasicModule.Investigation
             ToolManager.ModelCopy(item, apiItem);
             var deviceInfoRepository = RepositoryContainer.GetRepository<IDeviceInfoRepository>();
             // {Fvc，BRO}
-            if(item.Type == 1 || item.Type == 2)
+            if(item.Type == (int)StateUtils.InspectionTypeEnum.FVC || item.Type == (int)StateUtils.InspectionTypeEnum.EVC)
             {
                 var fvcInspectionResultRepository = RepositoryContainer.GetRepository<IFvcInspectionResultRepository>();
                 var fvcInspectionResult = fvcInspectionResultRepository.GetFvcInspectionResultByInspectionItemId(item.Id.ToString());
@@ -622,7 +622,7 @@ namespace BasicModule.Investigation
                     }
                     apiItem.FvcPfmRecordList = pfmRecords;
                 }
-            }else if(item.Type == 3){
+            }else if(item.Type == (int)StateUtils.InspectionTypeEnum.MVV){
                 var mvvInspectionResultRepository = RepositoryContainer.GetRepository<IMvvInspectionResultRepository>();
                 var mvvInspectionResult = mvvInspectionResultRepository.GetMvvInspectionResultByInspectionItemId(item.Id.ToString());
                 var mvv = InspectionResultCopy<MvvInspectionResult, InspectionSheetAPIModel.MvvInspectionResultAPIModel>(mvvInspectionResult);

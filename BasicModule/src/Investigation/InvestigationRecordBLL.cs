@@ -557,7 +557,7 @@ namespace BasicModule.Investigation
                 if (investigationRecordAPIModel != null && investigationRecordAPIModel.Id == model.InspectionSheetId)
                 {
                     foreach(InspectionSheetAPIModel.InspectionItemAPIModel itemTemp in investigationRecordAPIModel.InspectionItemList){
-                        if (itemTemp.Type == 3)
+                        if (itemTemp.Type == (int)StateUtils.InspectionTypeEnum.MVV)
                         {
                             if (itemTemp.MvvPfmRecordList == null)
                             {
@@ -610,7 +610,7 @@ namespace BasicModule.Investigation
                 {
                     foreach (InspectionSheetAPIModel.InspectionItemAPIModel itemTemp in investigationRecordAPIModel.InspectionItemList)
                     {
-                        if (itemTemp.Type == 4)
+                        if (itemTemp.Type == (int)StateUtils.InspectionTypeEnum.VC)
                         {
                             if (itemTemp.VcPfmRecordList == null)
                             {
