@@ -259,9 +259,9 @@ namespace BasicModule.Investigation
                             // A sheet with ApplyStatus 1 whose private GetAltered flag reads false
                             // is moved to ApplyStatus 2 and saved with a new local update time. A
                             // null flag leaves the sheet unchanged.
-                            if (altered != null && inspectionSheet.ApplyStatus == 1 && !bool.Parse(altered.ToString()))
+                            if (altered != null && inspectionSheet.ApplyStatus == (int)global::Model.ApplySheetStatus.APPLY && !bool.Parse(altered.ToString()))
                             {
-                                inspectionSheet.ApplyStatus = 2;
+                                inspectionSheet.ApplyStatus = (int)global::Model.ApplySheetStatus.APPROVED;
                                 inspectionSheet.LocalUpdateTime = ToolManager.ConvertToTimeStamp(DateTime.Now);
                                 inspectionSheetRepository.UpdateInspectionSheet(inspectionSheet);
                             }
