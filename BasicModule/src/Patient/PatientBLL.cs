@@ -509,9 +509,9 @@ namespace BasicModule.Patient
                 // still flagged 1, except for sheets in the APPLY or APPROVED state and sheets
                 // whose SheetStatus is not 0. Those sheets also get the patient's name, IdCard and
                 // ethnicity copied in.
-                if (model.PatientConfirmFlag == 1)
+                if (model.PatientConfirmFlag == (int)global::Model.PatientConfirmStatus.YES)
                 {
-                    List<object> sheets = inspectionSheetRepository.GetInspectionSheetsByPatientIdAndPatientConfirmFlag(model.Id.ToString(), 1);
+                    List<object> sheets = inspectionSheetRepository.GetInspectionSheetsByPatientIdAndPatientConfirmFlag(model.Id.ToString(), (int)global::Model.PatientConfirmStatus.YES);
                     for (var k = 0; k < sheets.Count; k++)
                     {
                         InspectionSheet sheet = (InspectionSheet)sheets[k];
