@@ -112,9 +112,9 @@ namespace BasicModule.Patient
                 // The birth date becomes a timestamp and is widened to a range with GetMinTimespan
                 // and GetMaxTimespan. The lookup then matches any stored birth inside that range
                 // instead of one exact tick.
-                long birth = (long)ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]);
-                long minBirth = (long)ToolManager.GetMinTimespan(birth.ToString(), 0);
-                long maxBirth = (long)ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]).ToString(), 0);
+                long birth = ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]);
+                long minBirth = ToolManager.GetMinTimespan(birth.ToString(), 0);
+                long maxBirth = ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]).ToString(), 0);
                 // Counting first means GetPatientRecordByNameAndSexAndBirthBetween runs only when
                 // a match exists. When several records match, the one that method returns is used.
                 if (patientRecordRepository.CountByNameAndSexAndBirthBetween(name, sex, minBirth, maxBirth) > 0)
