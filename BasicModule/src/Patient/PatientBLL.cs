@@ -108,7 +108,6 @@ namespace BasicModule.Patient
                 // localized male label, and every other value, including an empty one, becomes
                 // "1".
                 string sex = parames["sex"].ToString() == GlobalAttributes.GetString("editPatientFormMaleTitle") ? "0" : "1";
-                DateTime birthDT = (DateTime)parames["birth"];
                 // The birth date becomes a timestamp and is widened to a range with GetMinTimespan
                 // and GetMaxTimespan. The lookup then matches any stored birth inside that range
                 // instead of one exact tick.
