@@ -553,23 +553,23 @@ namespace BasicModule.Patient
                                 // is still updated.
                                 Object obj = GlobalAttributes.MethodClassDict["predicated"];
                                 Type type = obj.GetType();
-                                var m = type.GetMethod("GetModelPredictedPfm");
-                                if (m != null)
+                                var predictMethod = type.GetMethod("GetModelPredictedPfm");
+                                if (predictMethod != null)
                                 {
-                                    PredictedPfm predictedPfm = m.Invoke(obj, new object[] { inspectionSheet.Sex, ToolManager.GetMoreAccurateAge(inspectionSheet.Birth.ToString(), inspectionSheet.InspectionTime.ToString()), double.Parse(inspectionSheet.Height), double.Parse(inspectionSheet.Weight), inspectionSheet.PatientId.ToString(), GlobalAttributes.FvcPredicateType, model.Ethnicity }) as PredictedPfm;
+                                    PredictedPfm predictedPfm = predictMethod.Invoke(obj, new object[] { inspectionSheet.Sex, ToolManager.GetMoreAccurateAge(inspectionSheet.Birth.ToString(), inspectionSheet.InspectionTime.ToString()), double.Parse(inspectionSheet.Height), double.Parse(inspectionSheet.Weight), inspectionSheet.PatientId.ToString(), GlobalAttributes.FvcPredicateType, model.Ethnicity }) as PredictedPfm;
                                     predictedPfm.InspectionSheetId = inspectionSheet.Id.Value;
-                                    PredictedPfm preFvcPredictedPfm = predictedPfmRepository.GetPredictedPfmByInspectionSheetId(inspectionSheet.Id.ToString());
+                                    PredictedPfm storedPredictedPfm = predictedPfmRepository.GetPredictedPfmByInspectionSheetId(inspectionSheet.Id.ToString());
                                     // Only an existing prediction row is updated. When none exists
                                     // the edit aborts with ERRCODE_SYS_ERROR, and the sheets
                                     // already updated in earlier iterations stay changed.
-                                    if (preFvcPredictedPfm == null)
+                                    if (storedPredictedPfm == null)
                                     {
                                         serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
                                         return;
                                     }
                                     // The new prediction reuses the stored row's Id, so the update
                                     // replaces that row instead of adding a second one.
-                                    predictedPfm.Id = preFvcPredictedPfm.Id;
+                                    predictedPfm.Id = storedPredictedPfm.Id;
                                     predictedPfmRepository.UpdatePredictedPfm(predictedPfm);
                                 }
                                 inspectionSheet.Ethnicity = model.Ethnicity;
