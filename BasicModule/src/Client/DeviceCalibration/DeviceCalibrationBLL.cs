@@ -19,7 +19,7 @@ namespace BasicModule.Client.DeviceCalibration
 
 
         private static readonly object obj = new object();
-        internal List<DeviceCalibrationAPIModel> _deviceCallList;
+        internal List<DeviceCalibrationAPIModel> _deviceCalibrationList;
         internal long _totalCount;
         private int _pageSize;
 
@@ -34,7 +34,7 @@ namespace BasicModule.Client.DeviceCalibration
         {
             Task createTask = new Task(() =>
             {
-                IDeviceCalibration pfmOperative = RepositoryContainer.GetRepository<IDeviceCalibration>();
+                IDeviceCalibration calibrationRepository = RepositoryContainer.GetRepository<IDeviceCalibration>();
                 string deviceSn = parames["deviceSn"].ToString();
                 long calibrationTime = long.Parse(parames["calibrationTime"].ToString());
                 int deviceType = int.Parse(parames["deviceType"].ToString());
@@ -49,15 +49,15 @@ namespace BasicModule.Client.DeviceCalibration
                 try
                 {
 
-                    DeviceCalibrationAPIModel deviceCallapiModel = null;
-                    Model.DeviceCalibration deviceCall = pfmOperative.GetDeviceCalibrationByDeviceSnAndCalibrationTimeAndDeviceTypeAndVerifyTime(deviceSn,calibrationTime,deviceType,verifyTime);
-                    if (deviceCall != null)
+                    DeviceCalibrationAPIModel calibrationApiModel = null;
+                    Model.DeviceCalibration calibration = calibrationRepository.GetDeviceCalibrationByDeviceSnAndCalibrationTimeAndDeviceTypeAndVerifyTime(deviceSn,calibrationTime,deviceType,verifyTime);
+                    if (calibration != null)
                     {
-                        deviceCallapiModel = new DeviceCalibrationAPIModel();
-                        ToolManager.ModelCopy<Model.DeviceCalibration, DeviceCalibrationAPIModel>(deviceCall, deviceCallapiModel);
+                        calibrationApiModel = new DeviceCalibrationAPIModel();
+                        ToolManager.ModelCopy<Model.DeviceCalibration, DeviceCalibrationAPIModel>(calibration, calibrationApiModel);
                     }
                     // A missing record is reported as success with a null model, not as an error.
-                    serverCallBack.CallBackCorrect(deviceCallapiModel, null);
+                    serverCallBack.CallBackCorrect(calibrationApiModel, null);
                 }
                 catch (Exception e)
                 {
@@ -85,32 +85,32 @@ namespace BasicModule.Client.DeviceCalibration
             {
                 try
                 {
-                    IDeviceCalibration pfmOperative = RepositoryContainer.GetRepository<IDeviceCalibration>();
+                    IDeviceCalibration calibrationRepository = RepositoryContainer.GetRepository<IDeviceCalibration>();
                     // Creator and updater are always the signed-in account; a non-numeric account
                     // id throws and ends in the error callback.
                     model.CreateId = Int32.Parse(GlobalAttributes.AccounrId);
                     model.UpdateId = Int32.Parse(GlobalAttributes.AccounrId);
                     model.ReportTime = ToolManager.ConvertToTimeStamp(DateTime.Now);
-                    long upSortIdCount = pfmOperative.CountByCreateId(model.CreateId);
+                    long upSortIdCount = calibrationRepository.CountByCreateId(model.CreateId);
                     // Sheet number is "C", the code, "-", then this creator's record count plus
                     // one padded to five digits, so 41 existing records give "...-00042".
                     model.SheetNumber = "C" + GlobalAttributes.Code + "-" + (upSortIdCount + 1).ToString("00000");
 
-                    Model.DeviceCalibration newModelCoop = new Model.DeviceCalibration();
-                    ToolManager.ModelCopy<DeviceCalibrationAPIModel, Model.DeviceCalibration>(model, newModelCoop);
+                    Model.DeviceCalibration newCalibration = new Model.DeviceCalibration();
+                    ToolManager.ModelCopy<DeviceCalibrationAPIModel, Model.DeviceCalibration>(model, newCalibration);
                     // The count variable is reused here for the duplicate check on device,
                     // calibration time, type and verification time.
-                    upSortIdCount = pfmOperative.CountByDeviceSnAndCalibrationTimeAndDeviceTypeAndVerifyTime(model.DeviceSn,model.CalibrationTime,model.DeviceType,model.VerifyTime);
+                    upSortIdCount = calibrationRepository.CountByDeviceSnAndCalibrationTimeAndDeviceTypeAndVerifyTime(model.DeviceSn,model.CalibrationTime,model.DeviceType,model.VerifyTime);
                     // A record is inserted only when no matching one exists; otherwise the caller
                     // still gets a success callback with the unsaved model.
                     if (upSortIdCount == 0)
                     {
 
-                        int result = pfmOperative.AddDeviceCalibration(newModelCoop);
+                        int result = calibrationRepository.AddDeviceCalibration(newCalibration);
                         if (result > 0)
                         {
                             // The generated Id is copied back so the caller holds the stored key.
-                            model.Id = newModelCoop.Id;
+                            model.Id = newCalibration.Id;
                             // Keeps the cached total in step with the insert so the page count
                             // stays current without reloading.
                             _totalCount++;
@@ -150,7 +150,7 @@ namespace BasicModule.Client.DeviceCalibration
             // The list is replaced before the task runs, so GetAllDeviceCalibrations can return an
             // empty list until the callback fires.
             List<DeviceCalibrationAPIModel> pageList = new List<DeviceCalibrationAPIModel>();
-            _deviceCallList = pageList;
+            _deviceCalibrationList = pageList;
             Task createTask = new Task(() =>
             {
                 // The caller sends a 1-based page number; it becomes a 0-based index here.
@@ -158,18 +158,18 @@ namespace BasicModule.Client.DeviceCalibration
                 _pageSize = int.Parse(parames["pageSize"].ToString());
                 try
                 {
-                    IDeviceCalibration pfmOperative = RepositoryContainer.GetRepository<IDeviceCalibration>();
+                    IDeviceCalibration calibrationRepository = RepositoryContainer.GetRepository<IDeviceCalibration>();
                     // Total count is read before the page query and feeds the page count.
-                    _totalCount = pfmOperative.Count();
+                    _totalCount = calibrationRepository.Count();
 
                     // Page offset is index times page size, so pageNum 3 with pageSize 20 gives
                     // "limit 40,20". Newest calibration first, ties broken by newest verification.
-                    string sql = "select * from " + pfmOperative.GetTableName() + " where sys_state = 0 order by calibration_time desc, verify_time desc limit " + (pageNum * _pageSize) + "," + _pageSize + " ";
+                    string sql = "select * from " + calibrationRepository.GetTableName() + " where sys_state = 0 order by calibration_time desc, verify_time desc limit " + (pageNum * _pageSize) + "," + _pageSize + " ";
 
-                    List<Model.DeviceCalibration> deviceCallList = pfmOperative.GetByOriginalSql(sql);
-                    for (int i = 0; i < deviceCallList.Count; i++)
+                    List<Model.DeviceCalibration> calibrationList = calibrationRepository.GetByOriginalSql(sql);
+                    for (int i = 0; i < calibrationList.Count; i++)
                     {
-                        Model.DeviceCalibration needUpSyncModel = deviceCallList[i];
+                        Model.DeviceCalibration needUpSyncModel = calibrationList[i];
                         DeviceCalibrationAPIModel apiModel = new DeviceCalibrationAPIModel();
                         ToolManager.ModelCopy<Model.DeviceCalibration, DeviceCalibrationAPIModel>(needUpSyncModel, apiModel);
                         pageList.Add(apiModel);
@@ -192,7 +192,7 @@ namespace BasicModule.Client.DeviceCalibration
 
         internal List<DeviceCalibrationAPIModel> GetAllDeviceCalibrations()
         {
-            return _deviceCallList;
+            return _deviceCalibrationList;
         }
 
         internal int GetAllDeviceCalibrationsTotalCount()
