@@ -23,7 +23,7 @@ namespace BasicModule.Client.DeviceCalibration
         internal long _totalCount;
         private int _pageSize;
 
-        #region 新的需求
+        #region Calibration records
 
         /// <summary>
         ///  查找
