@@ -45,8 +45,8 @@ namespace BasicModule.Questionnaire
                 record.Time = Tool.ToolManager.ConvertToTimeStamp(DateTime.Now);
                 record.Type = int.Parse(parames["type"].ToString());
 
-                IQuestionairePatientRepository iqr = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
-                if (iqr.AddQuestionnairePatient(record) > 0)
+                IQuestionairePatientRepository questionnaireRepository = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
+                if (questionnaireRepository.AddQuestionnairePatient(record) > 0)
                 {
                     // The success code is passed as an int here, while LoadQuestionnaireList
                     // passes it as a string.
@@ -78,15 +78,15 @@ namespace BasicModule.Questionnaire
                 int pageNum = int.Parse(parames["pageNum"].ToString()) - 1;
                 int patientId = int.Parse(parames["patientId"].ToString());
                 int pageSize = int.Parse(parames["pageSize"].ToString());
-                IQuestionairePatientRepository iqr = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
+                IQuestionairePatientRepository questionnaireRepository = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
                 try
                 {
                     // The values are concatenated into the SQL. They come from int.Parse, so only
                     // numbers reach the query.
-                    string sql = @"select * from " + iqr.GetTableName() + " where patient_id = " + patientId
+                    string sql = @"select * from " + questionnaireRepository.GetTableName() + " where patient_id = " + patientId
                   + " and questionnaire_id is null and sys_state = 0 order by time desc limit " + (pageNum * pageSize) + " , " + pageSize;
 
-                    List<QuestionnairePatient> list = iqr.GetByOriginalSql(sql);
+                    List<QuestionnairePatient> list = questionnaireRepository.GetByOriginalSql(sql);
                     if (list != null)
                     {
                         foreach (QuestionnairePatient record in list)
@@ -100,7 +100,7 @@ namespace BasicModule.Questionnaire
 
                     // The total comes from CountByPatientId, which may count rows that the list
                     // filter excludes (questionnaire_id, sys_state).
-                    TotalCount = (int)iqr.CountByPatientId(patientId);
+                    TotalCount = (int)questionnaireRepository.CountByPatientId(patientId);
                     // Ceiling division. For example, 41 rows over 20 give 3 pages, and 0 rows give
                     // 1 page. A pageSize of 0 divides by zero and lands in the catch.
                     TotalPage = (TotalCount - 1) / pageSize + 1;
@@ -121,7 +121,7 @@ namespace BasicModule.Questionnaire
             System.Threading.Tasks.Task task = new System.Threading.Tasks.Task(() =>
             {
 
-                IQuestionairePatientRepository iqr = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
+                IQuestionairePatientRepository questionnaireRepository = RepositoryContainer.GetRepository<IQuestionairePatientRepository>();
 
                 int id = 0;
                 // The id must be present and numeric, but the lookup below passes the raw string.
@@ -131,15 +131,15 @@ namespace BasicModule.Questionnaire
                     return;
                 }
                 string ids = parames["id"].ToString();
-                QuestionnairePatient patientQuectionaireE = iqr.GetQuestionnairePatientById(ids);
+                QuestionnairePatient questionnairePatient = questionnaireRepository.GetQuestionnairePatientById(ids);
                 // An unknown id is reported as ERRCODE_SYS_ERROR, not as a parameter error.
-                if (patientQuectionaireE == null)
+                if (questionnairePatient == null)
                 {
                     serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString());
                     return;
                 }
 
-                if (iqr.DeleteQuestionnairePatient(patientQuectionaireE) > 0)
+                if (questionnaireRepository.DeleteQuestionnairePatient(questionnairePatient) > 0)
                 {
                     serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
                 }
