@@ -32,11 +32,11 @@ namespace BasicModule.Device
 
             if (vtCurve != null && vexp > 0)
             {
-                int flg400 = 0;
+                int reachedVexp = 0;
                 int time = 0;
                 for (int i = 0; i < vtCurve.Length; i++)
                 {
-                    int vf = vtCurve[i];
+                    int volume = vtCurve[i];
                     if (i < 100)
                     {
                         time += 20;
@@ -46,15 +46,15 @@ namespace BasicModule.Device
                         time += 40;
                     }
 
-                    if (flg400 == 0 && vf >= vexp)
+                    if (reachedVexp == 0 && volume >= vexp)
                     {
-                        flg400 = 1;
+                        reachedVexp = 1;
                         time = 0;
                     }
 
                     if (time >= 3000)
                     {
-                        result = vf;
+                        result = volume;
                         break;
                     }
                 }
