@@ -2563,14 +2563,14 @@ namespace BasicModule
                 return view;
             }
 
-            var minBir = ToolManager.ConvertToTimeStamp((DateTime)view.Birthday);
-            var mixBir = ToolManager.GetMinTimespan(minBir.ToString(), 0);
-            var manBir = ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)view.Birthday).ToString(), 0);
+            var birthTimestamp = ToolManager.ConvertToTimeStamp((DateTime)view.Birthday);
+            var minBirth = ToolManager.GetMinTimespan(birthTimestamp.ToString(), 0);
+            var maxBirth = ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)view.Birthday).ToString(), 0);
             int sex = view.Sex == GlobalAttributes.GetString("editPatientFormMaleTitle") ? 0 : 1;
-            long pCount = pRepository.CountByNameAndSexAndBirthBetween(view.PatientName, sex.ToString(), mixBir, manBir);
+            long pCount = pRepository.CountByNameAndSexAndBirthBetween(view.PatientName, sex.ToString(), minBirth, maxBirth);
             if (pCount > 0)
             {
-                var patient = pRepository.GetPatientRecordByNameAndSexAndBirthBetween(view.PatientName, sex.ToString(), mixBir, manBir);
+                var patient = pRepository.GetPatientRecordByNameAndSexAndBirthBetween(view.PatientName, sex.ToString(), minBirth, maxBirth);
                 view.LocalPatientId = patient.Id.ToString();
                 if (view.InspectionItemCode == null)
                 {
