@@ -664,8 +664,8 @@ namespace BasicModule
 
                                 //参数
                                 string reportTime = ToolManager.ConvertToDateTime(apiModel.ReportTime).ToString("yyyy-MM-dd HH:mm:ss");
-                                string doctorOption = apiModel.Result;
-                                string techOption = apiModel.Remark;
+                                string doctorOpinion = apiModel.Result;
+                                string technicianOpinion = apiModel.Remark;
 
                                 string deviceType = "";
                                 if (inter.InterfaceParams != null && inter.InterfaceParams.Count > 0)
@@ -681,7 +681,7 @@ namespace BasicModule
 
                                 string[] keyS = new string[] { deviceTypeKey, doctorNameKey, doctorOpinionKey, technicianNameKey, technicianOpinionKey, inspectionTimeKey, inspectionSheetInfoKey,
                                     inspectionItemKey, fileNameKey,fileByteStrKey };
-                                object[] valueS = new object[] { deviceType, doctorName, doctorOption, technicianName, techOption, reportTime, sheetInfoStr, inspecItemStr, fileName, bytesStr };
+                                object[] valueS = new object[] { deviceType, doctorName, doctorOpinion, technicianName, technicianOpinion, reportTime, sheetInfoStr, inspecItemStr, fileName, bytesStr };
 
                                 Dictionary<string, object> parameDict = new Dictionary<string, object>();
                                 for (int i = 0; i < keyS.Length; i++)
