@@ -800,8 +800,8 @@ namespace BasicModule
                                 //加载Xml文档  
                                 doc.Load(reader);
                                 //选择属性node节点的数据  
-                                XmlElement sSet = doc.DocumentElement;
-                                XmlNodeList nodeLst = sSet.ChildNodes;
+                                XmlElement root = doc.DocumentElement;
+                                XmlNodeList nodeLst = root.ChildNodes;
 
 
                                 if (nodeLst != null && nodeLst.Count > 0)
@@ -1309,9 +1309,9 @@ namespace BasicModule
                     case technician_opinion: value = model.Remark; break; //技师结论
                     case pf_report_url://跳转到第三方成功才有值
                         value = "";
-                        var cgnf = ConfigManager.Getstance();
+                        var configManager = ConfigManager.Getstance();
                         string cnfsError;
-                        var cnfs = cgnf.GetLocalConfigs(out cnfsError);
+                        var cnfs = configManager.GetLocalConfigs(out cnfsError);
                         if (cnfs != null && cnfs.OutputInterface != null && cnfs.OutputInterface.Table != null && cnfs.OutputInterface.Table.PftestOptimumTableStructure != null)
                         {
                             var structs = cnfs.OutputInterface.Table.PftestOptimumTableStructure;
