@@ -1351,26 +1351,26 @@ namespace BasicModule
                         string devId = "";
                         if (pfmRecord is FvcPfmRecordAPIModel)
                         {
-                            var fRe = rRepository.GetRawPfmRecordById(recordBase.Id);
-                            if (fRe != null)
+                            var fvcRecord = rRepository.GetRawPfmRecordById(recordBase.Id);
+                            if (fvcRecord != null)
                             {
-                                devId = fRe.DeviceId.ToString();
+                                devId = fvcRecord.DeviceId.ToString();
                             }
                         }
                         else if (pfmRecord is VcRawPfmRecordAPIModel)
                         {
-                            var vRe = vcRepository.GetVcRawPfmRecordById(recordBase.Id);
-                            if (vRe != null)
+                            var vcRecord = vcRepository.GetVcRawPfmRecordById(recordBase.Id);
+                            if (vcRecord != null)
                             {
-                                devId = vRe.DeviceId.ToString();
+                                devId = vcRecord.DeviceId.ToString();
                             }
                         }
                         else if (pfmRecord is MvvRawPfmRecordAPIModel)
                         {
-                            var mRe = mvvRepository.GetMvvRawPfmRecordById(recordBase.Id);
-                            if (mRe != null)
+                            var mvvRecord = mvvRepository.GetMvvRawPfmRecordById(recordBase.Id);
+                            if (mvvRecord != null)
                             {
-                                devId = mRe.DeviceId.ToString();
+                                devId = mvvRecord.DeviceId.ToString();
                             }
                         }
 
@@ -1445,8 +1445,8 @@ namespace BasicModule
                             value = GetValue(fvcInspecRes, name);
                         }
 
-                        int iV = 0;
-                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out iV))
+                        int bestRawValue = 0;
+                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out bestRawValue))
                         {
                             break;
                         }
@@ -1462,19 +1462,19 @@ namespace BasicModule
                             || key == best_mvv_vt
                             || key == best_vc || key == best_vc_vt || key == best_irv || key == best_erv || key == best_ic)
                         {
-                            value = Math.Round(iV * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(bestRawValue * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == best_fev1fvc || key == best_fet)
                         {
-                            value = Math.Round(iV * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(bestRawValue * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == best_mvv)
                         {
-                            value = Math.Round(iV * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(bestRawValue * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         else if (key == best_rr)
                         {
-                            value = Math.Round(iV * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(bestRawValue * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         break;//最佳值
                     case pef:
@@ -1524,8 +1524,8 @@ namespace BasicModule
                         }
 
                         value = GetValue(pfmRecord, name2);
-                        int iV2 = 0;
-                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out iV2))
+                        int recordRawValue = 0;
+                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out recordRawValue))
                         {
                             break;
                         }
@@ -1542,19 +1542,19 @@ namespace BasicModule
                             || key == vc_vt || key == irv
                             || key == erv || key == ic)
                         {
-                            value = Math.Round(iV2 * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(recordRawValue * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == fev1fvc || key == fet)
                         {
-                            value = Math.Round(iV2 * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(recordRawValue * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == mvv)
                         {
-                            value = Math.Round(iV2 * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(recordRawValue * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         else if (key == rr)
                         {
-                            value = Math.Round(iV2 * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(recordRawValue * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         break;//正式值
                     case pred_pef:
@@ -1604,8 +1604,8 @@ namespace BasicModule
                         }
 
                         value = GetValue(preModel, pName2);
-                        int iV3 = 0;
-                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out iV3))
+                        int predictedRawValue = 0;
+                        if (string.IsNullOrEmpty(value) || !int.TryParse(value, out predictedRawValue))
                         {
                             break;
                         }
@@ -1613,19 +1613,19 @@ namespace BasicModule
                         if (key == pred_pef || key == pred_fev1 || key == pred_fvc || key == pred_fef25 || key == pred_fef50 || key == pred_fef75 || key == pred_mmef
                             || key == pred_mvv_vt || key == pred_vc || key == pred_vc_vt || key == pred_irv || key == pred_erv || key == pred_ic)
                         {
-                            value = Math.Round(iV3 * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(predictedRawValue * 0.01, 2, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == pred_fev1fvc)
                         {
-                            value = Math.Round(iV3 * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
+                            value = Math.Round(predictedRawValue * 0.001, 3, MidpointRounding.AwayFromZero).ToString("0.00");
                         }
                         else if (key == pred_mvv)
                         {
-                            value = Math.Round(iV3 * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(predictedRawValue * 0.01, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         else if (key == pred_rr)
                         {
-                            value = Math.Round(iV3 * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
+                            value = Math.Round(predictedRawValue * 0.1, 1, MidpointRounding.AwayFromZero).ToString("0.0");
                         }
                         break;//预计值
                     case state: value = "0"; break;//未推送
