@@ -2266,7 +2266,7 @@ namespace BasicModule
 
         #endregion
 
-        #region 第三方接口二期
+        #region Pftest apply records
         internal void UpdatePftestApplyRecord(Dictionary<string, object> parames, IServerCallback serverCallBack)
         {
             Task updateTask = new Task(() =>
