@@ -504,24 +504,24 @@ namespace BasicModule.Investigation
         /// </summary>
         private int GetTestItemCode(int type)
         {
-            int inissutest = 10000;
+            int testItemCode = 10000;
             if (type == (int)TestItemEnum.DogFat) /* 犬肺功能 */
             {
-                inissutest = 20000;
+                testItemCode = 20000;
             }
             else if (type == (int)TestItemEnum.PerFat) /* 人肺功能 */
             {
-                inissutest = 10000;
+                testItemCode = 10000;
             }
             else if (type == (int)TestItemEnum.HemoglobinAnalysis)/* 血红蛋白检测 */
             {
-                inissutest = 11000;
+                testItemCode = 11000;
             }
             else if (type == (int)TestItemEnum.OxygenInhalation)/* 吸入试验 */
             {
-                inissutest = 11100;
+                testItemCode = 11100;
             }
-            return inissutest;
+            return testItemCode;
         }
         /// <summary>
         /// 是否存在检查单基础信息
@@ -540,22 +540,22 @@ namespace BasicModule.Investigation
                 object basicId = parames["id"];
                 // The expected code for the requested type. Any type that is not human, canine or
                 // hemoglobin is treated as the inhalation code 11100.
-                int inissutest = 0;
+                int expectedItemCode = 0;
                 if (type == (int)TestItemEnum.PerFat) /* 人肺功能 */
                 {
-                    inissutest = 10000;
+                    expectedItemCode = 10000;
                 }
                 else if (type == (int)TestItemEnum.DogFat) /* 犬肺功能 */
                 {
-                    inissutest = 20000;
+                    expectedItemCode = 20000;
                 }
                 else if (type == (int)TestItemEnum.HemoglobinAnalysis) /* 血红蛋白检测 */
                 {
-                    inissutest = 11000;
+                    expectedItemCode = 11000;
                 }
                 else /* 吸入试验 */
                 {
-                    inissutest = 11100;
+                    expectedItemCode = 11100;
                 }
                 IInspectionSheetRepository inspectionSheetRepository = RepositoryContainer.GetRepository<IInspectionSheetRepository>();
                 ISheetBasicInfoRepository sheetBasicInfoRepository = RepositoryContainer.GetRepository<ISheetBasicInfoRepository>();
@@ -612,7 +612,7 @@ namespace BasicModule.Investigation
                                     flag += 100;
                                 }
                             }
-                            if (flag == inissutest)
+                            if (flag == expectedItemCode)
                             {
                                 _existBaseInfo = true;
                                 serverCallBack.CallBackCorrect(_existBaseInfo, parames);
