@@ -57,8 +57,8 @@ namespace BasicModule.Investigation
                 IPredictedPfmRepository predictedPfmRepository = RepositoryContainer.GetRepository<IPredictedPfmRepository>();
                 IFvcInspectionResultRepository fvcInspectionResultRepository = RepositoryContainer.GetRepository<IFvcInspectionResultRepository>();
                 StringBuilder stringBuilder = new StringBuilder();
-                StringBuilder stringBuilder1 = new StringBuilder();
-                StringBuilder stringBuilder2 = new StringBuilder();
+                StringBuilder totalCountSql = new StringBuilder();
+                StringBuilder notUploadedCountSql = new StringBuilder();
 
                 long beginTime = 0;
                 long endTime = 0;
@@ -178,12 +178,12 @@ namespace BasicModule.Investigation
                         }
                     }
                     // All three queries are nested: the rows query, the total count
-                    // (stringBuilder1) and the not-uploaded count (stringBuilder2). Both counts
+                    // (totalCountSql) and the not-uploaded count (notUploadedCountSql). Both counts
                     // wrap the same inner query built next.
                     stringBuilder.Append("select * from (");
 
-                    stringBuilder1.Append("select count(*) from (");
-                    stringBuilder2.Append("select count(*) from (");
+                    totalCountSql.Append("select count(*) from (");
+                    notUploadedCountSql.Append("select count(*) from (");
                     stringBuilder.Append("select * from ");
 
                     // flag 1 marks the sheet-only path with no joins. Only that path adds an outer
@@ -310,10 +310,10 @@ namespace BasicModule.Investigation
                         tempBuilder.Append(" ORDER BY sheet.inspection_time, sheet.patient_id DESC)temp group by patient_id) WHERE sheet_status = 0 ");
                         // The total count is taken over the grouped query without its limit, so it
                         // counts every matching row or patient, not just this page.
-                        stringBuilder1.Append(stringBuilder);
-                        stringBuilder1.Append(")");
+                        totalCountSql.Append(stringBuilder);
+                        totalCountSql.Append(")");
 
-                        stringBuilder2.Append(tempBuilder.ToString() + " and sys_state = 0");
+                        notUploadedCountSql.Append(tempBuilder.ToString() + " and sys_state = 0");
                     }
                     else
                     {
@@ -341,10 +341,10 @@ namespace BasicModule.Investigation
                             tempBuilder.Append(") temp group by id) WHERE sheet_status = 0 ");
                         }
 
-                        stringBuilder1.Append(stringBuilder);
-                        stringBuilder1.Append(")");
+                        totalCountSql.Append(stringBuilder);
+                        totalCountSql.Append(")");
 
-                        stringBuilder2.Append(tempBuilder.ToString() + " and sys_state = 0");
+                        notUploadedCountSql.Append(tempBuilder.ToString() + " and sys_state = 0");
                     }
 
 
@@ -366,8 +366,8 @@ namespace BasicModule.Investigation
 
                     // The counts are stored only after the page has been converted, so if the
                     // query throws the previous counts stay in place.
-                    _allPatientTotalCount = (int)inspectionSheetRepository.CountByOriginalSql(stringBuilder1.ToString());
-                    _allPatientNoReportTotalCount = (int)inspectionSheetRepository.CountByOriginalSql(stringBuilder2.ToString());
+                    _allPatientTotalCount = (int)inspectionSheetRepository.CountByOriginalSql(totalCountSql.ToString());
+                    _allPatientNoReportTotalCount = (int)inspectionSheetRepository.CountByOriginalSql(notUploadedCountSql.ToString());
                     serverCallBack.CallBackCorrect(_allPatientInvestionRecordList, parames);
                 }
                 catch (Exception ex)
