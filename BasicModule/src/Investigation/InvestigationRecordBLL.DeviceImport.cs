@@ -29,15 +29,15 @@ namespace BasicModule.Investigation
             // Time arrives as a string and is stored as a long; a non-numeric value throws here.
             raw.Time = long.Parse(pfmRecordModel.Time);            
             //添加并获取模型信息
-            global::Model.DeviceInfo di280 = di.GetDeviceInfoByDeviceSnAndDeviceModelAndDeviceVersion(pfmRecordModel.DeviceSn, "PF680", pfmRecordModel.DeviceVersion);
-            if (di280 == null)
+            global::Model.DeviceInfo deviceInfo = di.GetDeviceInfoByDeviceSnAndDeviceModelAndDeviceVersion(pfmRecordModel.DeviceSn, "PF680", pfmRecordModel.DeviceVersion);
+            if (deviceInfo == null)
             {
-                di280 = new global::Model.DeviceInfo() { DeviceModel = "PF680", DeviceSn = pfmRecordModel.DeviceSn, DeviceVersion = pfmRecordModel.DeviceVersion };
-                di.AddDeviceInfo(di280);
+                deviceInfo = new global::Model.DeviceInfo() { DeviceModel = "PF680", DeviceSn = pfmRecordModel.DeviceSn, DeviceVersion = pfmRecordModel.DeviceVersion };
+                di.AddDeviceInfo(deviceInfo);
             }
             // Id must be set on the DeviceInfo by AddDeviceInfo, or Id.Value throws for a newly
             // added device.
-            raw.DeviceId = di280.Id.Value;
+            raw.DeviceId = deviceInfo.Id.Value;
         }
         /// <summary>
         /// VC数据转换
@@ -54,14 +54,14 @@ namespace BasicModule.Investigation
             raw.Time = long.Parse(pfmRecordModel.Time);
 
             //添加并获取模型信息
-            global::Model.DeviceInfo di280 = di.GetDeviceInfoByDeviceSnAndDeviceModelAndDeviceVersion(pfmRecordModel.DeviceSn, "PF680", pfmRecordModel.DeviceVersion);
-            if (di280 == null)
+            global::Model.DeviceInfo deviceInfo = di.GetDeviceInfoByDeviceSnAndDeviceModelAndDeviceVersion(pfmRecordModel.DeviceSn, "PF680", pfmRecordModel.DeviceVersion);
+            if (deviceInfo == null)
             {
-                di280 = new global::Model.DeviceInfo() { DeviceModel = "PF680", DeviceSn = pfmRecordModel.DeviceSn, DeviceVersion = pfmRecordModel.DeviceVersion };
-                di.AddDeviceInfo(di280);
+                deviceInfo = new global::Model.DeviceInfo() { DeviceModel = "PF680", DeviceSn = pfmRecordModel.DeviceSn, DeviceVersion = pfmRecordModel.DeviceVersion };
+                di.AddDeviceInfo(deviceInfo);
             }
             // Relies on AddDeviceInfo filling in Id for a newly created device.
-            raw.DeviceId = di280.Id.Value;
+            raw.DeviceId = deviceInfo.Id.Value;
         }
 
         /// <summary>
