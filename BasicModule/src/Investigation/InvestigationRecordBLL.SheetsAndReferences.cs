@@ -144,23 +144,23 @@ namespace BasicModule.Investigation
                     investRecord.SheetNumber = GlobalAttributes.Code + "-" + "000001";
                 else
                 {
-                    List<int> intAy_SheetNum = new List<int>();
+                    List<int> sheetNumberSuffixes = new List<int>();
                     for (int iLoop = 0; iLoop < investRecords.Count; iLoop++)
                     {
                         InspectionSheet sheet = (InspectionSheet)investRecords[iLoop];
-                        string[] tempAy = sheet.SheetNumber.Split('-');
+                        string[] sheetNumberParts = sheet.SheetNumber.Split('-');
                         // Only numbers of the form "code-digits" count toward the sequence; a
                         // number with no dash or with more than one dash is ignored rather than
                         // parsed. A suffix that is not an integer makes int.Parse throw inside the
                         // task, and no callback is then sent.
-                        if (tempAy.Length == 2)
+                        if (sheetNumberParts.Length == 2)
                         {
-                            string tempStr = tempAy[1];
+                            string tempStr = sheetNumberParts[1];
                             int tempNum = int.Parse(tempStr);
-                            intAy_SheetNum.Add(tempNum);
+                            sheetNumberSuffixes.Add(tempNum);
                         }
                     }
-                    if (intAy_SheetNum.Count == 0)
+                    if (sheetNumberSuffixes.Count == 0)
                     {
                         investRecord.SheetNumber = GlobalAttributes.Code + "-" + "000001";
                     }
@@ -170,7 +170,7 @@ namespace BasicModule.Investigation
                         // sheets, zero-padded to six digits: with "X-000041" and "X-000007"
                         // already stored, the new sheet becomes "X-000042". A value past 999999
                         // simply prints with more digits.
-                        investRecord.SheetNumber = GlobalAttributes.Code + "-" + (intAy_SheetNum.Max() + 1).ToString("000000");
+                        investRecord.SheetNumber = GlobalAttributes.Code + "-" + (sheetNumberSuffixes.Max() + 1).ToString("000000");
                     }
                 }
 
