@@ -676,8 +676,8 @@ namespace BasicModule.Investigation
             var fvcInspectionResultRepository = RepositoryContainer.GetRepository<IFvcInspectionResultRepository>();
             // Null when the sheet has no reference, and SyncTransformInspectionItem then returns
             // null too.
-            var team = SyncLoadReferenceFvcInspectionItem(inspectSheetId);
-            var apiItem = SyncTransformInspectionItem(team, false);
+            var referenceFvcItem = SyncLoadReferenceFvcInspectionItem(inspectSheetId);
+            var apiItem = SyncTransformInspectionItem(referenceFvcItem, false);
             return apiItem;
         }
     }
