@@ -136,11 +136,11 @@ namespace Tool
 
                 // Looks for the newest backup under both names: with "_new" while it is still the
                 // newest copy, or without it once it has been renamed.
-                string oldFileName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
+                string newestBackupName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
 
-                string oldFileName1 = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + _extensionStr;
+                string newestBackupPlainName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + _extensionStr;
                 var query = from item in files.ToList()
-                            where item.Name == oldFileName || item.Name == oldFileName1
+                            where item.Name == newestBackupName || item.Name == newestBackupPlainName
                             select item;
                 if(query.Count() >0)
                 {
@@ -253,10 +253,10 @@ namespace Tool
             {
                 DBInfo dbinfo = dblist.First();
 
-                string oldFileName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
+                string newestBackupName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
 
                 var query = from item in files.ToList()
-                            where item.Name == oldFileName
+                            where item.Name == newestBackupName
                             select item;
                 if (query.Count() > 0)
                 {
@@ -315,11 +315,11 @@ namespace Tool
                 //最新的文件并且版本号一致
                 if (version == dbinfo.Version)
                 {
-                    string oldFileName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
+                    string newestBackupName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
 
-                    string oldFileName1 = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + _extensionStr;
+                    string newestBackupPlainName = dbinfo.DbName + "_" + dbinfo.Version + "_" + dbinfo.DbCreateTime.ToString(_dateTimeFormatStr) + _extensionStr;
                     var query = from item in files.ToList()
-                                where item.Name == oldFileName || item.Name == oldFileName1
+                                where item.Name == newestBackupName || item.Name == newestBackupPlainName
                                 select item;
                     if (query.Count() > 0)
                     {
