@@ -240,7 +240,7 @@ namespace Tool
 
             var version = new Version(Application.ProductVersion);
 
-            string tar = targetPath + dbName + "_" + version.ToString() + "_" + DateTime.Now.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
+            string backupPath = targetPath + dbName + "_" + version.ToString() + "_" + DateTime.Now.ToString(_dateTimeFormatStr) + "_" + _newStr + _extensionStr;
 
             DirectoryInfo basedir = new DirectoryInfo(targetPath);
 
@@ -270,10 +270,10 @@ namespace Tool
             }
 
             //拷贝文件
-            var sfile = new FileInfo(sourcePath);
+            var sourceFile = new FileInfo(sourcePath);
             // CopyTo fails if a file with the same name already exists, so two backups made within
             // the same second throw an exception instead of returning false.
-            sfile.CopyTo(tar);
+            sourceFile.CopyTo(backupPath);
 
             return true;
         }
