@@ -16,16 +16,16 @@ namespace Utils
             // callers never interleave.
             lock (_fileLock)
             {
-                string text = Path.Combine(path, "DataSyncError");
-                if (!Directory.Exists(text))
+                string logFolder = Path.Combine(path, "DataSyncError");
+                if (!Directory.Exists(logFolder))
                 {
-                    Directory.CreateDirectory(text);
+                    Directory.CreateDirectory(logFolder);
                 }
                 // The file name comes from the local date, so entries written after midnight start
                 // a new file.
-                string text2 = DateTime.Now.ToString("yyyy-MM-dd") + "ErrLog.txt";
+                string logFileName = DateTime.Now.ToString("yyyy-MM-dd") + "ErrLog.txt";
                 // Append mode adds to an existing day's file instead of overwriting it.
-                using (StreamWriter streamWriter = new StreamWriter(Path.Combine(text, text2), true))
+                using (StreamWriter streamWriter = new StreamWriter(Path.Combine(logFolder, logFileName), true))
                 {
                     streamWriter.WriteLine("***********************************************************************");
                     streamWriter.WriteLine(DateTime.Now.ToString("HH:mm:ss"));
