@@ -2564,8 +2564,8 @@ namespace BasicModule
             }
 
             var birthTimestamp = ToolManager.ConvertToTimeStamp((DateTime)view.Birthday);
-            var minBirth = ToolManager.GetMinTimespan(birthTimestamp.ToString(), 0);
-            var maxBirth = ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)view.Birthday).ToString(), 0);
+            var minBirth = ToolManager.GetDayStartTimestamp(birthTimestamp.ToString(), 0);
+            var maxBirth = ToolManager.GetDayEndTimestamp(ToolManager.ConvertToTimeStamp((DateTime)view.Birthday).ToString(), 0);
             int sex = view.Sex == GlobalAttributes.GetString("editPatientFormMaleTitle") ? 0 : 1;
             long pCount = pRepository.CountByNameAndSexAndBirthBetween(view.PatientName, sex.ToString(), minBirth, maxBirth);
             if (pCount > 0)

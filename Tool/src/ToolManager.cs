@@ -38,7 +38,7 @@ namespace Tool
         /// <summary>
         /// Start of today (type 0: the day).
         /// </summary>
-        public static long GetMinTimespan(int type)
+        public static long GetDayStartTimestamp(int type)
         {
             return ConvertToTimeStamp(DateTime.Today);
         }
@@ -46,7 +46,7 @@ namespace Tool
         /// <summary>
         /// Last second of today.
         /// </summary>
-        public static long GetMaxTimespan(int type)
+        public static long GetDayEndTimestamp(int type)
         {
             return ConvertToTimeStamp(DateTime.Today.AddDays(1)) - 1;
         }
@@ -54,7 +54,7 @@ namespace Tool
         /// <summary>
         /// Start of the day that holds the time stamp.
         /// </summary>
-        public static long GetMinTimespan(string timeStamp, int type)
+        public static long GetDayStartTimestamp(string timeStamp, int type)
         {
             return ConvertToTimeStamp(ConvertToDateTime(timeStamp).Date);
         }
@@ -62,7 +62,7 @@ namespace Tool
         /// <summary>
         /// Last second of the day that holds the time stamp.
         /// </summary>
-        public static long GetMaxTimespan(string timeStamp, int type)
+        public static long GetDayEndTimestamp(string timeStamp, int type)
         {
             return ConvertToTimeStamp(ConvertToDateTime(timeStamp).Date.AddDays(1)) - 1;
         }

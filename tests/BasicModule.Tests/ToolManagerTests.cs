@@ -15,8 +15,8 @@ namespace BasicModule.Tests
             string stamp = ToolManager.ConvertToTimeStamp(time).ToString();
             Assert.Equal(time, ToolManager.ConvertToDateTime(stamp));
             Assert.Equal(time, stamp.ConvertToDateTime());
-            Assert.Equal(new DateTime(2024, 3, 5), ToolManager.ConvertToDateTime(ToolManager.GetMinTimespan(stamp, 0).ToString()));
-            Assert.Equal(new DateTime(2024, 3, 5, 23, 59, 59), ToolManager.ConvertToDateTime(ToolManager.GetMaxTimespan(stamp, 0).ToString()));
+            Assert.Equal(new DateTime(2024, 3, 5), ToolManager.ConvertToDateTime(ToolManager.GetDayStartTimestamp(stamp, 0).ToString()));
+            Assert.Equal(new DateTime(2024, 3, 5, 23, 59, 59), ToolManager.ConvertToDateTime(ToolManager.GetDayEndTimestamp(stamp, 0).ToString()));
         }
 
         [Fact]

@@ -284,9 +284,9 @@ namespace BasicModule.Investigation
             global::Model.IRepository.IRawPfmRecordRepository rawRecordRepository = DataSync.Repository.RepositoryContainer.GetRepository<global::Model.IRepository.IRawPfmRecordRepository>();
             global::Model.IRepository.IInspectionSheetRepository sheetRepository = DataSync.Repository.RepositoryContainer.GetRepository<global::Model.IRepository.IInspectionSheetRepository>();
             global::Model.IRepository.IInspectionItemRespository itemRepository = DataSync.Repository.RepositoryContainer.GetRepository<global::Model.IRepository.IInspectionItemRespository>();
-            long maxTimespan = ToolManager.GetMaxTimespan(pfmRecordModel.Time, 0);
+            long maxTimespan = ToolManager.GetDayEndTimestamp(pfmRecordModel.Time, 0);
             
-            long minTimespan = ToolManager.GetMinTimespan(pfmRecordModel.Time, 0);
+            long minTimespan = ToolManager.GetDayStartTimestamp(pfmRecordModel.Time, 0);
 
             //查询是否已经有了记录
            var list = rawRecordRepository.GetRawPfmRecordsByPatientIdAndTimeBetween(int.Parse(pfmRecordModel.PatientId), minTimespan, maxTimespan);
@@ -510,10 +510,10 @@ namespace BasicModule.Investigation
             // exception is reported as a system error.
             Task task = new Task(() =>
             {
-                // The window comes from GetMinTimespan(0) and GetMaxTimespan(0); sheets outside it
+                // The window comes from GetDayStartTimestamp(0) and GetDayEndTimestamp(0); sheets outside it
                 // are ignored.
-                long startTimespan = ToolManager.GetMinTimespan(0);
-                long endTimespan = ToolManager.GetMaxTimespan(0);
+                long startTimespan = ToolManager.GetDayStartTimestamp(0);
+                long endTimespan = ToolManager.GetDayEndTimestamp(0);
                 IInspectionSheetRepository sheetRepository = DataSync.Repository.RepositoryContainer.GetRepository<IInspectionSheetRepository>();
                 IInspectionItemRespository inspectionItemRepository = DataSync.Repository.RepositoryContainer.GetRepository<global::Model.IRepository.IInspectionItemRespository>();
                 try

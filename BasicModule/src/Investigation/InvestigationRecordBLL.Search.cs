@@ -63,20 +63,20 @@ namespace BasicModule.Investigation
                 long beginTime = 0;
                 long endTime = 0;
                 // A missing BeginTime leaves 0, so the range has no lower bound. A given BeginTime
-                // goes through GetMinTimespan with offset 0 (the start of that day).
+                // goes through GetDayStartTimestamp with offset 0 (the start of that day).
                 if (model.BeginTime != null)
                 {
-                    beginTime = ToolManager.GetMinTimespan(model.BeginTime.ToString(), 0);
+                    beginTime = ToolManager.GetDayStartTimestamp(model.BeginTime.ToString(), 0);
                 }
                 // A missing EndTime means "up to now" as a timestamp. A given EndTime goes through
-                // GetMaxTimespan with offset 0.
+                // GetDayEndTimestamp with offset 0.
                 if (model.EndTime == null)
                 {
                     endTime = ToolManager.ConvertToTimeStamp(DateTime.Now);
                 }
                 else
                 {
-                    endTime = ToolManager.GetMaxTimespan(model.EndTime.ToString(), 0);
+                    endTime = ToolManager.GetDayEndTimestamp(model.EndTime.ToString(), 0);
                 }
                 // Every query below uses the alias "sheet" for the sheet table, so this fragment
                 // is valid only inside those queries.

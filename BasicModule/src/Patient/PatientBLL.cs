@@ -108,12 +108,12 @@ namespace BasicModule.Patient
                 // localized male label, and every other value, including an empty one, becomes
                 // "1".
                 string sex = parames["sex"].ToString() == GlobalAttributes.GetString("editPatientFormMaleTitle") ? "0" : "1";
-                // The birth date becomes a timestamp and is widened to a range with GetMinTimespan
-                // and GetMaxTimespan. The lookup then matches any stored birth inside that range
+                // The birth date becomes a timestamp and is widened to a range with GetDayStartTimestamp
+                // and GetDayEndTimestamp. The lookup then matches any stored birth inside that range
                 // instead of one exact tick.
                 long birth = ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]);
-                long minBirth = ToolManager.GetMinTimespan(birth.ToString(), 0);
-                long maxBirth = ToolManager.GetMaxTimespan(ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]).ToString(), 0);
+                long minBirth = ToolManager.GetDayStartTimestamp(birth.ToString(), 0);
+                long maxBirth = ToolManager.GetDayEndTimestamp(ToolManager.ConvertToTimeStamp((DateTime)parames["birth"]).ToString(), 0);
                 // Counting first means GetPatientRecordByNameAndSexAndBirthBetween runs only when
                 // a match exists. When several records match, the one that method returns is used.
                 if (patientRecordRepository.CountByNameAndSexAndBirthBetween(name, sex, minBirth, maxBirth) > 0)

@@ -308,8 +308,8 @@ namespace DetectionSystem.Views.Home
             string startStamp = Tool.ToolManager.ConvertToTimeStamp(startDt).ToString();
             string endStamp = Tool.ToolManager.ConvertToTimeStamp(endDt).ToString();
 
-            long minStart = Tool.ToolManager.GetMinTimespan(startStamp, 0);
-            long maxEnd = Tool.ToolManager.GetMaxTimespan(endStamp, 0);
+            long minStart = Tool.ToolManager.GetDayStartTimestamp(startStamp, 0);
+            long maxEnd = Tool.ToolManager.GetDayEndTimestamp(endStamp, 0);
 
             // Returns true only when the end bound lies strictly before the start bound; equal
             // bounds are accepted.

@@ -228,7 +228,7 @@ namespace DetectionSystem.Views.PatientInfo
                 DateTime startTime = dt_startTime.Value;
                 long time = Tool.ToolManager.ConvertToTimeStamp(startTime);
                 string startTimeStr = time.ToString();
-                _startTime = Tool.ToolManager.GetMinTimespan(startTimeStr, 0).ToString();
+                _startTime = Tool.ToolManager.GetDayStartTimestamp(startTimeStr, 0).ToString();
             }
             // 截止时间无值
             if (this.dt_endTime.ValueObject == null)
@@ -242,7 +242,7 @@ namespace DetectionSystem.Views.PatientInfo
                 DateTime endTime = this.dt_endTime.Value;
                 long time = Tool.ToolManager.ConvertToTimeStamp(endTime);
                 var endTimeStr = time.ToString();
-                _endTime = Tool.ToolManager.GetMaxTimespan(endTimeStr, 0).ToString();
+                _endTime = Tool.ToolManager.GetDayEndTimestamp(endTimeStr, 0).ToString();
             }
             // 起始时间晚于截止时间 提醒
             if (long.Parse(_endTime) < long.Parse(_startTime))
