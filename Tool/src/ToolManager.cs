@@ -229,7 +229,7 @@ namespace Tool
         /// </summary>
         public static void SetModel<T>(PropertyInfo property, string text, T target)
         {
-            SetModel<T, object>(property, (object)text, target, null);
+            SetModel<T, object>(property, text, target, null);
         }
 
         /// <summary>
