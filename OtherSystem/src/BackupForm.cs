@@ -126,13 +126,13 @@ namespace OtherSystem
             this.Controls.Clear();
             ControlBox = true;              
             this.Text = "失败";           
-            var successLabel = new Label();
-            successLabel.Text = "本地数据备份失败";   
-            successLabel.Location = new System.Drawing.Point(0,50);
-            successLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;                        
-            successLabel.Size = new System.Drawing.Size(this.ClientRectangle.Width,20);
-            successLabel.Font = new System.Drawing.Font("宋体",12f);            
-            this.Controls.Add(successLabel); 
+            var failLabel = new Label();
+            failLabel.Text = "本地数据备份失败";   
+            failLabel.Location = new System.Drawing.Point(0,50);
+            failLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;                        
+            failLabel.Size = new System.Drawing.Size(this.ClientRectangle.Width,20);
+            failLabel.Font = new System.Drawing.Font("宋体",12f);            
+            this.Controls.Add(failLabel); 
             
             var pathLabel = new Label();            
             pathLabel.Location = new System.Drawing.Point(20,96);
