@@ -159,11 +159,11 @@ namespace OtherSystem
             var x = (int)((this.ClientRectangle.Width - btn.Size.Width)*0.5);                                      
             btn.Location = new System.Drawing.Point(x,152); 
             btn.Text = "重试";
-            btn.Click+=btn_Click;   
+            btn.Click+=retryButton_Click;   
             this.Controls.Add(btn);      
             
         }
-        private void btn_Click(object sender, EventArgs e)
+        private void retryButton_Click(object sender, EventArgs e)
         {
             BarkupDB();
         }
