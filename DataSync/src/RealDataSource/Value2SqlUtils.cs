@@ -19,7 +19,7 @@ namespace DataSync.RealDataSource
 
             if (value is String)
             {
-                return "'" + EnhanceOperand(value) + "'";
+                return "'" + EscapeQuotes(value) + "'";
             }
 
             // Arrays of integers or bytes are not written as literals. They become the placeholder
@@ -58,7 +58,7 @@ namespace DataSync.RealDataSource
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
-        private static Object EnhanceOperand(Object operand)
+        private static Object EscapeQuotes(Object operand)
         {
             if (operand is String)
             {
