@@ -9,7 +9,7 @@ using DataSync.DataSource;
 using DataSync.DBConnector;
 using DataSync.Synchronizer;
 using Utils;
-using IolationLevel = DataSync.DBConnector.IsolationLevel;
+using IsolationLevel = DataSync.DBConnector.IsolationLevel;
 
 namespace DataSync.RealDataSource.DBSynchronizer
 {
@@ -143,7 +143,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
             try
             {
                 _dbConnector.Open();
-                _dbConnector.BeginTransaction(IolationLevel.REPEATABLE_READ);
+                _dbConnector.BeginTransaction(IsolationLevel.REPEATABLE_READ);
 
                 for (int i = 0; i < _dataSourceHolderList.Count; i++)
                 {
@@ -187,7 +187,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     try
                     {
                         _dbConnector.Open();
-                        _dbConnector.BeginTransaction(IolationLevel.REPEATABLE_READ);
+                        _dbConnector.BeginTransaction(IsolationLevel.REPEATABLE_READ);
                         unpushedDataList = GetUnpushedDataList(dataSource, dataType);
                         _dbConnector.CommitTransaction();
                     }
@@ -240,7 +240,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     try
                     {
                         _dbConnector.Open();
-                        _dbConnector.BeginTransaction(IolationLevel.REPEATABLE_READ);
+                        _dbConnector.BeginTransaction(IsolationLevel.REPEATABLE_READ);
                         SetDataPushed(dataSource, unpushedDataList, dataType);
                         _dbConnector.CommitTransaction();
                     }
@@ -324,7 +324,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     try
                     {
                         _dbConnector.Open();
-                        _dbConnector.BeginTransaction(IolationLevel.REPEATABLE_READ);
+                        _dbConnector.BeginTransaction(IsolationLevel.REPEATABLE_READ);
                         for (int i = 0; i < tmpDataList.Count; i++)
                         {
                             long dataAlteredTime = (getAlteredTime.Invoke(tmpDataList[i],
