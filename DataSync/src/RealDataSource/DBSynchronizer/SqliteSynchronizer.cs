@@ -532,8 +532,8 @@ namespace DataSync.RealDataSource.DBSynchronizer
                 
                 // MAX keeps the later of the stored altered time and the server time, so a newer
                 // local time is not moved backwards.
-                StringBuilder sb3 = new StringBuilder();
-                sb3.Append("UPDATE `").Append(dataSource.TableName()).Append("` SET\n")
+                StringBuilder alteredTimeSql = new StringBuilder();
+                alteredTimeSql.Append("UPDATE `").Append(dataSource.TableName()).Append("` SET\n")
                     .Append("`").Append(COLUMN_ALTERED_TIME).Append("` = MAX(`")
                         .Append(COLUMN_ALTERED_TIME)
                         .Append("`,")
@@ -541,7 +541,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     .Append("\nWHERE\n")
                     .Append("`").Append(COLUMN_LOCAL_ID).Append("` = ")
                         .Append(Value2SqlUtils.Value2Sql(remoteId));
-                _dbConnector.Execute(sb3.ToString(), new DBParameter[0]);
+                _dbConnector.Execute(alteredTimeSql.ToString(), new DBParameter[0]);
             }
         }
 
@@ -578,8 +578,8 @@ namespace DataSync.RealDataSource.DBSynchronizer
 
             if (null == localData)
             {
-                StringBuilder sb1 = new StringBuilder();
-                sb1.Append("SELECT * FROM `").Append(dataSource.TableName()).Append("` WHERE\n");
+                StringBuilder uniqueMatchSql = new StringBuilder();
+                uniqueMatchSql.Append("SELECT * FROM `").Append(dataSource.TableName()).Append("` WHERE\n");
                 PropertyColumnMapper[] mappers = dataSource.GetPropertyMappers();
                 bool first = true;
                 foreach (PropertyColumnMapper mapper in mappers)
@@ -588,9 +588,9 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     {
                         if (!first)
                         {
-                            sb1.Append("\n AND ");
+                            uniqueMatchSql.Append("\n AND ");
                         }
-                        sb1.Append('`').Append(mapper.ColumnName).Append("` = ")
+                        uniqueMatchSql.Append('`').Append(mapper.ColumnName).Append("` = ")
                             .Append(Value2SqlUtils.Value2Sql(mapper.Property.GetValue(remoteData,
                             null)));
                         first = false;
@@ -600,14 +600,14 @@ namespace DataSync.RealDataSource.DBSynchronizer
                 // placed before it. In that case no local row is taken as the match.
                 if (!first)
                 {
-                    sb1.Append("\n AND ");
+                    uniqueMatchSql.Append("\n AND ");
                 }
-                sb1.Append('`').Append(COLUMN_STATE).Append("` = 0");
-                sb1.Append("\n AND `").Append(COLUMN_REMOTE_ID).Append("` IS NULL");
+                uniqueMatchSql.Append('`').Append(COLUMN_STATE).Append("` = 0");
+                uniqueMatchSql.Append("\n AND `").Append(COLUMN_REMOTE_ID).Append("` IS NULL");
 
                 if (!first)
                 {
-                    cursor = _dbConnector.Query(sb1.ToString());
+                    cursor = _dbConnector.Query(uniqueMatchSql.ToString());
                     if (cursor.Next())
                     {
                         localData = dataSource.MapObject(cursor) as MetaData;
@@ -664,10 +664,10 @@ namespace DataSync.RealDataSource.DBSynchronizer
         private int InsertRemoteData(DBDataSource dataSource, MetaData remoteData)
         {
             StringBuilder sb = new StringBuilder();
-            StringBuilder sb1 = new StringBuilder();
+            StringBuilder valuesSql = new StringBuilder();
 
             sb.Append("INSERT INTO `").Append(dataSource.TableName()).Append("` (");
-            sb1.Append("VALUES(");
+            valuesSql.Append("VALUES(");
 
             int remoteId = (remoteData.GetType().GetProperty(FIELD_ID).GetValue(remoteData, null) as
                int?).Value;
@@ -685,7 +685,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                     if (!first)
                     {
                         sb.Append(',');
-                        sb1.Append(',');
+                        valuesSql.Append(',');
                     }
                     // Mappers without a property stand for bookkeeping columns. A pulled row is
                     // stored as not altered, with alter version 1.
@@ -695,34 +695,34 @@ namespace DataSync.RealDataSource.DBSynchronizer
                         {
                             case COLUMN_REMOTE_ID:
                                 sb.Append("`").Append(COLUMN_REMOTE_ID).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(remoteId));
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(remoteId));
                                 break;
                             case COLUMN_CREATED_TIME:
                                 sb.Append("`").Append(COLUMN_CREATED_TIME).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
                                     .Invoke(remoteData, null)));
                                 break;
                             case COLUMN_ALTERED_TIME:
                                 sb.Append("`").Append(COLUMN_ALTERED_TIME).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
                                     .Invoke(remoteData, null)));
                                 break;
                             case COLUMN_ALTERED:
                                 sb.Append("`").Append(COLUMN_ALTERED).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(false));
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(false));
                                 break;
                             case COLUMN_ALTER_VERSION:
                                 sb.Append("`").Append(COLUMN_ALTER_VERSION).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(1));
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(1));
                                 break;
                             case COLUMN_STATE:
                                 sb.Append("`").Append(COLUMN_STATE).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
                                     .Invoke(remoteData, null)));
                                 break;
                             case COLUMN_REMOTE_VERSION:
                                 sb.Append("`").Append(COLUMN_REMOTE_VERSION).Append("`");
-                                sb1.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
+                                valuesSql.Append(Value2SqlUtils.Value2Sql(mapper.GetterMethod
                                     .Invoke(remoteData, null)));
                                 break;
                         }
@@ -752,7 +752,7 @@ namespace DataSync.RealDataSource.DBSynchronizer
                             }
                         }
                         sb.Append('`').Append(mapper.ColumnName).Append('`');
-                        sb1.Append(Value2SqlUtils.Value2Sql(referencedLocalId));
+                        valuesSql.Append(Value2SqlUtils.Value2Sql(referencedLocalId));
                     }
                     else
                     {
@@ -764,19 +764,19 @@ namespace DataSync.RealDataSource.DBSynchronizer
                         if ("@" == sql)
                         {
                             String n = "@" + parms.Count();
-                            sb1.Append(n);
+                            valuesSql.Append(n);
                             parms.Add(new DBParameter(n, value));
                         }
                         else
                         {
-                            sb1.Append(sql);
+                            valuesSql.Append(sql);
                         }
                     }
                     first = false;
                 }
                 sb.Append(")");
-                sb1.Append(")");
-                sb.Append(sb1);
+                valuesSql.Append(")");
+                sb.Append(valuesSql);
 
                 return _dbConnector.Execute(sb.ToString(), parms.ToArray());
             }
