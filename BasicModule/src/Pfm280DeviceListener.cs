@@ -98,7 +98,7 @@ namespace BasicModule
         public void OnFactoryNameReceived(string FactoryName, PfmDevicesPool.PfmDevice device) { }
         public void OnDeviceNameReceived(string deviceName, PfmDevicesPool.PfmDevice device) { }
         public void OnDeviceTypeReceived(string deviceType, PfmDevicesPool.PfmDevice device) { }
-        public void OnProductDateReceived(string productName, PfmDevicesPool.PfmDevice device) { }
+        public void OnProductDateReceived(string productDate, PfmDevicesPool.PfmDevice device) { }
         public void OnFirmwareVersionReceived(string firmwareVersion, PfmDevicesPool.PfmDevice device) { }
         public void OnPCBVersionReceived(string pcbVersion, PfmDevicesPool.PfmDevice device) { }
         public void OnPCBAVersionReceived(string pcbaVersion, PfmDevicesPool.PfmDevice device) { }

@@ -24,7 +24,7 @@ namespace PfmDevicesPool
 			void OnFactoryNameReceived(String FactoryName, PfmDevice device);
 			void OnDeviceNameReceived(String deviceName, PfmDevice device);
 			void OnDeviceTypeReceived(String deviceType, PfmDevice device);
-			void OnProductDateReceived(String productName, PfmDevice device);
+			void OnProductDateReceived(String productDate, PfmDevice device);
 			void OnFirmwareVersionReceived(String firmwareVersion, PfmDevice device);
 			void OnPCBVersionReceived(String pcbVersion, PfmDevice device);
 			void OnPCBAVersionReceived(String pcbaVersion, PfmDevice device);
