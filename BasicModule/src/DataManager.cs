@@ -28,7 +28,7 @@ namespace BasicModule
 
             // The reply must be a JSON object with data.record holding an array; each element is
             // deserialized on its own.
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> desensitizationArray = o["data"]["record"].Children().ToList();
             if (desensitizationArray.Count > 0)
             {
@@ -54,7 +54,7 @@ namespace BasicModule
         internal static List<DesensitizationInjectAPIModel> JsonToWeekInjectedAPIModelList(string json)
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> itemArray = o["data"]["record"].Children().ToList();
             if (itemArray.Count > 0)
             {
@@ -78,7 +78,7 @@ namespace BasicModule
         internal static VersionAPIModel JsonToVersionAPIModel(string json)
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             // Value<JToken>() returns the token itself; the null check below covers an explicit
             // JSON null only when Json.NET maps it to a null token, and an absent "version" key
             // fails earlier on the indexer.
@@ -95,7 +95,7 @@ namespace BasicModule
 
         internal static UserInfoAPIModel JsonToUserInfoAPIModel(string json)
         {
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             JToken itemArray = o["data"]["record"].Value<JToken>();
             if (itemArray != null)
             {
@@ -115,7 +115,7 @@ namespace BasicModule
         internal static PatientAPIModel JsonToPatientAPIModel(string json, string key = "patient")
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             // The key defaults to "patient" so the same parser serves replies that nest the record
             // under another name.
             JToken itemArray = o["data"][key].Value<JToken>();
@@ -134,7 +134,7 @@ namespace BasicModule
         internal static T JsonToModel<T>(string json, string key = "patient")
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             JToken itemArray = o["data"][key].Value<JToken>();
             if (itemArray != null)
             {
@@ -149,7 +149,7 @@ namespace BasicModule
         /// </summary>
         internal static List<T> JsonToModelList<T>(string json, string key = "patients")
         {
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> patientsArray = o["data"][key].Children().ToList();
             if (patientsArray.Count > 0)
             {
@@ -172,7 +172,7 @@ namespace BasicModule
         internal static List<PatientAPIModel> JsonToPatientAPIModelList(string json, string key = "patients")
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> patientsArray = o["data"][key].Children().ToList();
             if (patientsArray.Count > 0)
             {
@@ -195,7 +195,7 @@ namespace BasicModule
         internal static FvcPfmRecordAPIModel JsonToPfmRecordAPIModel(string json)
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             JToken itemArray = o["data"]["record"].Value<JToken>();
             if (itemArray != null)
             {
@@ -213,7 +213,7 @@ namespace BasicModule
         internal static List<FvcPfmRecordAPIModel> JsonToPfmRecordAPIModelList(string json)
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> itemArray = o["data"]["record"].Children().ToList();
             if (itemArray.Count > 0)
             {
@@ -237,7 +237,7 @@ namespace BasicModule
         internal static List<InspectionSheetAPIModel> JsonToInvestigationRecordAPIModelList(string json)
         {
 
-            JObject o = (JObject)JObject.Parse(json);
+            JObject o = JObject.Parse(json);
             IList<JToken> investigationRecordArray = o["data"]["record"].Children().ToList();
             if (investigationRecordArray.Count > 0)
             {

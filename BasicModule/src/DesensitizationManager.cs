@@ -90,7 +90,7 @@ namespace BasicModule
                 if (state == "0")
                 {
 
-                    JObject jsonObj = (JObject)JObject.Parse(json);
+                    JObject jsonObj = JObject.Parse(json);
                
                     weekInjectedList = DataManager.JsonToWeekInjectedAPIModelList(json);
                     // total_count is the server's count for the whole week and can differ from the
@@ -123,7 +123,7 @@ namespace BasicModule
                 if (state == "0")
                 {
 
-                    JObject jsonObj = (JObject)JObject.Parse(json);
+                    JObject jsonObj = JObject.Parse(json);
 
                     weekTotalInjectList = DataManager.JsonToWeekInjectedAPIModelList(json);
                     weekTotalInjectTotalCount = int.Parse(jsonObj["data"]["total_count"].ToString());
@@ -154,7 +154,7 @@ namespace BasicModule
                 string state = DataManager.GetState(json);
                 if (state == "0")
                 {
-                    JObject jsonObj = (JObject)JObject.Parse(json);
+                    JObject jsonObj = JObject.Parse(json);
                     // Stored before the callback so GetAddDeseRecordId returns the new id inside
                     // the handler.
                     newDeseRecordId = jsonObj["data"]["id"].ToString();
