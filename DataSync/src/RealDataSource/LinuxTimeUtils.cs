@@ -7,7 +7,7 @@ namespace DataSync.RealDataSource
         public static DateTime GetTime(long timestamp)
         {
             DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            TimeSpan toNow = new TimeSpan((long)timestamp * TimeSpan.TicksPerSecond);
+            TimeSpan toNow = new TimeSpan(timestamp * TimeSpan.TicksPerSecond);
             return dateTime.Add(toNow);
         }
 
