@@ -85,8 +85,7 @@ namespace BasicModule
             JToken itemArray = o["data"]["version"].Value<JToken>();
             if (itemArray != null)
             {
-                VersionAPIModel itemList = JsonConvert.DeserializeObject<VersionAPIModel>(itemArray.ToString());
-                return itemList;
+                return JsonConvert.DeserializeObject<VersionAPIModel>(itemArray.ToString());
             }
             return null;
         }
@@ -99,8 +98,7 @@ namespace BasicModule
             JToken itemArray = o["data"]["record"].Value<JToken>();
             if (itemArray != null)
             {
-                UserInfoAPIModel itemList = JsonConvert.DeserializeObject<UserInfoAPIModel>(itemArray.ToString());
-                return itemList;
+                return JsonConvert.DeserializeObject<UserInfoAPIModel>(itemArray.ToString());
             }
             return null;
         }
@@ -121,8 +119,7 @@ namespace BasicModule
             JToken itemArray = o["data"][key].Value<JToken>();
             if (itemArray != null)
             {
-                PatientAPIModel itemList = JsonConvert.DeserializeObject<PatientAPIModel>(itemArray.ToString());
-                return itemList;
+                return JsonConvert.DeserializeObject<PatientAPIModel>(itemArray.ToString());
             }
             return null;
         }
@@ -199,8 +196,7 @@ namespace BasicModule
             JToken itemArray = o["data"]["record"].Value<JToken>();
             if (itemArray != null)
             {
-                FvcPfmRecordAPIModel itemList = JsonConvert.DeserializeObject<FvcPfmRecordAPIModel>(itemArray.ToString());
-                return itemList;
+                return JsonConvert.DeserializeObject<FvcPfmRecordAPIModel>(itemArray.ToString());
             }
             return null;
         }
