@@ -56,28 +56,28 @@ namespace BasicModule
         /// </summary>
         public void ConfigRepositories()
         {
-            var repositoryContainer1 = RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>();
-            var repositoryContainer2 = RepositoryContainer.GetRepository<Model.IRepository.IPatientDetailRepository>();
-            var repositoryContainer3 = RepositoryContainer.GetRepository<Model.IRepository.IPatientRecordRepository>();
-            var repositoryContainer4 = RepositoryContainer.GetRepository<Model.IRepository.ISheetItemReferenceRepository>();
-            var repositoryContainer5 = RepositoryContainer.GetRepository<Model.IRepository.IPredictedPfmRepository>();
-            var repositoryContainer6 = RepositoryContainer.GetRepository<Model.IRepository.IQuestionairePatientRepository>();
-            var repositoryContainer7 = RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordRepository>();
-            var repositoryContainer8 = RepositoryContainer.GetRepository<Model.IRepository.IDeviceInfoRepository>();
-            var repositoryContainer9 = RepositoryContainer.GetRepository<Model.IRepository.IFvcInspectionResultRepository>();
-            var repositoryContainer10 = RepositoryContainer.GetRepository<Model.IRepository.IInspectionItemRespository>();
-            var repositoryContainer11 = RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>();
-            var repositoryContainer12 = RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordExtRepository>();
-            var repositoryContainer13 = RepositoryContainer.GetRepository<Model.IRepository.ITemplateRepository>();
-            var repositoryContainer14 = RepositoryContainer.GetRepository<Model.IRepository.IPatientCloudReferenceRepository>();
-            var repositoryContainer15 = RepositoryContainer.GetRepository<Model.IRepository.ISheetBasicInfoRepository>();
-            var repositoryContainer16 = RepositoryContainer.GetRepository<Model.IRepository.ISysDictionaryRepository>();
-            var repositoryContainer17 = RepositoryContainer.GetRepository<Model.IRepository.IDeviceCalibration>();
-            var repositoryContainer18 = RepositoryContainer.GetRepository<Model.IRepository.IRemarkUpdatesRepository>();
-            var repositoryContainer19 = RepositoryContainer.GetRepository<Model.IRepository.IMvvInspectionResultRepository>();
-            var repositoryContainer20 = RepositoryContainer.GetRepository<Model.IRepository.IMvvRawPfmRecordRepository>();
-            var repositoryContainer21 = RepositoryContainer.GetRepository<Model.IRepository.IVcInspectionResultRepository>();
-            var repositoryContainer22 = RepositoryContainer.GetRepository<Model.IRepository.IVcRawPfmRecordRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientDetailRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientRecordRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.ISheetItemReferenceRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IPredictedPfmRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IQuestionairePatientRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IDeviceInfoRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IFvcInspectionResultRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IInspectionItemRespository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IRawPfmRecordExtRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.ITemplateRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientCloudReferenceRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.ISheetBasicInfoRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.ISysDictionaryRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IDeviceCalibration>();
+            RepositoryContainer.GetRepository<Model.IRepository.IRemarkUpdatesRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IMvvInspectionResultRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IMvvRawPfmRecordRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IVcInspectionResultRepository>();
+            RepositoryContainer.GetRepository<Model.IRepository.IVcRawPfmRecordRepository>();
         }
 
         // 同步监听
