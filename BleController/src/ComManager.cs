@@ -273,18 +273,16 @@ namespace BleController
                 return null;
             }
 
-            bool invalidFrame = false;
-            // Despite its name, invalidFrame is true while a valid header sits at the buffer start
-            // and false when bytes must be discarded.
+            bool headerAtStart = false;
             if (mReadBuffer[0] == 0x55 && mReadBuffer[1] == 0xAA)
             {
-                invalidFrame = true;
+                headerAtStart = true;
             }
 
             DataFrame ret = null;
             // default, remove 1 byte from the buffer
             int removePos = 1;
-            if (invalidFrame)
+            if (headerAtStart)
             {
                 if (mReadBufferCnt < 4)
                 {
@@ -300,7 +298,7 @@ namespace BleController
                 if (frameLen < 4 || totalFrameLen > PORT_MAX_RX_BUF_SIZE)
                 {
                     // length can never form a complete frame in the read buffer
-                    invalidFrame = false;
+                    headerAtStart = false;
                 }
                 else
                 {
@@ -328,7 +326,7 @@ namespace BleController
 
                     if (mReadBuffer[totalFrameLen - 1] != 0x0d || s != checkSum)
                     {
-                        invalidFrame = false;
+                        headerAtStart = false;
                     }
                     else
                     {
@@ -344,7 +342,7 @@ namespace BleController
                         frame.Cmd = cmd;
                         frame.Params = data;
                         ret = frame;
-                        invalidFrame = false;
+                        headerAtStart = false;
 
                         // Drops the whole frame; the header search below then starts right after
                         // it.
@@ -361,7 +359,7 @@ namespace BleController
                 }
                 Console.WriteLine();
             }
-            if (!invalidFrame)
+            if (!headerAtStart)
             {
                 //  search from start of buffer, move data if found frame header is not start from 55 AA,
                 int frameStartPos = mReadBufferCnt - 1;
