@@ -56,7 +56,7 @@ namespace BleController
         {
             // The handler is registered on the static SystemEvents and is never removed, so the
             // event keeps this instance reachable.
-            SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(SystemEvents_SessionEnding);
+            SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace BleController
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        protected void SystemEvents_SessionEnding(object sender, PowerModeChangedEventArgs e)
+        protected void SystemEvents_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
         {
             if (e.Mode == PowerModes.Suspend)
             {
