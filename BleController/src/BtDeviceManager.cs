@@ -714,8 +714,8 @@ namespace BleController
         protected void RunWriteThread()
         {
             // Reused keep-alive frame. Its command 0x0A has the same value as CMD_FEED_DOG.
-            DataFrame sampleBytesFrame = new DataFrame();
-            sampleBytesFrame.Cmd = 0x0A;
+            DataFrame keepAliveFrame = new DataFrame();
+            keepAliveFrame.Cmd = 0x0A;
 
             while (mComManager.IsOpen())
             {
@@ -727,7 +727,7 @@ namespace BleController
                     if (this.mWriteBuffer.Count == 0)
                     {
                         Monitor.Wait(this.mWriteBuffer, 100);
-                        this.mComManager.WriteFrame(sampleBytesFrame);
+                        this.mComManager.WriteFrame(keepAliveFrame);
                         continue;
                     }
 
