@@ -713,9 +713,9 @@ namespace BleController
         /// </summary>
         protected void RunWriteThread()
         {
-            // Reused keep-alive frame. Its command 0x0A has the same value as CMD_FEED_DOG.
+            // Reused keep-alive frame.
             DataFrame keepAliveFrame = new DataFrame();
-            keepAliveFrame.Cmd = 0x0A;
+            keepAliveFrame.Cmd = CMD_FEED_DOG;
 
             while (mComManager.IsOpen())
             {
