@@ -45,7 +45,7 @@ namespace BleController
 		/// Pending writes, consumed in order by RunWriteThread; Monitor on this list guards both
 		/// sides.
 		/// </summary>
-		private LinkedList<CharacterFrame> mCharacteristicValue = new LinkedList<CharacterFrame>();
+		private LinkedList<CharacterFrame> mPendingWrites = new LinkedList<CharacterFrame>();
 
 		private class CharacterFrame
 		{
@@ -305,14 +305,14 @@ namespace BleController
 
 			try
 			{
-				System.Threading.Monitor.Enter(mCharacteristicValue);
-				mCharacteristicValue.AddLast(new CharacterFrame(characteristic.Characteristic, characteristic.Value));
+				System.Threading.Monitor.Enter(mPendingWrites);
+				mPendingWrites.AddLast(new CharacterFrame(characteristic.Characteristic, characteristic.Value));
 				// Wakes the writer thread if it is blocked in its 100 ms wait on an empty queue.
-				System.Threading.Monitor.PulseAll(mCharacteristicValue);
+				System.Threading.Monitor.PulseAll(mPendingWrites);
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(mCharacteristicValue);
+				System.Threading.Monitor.Exit(mPendingWrites);
 			}
 		}
 
@@ -351,23 +351,23 @@ namespace BleController
 				CharacterFrame frame = null;
                 try
                 {
-                    System.Threading.Monitor.Enter(mCharacteristicValue);
+                    System.Threading.Monitor.Enter(mPendingWrites);
 
-                    if (mCharacteristicValue.Count == 0)
+                    if (mPendingWrites.Count == 0)
                     {
                         // Waits at most 100 ms so the loop rechecks IsConnect regularly and can
                         // exit after a disconnect.
-                        System.Threading.Monitor.Wait(mCharacteristicValue, 100);
+                        System.Threading.Monitor.Wait(mPendingWrites, 100);
                     }
                     else
                     {
-						frame = mCharacteristicValue.First.Value;
-						mCharacteristicValue.RemoveFirst();
+						frame = mPendingWrites.First.Value;
+						mPendingWrites.RemoveFirst();
                     }
                 }
                 finally
                 {
-                    System.Threading.Monitor.Exit(mCharacteristicValue);
+                    System.Threading.Monitor.Exit(mPendingWrites);
                 }
 
 				// The write is done outside the lock so WriteCharacteristic is not blocked during
