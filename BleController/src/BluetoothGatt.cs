@@ -45,15 +45,15 @@ namespace BleController
 		/// Pending writes, consumed in order by RunWriteThread; Monitor on this list guards both
 		/// sides.
 		/// </summary>
-		private LinkedList<CharacterFrame> mPendingWrites = new LinkedList<CharacterFrame>();
+		private LinkedList<PendingWrite> mPendingWrites = new LinkedList<PendingWrite>();
 
-		private class CharacterFrame
+		private class PendingWrite
 		{
 			public Characteristic Characteristic { get; set; }
 
 			public byte[] Values { get; set; }
 
-			public CharacterFrame(Characteristic characteristic, byte[] values)
+			public PendingWrite(Characteristic characteristic, byte[] values)
 			{
 				this.Characteristic = characteristic;
 				this.Values = values;
@@ -306,7 +306,7 @@ namespace BleController
 			try
 			{
 				System.Threading.Monitor.Enter(mPendingWrites);
-				mPendingWrites.AddLast(new CharacterFrame(characteristic.Characteristic, characteristic.Value));
+				mPendingWrites.AddLast(new PendingWrite(characteristic.Characteristic, characteristic.Value));
 				// Wakes the writer thread if it is blocked in its 100 ms wait on an empty queue.
 				System.Threading.Monitor.PulseAll(mPendingWrites);
 			}
@@ -348,7 +348,7 @@ namespace BleController
 					System.Threading.Thread.Sleep(5 - (currentTime - writeTime));
 				}
 
-				CharacterFrame frame = null;
+				PendingWrite frame = null;
                 try
                 {
                     System.Threading.Monitor.Enter(mPendingWrites);
