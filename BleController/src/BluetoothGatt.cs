@@ -386,12 +386,12 @@ namespace BleController
 						{
 							writeBytes = values.Length - oldPos;
 						}
-						byte[] temp = new byte[writeBytes];
+						byte[] chunk = new byte[writeBytes];
 						for (int i = 0; i < writeBytes; i++)
 						{
-							temp[i] = values[i + oldPos];
+							chunk[i] = values[i + oldPos];
 						}
-						manager.WriteCharValues(temp, frame.Characteristic, device);
+						manager.WriteCharValues(chunk, frame.Characteristic, device);
 						oldPos += writeBytes;
 						if (oldPos == values.Length)
 						{
