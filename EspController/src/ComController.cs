@@ -273,12 +273,12 @@ namespace EspController
                     {
 
                         int commaCount1 = 0;
-                        int idOffsetStart1 = 0;
-                        int lengthOffsetStart1 = 0;
+                        int lengthTextStart = 0;
+                        int lengthTextEnd = 0;
                         int dataOffsetStart = 0;
                         // Expected header layout is "+IPD,<a>,<b>,<len>:". For example,
-                        // "+IPD,0,5,12:" puts idOffsetStart1 after the 2nd comma and
-                        // lengthOffsetStart1 on the 3rd, so the length text is "5". The comma
+                        // "+IPD,0,5,12:" puts lengthTextStart after the 2nd comma and
+                        // lengthTextEnd on the 3rd, so the length text is "5". The comma
                         // count sets which field is parsed as the length.
                         for (int i = offset; i < readBufferCount; i++)
                         {
@@ -287,11 +287,11 @@ namespace EspController
                                 commaCount1++;
                                 if (commaCount1 == 2)
                                 {
-                                    idOffsetStart1 = i + 1;
+                                    lengthTextStart = i + 1;
                                 }
                                 else if (commaCount1 == 3)
                                 {
-                                    lengthOffsetStart1 = i;
+                                    lengthTextEnd = i;
                                 }
                             }
                             if (readBuffer[i] == (byte)':')
@@ -312,9 +312,9 @@ namespace EspController
                         bool isLengthValid = true;
                         // With fewer than three commas before ':', dataLength stays 0 and the
                         // packet is taken as empty.
-                        if (idOffsetStart1 != 0 && lengthOffsetStart1 != 0)
+                        if (lengthTextStart != 0 && lengthTextEnd != 0)
                         {
-                            isLengthValid = int.TryParse(Encoding.UTF8.GetString(readBuffer, idOffsetStart1, lengthOffsetStart1 - idOffsetStart1), out dataLength)
+                            isLengthValid = int.TryParse(Encoding.UTF8.GetString(readBuffer, lengthTextStart, lengthTextEnd - lengthTextStart), out dataLength)
                                 && dataLength >= 0
                                 && dataLength <= readBuffer.Length - (dataOffsetStart - offset);
                         }
