@@ -212,11 +212,11 @@ namespace EspController
             while (IsOpen)
             {
                 var loopCost = DateTime.Now - start;
-                var second = loopCost.TotalMilliseconds;
+                var loopMs = loopCost.TotalMilliseconds;
                 // Logs when one loop pass, including a command run, took over 5 s.
-                if (second > 5000)
+                if (loopMs > 5000)
                 {
-                    Console.WriteLine("LOOP WAIT: " + second);
+                    Console.WriteLine("LOOP WAIT: " + loopMs);
                 }
                 start = DateTime.Now;
                 EspCommand command = null;
@@ -257,7 +257,7 @@ namespace EspController
                 }
                 if (command != null)
                 {
-                    var timeout = 0;
+                    var stepsWithoutProgress = 0;
                     try
                     {
                         var commandStart = DateTime.Now;
@@ -274,12 +274,12 @@ namespace EspController
                             // status change, not total command time.
                             if (oldStatus != status)
                             {
-                                timeout = 0;
+                                stepsWithoutProgress = 0;
                             }
                             SpinWait.SpinUntil(() => false, loopInterval);
-                            timeout++;
-                            maxCommandWait = Math.Max(timeout, maxCommandWait);
-                            if (timeout > 500)
+                            stepsWithoutProgress++;
+                            maxCommandWait = Math.Max(stepsWithoutProgress, maxCommandWait);
+                            if (stepsWithoutProgress > 500)
                             {
                                 Console.WriteLine("command: " + command);
                                 Console.WriteLine("time out: " + (DateTime.Now - commandStart).TotalMilliseconds);
