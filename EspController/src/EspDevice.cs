@@ -131,7 +131,7 @@ namespace EspController
 
         public void CmdCloseConnection(int connectionId, CmdCallbackHandler<EspArgs> callback)
         {
-            EspCmdStopListenUdp cmd = new EspCmdStopListenUdp(this, connectionId);
+            EspCmdCloseConnection cmd = new EspCmdCloseConnection(this, connectionId);
             cmd.Callback = callback;
             WriteCommandToBuffer(cmd);
         }

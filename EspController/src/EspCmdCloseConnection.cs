@@ -6,7 +6,7 @@ namespace EspController
     /// Closes a connection id, but only after AT+CIPSTATUS shows that id is open; when it is absent
     /// the command succeeds without sending a close.
     /// </summary>
-    class EspCmdStopListenUdp : EspCommand
+    class EspCmdCloseConnection : EspCommand
     {
 
         const int STATE_START = 0;
@@ -44,10 +44,10 @@ namespace EspController
         bool withConnectionId;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="EspCmdStopListenUdp" /> class.
+        /// Initializes a new instance of the <see cref="EspCmdCloseConnection" /> class.
         /// </summary>
         /// <param name="device">The device.</param>
-        public EspCmdStopListenUdp(EspDevice device, int connectionId)
+        public EspCmdCloseConnection(EspDevice device, int connectionId)
             : base(device)
         {
             args = new EspArgs();
