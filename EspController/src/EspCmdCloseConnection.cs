@@ -14,7 +14,7 @@ namespace EspController
         const int STATE_GET_CONNECTIONS = 1;
         const int STATE_GET_CONNECTIONS_FINISHED = 2;
 
-        const int STATE_STOP_LISTEN_UDP = 3;
+        const int STATE_CLOSE_CONNECTION = 3;
         const int STATE_FINISHED = 4;
 
         const int STATE_ERROR = -1;
@@ -92,12 +92,12 @@ namespace EspController
                     }
                 case STATE_GET_CONNECTIONS_FINISHED:
                     {
-                        state = STATE_STOP_LISTEN_UDP;
+                        state = STATE_CLOSE_CONNECTION;
                         // The close request is sent only when the status listing contained the id.
                         Device.comController.Write("AT+CIPCLOSE=" + connectionId + "\r\n");
                         return 50;
                     }
-                case STATE_STOP_LISTEN_UDP:
+                case STATE_CLOSE_CONNECTION:
                     {
                         return 80;
                     }
@@ -170,7 +170,7 @@ namespace EspController
                             }
                             return;
                         }
-                    case STATE_STOP_LISTEN_UDP:
+                    case STATE_CLOSE_CONNECTION:
                         {
                             args.IsOk = true;
                             state = STATE_FINISHED;
