@@ -143,15 +143,15 @@ namespace PfmController {
                     int len = mReceivedBuf[2];
                     if (mReceivedBuf.Length < (len + 3)) return;
 
-                    int crcOffset = len;
-                    int crcValue = mReceivedBuf[crcOffset + 1];
-                    crcValue = (crcValue << 8) | mReceivedBuf[crcOffset];
-                    int calcpsum = 0;
-                    for (int i = 0; i < crcOffset; i++) {
-                        calcpsum += mReceivedBuf[i];
+                    int sumOffset = len;
+                    int receivedSum = mReceivedBuf[sumOffset + 1];
+                    receivedSum = (receivedSum << 8) | mReceivedBuf[sumOffset];
+                    int calculatedSum = 0;
+                    for (int i = 0; i < sumOffset; i++) {
+                        calculatedSum += mReceivedBuf[i];
                     }
-                    calcpsum = calcpsum & 0xffff;
-                    if (calcpsum != crcValue || mReceivedBuf[crcOffset + 2] != 0x0d) {
+                    calculatedSum = calculatedSum & 0xffff;
+                    if (calculatedSum != receivedSum || mReceivedBuf[sumOffset + 2] != 0x0d) {
                         isValid = false;
                     }
                     Data.DataFrame frame = new Data.DataFrame();
