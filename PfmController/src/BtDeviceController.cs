@@ -110,9 +110,9 @@ namespace PfmController {
             get { return mListener; }
             set { mListener = value; }
         }
-        static object _obj = new object();
+        static object receiveLock = new object();
         protected void handleDataReceived(byte[] value) {
-            lock (_obj) {
+            lock (receiveLock) {
                 if (mReceivedBuf == null) {
                     mReceivedBuf = value;
                 }
