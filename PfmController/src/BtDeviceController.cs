@@ -56,12 +56,12 @@ namespace PfmController {
             }
             public void OnConnectionStateChange(BluetoothGatt gatt, int newState) {
                 switch (newState) {
-                    case 0://disconnected
+                    case BluetoothGatt.STATE_DISCONNECTED:
                         if (mController.mListener != null) {
                             mController.mListener.OnConnectionStateChanged(false);
                         }
                         break;
-                    case 2://connected
+                    case BluetoothGatt.STATE_CONNECTED:
                         if (mController.mListener != null) {
                             mController.mListener.OnConnectionStateChanged(true);
                         }
