@@ -75,10 +75,10 @@ namespace PfmController.Servlet
             }
             // Seconds since 1970-01-01 with that epoch converted to local time, so the value
             // follows the machine's time zone.
-            long mTime = (long)(time - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
-            BTCurveRecord mRecord = new BTCurveRecord();
-            mRecord.Time = mTime;
-            this.mBufferedRecord = mRecord;
+            long timestampSeconds = (long)(time - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
+            BTCurveRecord record = new BTCurveRecord();
+            record.Time = timestampSeconds;
+            this.mBufferedRecord = record;
         }
 
 

@@ -63,8 +63,8 @@ namespace PfmController.Servlet
                     // One bad date discards the whole list and keeps the previous one.
                     return null;
                 }
-                long mTime = (long)(time - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
-                info.Time = mTime;
+                long timestampSeconds = (long)(time - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
+                info.Time = timestampSeconds;
                 info.Errorcode = (255 & vs[index++]);
                 eList.Add(info);
             }
