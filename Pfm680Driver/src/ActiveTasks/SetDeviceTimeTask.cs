@@ -6,17 +6,17 @@ namespace Pfm680Driver.ActiveTasks
     class SetDeviceTimeTask : BaseActiveTask
     {
         public const int STATE_SET_TIME = 2;
-        public long _timeInMillis;
-        public SetDeviceTimeTask(long timeInMillis)
+        public long _timestampSeconds;
+        public SetDeviceTimeTask(long timestampSeconds)
         {
-            this._timeInMillis = timeInMillis;
+            this._timestampSeconds = timestampSeconds;
         }
         public ActiveTaskSuccessHandler<object> SuccessCallback { get; set; }
         public ActiveTaskErrorHandler<object> ErrorCallback { get; set; }
         protected override void DoRun(Pfm680Context context)
         {
             RequestWait();
-            context.Send(new SetDeviceTimeCommand(this._timeInMillis));
+            context.Send(new SetDeviceTimeCommand(this._timestampSeconds));
         }
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)

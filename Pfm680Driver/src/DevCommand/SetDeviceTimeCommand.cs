@@ -7,9 +7,9 @@ namespace Pfm680Driver.DevCommand
     internal class SetDeviceTimeCommand : DataFrame
     {
         /// <summary>
-        /// The timestamp in milliseconds is converted to date-time field bytes for the params.
+        /// The timestamp in seconds since 1970 is converted to date-time field bytes for the params.
         /// </summary>
-        public SetDeviceTimeCommand (long timeInMillis) : base (CMD_SET_DEVICE_TIME, TimeUtils.ToYmdhmsBytes(timeInMillis))
+        public SetDeviceTimeCommand (long timestampSeconds) : base (CMD_SET_DEVICE_TIME, TimeUtils.ToYmdhmsBytes(timestampSeconds))
         {
 
         }
