@@ -41,7 +41,7 @@ namespace Pfm680Driver.DevDataHandler
             string uid = (string)context.Get(KEY_UID);
             long? timestamp = (long?)context.Get(KEY_TIMESTAMP);
 
-            DevData.DevFvcCurve name = (DevData.DevFvcCurve)context.Get(KEY_TEMP_CURVE);
+            DevData.DevFvcCurve pendingCurve = (DevData.DevFvcCurve)context.Get(KEY_TEMP_CURVE);
 
 
             // Type 0x04 opens a curve; the uid string, then its terminator, then a 6-byte
@@ -58,26 +58,26 @@ namespace Pfm680Driver.DevDataHandler
             else if (type == 0x00)
             {
                 // Type 0x00 closes the curve; it is reported once and dropped from the context.
-                _value = name;
+                _value = pendingCurve;
 
-                name = null;
+                pendingCurve = null;
                 context.Remove(KEY_TEMP_CURVE);
             }
             else
             {
-                if (name == null)
+                if (pendingCurve == null)
                 {
-                    name = new DevData.DevFvcCurve();
-                    name.Uid = uid;
-                    name.Type = type;
+                    pendingCurve = new DevData.DevFvcCurve();
+                    pendingCurve.Uid = uid;
+                    pendingCurve.Type = type;
 
                     // A data frame that arrives without a prior 0x04 leaves timestamp null and
                     // throws here; the loop treats that as a malformed frame.
-                    name.Time = timestamp.Value;
+                    pendingCurve.Time = timestamp.Value;
 
                     _value = null;
 
-                    context.Put(KEY_TEMP_CURVE, name);
+                    context.Put(KEY_TEMP_CURVE, pendingCurve);
 
                 }
 
@@ -86,24 +86,24 @@ namespace Pfm680Driver.DevDataHandler
                 int curveSize = (body.Length - 1) / 2;
 
                 int old;
-                if (name.Values == null)
+                if (pendingCurve.Values == null)
                 {
-                    name.Values = new int[curveSize];
+                    pendingCurve.Values = new int[curveSize];
                     old = 0;
                 }
                 else
                 {
                     // Each data frame grows the curve by its points, kept in arrival order.
-                    int[] oldValues = name.Values;
-                    name.Values = new int[oldValues.Length + curveSize];
-                    oldValues.CopyTo(name.Values, 0);
+                    int[] oldValues = pendingCurve.Values;
+                    pendingCurve.Values = new int[oldValues.Length + curveSize];
+                    oldValues.CopyTo(pendingCurve.Values, 0);
                     old = oldValues.Length;
                 }
 
                 int count = 1;
-                for (int i = old; i < name.Values.Length; i++)
+                for (int i = old; i < pendingCurve.Values.Length; i++)
                 {
-                    name.Values[i] = ConvertFromBytes(body[count], body[count + 1]);
+                    pendingCurve.Values[i] = ConvertFromBytes(body[count], body[count + 1]);
                     count += 2;
                 }
 
