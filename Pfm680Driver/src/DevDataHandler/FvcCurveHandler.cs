@@ -100,11 +100,11 @@ namespace Pfm680Driver.DevDataHandler
                     old = oldValues.Length;
                 }
 
-                int count = 1;
+                int byteOffset = 1;
                 for (int i = old; i < pendingCurve.Values.Length; i++)
                 {
-                    pendingCurve.Values[i] = ConvertFromBytes(body[count], body[count + 1]);
-                    count += 2;
+                    pendingCurve.Values[i] = ConvertFromBytes(body[byteOffset], body[byteOffset + 1]);
+                    byteOffset += 2;
                 }
 
 
