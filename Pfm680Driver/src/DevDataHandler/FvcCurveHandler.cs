@@ -50,7 +50,7 @@ namespace Pfm680Driver.DevDataHandler
             {
                 uid = StringUtils.FromBytes(frame.Params, 1);
 
-                timestamp = (long)TimeUtils.ToTimestamp(frame.Params, uid.Length + 2);
+                timestamp = TimeUtils.ToTimestamp(frame.Params, uid.Length + 2);
                 context.Put(KEY_UID, uid);
                 context.Put(KEY_TIMESTAMP, timestamp);
 
