@@ -33,22 +33,20 @@ namespace Pfm680Driver.DevDataHandlerVer5
             byte[] bytes = frame.Params;
             byte type = bytes[0];
             string uid = (string)context.Get(KEY_UID);
-            // The two timestamps are read from the opposite keys and stored back swapped at the
-            // header, so the pair stays consistent only while both sides swap alike.
-            long? createTimestamp = (long?)context.Get(KEY_INSPECTION_TIMESTAMP);
-            long? inspectionTimestamp = (long?)context.Get(KEY_CREATE_TIMESTAMP);
+            long? inspectionTimestamp = (long?)context.Get(KEY_INSPECTION_TIMESTAMP);
+            long? createTimestamp = (long?)context.Get(KEY_CREATE_TIMESTAMP);
             DevMvvAndVcCurve curve = (DevMvvAndVcCurve)context.Get(KEY_TEMP_CURVE);
 
             // The header holds a 6-byte time at byte 1, a zero-terminated uid from byte 7 and a
             // second time after it; it stores no values.
             if (type == 0x04) // First data curve packet (type == 4)
             {
-                createTimestamp = TimeUtils.ToTimestamp(frame.Params, 1);
+                inspectionTimestamp = TimeUtils.ToTimestamp(frame.Params, 1);
                 uid = StringUtils.FromBytes(frame.Params, 7);
-                inspectionTimestamp = TimeUtils.ToTimestamp(frame.Params, uid.Length + 8);
+                createTimestamp = TimeUtils.ToTimestamp(frame.Params, uid.Length + 8);
                 context.Put(KEY_UID, uid);
-                context.Put(KEY_CREATE_TIMESTAMP , inspectionTimestamp);
-                context.Put(KEY_INSPECTION_TIMESTAMP, createTimestamp);
+                context.Put(KEY_CREATE_TIMESTAMP , createTimestamp);
+                context.Put(KEY_INSPECTION_TIMESTAMP, inspectionTimestamp);
             }
             else if (type == 0x00) // Last data curve packet (type == 0)
             {
@@ -67,8 +65,8 @@ namespace Pfm680Driver.DevDataHandlerVer5
                     curve = new DevMvvAndVcCurve();
                     curve.Uid = uid;
                     curve.Type = type;
-                    curve.InspectionTime = (long)createTimestamp;
-                    curve.CreateTime = (long)inspectionTimestamp;
+                    curve.InspectionTime = (long)inspectionTimestamp;
+                    curve.CreateTime = (long)createTimestamp;
                     _value = null;
                     context.Put(KEY_TEMP_CURVE, curve);
                 }
