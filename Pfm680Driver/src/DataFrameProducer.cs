@@ -23,7 +23,7 @@ namespace Pfm680Driver
             int offset = 0;
             List<Data.DataFrame> frames = new List<Data.DataFrame>(1);
 
-            int bufIndex = 0;
+            int remainingLength = 0;
 
             while (true)
             {
@@ -49,7 +49,7 @@ namespace Pfm680Driver
                     {
                         // The frame is not complete yet. The bytes from its header on are moved to
                         // the start of the buffer so that the next call can finish it.
-                        bufIndex = TrimHeaderPrefix(buf, len, headerIndex);
+                        remainingLength = TrimHeaderPrefix(buf, len, headerIndex);
                         break;
                     }
                 }
@@ -66,7 +66,7 @@ namespace Pfm680Driver
             results.Add(KEY_FRAMES, frames);
             // Zero when no header remains: the caller then treats the whole buffer, trailing bytes
             // included, as used up.
-            results.Add(KEY_BUFLEN, bufIndex);
+            results.Add(KEY_BUFLEN, remainingLength);
 
             return results;
         }
