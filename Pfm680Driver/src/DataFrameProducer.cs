@@ -136,8 +136,8 @@ namespace Pfm680Driver
             {
                 p[i] = buf[current++];
             }
-            int tail = (int)buf[current++];
-            tail = (int)(tail | buf[current++] << 8);
+            int receivedSum = (int)buf[current++];
+            receivedSum = (int)(receivedSum | buf[current++] << 8);
 
             byte tailFlag = buf[current++];
             if (0x0D != tailFlag)
@@ -147,9 +147,9 @@ namespace Pfm680Driver
             Data.DataFrame frame = new Data.DataFrame(type, p);
             // The sum is computed by DataFrame over its type and parameters, and it must match the
             // 16-bit value sent before the tail.
-            if (frame.Sum != tail)
+            if (frame.Sum != receivedSum)
             {
-                throw new Exception(string.Format("invalid data frame sum: {0:x2}, calculated is {1:x2}", tail, frame.Sum));
+                throw new Exception(string.Format("invalid data frame sum: {0:x2}, calculated is {1:x2}", receivedSum, frame.Sum));
             }
 
             return frame;
