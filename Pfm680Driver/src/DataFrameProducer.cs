@@ -112,7 +112,7 @@ namespace Pfm680Driver
             if (headerIndex + 4 >= len) { return null; }
 
             // Little-endian: the low byte comes first.
-            int length = (int)((buf[headerIndex + 2] & 0xFF) | (buf[headerIndex + 3] << 8));
+            int length = (buf[headerIndex + 2] & 0xFF) | (buf[headerIndex + 3] << 8);
             // A length under 4 would give a negative parameter count, and one too large to fit the
             // receive buffer could never be completed, so both throw.
             if (length < 4 || length + 4 > buf.Length)
@@ -136,8 +136,8 @@ namespace Pfm680Driver
             {
                 p[i] = buf[current++];
             }
-            int receivedSum = (int)buf[current++];
-            receivedSum = (int)(receivedSum | buf[current++] << 8);
+            int receivedSum = buf[current++];
+            receivedSum = receivedSum | buf[current++] << 8;
 
             byte tailFlag = buf[current++];
             if (0x0D != tailFlag)
