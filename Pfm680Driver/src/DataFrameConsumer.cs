@@ -266,7 +266,7 @@ namespace Pfm680Driver
 
                 foreach (DataFrameConsumer c in consumers)
                 {
-                    bool frameHandled = false;
+                    bool taskWaiting = false;
                     if (c._targetActiveTask == null)
                     {
                         c._targetActiveTask = c.GetActiveTask();
@@ -284,7 +284,7 @@ namespace Pfm680Driver
 
                         // Read before a finishing task is cleared; only a task that is waiting is
                         // offered the frame below.
-                        frameHandled = c._targetActiveTask.IsWait();
+                        taskWaiting = c._targetActiveTask.IsWait();
 
                         if (c._targetActiveTask.IsFinished())
                         {
@@ -295,7 +295,7 @@ namespace Pfm680Driver
                     Data.DataFrame frame = c.GetDataFrame();
 
                     bool frameConsumed = false;
-                    if (frameHandled && frame != null && c._targetActiveTask != null)
+                    if (taskWaiting && frame != null && c._targetActiveTask != null)
                     {
                         // A task that takes the frame keeps it from the general parsers and from
                         // any reply.
