@@ -213,7 +213,7 @@ namespace Pfm680Driver
         /// </summary>
         private static void Run()
         {
-            DateTime time = DateTime.Now;
+            DateTime lastActivityTime = DateTime.Now;
             while (true)
             {
                 DataFrameConsumer[] consumers = null;
@@ -280,7 +280,7 @@ namespace Pfm680Driver
                         // clock, so no ping is sent while a task is active.
                         c._context.RefreshLastReceivedTime();
                         c._targetActiveTask.Run(c._context);
-                        time = DateTime.Now;
+                        lastActivityTime = DateTime.Now;
 
                         // Read before a finishing task is cleared; only a task that is waiting is
                         // offered the frame below.
@@ -308,7 +308,7 @@ namespace Pfm680Driver
                         if (frame != null)
                         {
                             // Any received frame also resets the heartbeat clock.
-                            time = DateTime.Now;
+                            lastActivityTime = DateTime.Now;
                             responseFrame = c.Consume(frame);
                             c._context.Response(responseFrame);
 
@@ -319,17 +319,17 @@ namespace Pfm680Driver
                             // A locked device that sends nothing is asked for its state once more
                             // than 5 s have passed. The clock is shared by all consumers, so
                             // activity on any device delays the ping.
-                            TimeSpan span = DateTime.Now - time;
+                            TimeSpan span = DateTime.Now - lastActivityTime;
                             if (span.TotalSeconds > 5)
                             {
                                 Console.WriteLine("heartbeat...AT " + DateTime.Now);
                                 // The second check reads the time again and only logs a warning
                                 // when the gap goes past 8 s.
-                                if ((DateTime.Now - time).TotalSeconds > 8)
+                                if ((DateTime.Now - lastActivityTime).TotalSeconds > 8)
                                 {
                                     Console.WriteLine("BIG HEART BEAT INTERVAL");
                                 }
-                                time = DateTime.Now;
+                                lastActivityTime = DateTime.Now;
                                 c._context.Send(new DevCommand.UploadDeviceStateCommand());
                             }
                         }
