@@ -311,7 +311,7 @@ namespace Pfm680Driver
                 return;
             }
             // Keeps the old channel so the hop never lands back on it.
-            int channel = this.channel;
+            int previousChannel = this.channel;
             int time = 0;
             // At most three tries. If all three land on listed channels, the last one is used
             // anyway.
@@ -330,7 +330,7 @@ namespace Pfm680Driver
                     }
                 }
                 // A difference below 1 means the same channel as before.
-                if (Math.Abs(channel - this.channel) < 1)
+                if (Math.Abs(previousChannel - this.channel) < 1)
                 {
                     contain = true;
                 }
