@@ -312,10 +312,10 @@ namespace Pfm680Driver
             }
             // Keeps the old channel so the hop never lands back on it.
             int previousChannel = this.channel;
-            int time = 0;
+            int attempts = 0;
             // At most three tries. If all three land on listed channels, the last one is used
             // anyway.
-            while (time++ < 3)
+            while (attempts++ < 3)
             {
                 // Steps 7 channels on, wrapping within 1 to 13. From 11 this gives 5, then 12,
                 // then 6.
