@@ -729,10 +729,10 @@ namespace Pfm680Driver
                 int headerIndex = 0;
                 // The payload begins with two terminated strings, serial number then firmware
                 // version.
-                String dataV1Sn = DevDataHandler.StringUtils.FromBytes(data, headerIndex);
-                headerIndex += dataV1Sn.Length + 1;
-                String firmwareV = DevDataHandler.StringUtils.FromBytes(data, headerIndex);
-                headerIndex += firmwareV.Length + 1;
+                String deviceSN = DevDataHandler.StringUtils.FromBytes(data, headerIndex);
+                headerIndex += deviceSN.Length + 1;
+                String firmwareVersion = DevDataHandler.StringUtils.FromBytes(data, headerIndex);
+                headerIndex += firmwareVersion.Length + 1;
                 if (headerIndex < data.Length - 2)
                 {
                     byte devType = data[headerIndex];
@@ -742,8 +742,8 @@ namespace Pfm680Driver
                 device.ServerIp = _communicationLayer.LocalIpAddress;
                 device.RemoteIpAddress = remoteIpAddress;
                 device.RemotePort = remotePort;
-                device.DeviceSN = dataV1Sn;
-                device.FirmwareVersion = firmwareV;
+                device.DeviceSN = deviceSN;
+                device.FirmwareVersion = firmwareVersion;
                 Pfm680Device pfm680Device = new Pfm680Device(device, _communicationLayer, this);
                 pfm680Device.DeviceState = Pfm680Context.STATE_SEARCHED;
                 if (AddSearchedDevice(pfm680Device))
