@@ -1,7 +1,7 @@
 namespace EspController
 {
     /// <summary>
-    /// Has no members yet; nothing in the shown code uses it.
+    /// Has no members, and nothing in the solution uses it.
     /// </summary>
     public class EspManager
     {

@@ -16,8 +16,8 @@ namespace Pfm680Driver
         void Stop();
 
         /// <summary>
-        /// SendTcpData, Stop and LayerName are part of the contract though the pool shown does not
-        /// call them.
+        /// Stop and LayerName are part of the contract though nothing calls them; SendTcpData is
+        /// called by Pfm680Context.Send.
         /// </summary>
         bool StartAp(string ssid, string passwd, bool randomChannel);
         bool SendTcpData(int connectionId, byte[] data);
