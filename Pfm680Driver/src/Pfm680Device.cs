@@ -220,8 +220,7 @@ namespace Pfm680Driver
         /// </summary>
         public void UploadCalibration(CalibrationType type, UploadCalibrationSuccessHandler successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null)
         {
-            // Internal version 100204 marks the split between the two upload task formats. The
-            // "this != null" check is always true inside an instance method.
+            // Internal version 100204 marks the split between the two upload task formats.
             if ((this != null) && (this.InternalVersionCode >= 100204))
             {
                 this.frameConsumer.PostActiveTask(new UploadCalibrationDataTaskVer1024(type)
