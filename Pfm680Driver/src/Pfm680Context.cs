@@ -56,8 +56,8 @@ namespace Pfm680Driver
 
         /// <summary>
         /// Patient defaults are filled before anything arrives, so Inspection is never null on a
-        /// new context. The firmware version codes are fixed here and never read from the device;
-        /// FirmwareVersion, the string, only comes from a device info frame.
+        /// new context. The firmware version codes start fixed here; InstInfoHandler replaces them,
+        /// and sets FirmwareVersion, the string, from a device info frame.
         /// </summary>
         internal Pfm680Context()
         {
