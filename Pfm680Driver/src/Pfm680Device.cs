@@ -56,9 +56,9 @@ namespace Pfm680Driver
 
         public bool IsConnected() 
         {
-            // States 7 and 8 count as not connected even while a ConnectionId is still held.
-            // ReleaseDevice sets state 7.
-            if ((DeviceState == 7) || (DeviceState == 8))
+            // STATE_DISCONNECTED and STATE_SEARCHED count as not connected even while a
+            // ConnectionId is still held. ReleaseDevice sets STATE_DISCONNECTED.
+            if ((DeviceState == STATE_DISCONNECTED) || (DeviceState == STATE_SEARCHED))
             {
                 return false;
             }
@@ -657,8 +657,8 @@ namespace Pfm680Driver
             // so this undoes the subscription added in RegisterDevice. Without it, frames would
             // keep reaching a released device.
             _communicationLayer.DataReceived -= new DataReceivedHandler(DataReceived);
-            // State 7 is one of the two values IsConnected treats as disconnected.
-            DeviceState = 7;
+            // STATE_DISCONNECTED is one of the two states IsConnected treats as disconnected.
+            DeviceState = STATE_DISCONNECTED;
 
             if (Disconnected != null)
             {

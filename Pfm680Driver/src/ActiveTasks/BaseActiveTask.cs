@@ -71,7 +71,7 @@ namespace Pfm680Driver.ActiveTasks
         public void Run(Pfm680Context context)
         {
             //if the device is already disconnected abort the task!
-            if (context.DeviceState == 7)
+            if (context.DeviceState == Pfm680Context.STATE_DISCONNECTED)
             {
                 //直接响应错误，释放设备
                 ResponseError(ActiveTaskErrorCode.ERRCODE_DEVICE_IS_DISCONNECTED,

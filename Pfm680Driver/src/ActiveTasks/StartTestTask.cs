@@ -56,10 +56,10 @@ namespace Pfm680Driver.ActiveTasks
 
         protected override void PreTask(Pfm680Context context)
         {
-            // Model 8 bypasses the busy check. Any other model needs the device unlocked and in
-            // device state 1.
-            if(_model != 8
-                && (context.IsDeviceLocked || context.DeviceState != 1)
+            // MODEL_RESTART_TEST bypasses the busy check. Any other model needs the device unlocked
+            // and in STATE_IDLE.
+            if(_model != TestControlCommand.MODEL_RESTART_TEST
+                && (context.IsDeviceLocked || context.DeviceState != Pfm680Context.STATE_IDLE)
                 )    
             {
                 

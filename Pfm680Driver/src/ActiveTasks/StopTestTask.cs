@@ -13,11 +13,11 @@ namespace Pfm680Driver.ActiveTasks {
 
         protected override void DoRun(Pfm680Context context) {
             switch (context.DeviceState) {
-	            case 2:
-	            case 3:
-	            case 4:
-	            case 12:
-	            case 13:
+	            case Pfm680Context.STATE_FVC_TESTING:
+	            case Pfm680Context.STATE_VC_TESTING:
+	            case Pfm680Context.STATE_MVV_TESTING:
+	            case Pfm680Context.STATE_ZEROING:
+	            case Pfm680Context.STATE_MOVING:
 					RequestWait ();
 					context.Send (new TestControlCommand (0));
 					break;
