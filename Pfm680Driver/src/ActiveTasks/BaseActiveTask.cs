@@ -122,7 +122,7 @@ namespace Pfm680Driver.ActiveTasks
                     // clears it.
                     RequestWait();   //锁定设备先发起请求锁，等待设备响应
                     Console.WriteLine("try lock device...");
-                    context.Send(new LockDeviceCommand(1));
+                    context.Send(new LockDeviceCommand(LockDeviceCommand.MODEL_REQUEST_LOCK));
                     break;
                 case STATE_RUN_TASK:  /*执行任务*/
                     DoRun(context);   
@@ -139,7 +139,7 @@ namespace Pfm680Driver.ActiveTasks
                         RequestWait();
                         _state = STATE_RELEASE_DEVICE;
                         Console.WriteLine("try release device");
-                        context.Send(new LockDeviceCommand(0));
+                        context.Send(new LockDeviceCommand(LockDeviceCommand.MODEL_RELEASE_LOCK));
                     }
                     break;
                 case STATE_POST_TASK:

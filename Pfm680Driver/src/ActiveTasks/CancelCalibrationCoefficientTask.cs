@@ -21,7 +21,7 @@ namespace Pfm680Driver.ActiveTasks
             RequestWait();
             // Parameter 0 asks the device to drop the new coefficients. Parameter 1, used in
             // SaveCalibrationCoefficientTask, saves them.
-            context.Send(new UploadCalibrationCoefficientCommand(0));
+            context.Send(new UploadCalibrationCoefficientCommand(UploadCalibrationCoefficientCommand.MODEL_CANCEL));
         }
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)

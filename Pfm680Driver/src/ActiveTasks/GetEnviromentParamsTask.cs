@@ -14,7 +14,7 @@ namespace Pfm680Driver.ActiveTasks
             RequestWait();
             // Parameter 0 reads the environment values. Parameter 1, used in
             // SetEnviromentParamTask, writes them.
-            context.Send(new EnvParamsControlCommand(0));
+            context.Send(new EnvParamsControlCommand(EnvParamsControlCommand.MODEL_READ));
         }
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)

@@ -14,7 +14,7 @@ namespace Pfm680Driver.ActiveTasks
         protected override void DoRun(Pfm680Context context)
         {
             RequestWait();
-            context.Send(new UploadCalibrationCoefficientCommand(1));
+            context.Send(new UploadCalibrationCoefficientCommand(UploadCalibrationCoefficientCommand.MODEL_SAVE));
         }
 
         protected override bool DoHandleFrame(DataFrame frame, Pfm680Context context)

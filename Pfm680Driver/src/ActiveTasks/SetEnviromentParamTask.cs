@@ -27,10 +27,10 @@ namespace Pfm680Driver.ActiveTasks
             RequestWait();
 
 
-            // Parameter 1 asks the device to store the given temperature, humidity and atmosphere
+            // MODEL_WRITE asks the device to store the given temperature, humidity and atmosphere
             // values.
             EnvParamsControlCommand cmd = 
-                new EnvParamsControlCommand(1,
+                new EnvParamsControlCommand(EnvParamsControlCommand.MODEL_WRITE,
                 _envParams.Temperature, 
                 _envParams.Humidity,
                 _envParams.Atmosphere);

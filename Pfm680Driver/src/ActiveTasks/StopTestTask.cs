@@ -19,7 +19,7 @@ namespace Pfm680Driver.ActiveTasks {
 	            case Pfm680Context.STATE_ZEROING:
 	            case Pfm680Context.STATE_MOVING:
 					RequestWait ();
-					context.Send (new TestControlCommand (0));
+					context.Send (new TestControlCommand (TestControlCommand.MODEL_STOP_TEST));
 					break;
 				default:
 					ReleaseTask (context);
