@@ -3,6 +3,7 @@ using System.Text;
 using Pfm680Driver.ActiveTasks;
 using Pfm680Driver.Data;
 using Pfm680Driver.DevData;
+using Pfm680Driver.DevCommand;
 using Pfm680Driver.ActiveTasksVer4;
 
 namespace Pfm680Driver
@@ -109,11 +110,10 @@ namespace Pfm680Driver
             }
             else
             {
-                // The first StartTestTask argument selects the test kind. This file uses 1 for
-                // FVC, 2 for VC, 3 for MVV, 5 for volume calibration, 6 for three-flow calibration
-                // and 8 for self-test. The second argument is 0 except for calibrations, which
-                // pass the volume.
-                this.frameConsumer.PostActiveTask(new StartTestTask(8, 0)
+                // The first StartTestTask argument is the TestControlCommand model that selects the
+                // test kind. The second argument is 0 except for calibrations, which pass the
+                // volume.
+                this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_RESTART_TEST, 0)
                 {
                     SuccessCallback = successCallback,
                     ErrorCallback = errorCallback
@@ -125,7 +125,7 @@ namespace Pfm680Driver
         /// </summary>
         public void StartFvcTest(ActiveTaskSuccessHandler<object> successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null) 
         {
-            this.frameConsumer.PostActiveTask(new StartTestTask(1, 0)
+            this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_START_FVC_TEST, 0)
             {
                 SuccessCallback = successCallback,
                 ErrorCallback = errorCallback
@@ -136,7 +136,7 @@ namespace Pfm680Driver
         /// </summary>
         public void StartVCTest(ActiveTaskSuccessHandler<object> successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null)
         {
-            this.frameConsumer.PostActiveTask(new StartTestTask(2, 0)
+            this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_START_VC_TEST, 0)
             {
                 SuccessCallback = successCallback,
                 ErrorCallback = errorCallback
@@ -148,7 +148,7 @@ namespace Pfm680Driver
         /// </summary>
         public void StartMvvTest(ActiveTaskSuccessHandler<object> successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null)
         {
-            this.frameConsumer.PostActiveTask(new StartTestTask(3, 0)
+            this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_START_MVV_TEST, 0)
             {
                 SuccessCallback = successCallback,
                 ErrorCallback = errorCallback
@@ -160,7 +160,7 @@ namespace Pfm680Driver
         /// </summary>
         public void StartVolumeCalibrationTest(int volume, ActiveTaskSuccessHandler<object> successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null)
         {
-            this.frameConsumer.PostActiveTask(new StartTestTask(5, volume)
+            this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_START_VOLUME_CALIBRATION, volume)
             {
                 SuccessCallback = successCallback,
                 ErrorCallback = errorCallback
@@ -172,7 +172,7 @@ namespace Pfm680Driver
         /// </summary>
         public void StartThreeFlowCalibrationTest(int volume, ActiveTaskSuccessHandler<object> successCallback = null, ActiveTaskErrorHandler<object> errorCallback = null)
         {
-            this.frameConsumer.PostActiveTask(new StartTestTask(6, volume)
+            this.frameConsumer.PostActiveTask(new StartTestTask(TestControlCommand.MODEL_START_THREE_FLOW_CALIBRATION, volume)
             {
                 SuccessCallback = successCallback,
                 ErrorCallback = errorCallback
