@@ -62,23 +62,23 @@ namespace Pfm680Driver.ActiveTasks {
 			switch (_typeList[_typeIndex]) {
 			case CalibrationType.TYPE_CURRENT:
 				if (!_uploadCurve) {
-					df = new UploadCalibrationDataCommand (0);
+					df = new UploadCalibrationDataCommand (UploadCalibrationDataCommand.MODEL_CURRENT_CALIBRATION_DATA);
 				} else {
-					df = new UploadCalibrationDataCommand (3);
+					df = new UploadCalibrationDataCommand (UploadCalibrationDataCommand.MODEL_CURRENT_CALIBRATION_CURVE);
 				}
 				break;
 			case CalibrationType.TYPE_LAST:
 				if (!_uploadCurve) {
-					df = new UploadCalibrationDataCommand (1);
+					df = new UploadCalibrationDataCommand (UploadCalibrationDataCommand.MODEL_LAST_CALIBRATION_DATA);
 				} else {
-					df = new UploadCalibrationDataCommand (4);
+					df = new UploadCalibrationDataCommand (UploadCalibrationDataCommand.MODEL_LAST_CALIBRATION_CURVE);
 				}
 				break;
             case CalibrationType.TYPE_TRIS_FLOW:
                 if (!_uploadCurve) {
-                    df = new UploadCalibrationDataCommand (2);
+                    df = new UploadCalibrationDataCommand (UploadCalibrationDataCommand.MODEL_TRIS_FLOW_CALIBRATION_DATA);
                 } else {
-                    df = new UploadCalibrationDataCommand(5);
+                    df = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_TRIS_FLOW_CALIBRATION_CURVE);
                 }
                 break;
 			}

@@ -72,32 +72,32 @@ namespace Pfm680Driver.ActiveTasksVer4
                     // request the curve chunks for the same type.
                     if (!_uploadCurve)
                     {
-                        cmd = new UploadCalibrationDataCommand(0);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_CURRENT_CALIBRATION_DATA);
                     }
                     else
                     {
-                        cmd = new UploadCalibrationDataCommand(3);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_CURRENT_CALIBRATION_CURVE);
                     }
 
                     break;
                 case ActiveTasks.CalibrationType.TYPE_LAST:
                     if (!_uploadCurve)
                     {
-                        cmd = new UploadCalibrationDataCommand(1);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_LAST_CALIBRATION_DATA);
                     }
                     else
                     {
-                        cmd = new UploadCalibrationDataCommand(4);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_LAST_CALIBRATION_CURVE);
                     }
                     break;
                 case ActiveTasks.CalibrationType.TYPE_TRIS_FLOW:
                     if (!_uploadCurve)
                     {
-                        cmd = new UploadCalibrationDataCommand(2);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_TRIS_FLOW_CALIBRATION_DATA);
                     }
                     else
                     {
-                        cmd = new UploadCalibrationDataCommand(5);
+                        cmd = new UploadCalibrationDataCommand(UploadCalibrationDataCommand.MODEL_TRIS_FLOW_CALIBRATION_CURVE);
                     }
                     break;
             }
