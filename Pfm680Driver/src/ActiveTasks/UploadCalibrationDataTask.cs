@@ -118,7 +118,7 @@ namespace Pfm680Driver.ActiveTasks {
 					_currentCurve = extractCurve (frame, context, _currentCurve);
 					// Stays on the curve while chunks keep arriving, and moves on at model 0 or
 					// any other value.
-					if (uploadModel != 1) {
+					if (uploadModel != UPLOAD_STATE_LINE_UPLOADING) {
 						_uploadCurve = false;
 						_typeIndex++;
 					}
@@ -134,7 +134,7 @@ namespace Pfm680Driver.ActiveTasks {
 					}
 				} else {
 					_lastCurve = extractCurve (frame, context, _lastCurve);
-					if (uploadModel != 1) {
+					if (uploadModel != UPLOAD_STATE_LINE_UPLOADING) {
 						_uploadCurve = false;
 						_typeIndex++;
 					}
@@ -150,7 +150,7 @@ namespace Pfm680Driver.ActiveTasks {
                     }
                 } else {
                     _trisCurve = extractCurve(frame, context, _trisCurve);
-                    if (uploadModel != 1) {
+                    if (uploadModel != UPLOAD_STATE_LINE_UPLOADING) {
                         _uploadCurve = false;
                         _typeIndex++;
                     }
@@ -244,7 +244,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// </summary>
         private DevCalibrationData extractCalibrationData(Data.DataFrame frame, Pfm680Context context) {
             int uploadModel = frame.Params[1] & 0xFF;
-            if (uploadModel != 2 || frame.ParamsLength < 30) {
+            if (uploadModel != UPLOAD_STATE_CALIBRATION_DATA || frame.ParamsLength < 30) {
                 return null;
             }
             Console.WriteLine("received:");
@@ -294,7 +294,7 @@ namespace Pfm680Driver.ActiveTasks {
         /// </summary>
         private DevCalibrationTrisFlowData extractTrisFlowCalibrationData(DataFrame frame, Pfm680Context context) {
             int uploadModel = frame.Params [1] & 0xFF;
-            if (uploadModel != 2 || frame.ParamsLength < 62) {
+            if (uploadModel != UPLOAD_STATE_CALIBRATION_DATA || frame.ParamsLength < 62) {
                 return null;
             }
             DevCalibrationTrisFlowData calibrationData = new DevCalibrationTrisFlowData();
@@ -358,7 +358,7 @@ namespace Pfm680Driver.ActiveTasks {
             int uploadModel = frame.Params [1] & 0xFF;
 			
             switch (uploadModel) {
-			case 1:
+			case UPLOAD_STATE_LINE_UPLOADING:
 				// An odd trailing byte is dropped; e.g. 9 param bytes hold 3 samples.
 				int count = (frame.ParamsLength - 2) / 2;
 				if (curve == null) {
@@ -378,7 +378,7 @@ namespace Pfm680Driver.ActiveTasks {
 					}
 				}
 				return curve;
-			case 0:
+			case UPLOAD_STATE_LINE_END:
 				//文件传输完成
                 return curve;
 			default:
