@@ -10,7 +10,7 @@ namespace Pfm680Driver.DevDataHandler
     /// </summary>
     class CalibrationDataHandler : BaseDevDataHandler
     {
-        public CalibrationDataHandler() : base(19)
+        public CalibrationDataHandler() : base(Data.DataFrame.CMD_DOWNLOAD_CALIBRATION_RESULT_DATA)
         { }
 
         public override Data.DataFrame Handle(Data.DataFrame frame, Pfm680Context context)

@@ -9,7 +9,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class DataSyncHandler : BaseDevDataHandler
     {
         private DevData.DevDataSync value;
-        public DataSyncHandler() : base(6)
+        public DataSyncHandler() : base(Data.DataFrame.CMD_DATA_SYNC)
         {
 
         }

@@ -20,7 +20,7 @@ namespace Pfm680Driver.DevDataHandler
         private const string KEY_TEMP_CURVE = "fvc_curve_temp";
         private DevData.DevFvcCurve _value;
 
-        public FvcCurveHandler() : base(5)
+        public FvcCurveHandler() : base(Data.DataFrame.CMD_UPLOAD_FVC_CURVE)
         {
 
         }

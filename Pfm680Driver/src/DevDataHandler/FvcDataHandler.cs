@@ -15,7 +15,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class FvcDataHandler : BaseDevDataHandler
     {
         private DevData.DevFvcData _value;
-        public FvcDataHandler() : base(4)
+        public FvcDataHandler() : base(Data.DataFrame.CMD_UPLOAD_FVC_DATA)
         {
 
         }

@@ -13,7 +13,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class InstInfoHandler : BaseDevDataHandler
     {
         private DevInstInfo _value;
-        public InstInfoHandler() : base(1)
+        public InstInfoHandler() : base(Data.DataFrame.CMD_UPLOAD_INST_INFO)
         {
 
         }

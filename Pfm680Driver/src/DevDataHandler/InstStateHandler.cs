@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class InstStateHandler : BaseDevDataHandler
     {
         private DevInstState _value;
-        public InstStateHandler():base(2)
+        public InstStateHandler():base(Data.DataFrame.CMD_UPLOAD_INST_STATE)
         {
 
         }

@@ -7,7 +7,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class IntimeCurveHandler : BaseDevDataHandler
     {
         private DevData.DevIntimeCurve _value;
-        public IntimeCurveHandler() : base(21)
+        public IntimeCurveHandler() : base(Data.DataFrame.CMD_UPLOAD_INTIME_CURVE)
         {
 
         }

@@ -12,7 +12,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class MvvDataHandler : BaseDevDataHandler
     {
         private DevData.DevMVVData _value;
-        public MvvDataHandler() : base(22)
+        public MvvDataHandler() : base(Data.DataFrame.CMD_UPLOAD_MVV_DATA)
         {
 
         }

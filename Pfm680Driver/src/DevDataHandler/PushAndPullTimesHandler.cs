@@ -10,7 +10,7 @@ namespace Pfm680Driver.DevDataHandler
     {
         DevPushAndPullTimes _value;
 
-        public PushAndPullTimesHandler() : base(16)
+        public PushAndPullTimesHandler() : base(Data.DataFrame.CMD_DOWNLOAD_PUSH_AND_PULL_TIMES)
         { }
 
         public override Data.DataFrame Handle(Data.DataFrame frame, Pfm680Context context)

@@ -9,7 +9,7 @@ namespace Pfm680Driver.DevDataHandler
     {
         string _value;
 
-        public ScanCodeContentHandler() : base(8)
+        public ScanCodeContentHandler() : base(DataFrame.CMD_UPLOAD_SCAN_CODE_CONTENT)
         { }
 
         public override Data.DataFrame Handle(Data.DataFrame frame, Pfm680Context context)

@@ -13,7 +13,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class SetHealthInfoHandler : BaseDevDataHandler
     {
         public SetHealthInfoHandler()
-            : base(9)
+            : base(DataFrame.CMD_DOWNLOAD_USERINFO)
         {
         }
 

@@ -10,7 +10,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class SetPredictedValuesHandler : BaseDevDataHandler
     {
         public SetPredictedValuesHandler()
-            : base(17)
+            : base(DataFrame.CMD_DOWNLOAD_PRED_VALUE)
         {
         }
 

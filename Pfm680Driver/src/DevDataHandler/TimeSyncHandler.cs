@@ -9,7 +9,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class TimeSyncHandler : BaseDevDataHandler
     {
         public TimeSyncHandler()
-            : base(18)
+            : base(DataFrame.CMD_SYNC_TIME)
         {
         }
 

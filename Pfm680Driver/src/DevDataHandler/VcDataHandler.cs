@@ -9,7 +9,7 @@ namespace Pfm680Driver.DevDataHandler
     internal class VcDataHandler : BaseDevDataHandler
     {
         public VcDataHandler()
-            : base(20)
+            : base(DataFrame.CMD_UPLOAD_VC_DATA)
         {
 
         }

@@ -10,7 +10,7 @@ namespace Pfm680Driver.DevDataHandler
     {
         DevInstState _value;
 
-        public ZeroStateHandler() : base(3)
+        public ZeroStateHandler() : base(DataFrame.CMD_UPLOAD_ZERO_STATE)
         { }
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)

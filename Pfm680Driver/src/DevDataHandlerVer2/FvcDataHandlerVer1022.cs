@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer2
     class FvcDataHandlerVer1022 : BaseDevDataHandler
     {
         public FvcDataHandlerVer1022()
-            : base(0x04)
+            : base(DataFrame.CMD_UPLOAD_FVC_DATA)
         {
         }
 

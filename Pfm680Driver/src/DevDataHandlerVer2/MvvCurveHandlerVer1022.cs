@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer2
     class MvvCurveHandlerVer1022 : BaseDevDataHandler
     {
         public MvvCurveHandlerVer1022()
-            : base(0x17)
+            : base(DataFrame.CMD_UPLOAD_MVV_VC_CURVE)
         {
         }
 

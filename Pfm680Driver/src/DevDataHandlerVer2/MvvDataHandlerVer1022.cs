@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer2
     class MvvDataHandlerVer1022 : BaseDevDataHandler
     {
         public MvvDataHandlerVer1022()
-            : base(0x16)
+            : base(DataFrame.CMD_UPLOAD_MVV_DATA)
         {
         }
 

@@ -13,7 +13,7 @@ namespace Pfm680Driver.DevDataHandlerVer2
     {
 
         public SetInspectionHandlerVer1023()
-            : base(0x09)
+            : base(DataFrame.CMD_DOWNLOAD_USERINFO)
         {
         }
 

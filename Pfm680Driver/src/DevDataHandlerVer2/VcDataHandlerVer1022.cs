@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer2
     class VcDataHandlerVer1022 : BaseDevDataHandler
     {
         public VcDataHandlerVer1022()
-            : base(0x14)
+            : base(DataFrame.CMD_UPLOAD_VC_DATA)
         {
         }
 

@@ -13,7 +13,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
 
         private DevDataSync value;
         public DataSyncHandlerVer1024()
-            : base(0x06)
+            : base(DataFrame.CMD_DATA_SYNC)
         {
         }
 

@@ -16,7 +16,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
         private const string KEY_INSPECTIONSHEET_TIME = "fvc_inspectionsheet_time";
         private DevFvcCurve _value;
         public FvcCurveHandlerVer1024()
-            : base(0x05)
+            : base(DataFrame.CMD_UPLOAD_FVC_CURVE)
         {
         }
 

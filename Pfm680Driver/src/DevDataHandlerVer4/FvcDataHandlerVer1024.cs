@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
     class FvcDataHandlerVer1024 : BaseDevDataHandler
     {
         public FvcDataHandlerVer1024()
-            : base(0x04)
+            : base(DataFrame.CMD_UPLOAD_FVC_DATA)
         {
         }
 

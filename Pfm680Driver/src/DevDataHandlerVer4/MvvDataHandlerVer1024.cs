@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
     /// </summary>
     class MvvDataHandlerVer1024 : BaseDevDataHandler
     {
-        public MvvDataHandlerVer1024() : base(22)
+        public MvvDataHandlerVer1024() : base(DataFrame.CMD_UPLOAD_MVV_DATA)
         { }
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)

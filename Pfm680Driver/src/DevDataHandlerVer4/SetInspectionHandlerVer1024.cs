@@ -12,7 +12,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
     /// </summary>
     class SetInspectionHandlerVer1024 : BaseDevDataHandler
     {
-        public SetInspectionHandlerVer1024() : base(9)
+        public SetInspectionHandlerVer1024() : base(DataFrame.CMD_DOWNLOAD_USERINFO)
         { }
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)

@@ -10,7 +10,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
     /// </summary>
     class SetPredictedValuesHandlerVer1024 : BaseDevDataHandler
     {
-        public SetPredictedValuesHandlerVer1024() : base(17)
+        public SetPredictedValuesHandlerVer1024() : base(DataFrame.CMD_DOWNLOAD_PRED_VALUE)
         { }
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)

@@ -12,7 +12,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
     /// </summary>
     class VcDataHandlerVer1024 : BaseDevDataHandler
     {
-        public VcDataHandlerVer1024() : base(20)
+        public VcDataHandlerVer1024() : base(DataFrame.CMD_UPLOAD_VC_DATA)
         { }
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)

@@ -17,7 +17,7 @@ namespace Pfm680Driver.DevDataHandlerVer5
         private const string KEY_TEMP_CURVE = "curve_temp";
         private DevMvvAndVcCurve _value;
         public MvvAndVcCurveHandlerVer1025()
-            : base(0x17)
+            : base(DataFrame.CMD_UPLOAD_MVV_VC_CURVE)
         {
         }
 
