@@ -23,7 +23,7 @@ namespace Pfm680Driver.DevCommand
         /// Only the low byte of model is sent.
         /// </summary>
         public TestControlCommand(int model)
-            : base(0x21, new byte[] { (byte)(model & 0xff) })
+            : base(CMD_TEST_CONTROL, new byte[] { (byte)(model & 0xff) })
         {
             // Calibration modes are rejected here because the device needs a calibration volume;
             // use the two-argument constructor for them.
@@ -39,7 +39,7 @@ namespace Pfm680Driver.DevCommand
         /// The calibration volume is cut to its low byte, so only 0..255 travels unchanged.
         /// </summary>
         public TestControlCommand(int model, int calibrationVolume)
-            : base(0x21, new byte[] { (byte)(model & 0xff), (byte)(calibrationVolume & 0xff) })
+            : base(CMD_TEST_CONTROL, new byte[] { (byte)(model & 0xff), (byte)(calibrationVolume & 0xff) })
         {
         }
     }

@@ -15,7 +15,7 @@ namespace Pfm680Driver.DevCommand
         /// Model is one of MODEL_CANCEL or MODEL_SAVE, sent as a single byte.
         /// </summary>
         public UploadCalibrationCoefficientCommand(int model)
-            : base(0x32, new byte[] { (byte)(model & 0xff) })
+            : base(CMD_UPLOAD_CALIBRATION_COEFFICIENT, new byte[] { (byte)(model & 0xff) })
         {
         }
     }

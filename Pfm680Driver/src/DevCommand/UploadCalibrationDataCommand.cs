@@ -20,7 +20,7 @@ namespace Pfm680Driver.DevCommand
         /// sent.
         /// </summary>
         public UploadCalibrationDataCommand(int model)
-            : base(0x28, new byte[] { (byte)(model & 0xff) })
+            : base(CMD_UPLOAD_CALIBRATION_DATA, new byte[] { (byte)(model & 0xff) })
         {
         }
     }

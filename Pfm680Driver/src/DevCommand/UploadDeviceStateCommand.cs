@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevCommand
         /// Carries no parameters; only the command code is sent.
         /// </summary>
         public UploadDeviceStateCommand()
-            : base(0x91, null)
+            : base(CMD_UPLOAD_DEVICE_STATE, null)
         {
         }
     }

@@ -11,7 +11,7 @@ namespace Pfm680Driver.DevCommand
         /// Carries no parameters; only the command code is sent.
         /// </summary>
         public UploadErrorsCommand()
-            : base(0x31, null)
+            : base(CMD_UPLOAD_ERRORS, null)
         {
         }
     }

@@ -19,7 +19,7 @@ namespace Pfm680Driver.DevCommand
         public const int TYPE_ALL_END = 0xfe;
 
         public UploadInspectionResultCommand(uint inspectionId, int[] dataType)
-            : base(0x24, null)
+            : base(CMD_UPLOAD_INSPECTION_RESULT, null)
         {
             InitParams(inspectionId, dataType);
         }

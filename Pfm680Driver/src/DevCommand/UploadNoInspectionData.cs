@@ -15,7 +15,7 @@ namespace Pfm680Driver.DevCommand
         /// Model is MODEL_ALL or MODEL_UNUPLOADED, sent as a single byte.
         /// </summary>
         public UploadNoInspectionData(int model)
-            : base(0x25, new byte[] { (byte)(model & 0xff) })
+            : base(CMD_UPLOAD_NO_INSPECTION_RESULT, new byte[] { (byte)(model & 0xff) })
         {
         }
     }
