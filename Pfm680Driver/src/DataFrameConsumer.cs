@@ -350,20 +350,20 @@ namespace Pfm680Driver
             switch (frame.Cmd)
             {
                 // These commands get no reply, and no parser is built for them.
-                case 0x20:
-                case 0x21:
-                case 0x22:
-                case 0x23:
-                case 0x24:
-                case 0x25:
-                case 0x26:
-                case 0x27:
-                case 0x28:
-                case 0x29:
-                case 0x30:
-                case 0x31:
-                case 0x91:
-                case 0x92:
+                case Data.DataFrame.CMD_LOCK_DEVICE:
+                case Data.DataFrame.CMD_TEST_CONTROL:
+                case Data.DataFrame.CMD_DOWNLOAD_INSPECTION:
+                case Data.DataFrame.CMD_SET_INSPECTION:
+                case Data.DataFrame.CMD_UPLOAD_INSPECTION_RESULT:
+                case Data.DataFrame.CMD_UPLOAD_NO_INSPECTION_RESULT:
+                case Data.DataFrame.CMD_DELETE_INSPECTION_RESULT:
+                case Data.DataFrame.CMD_DOWNLOAD_PREDICT_ALGORITHM_OPTIONS:
+                case Data.DataFrame.CMD_UPLOAD_CALIBRATION_DATA:
+                case Data.DataFrame.CMD_ENV_PARAMS_CONTROL:
+                case Data.DataFrame.CMD_POP_MESSAGE_BOX:
+                case Data.DataFrame.CMD_UPLOAD_ERRORS:
+                case Data.DataFrame.CMD_UPLOAD_DEVICE_STATE:
+                case Data.DataFrame.CMD_SET_DEVICE_TIME:
                     {
                         //不回复帧
                         return null;
@@ -376,24 +376,24 @@ namespace Pfm680Driver
 
             switch (frame.Cmd)
             {
-                case 1:
+                case Data.DataFrame.CMD_UPLOAD_INST_INFO:
                     {
                         handler = new DevDataHandler.InstInfoHandler();
                       
                         break;
                     }
-                case 2:
+                case Data.DataFrame.CMD_UPLOAD_INST_STATE:
                     {
                         handler = new DevDataHandler.InstStateHandler();
                        
                         break;
                     }
-                case 3:
+                case Data.DataFrame.CMD_UPLOAD_ZERO_STATE:
                     {
                         handler = new DevDataHandler.ZeroStateHandler();
                         break;
                     }
-                case 4:
+                case Data.DataFrame.CMD_UPLOAD_FVC_DATA:
                     {
                         // InternalVersionCode is FirmwareVersionCode*100 plus the fourth version
                         // field, so 100204 is V1.2.4 and 100202 is V1.2.2. Test the newer
@@ -413,7 +413,7 @@ namespace Pfm680Driver
 
                         break;
                     }
-                case 5:
+                case Data.DataFrame.CMD_UPLOAD_FVC_CURVE:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
@@ -427,19 +427,19 @@ namespace Pfm680Driver
 
                         break;
                     }
-                // Command 23 has a single parser, whatever the version.
-                case 23:
+                // CMD_UPLOAD_MVV_VC_CURVE has a single parser, whatever the version.
+                case Data.DataFrame.CMD_UPLOAD_MVV_VC_CURVE:
                     {
                         handler = new DevDataHandlerVer5.MvvAndVcCurveHandlerVer1025();
                         
                         break;
                     }
-                case 8:
+                case Data.DataFrame.CMD_UPLOAD_SCAN_CODE_CONTENT:
                     {
                         handler = new DevDataHandler.ScanCodeContentHandler();
                         break;
                     }
-                case 9:
+                case Data.DataFrame.CMD_DOWNLOAD_USERINFO:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
@@ -453,12 +453,12 @@ namespace Pfm680Driver
 
                         break;
                     }
-                case 16:
+                case Data.DataFrame.CMD_DOWNLOAD_PUSH_AND_PULL_TIMES:
                     {
                         handler = new DevDataHandler.PushAndPullTimesHandler();
                         break;
                     }
-                case 17:
+                case Data.DataFrame.CMD_DOWNLOAD_PRED_VALUE:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
@@ -472,17 +472,17 @@ namespace Pfm680Driver
 
                         break;
                     }
-                case 18:
+                case Data.DataFrame.CMD_SYNC_TIME:
                     {
                         handler = new DevDataHandler.TimeSyncHandler();
                         break;
                     }
-                case 19:
+                case Data.DataFrame.CMD_DOWNLOAD_CALIBRATION_RESULT_DATA:
                     {
                         handler = new DevDataHandler.CalibrationDataHandler();
                         break;
                     }
-                case 20:
+                case Data.DataFrame.CMD_UPLOAD_VC_DATA:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
@@ -501,7 +501,7 @@ namespace Pfm680Driver
 
                         break;
                     }
-                case 22:
+                case Data.DataFrame.CMD_UPLOAD_MVV_DATA:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
@@ -519,12 +519,12 @@ namespace Pfm680Driver
 
                         break;
                     }
-                case 21:
+                case Data.DataFrame.CMD_UPLOAD_INTIME_CURVE:
                     {
                         handler = new DevDataHandler.IntimeCurveHandler();
                         break;
                     }
-                case 6:
+                case Data.DataFrame.CMD_DATA_SYNC:
                     {
                         if (_context.InternalVersionCode >= 100204)
                         {
