@@ -203,7 +203,7 @@ namespace EspController
 
         /// <summary>
         /// Worker loop started by ComConnectionChanged; runs until the port closes, then reports
-        /// state 0 through DeviceStateChanged.
+        /// STATE_CLOSED through DeviceStateChanged.
         /// </summary>
         private void WriteThreadRunnable()
         {
@@ -313,7 +313,7 @@ namespace EspController
             Console.WriteLine("max command wait: " + maxCommandWait);
             var args = new EspDeviceStateChangedArgs();
             args.IsOk = true;
-            args.State = 0;
+            args.State = EspDeviceStateChangedArgs.STATE_CLOSED;
             if (DeviceStateChanged != null)
             {
                 DeviceStateChanged(this, args);
@@ -353,7 +353,7 @@ namespace EspController
 
                 var args = new EspConnectArgs();
                 args.IsOk = true;
-                args.ConnectionState = 2;
+                args.ConnectionState = EspConnectArgs.STATE_CONNECT_FAIL;
                 // Only the first character is taken, so ids are limited to 0-4 by the regex.
                 args.ConnectionId = int.Parse(line.Substring(0, 1));
                 lock (commandQueue)
@@ -368,7 +368,7 @@ namespace EspController
 
                 var args = new EspConnectArgs();
                 args.IsOk = true;
-                args.ConnectionState = 1;
+                args.ConnectionState = EspConnectArgs.STATE_CLOSED;
                 args.ConnectionId = int.Parse(line.Substring(0, 1));
                 lock (commandQueue)
                 {
@@ -380,7 +380,7 @@ namespace EspController
             {
                 var args = new EspConnectArgs();
                 args.IsOk = true;
-                args.ConnectionState = 0;
+                args.ConnectionState = EspConnectArgs.STATE_CONNECT;
                 args.ConnectionId = int.Parse(line.Substring(0, 1));
                 lock (commandQueue)
                 {

@@ -124,7 +124,7 @@ namespace EspController
         /// </summary>
         private static void EspConnectionChanged(EspDevice device, EspConnectArgs args) 
         {
-            if (args.ConnectionState == 0)
+            if (args.ConnectionState == EspConnectArgs.STATE_CONNECT)
             {
                 Console.WriteLine("connected: " + args.ConnectionId);
             }

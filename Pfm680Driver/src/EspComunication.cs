@@ -276,7 +276,7 @@ namespace Pfm680Driver
                     // handlers are attached.
                     EspController.EspDeviceStateChangedArgs args = new EspController.EspDeviceStateChangedArgs();
                     args.IsOk = true;
-                    args.State = 1;
+                    args.State = EspController.EspDeviceStateChangedArgs.STATE_OPEN;
                     this.EspDeviceStateChanged(this.espDevice, args);
                     this.espDevice.CmdSetRfPower(82, null);
                     // The listener and server are started here and again after every AP start.
@@ -358,7 +358,7 @@ namespace Pfm680Driver
 
         private void EspDeviceStateChanged(EspController.EspDevice device, EspController.EspDeviceStateChangedArgs args)
         {
-            if (args.State == 1)
+            if (args.State == EspController.EspDeviceStateChangedArgs.STATE_OPEN)
             {
                 if (this.LayerChanged != null)
                 {
@@ -386,9 +386,9 @@ namespace Pfm680Driver
 
         private void EspConnectionChanged(EspController.EspDevice device, EspController.EspConnectArgs args)
         {
-            // State 0 is a new connection. The list is refreshed first so its remote address can
-            // be looked up when the event is raised.
-            if (args.ConnectionState == 0)
+            // STATE_CONNECT is a new connection. The list is refreshed first so its remote address
+            // can be looked up when the event is raised.
+            if (args.ConnectionState == EspController.EspConnectArgs.STATE_CONNECT)
             {
                 int connectionId = args.ConnectionId;
                 int connectionState = args.ConnectionState;
