@@ -22,7 +22,7 @@ namespace PfmController.Servlet
         private bool mFirstFrame = true;
 
         public CurveServlet()
-            : base(5)
+            : base(CMD_GET_CURVE)
         {
 
         }

@@ -13,7 +13,7 @@ namespace PfmController.Servlet
         protected BTPfmDataRecord mDataRecord;
 
         public DataRecordServlet()
-            : base(4)
+            : base(CMD_GET_DATA)
         {
 
         }

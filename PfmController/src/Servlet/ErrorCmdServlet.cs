@@ -14,7 +14,7 @@ namespace PfmController.Servlet
 
         private List<BtErrorInfo> errorInfoList;
         public ErrorCmdServlet()
-            : base(7)
+            : base(CMD_ERROR)
         {
 
         }

@@ -8,7 +8,7 @@ namespace PfmController.Servlet
     class GetExternalValuesServlet : GattServlet<BTExternalValues>
     {
         public GetExternalValuesServlet()
-            : base(19)
+            : base(CMD_GET_EXTERNAL_DATA)
         {
         }
 

@@ -8,7 +8,7 @@ namespace PfmController.Servlet
     class GetExtrapolatedVolumeServlet : GattServlet<BTExtrapolatedVolume>
     {
         public GetExtrapolatedVolumeServlet()
-            : base(16)
+            : base(CMD_GET_EXTRAPOLATED_VOLUME)
         {
         }
 

@@ -10,7 +10,7 @@ namespace PfmController.Servlet
     class InstrumentInfoServlet : GattServlet<BTInstrumentInfo>
     {
         public InstrumentInfoServlet()
-            : base(1)
+            : base(CMD_INST_INFO)
         {
         }
 

@@ -8,7 +8,7 @@ namespace PfmController.Servlet
     class InstrumentStateServlet : GattServlet<BTInstrumentState>
     {
         public InstrumentStateServlet()
-            : base(2)
+            : base(CMD_INST_STATE)
         {
         }
 

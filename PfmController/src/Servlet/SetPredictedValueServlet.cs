@@ -10,7 +10,7 @@ namespace PfmController.Servlet
 
         private BtPredictedValues predictedValues;
         public SetPredictedValueServlet(BtPredictedValues predictedValues)
-            : base(17)
+            : base(CMD_SET_REDICTED_VALUES)
         {
             this.predictedValues = predictedValues;
         }

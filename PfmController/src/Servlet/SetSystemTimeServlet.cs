@@ -11,7 +11,7 @@ namespace PfmController.Servlet
 
 
 
-        public SetSystemTimeServlet() : base(18)
+        public SetSystemTimeServlet() : base(CMD_SET_SYSTEM_TIME)
         {
 
         }

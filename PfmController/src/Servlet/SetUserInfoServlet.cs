@@ -10,7 +10,7 @@ namespace PfmController.Servlet
     /// </summary>
     class SetUserInfoServlet : GattServlet<Object>
     {
-        public SetUserInfoServlet(BTUserHealthInfo healthInfo) : base(0x09)
+        public SetUserInfoServlet(BTUserHealthInfo healthInfo) : base(CMD_SET_USERINFO)
         {
             this.mUserHealthInfo = healthInfo;
         }

@@ -11,7 +11,7 @@ namespace PfmController.Servlet
 
 
         public SynchronizedStateServlet()
-            : base(6)
+            : base(CMD_CHECK_SYNC)
         {
 
         }
