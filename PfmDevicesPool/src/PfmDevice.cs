@@ -122,27 +122,27 @@ namespace PfmDevicesPool
 			{
 				switch(mController.DeviceState)
 				{
-					case 6:
+					case PfmDeviceController.INST_STATE_DISCONNECTED:
 						{
 							return DeviceGlobalAttributes.GetString("mainFormHasDisconnectedTitle");
 						}
-					case 1:
+					case PfmDeviceController.INST_STATE_CONNECTING:
 						{
 							return DeviceGlobalAttributes.GetString("deviceNamespaceConnectingTitle");
 						}
-					case 2:
+					case PfmDeviceController.INST_STATE_INITIALIZING:
 						{
 							return DeviceGlobalAttributes.GetString("deviceListFormInitTitle");
 						}
-					case 3:
+					case PfmDeviceController.INST_STATE_IDLE:
 						{
 							return DeviceGlobalAttributes.GetString("deviceNamespaceIdleTitle");
 						}
-					case 4:
+					case PfmDeviceController.INST_STATE_TESTING:
 						{
 							return DeviceGlobalAttributes.GetString("deviceNamespaceTestTitle");
 						}
-					case 5:
+					case PfmDeviceController.INST_STATE_FINISH_TEST:
 						{
 							return DeviceGlobalAttributes.GetString("deviceNamespaceSyncTitle");
 						}
