@@ -196,7 +196,7 @@ namespace PfmDevicesPool
 		void PfmDeviceController.IPfmControllerListener.OnInstrumentInfoReceived(BTInstrumentInfo instInfo)
 		{
 			// device serial number received
-			if(instInfo.Type == 3)
+			if(instInfo.Type == BTInstrumentInfo.IN_INST_SN)
 			{
 				StopConnectTimeoutTimer();
 			}

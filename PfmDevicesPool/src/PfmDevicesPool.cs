@@ -256,28 +256,28 @@ namespace PfmDevicesPool
 			// Info type numbers map to the listener methods below; unknown types are ignored.
 			switch(instInfo.Type)
 			{
-				case 0:
+				case PfmController.Data.BTInstrumentInfo.IN_FACTORY_NAME:
 					mListener.OnFactoryNameReceived(instInfo.Value, device);
 					break;
-				case 1:
+				case PfmController.Data.BTInstrumentInfo.IN_INST_NAME:
 					mListener.OnDeviceNameReceived(instInfo.Value, device);
 					break;
-				case 2:
+				case PfmController.Data.BTInstrumentInfo.IN_INST_TYPE:
 					mListener.OnDeviceTypeReceived(instInfo.Value, device);
 					break;
-				case 3:
+				case PfmController.Data.BTInstrumentInfo.IN_INST_SN:
 					mListener.OnDeviceSNReceived(instInfo.Value, device);
 					break;
-				case 4:
+				case PfmController.Data.BTInstrumentInfo.IN_PRODUCT_DATE:
 					mListener.OnProductDateReceived(instInfo.Value, device);
 					break;
-				case 5:
+				case PfmController.Data.BTInstrumentInfo.IN_FIRMWARE_VERSION:
 					mListener.OnFirmwareVersionReceived(instInfo.Value, device);
 					break;
-				case 6:
+				case PfmController.Data.BTInstrumentInfo.IN_PCB_VERSION:
 					mListener.OnPCBVersionReceived(instInfo.Value, device);
 					break;
-				case 7:
+				case PfmController.Data.BTInstrumentInfo.IN_PCBA_VERSION:
 					mListener.OnPCBAVersionReceived(instInfo.Value, device);
 					break;
 			}
