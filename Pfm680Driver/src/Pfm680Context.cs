@@ -83,28 +83,28 @@ namespace Pfm680Driver
         {
             switch (instInfo.Type)
             {
-                case (int)DevInstInfo.TYPE_FACTORY_NAME:
+                case DevInstInfo.TYPE_FACTORY_NAME:
                     FactoryName = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_INST_NAME:
+                case DevInstInfo.TYPE_INST_NAME:
                     InstrumentName = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_INST_TYPE:
+                case DevInstInfo.TYPE_INST_TYPE:
                     InstrumentType = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_INST_SN:
+                case DevInstInfo.TYPE_INST_SN:
                     DeviceSN = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_PRODUCT_DATE:
+                case DevInstInfo.TYPE_PRODUCT_DATE:
                     ProductDate = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_FIRMWARE_VERSION:
+                case DevInstInfo.TYPE_FIRMWARE_VERSION:
                     FirmwareVersion = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_PCB_VERSION:
+                case DevInstInfo.TYPE_PCB_VERSION:
                     PCBVersion = instInfo.Information;
                     break;
-                case (int)DevInstInfo.TYPE_PCBA_VERSION:
+                case DevInstInfo.TYPE_PCBA_VERSION:
                     PCBAVersion = instInfo.Information;
                     break;
             }
@@ -116,37 +116,37 @@ namespace Pfm680Driver
             int state = DeviceState;
             switch (instState.State)
             {
-                case (int)DevInstState.ST_IDLE:
+                case DevInstState.ST_IDLE:
                     state = Pfm680Context.STATE_IDLE;
                     break;
-                case (int)DevInstState.ST_FVC_TESTING:
+                case DevInstState.ST_FVC_TESTING:
                     state = Pfm680Context.STATE_FVC_TESTING;
                     break;
-                case (int)DevInstState.ST_MVV_TESTING:
+                case DevInstState.ST_MVV_TESTING:
                     state = Pfm680Context.STATE_MVV_TESTING;
                     break;
-                case (int)DevInstState.ST_VC_TESTING:
+                case DevInstState.ST_VC_TESTING:
                     state = Pfm680Context.STATE_VC_TESTING;
                     break;
-                case (int)DevInstState.ST_CAL_TESTING:
+                case DevInstState.ST_CAL_TESTING:
                     state = Pfm680Context.STATE_CAL_TESTING;
                     break;
-                case (int)DevInstState.ST_CHECK_TESTING:
+                case DevInstState.ST_CHECK_TESTING:
                     state = Pfm680Context.STATE_CHECK_TESTING;
                     break;
-                case (int)DevInstState.ST_MOVING:
+                case DevInstState.ST_MOVING:
                     state = Pfm680Context.STATE_MOVING;
                     break;
-                case (int)DevInstState.ST_ZEROING:
+                case DevInstState.ST_ZEROING:
                     state = Pfm680Context.STATE_ZEROING;
                     break;
                 // A device error is reported as a finished test, not as a separate state.
-                case (int)DevInstState.ST_TEST_DONE:
+                case DevInstState.ST_TEST_DONE:
                     state = Pfm680Context.STATE_TEST_DONE;
                     break;
                 // Power-down is treated as disconnected, and DataReceived then drops all further
                 // incoming data.
-                case (int)DevInstState.ST_SHUT_WIFI:
+                case DevInstState.ST_SHUT_WIFI:
                     state = Pfm680Context.STATE_DISCONNECTED;
                     break;
             }
@@ -257,14 +257,14 @@ namespace Pfm680Driver
             }
             switch(fvcCurve.Type)
             {
-                case (int)DevFvcCurve.TYPE_F_T:
+                case DevFvcCurve.TYPE_F_T:
                     if(FvcDataRecord.FTCurve != null)
                     {
                         return;
                     }
                     FvcDataRecord.FTCurve = fvcCurve.Values;
                     break;
-                case (int)DevFvcCurve.TYPE_F_V:
+                case DevFvcCurve.TYPE_F_V:
                     if(FvcDataRecord.FVCurve != null)
                     {
                         return;
@@ -273,7 +273,7 @@ namespace Pfm680Driver
                     break;
                 // The VT curve is taken as the last of the three. When it arrives, all three
                 // curves must be present, otherwise the whole result is dropped.
-                case (int)DevFvcCurve.TYPE_V_T:
+                case DevFvcCurve.TYPE_V_T:
                     if(FvcDataRecord.VTCurve != null)
                     {
                         return;
