@@ -985,12 +985,12 @@ namespace BleController
 
             byte[] param = new byte[6];
             ushort connHandle = device.ConnectHandle;
-            param[0] = (byte)LO_UINT16(startCharHandle);
-            param[1] = (byte)HI_UINT16(startCharHandle);
-            param[2] = (byte)LO_UINT16(endCharHandle);
-            param[3] = (byte)HI_UINT16(endCharHandle);
-            param[4] = (byte)LO_UINT16(connHandle);
-            param[5] = (byte)HI_UINT16(connHandle);
+            param[0] = LO_UINT16(startCharHandle);
+            param[1] = HI_UINT16(startCharHandle);
+            param[2] = LO_UINT16(endCharHandle);
+            param[3] = HI_UINT16(endCharHandle);
+            param[4] = LO_UINT16(connHandle);
+            param[5] = HI_UINT16(connHandle);
 
             frame.Cmd = BtDeviceManager.CMD_DISCOVERY_ALL_CHARS;
             frame.Params = param;
@@ -1042,8 +1042,8 @@ namespace BleController
             byte[] param = new byte[8];
             param[0] = uuid.uuidBytes[0];
             param[1] = uuid.uuidBytes[1];
-            ushort startHandle = (ushort)service.StartHandle;
-            ushort endHandle = (ushort)service.EndHandle;
+            ushort startHandle = service.StartHandle;
+            ushort endHandle = service.EndHandle;
             param[2] = LO_UINT16(startHandle);
             param[3] = HI_UINT16(startHandle);
             param[4] = LO_UINT16(endHandle);
@@ -1070,10 +1070,10 @@ namespace BleController
             // byte. For example, 300 bytes are sent with a length byte of 44.
             byte[] param = new byte[5 + values.Length];
             int offset = 0;
-            param[offset++] = (byte)LO_UINT16(writibleHandle);
-            param[offset++] = (byte)HI_UINT16(writibleHandle);
-            param[offset++] = (byte)LO_UINT16(connHandle);
-            param[offset++] = (byte)HI_UINT16(connHandle);
+            param[offset++] = LO_UINT16(writibleHandle);
+            param[offset++] = HI_UINT16(writibleHandle);
+            param[offset++] = LO_UINT16(connHandle);
+            param[offset++] = HI_UINT16(connHandle);
             param[offset++] = (byte)values.Length;
             for (int i = 0; i < values.Length; i++)
             {
@@ -1093,10 +1093,10 @@ namespace BleController
             ushort readableHandle = (ushort)(characteristic.ReadableHandle + 2);
             ushort connHandle = device.ConnectHandle;
             byte[] param = new byte[4];
-            param[0] = (byte)LO_UINT16(readableHandle);
-            param[1] = (byte)HI_UINT16(readableHandle);
-            param[2] = (byte)LO_UINT16(connHandle);
-            param[3] = (byte)HI_UINT16(connHandle);
+            param[0] = LO_UINT16(readableHandle);
+            param[1] = HI_UINT16(readableHandle);
+            param[2] = LO_UINT16(connHandle);
+            param[3] = HI_UINT16(connHandle);
 
             frame.Cmd = BtDeviceManager.CMD_SET_NOTIFICATION;
             frame.Params = param;
