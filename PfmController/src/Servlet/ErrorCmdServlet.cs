@@ -71,7 +71,7 @@ namespace PfmController.Servlet
 
             this.errorInfoList = eList;
 
-            return new DataFrame((byte)this.mCommand, new byte[] { (byte)1 });
+            return new DataFrame(this.mCommand, new byte[] { (byte)1 });
         }
 
         protected int UINT16(byte lo, byte hi)
