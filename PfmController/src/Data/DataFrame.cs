@@ -28,7 +28,7 @@ namespace PfmController.Data {
 
             int offset = 0;
             bytes[offset++] = 0x55;
-            bytes[offset++] = (byte)0xaa;
+            bytes[offset++] = 0xaa;
             int len = totalLen - 3;
             bytes[offset++] = (byte)(0xff & len);
             bytes[offset++] = Cmd;
@@ -42,7 +42,7 @@ namespace PfmController.Data {
             }
             bytes[offset++] = (byte)(0xff & fsum);
             bytes[offset++] = (byte)((fsum >> 8) & 0xff);
-            bytes[offset++] = (byte)0x0d;
+            bytes[offset++] = 0x0d;
             return bytes;
         }
     }
