@@ -363,8 +363,7 @@ namespace PfmController {
         }
         internal Data.DataFrame handleCmdCheckSync(Data.DataFrame frame) {
             Servlet.SynchronizedStateServlet servlet = new Servlet.SynchronizedStateServlet();
-            Data.DataFrame respFrame = servlet.HandlePost(frame);
-            return respFrame;
+            return servlet.HandlePost(frame);
         }
         internal Data.DataFrame handleCmdError(Data.DataFrame frame) {
             Servlet.ErrorCmdServlet servlet = new Servlet.ErrorCmdServlet();
@@ -379,13 +378,11 @@ namespace PfmController {
         }
         internal Data.DataFrame handleCmdSetUserInfo(Data.DataFrame frame) {
             Servlet.SetUserInfoServlet servlet = new Servlet.SetUserInfoServlet(mUserHealthInfo);
-            Data.DataFrame respFrame = servlet.HandlePost(frame);
-            return respFrame;
+            return servlet.HandlePost(frame);
         }
         internal Data.DataFrame handleCmdSetSystemTime(Data.DataFrame frame) {
             Servlet.SetSystemTimeServlet servlet = new Servlet.SetSystemTimeServlet();
-            Data.DataFrame respFrame = servlet.HandlePost(frame);
-            return respFrame;
+            return servlet.HandlePost(frame);
         }
         internal Data.DataFrame handleCmdGetExtrapolatedVolume(Data.DataFrame frame) {
             Servlet.GetExtrapolatedVolumeServlet servlet = new Servlet.GetExtrapolatedVolumeServlet();
@@ -398,8 +395,7 @@ namespace PfmController {
         }
         internal Data.DataFrame handleCmdSetPredictedValues(Data.DataFrame frame) {
             Servlet.SetPredictedValueServlet servlet = new Servlet.SetPredictedValueServlet(mBtPredictedValuse);
-            Data.DataFrame respFrame = servlet.HandlePost(frame);
-            return respFrame;
+            return servlet.HandlePost(frame);
         }
         internal Data.DataFrame handleCmdGetExternalValues(Data.DataFrame frame) {
             Servlet.GetExternalValuesServlet servlet = new Servlet.GetExternalValuesServlet();
@@ -410,8 +406,7 @@ namespace PfmController {
         }
         internal Data.DataFrame handleOtherCmd(Data.DataFrame frame) {
             Servlet.OtherCmdServlet servlet = new Servlet.OtherCmdServlet(frame.Cmd);
-            Data.DataFrame respFrame = servlet.HandlePost(frame);
-            return respFrame;
+            return servlet.HandlePost(frame);
         }
         #endregion
         #region -- DeviceControllerListener --
