@@ -16,7 +16,6 @@ namespace Pfm680Driver.DevDataHandlerVer4
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)
         {
-            DataFrame retFrame = null;
             byte[] reqParams = frame.Params;
           
             DevMVVData data = new DevMVVData(); 
@@ -61,9 +60,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
             // exception skips both the hand-off and the reply.
             context.DevMvvDataReceived(data);
 
-            retFrame = new DataFrame(_cmd, new byte[] { 0x01 });
-          
-            return retFrame;
+            return new DataFrame(_cmd, new byte[] { 0x01 });
         }        
     }
 }

@@ -115,9 +115,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
             reqParams[off + remark.Length] = 0x00;
             off += remark.Length + 1;
 
-            DataFrame retFrame = new DataFrame(_cmd, reqParams);
-
-            return retFrame;
+            return new DataFrame(_cmd, reqParams);
         }
     }
 }

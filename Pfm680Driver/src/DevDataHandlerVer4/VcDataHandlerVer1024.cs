@@ -17,7 +17,6 @@ namespace Pfm680Driver.DevDataHandlerVer4
 
         public override DataFrame Handle(DataFrame frame, Pfm680Context context)
         {
-            DataFrame retFrame = null;
             byte[] reqParams = frame.Params;
           
             DevVcData data = new DevVcData();
@@ -63,9 +62,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
             // Hand off before the reply; a short frame throws, and then neither happens.
             context.DevVcDataReceived(data);
 
-            retFrame = new DataFrame(_cmd, new byte[] { 0x01 });
-          
-            return retFrame;
+            return new DataFrame(_cmd, new byte[] { 0x01 });
         }        
     }
 }
