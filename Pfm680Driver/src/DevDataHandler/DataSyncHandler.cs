@@ -58,9 +58,7 @@ namespace Pfm680Driver.DevDataHandler
 
             value = result;
 
-            bool eventHandled = false;
-
-            eventHandled = context.DevDataSyncReceived(result);
+            bool eventHandled = context.DevDataSyncReceived(result);
 
             // Reply 0 means the sync was accepted by the handler and 1 means it was not.
             if (eventHandled)

@@ -66,8 +66,7 @@ namespace Pfm680Driver.DevDataHandlerVer4
             }
             devData.Time = time;
             value = devData;
-            bool result = false;
-            result = context.DevDataSyncReceived(devData);
+            bool result = context.DevDataSyncReceived(devData);
             // Reply 0x00 when the receiver accepted the record and 0x01 otherwise.
             if (result)
             {
