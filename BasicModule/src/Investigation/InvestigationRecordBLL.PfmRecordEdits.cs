@@ -128,17 +128,8 @@ namespace BasicModule.Investigation
         /// </summary>
         internal void EditMvvPfmRecord(MvvRawPfmRecordAPIModel model, IServerCallback serverCallBack)
         {
-            Task task = new Task(()=>
-            {
-                try
-                {
-                    SyncEditMvvPfmRecord(model,serverCallBack);
-                }
-                catch (Exception)
-                {
-                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
-                }
-            });
+            Task task = new Task(()=>{SyncEditMvvPfmRecord(model,serverCallBack);});
+            task.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             task.Start();
         }
 
@@ -148,17 +139,8 @@ namespace BasicModule.Investigation
         /// </summary>
         internal void EditVcPfmRecord(VcRawPfmRecordAPIModel model, IServerCallback serverCallBack)
         {
-            Task task = new Task(() =>
-            {
-                try
-                {
-                    SyncEditVcPfmRecord(model, serverCallBack);
-                }
-                catch (Exception)
-                {
-                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
-                }
-            });
+            Task task = new Task(() => { SyncEditVcPfmRecord(model, serverCallBack); });
+            task.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             task.Start();
         }
 
@@ -168,17 +150,8 @@ namespace BasicModule.Investigation
         /// </summary>
         internal void EditFvcPfmRecord(FvcPfmRecordAPIModel pfmRecord, IServerCallback serverCallBack)
         {
-            Task task = new Task(()=>
-            {
-                try
-                {
-                    SyncEditFvcPfmRecord(pfmRecord,serverCallBack);
-                }
-                catch (Exception)
-                {
-                    serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null);
-                }
-            });
+            Task task = new Task(()=>{SyncEditFvcPfmRecord(pfmRecord,serverCallBack);});
+            task.ContinueWith(t => serverCallBack.CallBackInCorrect(StateUtils.ERRCODE_SYS_ERROR.ToString(), "", null), TaskContinuationOptions.OnlyOnFaulted);
             task.Start();
         }
 
