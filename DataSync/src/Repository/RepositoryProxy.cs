@@ -160,6 +160,20 @@ namespace DataSync.Repository
             _dataType = dataTypeAttr.DataType;
         }
 
+        /// <summary>
+        /// Copies the rows into a new list of the given list type.
+        /// </summary>
+        private static object CopyToList(Type listType, List<object> records)
+        {
+            object list = Activator.CreateInstance(listType);
+            MethodInfo addListItemMethodInfo = listType.GetMethod(ADD);
+            foreach (var r in records)
+            {
+                addListItemMethodInfo.Invoke(list, new object[] { r });
+            }
+            return list;
+        }
+
         public override IMessage Invoke(IMessage msg)
         {
             IMethodCallMessage methodCall = msg as IMethodCallMessage;
@@ -180,13 +194,7 @@ namespace DataSync.Repository
                             // object matches the interface's declared element type, not
                             // List<object>.
                             Type listType = typeof(List<>).MakeGenericType(new Type[] { _dataType });
-                            object returnListObj = Activator.CreateInstance(listType);
-                            MethodInfo addListItemMethodInfo = listType.GetMethod(ADD);
-                            List<object> records = _dataSource.QueryByOriginalSql<object>(oSql);
-                            foreach (var r in records)
-                            {
-                                addListItemMethodInfo.Invoke(returnListObj, new object[] { r });
-                            }
+                            object returnListObj = CopyToList(listType, _dataSource.QueryByOriginalSql<object>(oSql));
                             return new ReturnMessage(returnListObj, null, 0, methodCall.LogicalCallContext, methodCall);
                         }
                     }
@@ -211,15 +219,10 @@ namespace DataSync.Repository
                         dataSourceCallMsg.SetMethodCallMsg(methodCall);
                         List<object> returnList = _dataSource.QueryList(dataSourceCallMsg._queryCondition,
     dataSourceCallMsg._orderCondition, dataSourceCallMsg._limitCondition);
-                        // The list is built as the declared return type, so both List<object> and
-                        // List<_dataType> declarations get a matching object.
+                        // A List<object> declaration takes the rows as they are; a List<_dataType>
+                        // declaration gets them copied into a list of that type.
                         Type listType = (methodCall.MethodBase as MethodInfo).ReturnType;
-                        object returnListObj = Activator.CreateInstance(listType);
-                        MethodInfo addListItemMethodInfo = listType.GetMethod(ADD);
-                        foreach (var r in returnList)
-                        {
-                            addListItemMethodInfo.Invoke(returnListObj, new object[] { r });
-                        }
+                        object returnListObj = listType.IsInstanceOfType(returnList) ? returnList : CopyToList(listType, returnList);
                         return new ReturnMessage(returnListObj, null, 0, methodCall.LogicalCallContext, methodCall);
                     }
                 case MethodType.ADD:
