@@ -960,7 +960,8 @@ namespace DetectionSystem
                 else
                 {
                     var sourModel = models[0];
-                    int index = descData.IndexOf(model.Account) + model.Account.Length + 2;
+                    // GetIndex finds the account's own field, not the same text elsewhere in the file.
+                    int index = GetIndex(model.Account) + model.Account.Length + 2;
                     if (sourModel.PwdMd5 != model.PwdMd5)
                     {
                         string sourData = sourModel.PwdMd5 + ", ";
@@ -980,7 +981,7 @@ namespace DetectionSystem
                     {
                         string oldRoleText = sourModel.RoleStr + ", ";
                         string newRoleText = model.RoleStr + ", ";
-                        index = descData.IndexOf(model.Account) - oldRoleText.Length;
+                        index = GetIndex(model.Account) - oldRoleText.Length;
                         descData = descData.Substring(0, index) + newRoleText + descData.Substring(index + oldRoleText.Length, descData.Length - index - oldRoleText.Length);
                     }
                 }

@@ -123,8 +123,7 @@ namespace DetectionSystem.Views.Login
             width = FormManager.GetInstance().GetStringWidth(pwdTitleLbl.Text, CreateGraphics(), pwdTitleLbl.Font, int.MaxValue);
             pwdTitleLbl.Location = new Point((int)(passwordTextBox.Location.X - width), pwdTitleLbl.Location.Y);
 
-            this.accountTextBox.Text = "admin";
-            this.passwordTextBox.Text = "123456";
+            this.accountTextBox.Text = ConfigurationManager.AppSettings["localAccount"];
         }
 
 
@@ -289,7 +288,8 @@ namespace DetectionSystem.Views.Login
                 return;
             }
 
-            if (account.ToLower() == "admin" && pwd == "123456")
+            // The local account and its password's MD5 come from the program's settings.
+            if (account == ConfigurationManager.AppSettings["localAccount"] && ToolManager.MD5(pwd) == ConfigurationManager.AppSettings["localPasswordMd5"])
             {
                 loginButton.BackColor = CommonColor.ButtonColorWithBreathDarkGray;
                 loginButton.Enabled = false;
