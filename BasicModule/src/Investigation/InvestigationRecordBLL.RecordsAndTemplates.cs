@@ -17,10 +17,11 @@ namespace BasicModule.Investigation
         #region 肺功能报告相关接口
         internal void LoadLungReportInvestigationRecords(Dictionary<string, Object> parames, IServerCallback serverCallBack)
         {
-            // _patientId is set before the task starts, so GetLungReoportInvestionRecordList
-            // already matches the new patient while the list is still being built and may return a
-            // partial list.
-            _patientId = parames["patientId"].ToString();
+            // The lung report list keeps its own patient id, so loading another feature for another
+            // patient does not hand this list to that patient. It is set before the task starts, so
+            // GetLungReoportInvestionRecordList already matches the new patient while the list is
+            // still being built and may return a partial list.
+            _lungReportPatientId = _patientId = parames["patientId"].ToString();
             Task task = new Task(() =>
             {
                 // A new list is assigned at the start of each load, so readers keep the old
@@ -136,7 +137,7 @@ namespace BasicModule.Investigation
         {
             // Returns null when the last load was for a different patient, so a caller never gets
             // another patient's sheets.
-            if (_patientId == patientId)
+            if (_lungReportPatientId == patientId)
             {
                 // Returns the shared list itself, not a copy; a load started later replaces it
                 // rather than clearing it.
@@ -181,8 +182,6 @@ namespace BasicModule.Investigation
                 string inspectionSheetId = parames["inspectionSheetId"].ToString();
                 IInspectionSheetRepository inspectionSheetRepository = RepositoryContainer.GetRepository<IInspectionSheetRepository>();
                 InspectionSheet inspectionSheet = inspectionSheetRepository.GetInspectionSheetById(inspectionSheetId);
-                // _referenceFvc is reset first, so it stays empty when the sheet has no reference
-                // FVC item or result, instead of showing the previous sheet's values.
                 _referenceFvc = new FvcPfmRecordAPIModel();
                 GenerateReferenceFvcAndPfmRecordList(inspectionSheet);
                 serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
@@ -592,6 +591,10 @@ namespace BasicModule.Investigation
             IRawPfmRecordRepository rawPfmDao = RepositoryContainer.GetRepository<IRawPfmRecordRepository>();
             IRawPfmRecordExtRepository rawPfmExtDao = RepositoryContainer.GetRepository<IRawPfmRecordExtRepository>();
             IInspectionItemRespository itemPfmRepository = RepositoryContainer.GetRepository<IInspectionItemRespository>();
+            // Both are reset first, so they stay empty when the sheet has no reference FVC item or
+            // result, instead of showing the previous sheet's values.
+            _referenceBeforePfmRecordList = new List<FvcPfmRecordAPIModel>();
+            _referenceFvc = new FvcPfmRecordAPIModel();
             // 获取复测参考FVC结果并转换model
             InspectionItem fvcInspectionItem = SyncLoadReferenceFvcInspectionItem(sheet.Id.ToString());
             if (fvcInspectionItem != null)
@@ -600,7 +603,6 @@ namespace BasicModule.Investigation
 
                 // 先获取本次FVC的参考记录
                 // 获取参考记录集合，用于显示原始记录基本信息
-                _referenceBeforePfmRecordList = new List<FvcPfmRecordAPIModel>();
                 List<object> referenceSelectedList = rawPfmDao.GetRawPfmRecordsByItemId(itemId);
                 for (int j = 0; j < referenceSelectedList.Count; j++)
                 {
@@ -618,9 +620,6 @@ namespace BasicModule.Investigation
                 FvcInspectionResult referenceFvc = fvcInspectionResultDao.GetFvcInspectionResultByInspectionItemId(itemId);
                 if (referenceFvc != null)
                 {
-                    // Created only if missing. If the sheet has no reference result, the earlier
-                    // values are kept unless the caller reset the field first, as LoadReferenceFvc
-                    // does.
                     if (_referenceFvc == null)
                     {
                         _referenceFvc = new FvcPfmRecordAPIModel();

@@ -19,6 +19,7 @@ namespace BasicModule.Investigation
         #region 属性
         private int _pageSize;
         private string _patientId;
+        private string _lungReportPatientId;
         private int _importType;
         #endregion
 
