@@ -563,7 +563,7 @@ namespace DetectionSystem
                 if (types.Contains(1) || types.Contains(2))
                 {
                     PredictedPfmAPIModel pre = inspectionSheet.PredictedPfmRecord;
-                    if (bestPfm != null)
+                    if (bestPfm != null && pre != null)
                     {
                         //比较相等
                         Func<string, string, int> compare = new Func<string, string, int>((best, lln) =>
@@ -690,10 +690,11 @@ namespace DetectionSystem
                         }
 
                     }
-                    else
+                    else if (bestPfm == null)
                     {
                         // With no best record the advice asks for a curve to be chosen. If the
-                        // sheet has no type 1 or 2 item the method returns "".
+                        // sheet has no type 1 or 2 item, or no predicted values, the method
+                        // returns "".
                         str = ResourceCulture.GetString("pulmonaryScreeningFormChooseEvaluationCurveTitle");
                     }
                 }
@@ -1100,8 +1101,8 @@ namespace DetectionSystem
                 }
             }
             key1 = sb.ToString();
-            // Vexp and FET are restored after the case pass because their property names do not
-            // follow the first-letter-only pattern.
+            // Vexp, FET, FEV1/VCmax and VCmax are restored after the case pass because their
+            // property names do not follow the first-letter-only pattern.
             if (key == PfmRecordTool.VEXPNAME)
             {
                 key1 = VEXPNAME;
@@ -1109,6 +1110,14 @@ namespace DetectionSystem
             if (key == PfmRecordTool.FETNAME)
             {
                 key1 = FETNAME;
+            }
+            if (key == FEV1PVCMAXNAME)
+            {
+                key1 = "Fev1pvcMax";
+            }
+            if (key == VCMAXNAME)
+            {
+                key1 = "VcMax";
             }
             // GetProperty is case sensitive. A name with no matching public property returns null
             // rather than throwing.
@@ -3118,18 +3127,18 @@ namespace DetectionSystem
                 }
                 else if (key == "biofuel")
                 {
+                    //生物燃料
                     if (subDict1["state"].ToString() != ResourceCulture.GetString("workLedgerFormNoTitle"))
                     {
-                        //呼吸道感染
-                        str += "有既往（或幼年）反复呼吸道感染或有长期呼吸道症状病史；";
+                        str += "有既往经常暴露于生物燃料烟雾；";
                     }
                 }
                 else
                 {
-                    //生物燃料
                     if (subDict1["state"].ToString() != ResourceCulture.GetString("workLedgerFormNoTitle"))
                     {
-                        str += "有既往经常暴露于生物燃料烟雾。";
+                        //呼吸道感染
+                        str += "有既往（或幼年）反复呼吸道感染或有长期呼吸道症状病史；";
                     }
                 }
             }

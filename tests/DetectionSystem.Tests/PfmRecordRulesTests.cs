@@ -43,6 +43,13 @@ namespace DetectionSystem.Tests
             Assert.Equal("800", BasicModule.Investigation.InvestigationRecordBLL.GetFvcOptimunPfm(trials).Pef);
         }
 
+        [Fact]
+        public void AdviceForASheetWithoutPredictedValuesIsEmpty()
+        {
+            var sheet = new InspectionSheetAPIModel { InspectionItemList = new List<InspectionSheetAPIModel.InspectionItemAPIModel> { new InspectionSheetAPIModel.InspectionItemAPIModel { Type = 1 } } };
+            Assert.Equal("", PfmRecordTool.GetReferenceAdvice(Trial(300, 400, 800), null, sheet));
+        }
+
         [Theory]
         [InlineData(40, new[] { 300, 290, 280 }, "A")]
         [InlineData(40, new[] { 300, 285 }, "B")]

@@ -98,6 +98,7 @@ namespace DetectionSystem.Tests
             Assert.Equal(4, grid.Rows.Count);
             Assert.Equal("4.60", grid.Rows[0].Cells["fvc"].Value);
             Assert.Equal((stored.PredictedPfmRecord.Fvc / 100.0).ToString("0.00"), grid.Rows[2].Cells["fvc"].Value);
+            Assert.Equal((stored.PredictedPfmRecord.Fev1pvcMax / 1000.0).ToString("0.00"), grid.Rows[2].Cells["fev1pvcmax"].Value); // thousandths
             form.Close();
         }
 

@@ -384,8 +384,8 @@ namespace DetectionSystem.Views.LungFuncation
                 double number;
                 if (value != null && double.TryParse(value.ToString(), out number) && number != 0)
                 {
-                    // 存储值：FEV1/FVC、FET为千分之一，RR为十分之一，其余为百分之一
-                    if (key == PfmRecordTool.FEV1PERNAME || key == PfmRecordTool.FETNAME)
+                    // 存储值：FEV1/FVC、FET（预计值的FEV1/VCmax也是）为千分之一，RR为十分之一，其余为百分之一
+                    if (key == PfmRecordTool.FEV1PERNAME || key == PfmRecordTool.FETNAME || (key == PfmRecordTool.FEV1PVCMAXNAME && record is PredictedPfmAPIModel))
                     {
                         row.Cells[c].Value = (number / 1000).ToString("0.00");
                     }
