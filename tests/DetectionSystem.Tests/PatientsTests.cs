@@ -145,25 +145,32 @@ namespace DetectionSystem.Tests
             RepositoryContainer.GetRepository<Model.IRepository.IPatientRecordRepository>().AddPatientRecord(patient);
             Model.InspectionSheet sheet = new Model.InspectionSheet { PatientId = patient.Id.Value };
             RepositoryContainer.GetRepository<Model.IRepository.IInspectionSheetRepository>().AddInspectionSheet(sheet);
-            Assert.Equal("家族患病史：", FamilyIllnessShown(sheet.Id.ToString()));
+            Assert.Equal("家族患病史：", Shown(sheet.Id.ToString(), "familyIllnessLabel")[0]);
 
-            RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>().AddPatientInquire(
-                new Model.PatientInquire { PatientId = patient.Id.Value, InspectionSheetId = sheet.Id.Value, FamilyIllness = "慢阻肺," });
-            Assert.Equal("家族患病史：慢阻肺", FamilyIllnessShown(sheet.Id.ToString()));
+            // The biofuel answer goes under its own caption, in the form and in the report's
+            // text; a medicine record without questions shows the captions.
+            string danger = "{\"question\":[{\"key\":\"biofuel\",\"answer\":{\"state\":\"有\"}},{\"key\":\"infection\",\"answer\":{\"state\":\"无\"}}]}";
+            RepositoryContainer.GetRepository<Model.IRepository.IPatientInquireRepository>().AddPatientInquire(new Model.PatientInquire
+            {
+                PatientId = patient.Id.Value, InspectionSheetId = sheet.Id.Value, FamilyIllness = "慢阻肺,", DangerFactors = danger, MedicineRecord = "{}",
+            });
+            Assert.Equal(new[] { "家族患病史：慢阻肺", "既往是否经常暴露于生物燃料烟雾：有", "过去一年使用治疗呼吸系统疾病的药物：" },
+                Shown(sheet.Id.ToString(), "familyIllnessLabel", "oftenExposedLabel", "oldYearMedicineLabel"));
+            Assert.Equal("有既往经常暴露于生物燃料烟雾。", PfmRecordTool.GetDangerFactorsStr(danger.Replace("无", ResourceCulture.GetString("workLedgerFormNoTitle"))));
         }
 
-        private static string FamilyIllnessShown(string sheetId)
+        private static string[] Shown(string sheetId, params string[] labels)
         {
-            string text = null;
+            string[] texts = null;
             UiThread.Run(() =>
             {
                 using (AlertPatientInquireForm form = new AlertPatientInquireForm { InspectionSheet = new BasicModule.Investigation.Model.InspectionSheetAPIModel { Id = sheetId } })
                 {
                     form.Show();
-                    text = Field<Label>(form, "familyIllnessLabel").Text;
+                    texts = labels.Select(label => Field<Label>(form, label).Text).ToArray();
                 }
             });
-            return text;
+            return texts;
         }
 
         private static T Field<T>(object owner, string name)

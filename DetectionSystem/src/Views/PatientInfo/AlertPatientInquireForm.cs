@@ -429,11 +429,11 @@ namespace DetectionSystem.Views.PatientInfo
                 }
                 else if (key == "biofuel")
                 {
-                    repeatedInfectionLabel.Text = "既往（或幼年）反复呼吸道感染或有长期呼吸道症状病史：" + valueDict["state"].ToString();
+                    oftenExposedLabel.Text = "既往是否经常暴露于生物燃料烟雾：" + valueDict["state"].ToString();
                 }
                 else
                 {
-                    oftenExposedLabel.Text = "既往是否经常暴露于生物燃料烟雾：" + valueDict["state"].ToString();
+                    repeatedInfectionLabel.Text = "既往（或幼年）反复呼吸道感染或有长期呼吸道症状病史：" + valueDict["state"].ToString();
                 }
             }
 
@@ -723,9 +723,7 @@ namespace DetectionSystem.Views.PatientInfo
         /// <param name="dict"></param>
         private void SetupMedicineRecord(Dictionary<string, object> dict)
         {
-            // Only null is checked here. A non-null dictionary must contain "question", or the
-            // lookup below throws.
-            if (dict == null)
+            if (dict == null || !dict.Keys.Contains("question"))
             {
 
                 oldYearMedicineLabel.Text = "过去一年使用治疗呼吸系统疾病的药物：";
