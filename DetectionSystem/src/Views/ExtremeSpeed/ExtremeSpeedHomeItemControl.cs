@@ -658,9 +658,10 @@ namespace DetectionSystem.Views.ExtremeSpeed
                 break;
             }
             // Sheets whose first item reports device type 2 are refused here with the
-            // model-mismatch message.
+            // model-mismatch message, after the loading dialog is closed.
             if (deviceType == 2)
             {
+                LoadingForm.Close();
                 AlertErrorForm("检查单使用仪器型号与当前仪器不一致，无法继续检查。");
                 return;
             }

@@ -84,9 +84,9 @@ namespace DetectionSystem.Views.LungFuncation
             dic["type"] = _state.ToString();
             ResponseLister listerResult = new ResponseLister();
             listerResult.ResponseSuccess += this.LoadTemplateSuccess;
+            listerResult.ResponseError += this.LoadTemplateError;
             DetectionClient.GetInstance().LoadTemplate(dic, listerResult);
-            // Modal, so Load waits here until LoadTemplateSuccess closes it. Only ResponseSuccess
-            // is subscribed, so only a successful load closes it.
+            // Modal, so Load waits here until LoadTemplateSuccess or LoadTemplateError closes it.
             LoadingForm.ShowDialog();
         }
         private void AlertTemplateForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -237,6 +237,17 @@ namespace DetectionSystem.Views.LungFuncation
             LoadingForm.Close();
             this._contentList = DetectionClient.GetInstance().GetTemplateList();
             this.ReloadDgvContent();
+        }
+        private void LoadTemplateError(string errorCode, string errorMg, Dictionary<string, object> parames)
+        {
+            mSycContext.Post(LoadTemplateError, errorCode);
+        }
+        private void LoadTemplateError(object state)
+        {
+            LoadingForm.Close();
+            AlertBaseOKForm alert = new AlertBaseOKForm();
+            alert.ResponseError = state == null ? string.Empty : state.ToString();
+            alert.ShowDialog();
         }
         public delegate void SelectTemplateActionHandler(string template, int state);
         private void dgv_content_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
