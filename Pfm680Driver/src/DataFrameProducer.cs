@@ -35,6 +35,9 @@ namespace Pfm680Driver
                     headerIndex = HeaderIndex(buf, len, offset);
                     if (headerIndex < 0)
                     {
+                        // The last byte is kept: it may be the first byte of a header that the
+                        // next read completes.
+                        remainingLength = TrimHeaderPrefix(buf, len, headerIndex);
                         break;
                     }
                     frame = ExtractSingle(buf, len, headerIndex);
@@ -64,8 +67,6 @@ namespace Pfm680Driver
 
             Dictionary<string, object> results = new Dictionary<string, object>();
             results.Add(KEY_FRAMES, frames);
-            // Zero when no header remains: the caller then treats the whole buffer, trailing bytes
-            // included, as used up.
             results.Add(KEY_BUFLEN, remainingLength);
 
             return results;

@@ -26,7 +26,10 @@ namespace PfmController {
         #region -- public functions --
         public void Connect() {
             if (mDevice.IsConnected) return;
-
+            // A new connection discovers its own service and characteristics.
+            mService = null;
+            mWriteCharacteristic = null;
+            mNotiCharacteristic = null;
             mBluetoothGatt = BluetoothGatt.Connect(mDevice, new BluetoothGattCallback(this));
         }
         public void Disconnect() {
@@ -192,6 +195,7 @@ namespace PfmController {
                             newBuf[i] = mReceivedBuf[nextHeadOffset + i];
                         }
                         mReceivedBuf = newBuf;
+                        handleDataReceived(new byte[0]);//a further frame in the same notification
                     }
                 }
 

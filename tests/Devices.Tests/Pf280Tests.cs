@@ -37,6 +37,20 @@ namespace Devices.Tests
             Assert.Single(controller.Frames);
             Assert.Equal(0x04, controller.Frames[0].Cmd);
             Assert.Equal(good.Skip(4).Take(24), controller.Frames[0].Params);
+
+            // two whole frames in one notification both arrive at once
+            controller.Notify(good.Concat(good).ToArray());
+            Assert.Equal(3, controller.Frames.Count);
+        }
+
+        [Fact]
+        public void ErrorLogEntriesFollowTheLengthAndCount()
+        {
+            var servlet = new PfmController.Servlet.ErrorCmdServlet();
+            Assert.NotNull(servlet.HandlePost(new DataFrame(0x07, new byte[] { 8, 0, 1, 24, 3, 1, 9, 30, 0, 0x21 })));
+            BtErrorInfo entry = Assert.Single(servlet.GetValue());
+            Assert.Equal(0x21, entry.Errorcode);
+            Assert.Equal(new DateTime(2024, 3, 1, 9, 30, 0), new DateTime(1970, 1, 1).ToLocalTime().AddSeconds(entry.Time));
         }
 
         class Pf280 : PfmDevice, PfmDevice.IPfmDeviceListener

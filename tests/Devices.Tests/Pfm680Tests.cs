@@ -30,6 +30,14 @@ namespace Devices.Tests
             Assert.Equal(new byte[] { 1 }, frame.Params);
             Assert.Equal(4, result[DataFrameProducer.KEY_BUFLEN]);
             Assert.Equal(next.Take(4), buf.Take(4));
+
+            // a read that ends with the header's first byte keeps it for the next read
+            stream = good.Concat(next.Take(1)).ToArray();
+            stream.CopyTo(buf, 0);
+            result = new DataFrameProducer().Extract(buf, stream.Length);
+            Assert.Single((List<DataFrame>)result[DataFrameProducer.KEY_FRAMES]);
+            Assert.Equal(1, result[DataFrameProducer.KEY_BUFLEN]);
+            Assert.Equal(0x55, buf[0]);
         }
 
         class FakeLayer : CommunicationLayer

@@ -5,8 +5,8 @@ using PfmController.Data;
 namespace PfmController.Servlet
 {
     /// <summary>
-    /// Decodes an error log: a count byte followed by 7-byte entries, six date bytes and one error
-    /// code.
+    /// Decodes an error log: a 16-bit length and a count byte, followed by 7-byte entries, six
+    /// date bytes and one error code.
     /// </summary>
     class ErrorCmdServlet : GattServlet<List<BtErrorInfo>>
     {
@@ -28,15 +28,13 @@ namespace PfmController.Servlet
         public override DataFrame HandlePost(DataFrame frame)
         {
             byte[] vs = frame.Params;
-            if (vs == null || vs.Length < 2)
+            if (vs == null || vs.Length < 3)
             {
                 return null;
             }
             int index = 0;
-            // The two bytes are read as a 16-bit length, but index moves only one byte, so the
-            // count is taken from the second byte.
             int length = this.UINT16(vs[index], vs[index + 1]);
-            index += 1;
+            index += 2;
 
             int count = (255 & vs[index++]);
             // Checks that all entries fit before parsing; a count of 0 yields an empty list.
