@@ -1203,7 +1203,8 @@ namespace BasicModule
             // would fail.
             if (exStartIndex > 0 && inEndIndex > exStartIndex && inEndIndex < ts.Count)
             {
-                var endTime = ts[inEndIndex] - ts[exStartIndex];
+                // Read from the int buffer: the Int16 copy wraps once the ticks pass 32767.
+                var endTime = tvInt[inEndIndex] - tvInt[exStartIndex];
                 // The rate scales the window to one minute, assuming time ticks of 0.01 s. For
                 // example, a window of 1200 ticks (12 s) gives a rate of 6000/1200 = 5.
                 var rate = 6000f / endTime;
@@ -1441,11 +1442,10 @@ namespace BasicModule
             // Gets the start and end indexes of the best expiratory segment of the flow curve.
             getBestExInCur(fiList.ToArray(), fiList.Count, out reStart, out reEnd);
             int[] resultFiArray = null;
-            // When the range covers the whole curve, the previous FvCurve of the record is
-            // reused. On a fresh record that field may be unset.
+            // When the range covers the whole curve, the whole new curve is kept.
             if (reStart == 0 && reEnd == fiList.Count)
             {
-                resultFiArray = ToolManager.JsonToIntList(pfmRecord.FvCurve);
+                resultFiArray = fiList.Select(f => (int)f).ToArray();
             }
             else
             {

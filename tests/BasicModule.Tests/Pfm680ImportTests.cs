@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
+using BasicModule.Investigation.Model;
 using DataSync.Repository;
 using Model;
 using Model.IRepository;
@@ -61,6 +64,22 @@ namespace BasicModule.Tests
             Assert.Equal(sheetTime, sheet.InspectionTime);
             Assert.Equal("165", sheet.Height);
             Assert.Equal(1, RepositoryContainer.GetRepository<IRawPfmRecordRepository>().CountByPatientIdAndTime(listener.CurrentPatientAPIModel.Id, sheetTime));
+        }
+
+        [Fact]
+        public void MvvRateComesFromLiveTicksPastTheInt16Range()
+        {
+            Pfm680DeviceListenter listener = Pfm680DeviceListenter.GetInstance();
+            listener.fvInt = new List<int> { 1, -1, 1, 1, -1, 1, 1, -1 };
+            listener.vvInt = new List<int> { 0, 0, 0, 100, 50, 50, 150, 100 };
+            listener.tvInt = Enumerable.Range(0, 8).Select(i => 32600 + 50 * i).ToList();
+            Pfm680Device device = (Pfm680Device)FormatterServices.GetUninitializedObject(typeof(Pfm680Device));
+            MvvRawPfmRecordAPIModel record = listener.MvvDataRecordToMvvRawPfmRecord(new MvvDataRecord(), device, 400);
+            listener.fvInt = new List<int>();
+            listener.vvInt = new List<int>();
+            listener.tvInt = new List<int>();
+            // two breaths of 100 in a window of 250 ticks, scaled by 6000 / 250
+            Assert.Equal(4800, record.MvvCurve.Last());
         }
     }
 }

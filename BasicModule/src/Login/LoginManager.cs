@@ -88,14 +88,22 @@ namespace BasicModule.Login
                         // expired_at has to be an integer string, or long.Parse throws and the
                         // token is cleared.
                         _tokenExpiredTime = long.Parse(jo["data"]["expired_at"].ToString());
-                        Dictionary<string, object> role_permission = DataManager.JsonToModel <Dictionary<string, object> >(ret, "role_permission");
-                        List<string> roleList = JsonConvert.DeserializeObject<List<string>>(role_permission["roleList"].ToString());
-                        for (int i = 0; i < roleList.Count; i++)
+                        // Missing or unreadable role data leaves the user without roles; it does
+                        // not clear the code and token read above.
+                        try
                         {
-                            var item = roleList[i];
-                            // Roles are joined with a ';' after each one, for example
-                            // "admin;doctor;".
-                            userInfoAPIModel.RoleStr += item + ";";
+                            Dictionary<string, object> role_permission = DataManager.JsonToModel <Dictionary<string, object> >(ret, "role_permission");
+                            List<string> roleList = JsonConvert.DeserializeObject<List<string>>(role_permission["roleList"].ToString());
+                            for (int i = 0; i < roleList.Count; i++)
+                            {
+                                var item = roleList[i];
+                                // Roles are joined with a ';' after each one, for example
+                                // "admin;doctor;".
+                                userInfoAPIModel.RoleStr += item + ";";
+                            }
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
                     catch (Exception e)
