@@ -901,11 +901,15 @@ namespace DataSync.Repository
                 {
                     prepositionMsg._paramIndex1 = paramIdx;
                     methodName = methodName.Substring(paramName.Length);
+                    // A named argument at the next position is passed over by the positional
+                    // counter, so a later unnamed condition does not bind it again.
+                    if (paramIdx == paramIndex)
+                    {
+                        paramIndex++;
+                    }
                 }
                 else
                 {
-                    // The positional counter advances only for unnamed arguments, so mixing named
-                    // and positional parameters can bind one argument twice.
                     prepositionMsg._paramIndex1 = paramIndex++;
                 }
             }
@@ -942,6 +946,14 @@ namespace DataSync.Repository
                     }
                     prepositionMsg._paramIndex2 = paramIdx2;
                     methodName = methodName.Substring(paramName2.Length);
+                    if (paramIdx == paramIndex)
+                    {
+                        paramIndex++;
+                    }
+                    if (paramIdx2 == paramIndex)
+                    {
+                        paramIndex++;
+                    }
                 }
             }
 

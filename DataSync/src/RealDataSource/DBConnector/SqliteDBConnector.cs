@@ -38,12 +38,12 @@ namespace DataSync.RealDataSource.DBConnector
         private string _dbFilePath = null;
 
         /// <summary>
-        /// This is entered in Open and exited in Close. ReaderWriterLockSlim is thread-affine, so
-        /// both calls must happen on the same thread. Only one thread at a time can hold an open
-        /// connection between the two calls.
+        /// This is entered in every Open and exited in every Close, recursively when they nest.
+        /// ReaderWriterLockSlim is thread-affine, so both calls must happen on the same thread.
+        /// Only one thread at a time can hold an open connection between the two calls.
         /// </summary>
         System.Threading.ReaderWriterLockSlim _lock =
-           new ReaderWriterLockSlim();
+           new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
 
         /// <summary>
         /// 构造函数
@@ -59,10 +59,10 @@ namespace DataSync.RealDataSource.DBConnector
         /// </summary>
         public void Open()
         {
-            // A thread that already has a connection reuses it and does not take the lock again.
+            // A thread that already has a connection reuses it and enters the lock once more.
+            _lock.EnterWriteLock();
             if (_sqliteConnectionHolder.Value == null)
             {
-                _lock.EnterWriteLock();
                 SQLiteConnection conn = null;
                 // An idle connection parked by Close is reused before a new one is opened.
                 _sqliteConnectionStack.TryPop(out conn);
@@ -101,6 +101,10 @@ namespace DataSync.RealDataSource.DBConnector
 
             try
             {
+                // The Close of a nested Open only leaves the lock; the outermost one parks the
+                // connection.
+                if (_lock.RecursiveWriteCount > 1)
+                    return;
                 // At most one idle connection is kept. When the stack is empty, this one is parked
                 // open, and the holder entry is removed, so the check below finds null and skips
                 // closing.
