@@ -1183,7 +1183,6 @@ namespace BasicModule
             pfmRecord.Time = dataRecord.Time.ToString();
             var fs = new List<Int16>();
             var vs = new List<Int16>();
-            var ts = new List<Int16>();
             fvInt.ForEach(item =>
             {
                 fs.Add((Int16)item);
@@ -1192,18 +1191,14 @@ namespace BasicModule
             {
                 vs.Add((Int16)item);
             });
-            tvInt.ForEach(item =>
-            {
-                ts.Add((Int16)item);
-            });
             var exStartIndex = GetExStartIndex(fs.ToArray(), vs.ToArray());
             var inEndIndex = GetInEndIndex(fs.ToArray());
             // The window needs a start after index 0, an end past the start, and an end inside the
             // buffer. The subs loop also reads the sample at exStartIndex - 1, so a start of 0
             // would fail.
-            if (exStartIndex > 0 && inEndIndex > exStartIndex && inEndIndex < ts.Count)
+            if (exStartIndex > 0 && inEndIndex > exStartIndex && inEndIndex < tvInt.Count)
             {
-                // Read from the int buffer: the Int16 copy wraps once the ticks pass 32767.
+                // Ticks come from the int buffer, which does not wrap at 32767 as an Int16 copy would.
                 var endTime = tvInt[inEndIndex] - tvInt[exStartIndex];
                 // The rate scales the window to one minute, assuming time ticks of 0.01 s. For
                 // example, a window of 1200 ticks (12 s) gives a rate of 6000/1200 = 5.

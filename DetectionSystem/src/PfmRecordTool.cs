@@ -1082,10 +1082,6 @@ namespace DetectionSystem
             {
                 key1 = "Vexppfvc";
             }
-            else if (key == FEV1PVCMAXNAME)
-            {
-                key1 = "Fev1pvcMax";
-            }
             // Every mapped name goes through this pass, so only the first letter stays upper case.
             // For example, "FEV1" becomes "Fev1".
             StringBuilder sb = new StringBuilder();

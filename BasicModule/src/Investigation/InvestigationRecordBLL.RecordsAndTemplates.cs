@@ -182,7 +182,6 @@ namespace BasicModule.Investigation
                 string inspectionSheetId = parames["inspectionSheetId"].ToString();
                 IInspectionSheetRepository inspectionSheetRepository = RepositoryContainer.GetRepository<IInspectionSheetRepository>();
                 InspectionSheet inspectionSheet = inspectionSheetRepository.GetInspectionSheetById(inspectionSheetId);
-                _referenceFvc = new FvcPfmRecordAPIModel();
                 GenerateReferenceFvcAndPfmRecordList(inspectionSheet);
                 serverCallBack.CallBackCorrect(StateUtils.ERRCODE_OK, null);
             });
@@ -620,10 +619,6 @@ namespace BasicModule.Investigation
                 FvcInspectionResult referenceFvc = fvcInspectionResultDao.GetFvcInspectionResultByInspectionItemId(itemId);
                 if (referenceFvc != null)
                 {
-                    if (_referenceFvc == null)
-                    {
-                        _referenceFvc = new FvcPfmRecordAPIModel();
-                    }
                     // Missing best values become empty strings, so the display shows a blank
                     // instead of failing on null.
                     _referenceFvc.Fvc = referenceFvc.BestFvc == null ? "" : referenceFvc.BestFvc.ToString();
