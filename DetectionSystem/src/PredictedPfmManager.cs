@@ -449,10 +449,10 @@ namespace DetectionSystem
                             {
                                 if (item.Name.ToUpper() == FEV1PERNAME)
                                 {
-                                    // FEV1PER is multiplied by 10 and rounded to a whole number,
-                                    // so 72.34 becomes "723". Others keep two decimals, so 3.456
-                                    // becomes "3.46".
-                                    retValue = (Math.Round(double.Parse(result.ToString()) * 10, 0, MidpointRounding.AwayFromZero)).ToString();
+                                    // FEV1PER is scaled as in GetPredicatedPfm and rounded to a whole
+                                    // number: GLI's 0.7234 times 1000 and JianWH2017's 72.34 times 10
+                                    // both become "723". Others keep two decimals, so 3.456 becomes "3.46".
+                                    retValue = (Math.Round(double.Parse(result.ToString()) * (lEntity is JianWH2017PredicatedPfmTool ? 10 : 1000), 0, MidpointRounding.AwayFromZero)).ToString();
                                 }
                                 else
                                 {
@@ -734,9 +734,10 @@ namespace DetectionSystem
                             {
                                 if (item.Name.ToUpper() == FEV1PERNAME)
                                 {
-                                    // The raw equation output is rounded to a whole number and
-                                    // compared directly with predictedFev1Per.
-                                    lLLNValue = Math.Round(lLLNValue, 0, MidpointRounding.AwayFromZero);
+                                    // The equation output is taken as a percentage (GLI's 0.7234
+                                    // times 100), rounded to a whole number and compared directly
+                                    // with predictedFev1Per.
+                                    lLLNValue = Math.Round(lEntity is JianWH2017PredicatedPfmTool ? lLLNValue : lLLNValue * 100, 0, MidpointRounding.AwayFromZero);
                                     if (predictedFev1Per != 0 && lLLNValue != 0)
                                     {
                                         if (predictedFev1Per != lLLNValue)

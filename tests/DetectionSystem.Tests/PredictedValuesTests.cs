@@ -16,6 +16,13 @@ namespace DetectionSystem.Tests
             Assert.InRange(predicted.Fev1Lln.Value, 1, predicted.Fev1 - 1);
             Assert.Equal(918, predicted.Pef); // ERS93 for Caucasians: 6.14 H - 0.043 A + 0.15
             Assert.Equal(predicted.Fvc, predicted.VcMax);
+            // The LLNs read against a trial keep FEV1/FVC in the same thousandths as the stored LLN.
+            Assert.Equal(predicted.Fev1perLln.ToString(), PredictedPfmManager.GetInstance().GetLLNs(0, 400, 175, 70, 1, 1).Fev1per);
+            // Without a stored FEV1/FVC LLN the z-score takes it from the equation: a trial at the LLN scores
+            // about -1.645 (both are rounded to whole percent first).
+            var trialAtLln = new BasicModule.Investigation.Model.FvcPfmRecordAPIModel { Fvc = "400", Fev1per = predicted.Fev1perLln.ToString() };
+            predicted.Fev1perLln = null;
+            Assert.InRange(double.Parse(PredictedPfmManager.GetInstance().GetZscorePfm(trialAtLln, predicted, 0, 400, 175, 70, 1, 1).Fev1per), -1900, -1400);
         }
 
         [Fact]
