@@ -620,16 +620,11 @@ namespace DetectionSystem
                             return temp;
                         });
 
-                        // Type 1 is used when there is no predicted record. A stored AlgorithmType
-                        // of 0 means the locally saved predicted-value type.
-                        int type = 1;
-                        if (pre != null)
+                        // A stored AlgorithmType of 0 means the locally saved predicted-value type.
+                        int type = pre.AlgorithmType;
+                        if (type == 0)
                         {
-                            type = pre.AlgorithmType;
-                            if (type == 0)
-                            {
-                                type = LocalFileManagerTool.ReadFvcPredicatePfmType();
-                            }
+                            type = LocalFileManagerTool.ReadFvcPredicatePfmType();
                         }
 
                         // Sex must parse as int and Height and Weight as double, or this call
